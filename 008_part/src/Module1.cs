@@ -5,12 +5,12 @@ internal partial class Module1{
 /// be moved or turned into instance fields.
 /// </summary>
 [System.Runtime.CompilerServices.FixedAddressValueType]internal static int uninitialized;
-[System.Runtime.CompilerServices.FixedAddressValueType]internal static b.Progress initializedVtables;
-[System.Runtime.CompilerServices.FixedAddressValueType]internal static b.Progress initializedNative;
+[System.Runtime.CompilerServices.FixedAddressValueType]internal static CrtImplementationDetails.Progress initializedVtables;
+[System.Runtime.CompilerServices.FixedAddressValueType]internal static CrtImplementationDetails.Progress initializedNative;
 [System.Runtime.CompilerServices.FixedAddressValueType]internal static int allDomainsCount;
 [System.Runtime.CompilerServices.FixedAddressValueType]internal static bool isDefaultDomain;
-[System.Runtime.CompilerServices.FixedAddressValueType]internal static b.Progress initializedPerAppDomain;
-[System.Runtime.CompilerServices.FixedAddressValueType]internal static b.Progress initializedPerProcess;
+[System.Runtime.CompilerServices.FixedAddressValueType]internal static CrtImplementationDetails.Progress initializedPerAppDomain;
+[System.Runtime.CompilerServices.FixedAddressValueType]internal static CrtImplementationDetails.Progress initializedPerProcess;
 /// <summary>
 /// The begin and end pointers mark the range of registered app-domain exit callbacks.
 /// __exit_list_size_app_domain holds the capacity of that range.
@@ -41,34 +41,36 @@ public static extern unsafe void* EncodePointer(void* _Ptr);
 /// The C runtime search helpers below return a pointer into the searched string, or null when
 /// nothing is found. The input must be null-terminated.
 /// </summary>
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
- [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
- [System.Security.SuppressUnmanagedCodeSecurity]
- internal static extern unsafe char* NativeWcschr(char* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]char p1);
+ internal static unsafe char* NativeWcschr(char* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]char p1) {
+ return CRuntime.Functions.wcschr(p0, p1);
+ }
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
- [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
- [System.Security.SuppressUnmanagedCodeSecurity]
- internal static extern unsafe sbyte* NativeStrchr(sbyte* p0, int p1);
+ internal static unsafe sbyte* NativeStrchr(sbyte* p0, int p1) {
+ return CRuntime.Functions.strchr(p0, p1);
+ }
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
- [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
- [System.Security.SuppressUnmanagedCodeSecurity]
- internal static extern unsafe char* NativeWcsrchr(char* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]char p1);
+ internal static unsafe char* NativeWcsrchr(char* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]char p1) {
+ return CRuntime.Functions.wcsrchr(p0, p1);
+ }
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
- [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
- [System.Security.SuppressUnmanagedCodeSecurity]
- internal static extern unsafe sbyte* NativeStrrchr(sbyte* p0, int p1);
+ internal static unsafe sbyte* NativeStrrchr(sbyte* p0, int p1) {
+ return CRuntime.Functions.strrchr(p0, p1);
+ }
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
- [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
- [System.Security.SuppressUnmanagedCodeSecurity]
- internal static extern unsafe sbyte* NativeStrstr(sbyte* p0, sbyte* p1);
+ internal static unsafe sbyte* NativeStrstr(sbyte* p0, sbyte* p1) {
+ return CRuntime.Functions.strstr(p0, p1);
+ }
 
-[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
- [System.Security.SuppressUnmanagedCodeSecurity]
- internal static extern void EnsureThreadToolsInitialized();
+ internal static unsafe void EnsureThreadToolsInitialized() {
+ lock (threadToolsLock) {
+ if (!threadToolsInitialized) {
+ fixed (LTThreadToolsManaged* tools = &threadTools) {
+ InitProcessorCount(tools);
+ }
+ threadToolsInitialized = true;
+ }
+ }
+ }
 
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
  [System.Security.SuppressUnmanagedCodeSecurity]
@@ -102,10 +104,9 @@ public static extern unsafe void* EncodePointer(void* _Ptr);
 /// The arguments are the value, the destination, the destination size in bytes and the radix. A
 /// nonzero return means the text did not fit or the radix was invalid.
 /// </summary>
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
- [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
- [System.Security.SuppressUnmanagedCodeSecurity]
- internal static extern unsafe int _itoa_s(int p0, sbyte* p1, ulong p2, int p3);
+ internal static unsafe int _itoa_s(int p0, sbyte* p1, ulong p2, int p3) {
+ return CRuntime.Functions._itoa_s(p0, p1, p2, p3);
+ }
 
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
  [System.Security.SuppressUnmanagedCodeSecurity]
@@ -135,17 +136,17 @@ public static extern unsafe void* EncodePointer(void* _Ptr);
  [System.Security.SuppressUnmanagedCodeSecurity]
  internal static extern unsafe void* _getFiberPtrId();
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+[System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "_cexit", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
  [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
  [System.Security.SuppressUnmanagedCodeSecurity]
  internal static extern void _cexit();
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+[System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "Sleep", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
  [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
  [System.Security.SuppressUnmanagedCodeSecurity]
  internal static extern void Sleep(uint p0);
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+[System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "abort", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
  [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
  [System.Security.SuppressUnmanagedCodeSecurity]
  internal static extern void abort();
@@ -162,7 +163,7 @@ public static extern unsafe void* EncodePointer(void* _Ptr);
  [System.Security.SuppressUnmanagedCodeSecurity]
  internal static extern unsafe void* @new(ulong p0);
 
-[System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+[System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__FrameUnwindFilter", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
  [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
  [System.Security.SuppressUnmanagedCodeSecurity]
  internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);

@@ -1,0 +1,27 @@
+// The start: plays the part of the native host that loads the filter modules, hands each a file or
+// values, calls the module's own functions in the order the module implies and prints what they
+// computed. It holds no logic of the modules.
+using System;
+using System.Linq;
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        string command = args.Length > 0 ? args[0] : "";
+        string[] rest = args.Skip(1).ToArray();
+        switch (command)
+        {
+            case "kernel" when rest.Length >= 3:
+                KernelCommand.Run(rest);
+                return 0;
+            case "html" when rest.Length >= 5:
+                HtmlCommand.Run(rest);
+                return 0;
+            default:
+                Console.Error.WriteLine("usage: Host.exe kernel <x> <y> <path> [result]");
+                Console.Error.WriteLine("       Host.exe html <number> <radix> <text> <char> <substring>");
+                return 2;
+        }
+    }
+}

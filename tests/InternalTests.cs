@@ -1,0 +1,56 @@
+extern alias Internal;
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using CrtImplementationDetails;
+using Leadtools.Internal;
+using Xunit;
+using InternalModule = Internal::Module1;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public unsafe class InternalTests
+{
+    [Fact]
+    public void WrappersOfEachFamilyForwardTheirArgumentsAndReturnTheKernelsResult()
+    {
+        KernelCalls.Log.Clear();
+        KernelCalls.Result = 37;
+        _BITMAPHANDLE source, destination;
+        ulong memory;
+        fixed (char* file = "a.txt")
+        fixed (char* copy = "b.txt")
+        {
+            Assert.Equal(37, InternalModule.L_CopyBitmap(&destination, &source, 5u));
+            Assert.Equal(37, InternalModule.L_ManageMemory((L_MEMORY_COMMAND)2, 64ul, &memory));
+            Assert.Equal(37, InternalModule.L_CopyFile(file, copy, 1));
+            Assert.Equal(37, InternalModule.L_WinDeleteObject(null, 12, file));
+            Assert.Equal(37, InternalModule.L_SetMagGlassPos(null, 3, 4));
+
+            Assert.Equal(new object[]
+            {
+                "L_CopyBitmap", new object[] { (nint)(&destination), (nint)(&source), 5u },
+                "L_ManageMemory", new object[] { (L_MEMORY_COMMAND)2, 64ul, (nint)(&memory) },
+                "L_CopyFile", new object[] { (nint)file, (nint)copy, 1 },
+                "L_WinDeleteObject", new object[] { (nint)0, 12, (nint)file },
+                "L_SetMagGlassPos", new object[] { (nint)0, 3, 4 },
+            }, KernelCalls.Log.SelectMany(c => new object[] { c.Name, c.Arguments }));
+        }
+        KernelCalls.Result = 1;
+    }
+
+    [Fact]
+    public void ModuleUnloadRunsTheRegisteredExitCallbacksOnce()
+    {
+        var ran = new List<string>();
+        InternalModule.Initialize();
+        InternalModule._atexit_m(() => ran.Add("process"));
+        InternalModule._atexit_m_appdomain(() => ran.Add("domain 1"));
+        InternalModule._atexit_m_appdomain(() => ran.Add("domain 2"));
+
+        ModuleUninitializer._ModuleUninitializer.Unload(null, EventArgs.Empty);
+        ModuleUninitializer._ModuleUninitializer.Unload(null, EventArgs.Empty);
+
+        Assert.Equal(new[] { "domain 2", "domain 1", "process" }, ran);
+    }
+}
