@@ -4,6 +4,8 @@
 using System;
 using System.Collections.Generic;
 
+/// <summary>The native load context: a GCHandle of the current start-up message in its first 8 bytes.</summary>
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
 public struct NativeLoadContext { }
 
 namespace CrtImplementationDetails

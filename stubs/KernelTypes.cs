@@ -16,11 +16,28 @@ public struct L_HFILE__ { }
 public struct HPLAYBACK__ { }
 public struct HBITMAPLIST__ { }
 public enum L_TEMPFILEMODE { }
-public enum L_LEADResourceDirectory { }
+public enum L_LEADResourceDirectory { RESDIR_BIN, RESOURCE_DIRECTORY }
 public enum L_MEMORY_COMMAND { }
 public enum L_EVENT_LEVEL { }
-public enum RESOURCE_TYPE { }
+public enum RESOURCE_TYPE { TYPE_MALLOC, TYPE_NEW_ARRAY, RESOURCE_CHART, RESOURCE_DXF }
 public enum RESOURCE_LOG_TYPE { }
 public struct _LOADDISPATCH { }
 public struct _INFODISPATCH { }
 public enum DATATYPE { }
+public struct L_RECTD { }
+public struct L_POINTD { public double x; public double y; }
+public struct L_MATRIX { }
+public struct _DOC_LOGFONT { }
+public struct _DRAWSTRINGPATH { }
+public struct _FILEDECRYPTOPTIONS { }
+public struct _INFOLOADSTATE { }
+public struct _DISPATCHEXTRA { }
+public struct CReaderWriterLock { }
+public enum DRAWTEXTALIGN { }
+public enum DRAWCOMBINEMODE { }
+public enum L_LIBTYPE { }
+public enum OFFICE_FORMAT_CONSTANTS { }
+public enum L_ERROR { ERROR_INVALIDDATA = -9, SUCCESS = 1 }
+public enum LTRASTERIZER_ERRORS { LTRASTERERR_SUCCESS, LTRASTERERR_FAILURE, LTRASTERERR_INVALIDARG, LTRASTERERR_BADFILE }
+public enum RASTERIZEDOC_SIZEMODE { }
+public enum RASTERIZEDOC_FLAGS { RDFLAGS_FITTOPAGE = 1, RDFLAGS_HEIGHTINCHESAUTO = 2 }

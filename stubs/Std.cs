@@ -7,3 +7,13 @@ namespace std
     public struct ez { }
     public struct ef { }
 }
+namespace std
+{
+    public struct co { }
+    public struct cs { }
+    public struct cq { }
+    public struct cn { }
+    public struct cp { }
+    public struct cl { }
+    public struct _Not_a_node_tag { }
+}

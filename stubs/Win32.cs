@@ -20,7 +20,7 @@ public struct tagXFORM { }
 public struct tagBITMAP { }
 public struct tagBITMAPINFO { }
 public struct tagBITMAPINFOHEADER { }
-public struct tagLOGBRUSH { }
+public struct tagLOGBRUSH { public uint lbStyle; public uint lbColor; }
 public struct tagLOGPEN { }
 public struct tagLOGPALETTE { }
 public struct tagLOGFONTA { }
@@ -30,3 +30,9 @@ public struct _SECURITY_ATTRIBUTES { }
 public struct _devicemodeA { }
 public struct _devicemodeW { }
 public struct _EXCEPTION_POINTERS { }
+public struct _SYSTEMTIME { }
+public struct _RTL_CRITICAL_SECTION { }
+public struct _s__ThrowInfo { }
+public struct __std_exception_data { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
+public struct _GUID { }

@@ -48,20 +48,6 @@ internal partial class Module1
       return null;
    }
 
-   internal static void HookDomain(int hook)
-	{
-      AppDomain thisDomain = AppDomain.CurrentDomain;
-      if(hook != 0)
-      {
-		   // Nonzero hooks, zero unhooks. Removal works with a new delegate because delegates to
-		   // the same static method compare equal. Hooking twice registers the handler twice.
-		   thisDomain.AssemblyResolve += new ResolveEventHandler(ResolveAssemblyDelegate);
-      }
-      else
-      {
-         thisDomain.AssemblyResolve -= new ResolveEventHandler(ResolveAssemblyDelegate);
-      }
-	}
 
    
    internal static unsafe void RGBtoHSL(uint rgb, double* h, double* s, double* l)

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using XlsxWindows;
-using XlsxWindows.Dxf;
 
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -586,7 +585,7 @@ internal partial class Module1
     /// Each table's parts run in order and stop at the first part that doesn't return 1; that code
     /// is returned without drawing the remaining tables. An exception gives -284.
     /// </summary>
-    internal static unsafe int DrawTables(Xlsx Xlsx, MyWorksheet MySheet, brirotec.Engine* engineDispatch)
+    internal static unsafe int DrawTables(Xlsx Xlsx, MyWorksheet MySheet, ltdrw.Engine* engineDispatch)
     {
         int result = 1;
         if (MySheet.sortedTables.Count <= 0)

@@ -1,4 +1,4 @@
-using g;
+using CrtImplementationDetails;
 using System.Security;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
@@ -802,20 +802,6 @@ internal partial class Module1
         // Reads a native GUID as a 4-byte field at offset 0, 2-byte fields at offsets 4 and 6, and
         // eight single bytes from offset 8, in the machine's byte order.
         return new System.Guid(*(uint*)guid, *(ushort*)((byte*)guid + 4L), *(ushort*)((byte*)guid + 6L), *((byte*)guid + 8L), *((byte*)guid + 9L), *((byte*)guid + 10L), *((byte*)guid + 11L), *((byte*)guid + 12L), *((byte*)guid + 13L), *((byte*)guid + 14L), *((byte*)guid + 15L));
-    }
-
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool __scrt_is_safe_for_managed_code()
-    {
-        bool ReturnValue;
-        // Managed code is reported as usable only when the recorded native DllMain reason is above
-        // 1.
-        if (__scrt_native_dllmain_reason <= 1U)
-            ReturnValue = false;
-        else
-            ReturnValue = true;
-
-        return ReturnValue;
     }
 
     [SecuritySafeCritical]

@@ -10,17 +10,17 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static int kn;
     [FixedAddressValueType]
-    internal static g.Progress kp;
+    internal static CrtImplementationDetails.Progress kp;
     [FixedAddressValueType]
-    internal static g.Progress kr;
+    internal static CrtImplementationDetails.Progress kr;
     [FixedAddressValueType]
     internal static int kw;
     [FixedAddressValueType]
     internal static bool ky;
     [FixedAddressValueType]
-    internal static g.Progress kz;
+    internal static CrtImplementationDetails.Progress kz;
     [FixedAddressValueType]
-    internal static g.Progress lb;
+    internal static CrtImplementationDetails.Progress lb;
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitend_app_domain;
     [FixedAddressValueType]
@@ -46,17 +46,17 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_IntGetResourceDirectory", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern char* L_IntGetResourceDirectory(L_LEADResourceDirectory p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM21", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern double L_Matrix_GetM21(L_MATRIX* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_LocalFree", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_LocalFree(void* p0, int p1, char* p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -65,7 +65,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "wcsncpy_s", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int wcsncpy_s(char* p0, ulong p1, char* p2, ulong p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -74,12 +74,12 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetOffsetY", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern double L_Matrix_GetOffsetY(L_MATRIX* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("KERNEL32.dll", EntryPoint = "GetDateFormatW", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int GetDateFormatW(uint p0, uint p1, _SYSTEMTIME* p2, char* p3, char* p4, int p5);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -96,57 +96,57 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_RotateAt", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_RotateAt(L_MATRIX* p0, double p1, double p2, double p3);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__CxxQueryExceptionSize", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern int __CxxQueryExceptionSize();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_Translate", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_Translate(L_MATRIX* p0, double p1, double p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_ManageMemory", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_ManageMemory(L_MEMORY_COMMAND p0, ulong p1, ulong* p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "wcsstr", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern char* wcsstr(char* p0, char* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__CxxDetectRethrow", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int __CxxDetectRethrow(void* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "wcschr", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern char* wcschr(char* p0, [MarshalAs(UnmanagedType.U2)] char p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM12", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern double L_Matrix_GetM12(L_MATRIX* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM11", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern double L_Matrix_GetM11(L_MATRIX* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -155,7 +155,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_LocalRealloc", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void* L_LocalRealloc(void* p0, ulong p1, int p2, char* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -164,7 +164,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "wcstok_s", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern char* wcstok_s(char* p0, char* p1, char** p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -173,32 +173,32 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_LocalAllocInit", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void* L_LocalAllocInit(ulong p0, ulong p1, int p2, char* p3);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "wcscat_s", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int wcscat_s(char* p0, ulong p1, char* p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__std_exception_copy", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "wcscpy_s", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int wcscpy_s(char* p0, ulong p1, char* p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "_wtof", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern double _wtof(char* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "wcsncat_s", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int wcsncat_s(char* p0, ulong p1, char* p2, ulong p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -207,17 +207,17 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_Set", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_Set(L_MATRIX* p0, double p1, double p2, double p3, double p4, double p5, double p6);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetOffsetX", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern double L_Matrix_GetOffsetX(L_MATRIX* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int _wcsicmp(char* p0, char* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -226,17 +226,17 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM22", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern double L_Matrix_GetM22(L_MATRIX* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_TransformPoint", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_TransformPoint(L_MATRIX* p0, L_POINTD* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -249,17 +249,17 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__std_exception_destroy", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void __std_exception_destroy(__std_exception_data* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_ResourceRemove", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_ResourceRemove(RESOURCE_TYPE p0, void* p1, int p2, char* p3);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_ResourceAdd", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_ResourceAdd(RESOURCE_TYPE p0, void* p1, int p2, char* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -272,7 +272,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("USER32.dll", EntryPoint = "GetSysColor", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern uint GetSysColor(int p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -281,7 +281,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "_isnan", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern int _isnan(double p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -294,12 +294,12 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "_invalid_parameter_noinfo_noreturn", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern void _invalid_parameter_noinfo_noreturn();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "powf", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern float powf(float p0, float p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -308,7 +308,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Double_IsNaN", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern int L_Double_IsNaN(double p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -317,32 +317,32 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_DeleteTempFile", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_DeleteTempFile(char* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_RedirectedOpen", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern L_HFILE__* L_RedirectedOpen(char* p0, int p1, int p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "_CxxThrowException", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Create", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_Drw_Create(ltdrw.EngineType p0, ltdrw.Engine** p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Destroy", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_Drw_Destroy(ltdrw.Engine* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_GetDefaultEngine", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern ltdrw.EngineType L_Drw_GetDefaultEngine();
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -355,7 +355,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_RedirectedClose", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_RedirectedClose(L_HFILE__* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -388,27 +388,27 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "round", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern double round(double p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "_time64", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern long _time64(long* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "rand", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern int rand();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "aag", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void aag(sbyte* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "srand", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern void srand(uint p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -433,37 +433,37 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_GrayScaleBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_GrayScaleBitmap(_BITMAPHANDLE* p0, int p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_FlipBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_FlipBitmap(_BITMAPHANDLE* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_ReverseBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_ReverseBitmap(_BITMAPHANDLE* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_ContBrightIntBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_ContBrightIntBitmap(_BITMAPHANDLE* p0, int p1, int p2, int p3, uint p4);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_FreeBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_FreeBitmap(_BITMAPHANDLE* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_FromBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_Drw_FromBitmap(ltdrw.EngineType p0, ltdrw.Engine** p1, _BITMAPHANDLE* p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_GetBitmapColorCount", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_GetBitmapColorCount(_BITMAPHANDLE* p0, uint* p1, uint p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -476,7 +476,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_AutoBinaryBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_AutoBinaryBitmap(_BITMAPHANDLE* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -485,12 +485,12 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_IntFlushStartupBuffers", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern int L_IntFlushStartupBuffers(uint p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_Scale", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_Scale(L_MATRIX* p0, double p1, double p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -511,7 +511,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_ScalePrepend", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_ScalePrepend(L_MATRIX* p0, double p1, double p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -528,7 +528,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_TranslatePrepend", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_TranslatePrepend(L_MATRIX* p0, double p1, double p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -549,7 +549,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_FillBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_FillBitmap(_BITMAPHANDLE* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -562,7 +562,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_Identity", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_Matrix_Identity(L_MATRIX* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -579,7 +579,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("KERNEL32.dll", EntryPoint = "LeaveCriticalSection", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -592,12 +592,12 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_SizeBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_SizeBitmap(_BITMAPHANDLE* p0, int p1, int p2, uint p3);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("Kernel.dll", EntryPoint = "L_Matrix_IsIdentity", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_Matrix_IsIdentity(L_MATRIX* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -614,17 +614,17 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "_cexit", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern void _cexit();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("KERNEL32.dll", EntryPoint = "Sleep", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern void Sleep(uint p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "abort", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern void abort();
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -633,12 +633,12 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "__FrameUnwindFilter", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [DllImport("ModuleImage", EntryPoint = "terminate", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static extern void terminate();
 
     /// <summary>
@@ -3493,22 +3493,22 @@ internal partial class Module1
 
     internal static void xv(Exception innerException, Exception nestedException)
     {
-        throw new g.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void xw(string errorMessage)
     {
-        throw new g.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
 
     internal static void xw(string errorMessage, Exception innerException)
     {
-        throw new g.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void xx(System.EventHandler handler)
     {
-        g.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     /// <summary>
@@ -3575,36 +3575,36 @@ internal partial class Module1
 
     internal static void yk()
     {
-        kz = g.Progress.None;
+        kz = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void yl()
     {
-        kp = g.Progress.None;
+        kp = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ym()
     {
-        lb = g.Progress.None;
+        lb = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void yn()
     {
-        kr = g.Progress.None;
+        kr = CrtImplementationDetails.Progress.NotStarted;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe void yp(g.LanguageSupport* a)
+    internal static unsafe void yp(CrtImplementationDetails.LanguageSupport* a)
     {
-        ze((df*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        ze((NativeLoadContext*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         yg();
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void yt(g.LanguageSupport* a)
+    internal static unsafe void yt(CrtImplementationDetails.LanguageSupport* a)
     {
-        ze((df*)a, "The C++ module failed to load during registration for the unload events.\n");
+        ze((NativeLoadContext*)a, "The C++ module failed to load during registration for the unload events.\n");
         xx(new System.EventHandler(yy));
     }
 
@@ -3654,7 +3654,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal static unsafe void yz(g.LanguageSupport* a, Exception innerException)
+    internal static unsafe void yz(CrtImplementationDetails.LanguageSupport* a, Exception innerException)
     {
         try
         {
@@ -3672,16 +3672,16 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe g.LanguageSupport* za(g.LanguageSupport* a)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* za(CrtImplementationDetails.LanguageSupport* a)
     {
-        zg((df*)a);
+        zg((NativeLoadContext*)a);
         return a;
     }
 
     [SecurityCritical]
-    internal static unsafe void zb(g.LanguageSupport* a)
+    internal static unsafe void zb(CrtImplementationDetails.LanguageSupport* a)
     {
-        zf((df*)a);
+        zf((NativeLoadContext*)a);
     }
 
     /// <summary>
@@ -3691,13 +3691,13 @@ internal partial class Module1
     [SecurityCritical]
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal static unsafe void zc(g.LanguageSupport* a)
+    internal static unsafe void zc(CrtImplementationDetails.LanguageSupport* a)
     {
         bool complete = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            ze((df*)a, "The C++ module failed to load.\n");
+            ze((NativeLoadContext*)a, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -3716,7 +3716,7 @@ internal partial class Module1
                 yz(a, ex);
             }
             // The message last stored through ze names the step that failed.
-            xw(zd((df*)a), ex);
+            xw(zd((NativeLoadContext*)a), ex);
         }
     }
 
@@ -3725,7 +3725,7 @@ internal partial class Module1
     /// creates it, ze sets it, zd reads it and zf frees it and clears the slot.
     /// </summary>
     [SecuritySafeCritical]
-    internal static unsafe string zd(df* a)
+    internal static unsafe string zd(NativeLoadContext* a)
     {
         System.IntPtr handlePtr = new System.IntPtr(*(long*)(a));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -3734,7 +3734,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe df* ze(df* a, string t)
+    internal static unsafe NativeLoadContext* ze(NativeLoadContext* a, string t)
     {
         System.IntPtr handlePtr = new System.IntPtr(*(long*)(a));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -3744,7 +3744,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void zf(df* a)
+    internal static unsafe void zf(NativeLoadContext* a)
     {
         System.IntPtr handlePtr = new System.IntPtr(*(long*)(a));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
@@ -3754,7 +3754,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe df* zg(df* a)
+    internal static unsafe NativeLoadContext* zg(NativeLoadContext* a)
     {
         System.IntPtr handlePtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)(a) = (long)handlePtr;
@@ -3881,7 +3881,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static System.ModuleHandle zs()
     {
-        return typeof(g.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     /// <summary>

@@ -4,23 +4,12 @@ using System.Collections.Generic;
 
 namespace XlsxWindows
 {
-    /// <summary>
-    /// Inclusive cell range of an object on the sheet; GetCellTableStyleDxf compares RowFirst and
-    /// ColFirst against a cell's row and column.
-    /// </summary>
-    public struct MyCellBounds
-    {
-        public uint ColFirst;
-        public uint ColLast;
-        public uint RowFirst;
-        public uint RowLast;
-    } 
 
     /// <summary>
     /// Wraps one sheet object; Element is stored untyped and callers cast it by ElementType, e.g.
     /// sortedTables entries are cast to Table.
     /// </summary>
-    public class MyXlsxObject
+    internal class MyXlsxObject
     {
         private object element = null;
         private int type = 0;
@@ -52,6 +41,18 @@ namespace XlsxWindows
             }
         }
 
+        public uint uRow;
+        public uint uCol;
+        public float fWidth;
+        public float fHeight;
+        public int merged;
+        public int mergeIndex;
+        public int empty;
+        public int dxfIndex;
+        public int ShapeType;
+        public string cellRef;
+        public MyMergedCell MyMergeCell;
+
         public MyCellBounds CellBounds
         {
             get
@@ -71,7 +72,7 @@ namespace XlsxWindows
     /// Per-sheet state; clBackColor starts at uint.MaxValue and is what colour lookups fall back to
     /// when nothing else resolves.
     /// </summary>
-    public class MyWorksheet
+    internal class MyWorksheet
     {
 
         public int sheetIndex = 0;
@@ -88,6 +89,12 @@ namespace XlsxWindows
     
         public List<MyXlsxObject> sortedTables;
         public List<MyXlsxObject> trendLines;
+        public string sheetName;
+        public int nPageCount;
+        public MyRectD rcSheetSize;
+        public CellFormat defaultCellXf;
+        public XlsxGrid grid;
+        public List<MyMergedCell> mergedCells;
 
         public Worksheet worksheet;
         public DocumentFormat.OpenXml.OpenXmlElement worksheetPart;
@@ -98,7 +105,7 @@ namespace XlsxWindows
     /// Alignment codes start at 1, so a field left at 0 means the attribute was absent or not
     /// recognised.
     /// </summary>
-    public struct MyAlignment
+    internal struct MyAlignment
     {
         public int horizontal;
         public int vertical;
@@ -109,12 +116,25 @@ namespace XlsxWindows
         public int relativeIndent;
         public uint indent;
         public uint textRotation;
+        public int HorizontalAlignment;
+        public int VerticalAlignment;
+        public int Rotation;
+        public int WrapIndent;
+        public int indentLevel;
+        public int scale;
+        public int __omfpadding;
+        public int __omfpadding2;
     }
 
 }
 
-namespace XlsxWindows.Dxf
+namespace XlsxWindows
 {
+    /// <summary>
+    /// A block of differential formats that native code holds; FreeDxf releases it.
+    /// </summary>
+    internal struct Dxf { }
+
     [Flags]
     enum DXF_OPTIONS
     {

@@ -234,7 +234,7 @@ namespace XlsxWindows
 
 	class XlsxGridInfo
 	{
-		public unsafe brirotec.Engine* utilEngine;
+		public unsafe ltdrw.Engine* utilEngine;
 
 		public readonly MyCellBounds sheetBounds = new MyCellBounds();
 		public UInt32 uXResolution;
