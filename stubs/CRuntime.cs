@@ -102,3 +102,13 @@ namespace CRuntime
         public static void _cexit() { }
     }
 }
+
+/// <summary>
+/// Where an image's native C runtime start-up stands.
+/// </summary>
+public enum __scrt_native_startup_state
+{
+    uninitialized,
+    initializing,
+    initialized
+}

@@ -20,7 +20,7 @@ public struct tagXFORM { }
 public struct tagBITMAP { }
 public struct tagBITMAPINFO { }
 public struct tagBITMAPINFOHEADER { }
-public struct tagLOGBRUSH { public uint lbStyle; public uint lbColor; }
+public struct tagLOGBRUSH { public uint lbStyle; public int lbColor; }
 public struct tagLOGPEN { }
 public struct tagLOGPALETTE { }
 public struct tagLOGFONTA { }

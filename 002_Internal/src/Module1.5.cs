@@ -1,15 +1,5 @@
 using CrtDetails = CrtImplementationDetails;
 
-/// <summary>
-/// Where the image's native start-up stands.
-/// </summary>
-internal enum __scrt_native_startup_state
-{
-	uninitialized,
-	initializing,
-	initialized
-}
-
 internal partial class Module1
 {
 	/// <summary>

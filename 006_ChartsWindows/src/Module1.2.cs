@@ -418,7 +418,7 @@ internal partial class Module1
             IntPtr ptr = Marshal.StringToHGlobalUni(StrSource);
             char* pTmp = (char*)ptr.ToPointer();
 
-            Gettext(pszDest, (uint)nDstLen, pTmp);
+            CopyString(pszDest, (uint)nDstLen, pTmp);
 
             IntPtr p = new IntPtr(pTmp);
             Marshal.FreeHGlobal(p);
@@ -582,7 +582,7 @@ internal partial class Module1
       }
       else if(Clr2Type.PresetColor != null)
       {
-         return PreSetColor(Clr2Type.PresetColor);
+         return GetPresetColor(Clr2Type.PresetColor);
       }
       else if(Clr2Type.RgbColorModelHex != null)
       {
@@ -603,7 +603,7 @@ internal partial class Module1
       }
       else if(Clr2Type.RgbColorModelPercentage != null)
       {
-         return RGBColorModelPercentage(Clr2Type.RgbColorModelPercentage);
+         return GetPercentageColor(Clr2Type.RgbColorModelPercentage);
       }
       else if(Clr2Type.SystemColor != null)
       {
@@ -655,7 +655,7 @@ internal partial class Module1
          }
          else if(SolidFilling.PresetColor != null)
          {
-            pMyBrush->lbColor  = (int)PreSetColor(SolidFilling.PresetColor);
+            pMyBrush->lbColor  = (int)GetPresetColor(SolidFilling.PresetColor);
          }
          else if(SolidFilling.RgbColorModelHex != null)
          {
@@ -680,7 +680,7 @@ internal partial class Module1
          }
          else if(SolidFilling.RgbColorModelPercentage != null)
          {
-            pMyBrush->lbColor  = (int)RGBColorModelPercentage(SolidFilling.RgbColorModelPercentage);
+            pMyBrush->lbColor  = (int)GetPercentageColor(SolidFilling.RgbColorModelPercentage);
          }
          else if(SolidFilling.SchemeColor != null)
          {
@@ -732,7 +732,7 @@ internal partial class Module1
                pMyBrush->lbColor = (int)HSLtoRGBStr(hue, sat, lum, 1);
             }
             else if(GradStop.PresetColor != null)
-               pMyBrush->lbColor = (int)PreSetColor(GradStop.PresetColor);
+               pMyBrush->lbColor = (int)GetPresetColor(GradStop.PresetColor);
             else if(GradStop.RgbColorModelHex != null && GradStop.RgbColorModelHex.Val != null && 
                     GradStop.RgbColorModelHex.Val.HasValue == true && GradStop.RgbColorModelHex.Val.InnerText != null)
             {
@@ -740,7 +740,7 @@ internal partial class Module1
             }
             else if(GradStop.RgbColorModelPercentage != null)
             {
-               pMyBrush->lbColor = (int)RGBColorModelPercentage(GradStop.RgbColorModelPercentage);
+               pMyBrush->lbColor = (int)GetPercentageColor(GradStop.RgbColorModelPercentage);
             }
             else if(GradStop.SchemeColor != null)
             {

@@ -182,20 +182,20 @@ partial class Module1
     {
         if ((scalingXml.LogBase != null) && (scalingXml.LogBase.Val != null) && (scalingXml.LogBase.Val.HasValue))
         {
-            (*a).logBase = Convert.ToDouble(scalingXml.LogBase.Val);
+            (*a).logBase = Convert.ToDouble(scalingXml.LogBase.Val.Value);
         }
 
         // maxFlag and minFlag are only ever set to 1 here, never cleared, so a bound absent from
         // the XML keeps whatever flag the struct already held.
         if ((scalingXml.MaxAxisValue != null) && (scalingXml.MaxAxisValue.Val != null) && (scalingXml.MaxAxisValue.Val.HasValue))
         {
-            (*a).max = Convert.ToDouble(scalingXml.MaxAxisValue.Val);
+            (*a).max = Convert.ToDouble(scalingXml.MaxAxisValue.Val.Value);
             (*a).maxFlag = 1;
         }
 
         if ((scalingXml.MinAxisValue != null) && (scalingXml.MinAxisValue.Val != null) && (scalingXml.MinAxisValue.Val.HasValue))
         {
-            (*a).min = Convert.ToDouble(scalingXml.MinAxisValue.Val);
+            (*a).min = Convert.ToDouble(scalingXml.MinAxisValue.Val.Value);
             (*a).minFlag = 1;
         }
         //Orientation
@@ -236,49 +236,49 @@ partial class Module1
             (*dataLabels).delete = Convert.ToInt32(_DLBLS.INIT.INIT_DELETE);
             if ((deleteChild != null) && (deleteChild.Val != null) && (deleteChild.Val.HasValue))
             {
-                (*dataLabels).delete = Convert.ToInt32(Convert.ToBoolean(deleteChild.Val));
+                (*dataLabels).delete = Convert.ToInt32(Convert.ToBoolean(deleteChild.Val.Value));
             }
             showBubbleSize = dLbls.GetFirstChild<ShowBubbleSize>();//Linking the child to the corresponding variable
             (*dataLabels).bubbleSize = Convert.ToInt32(_DLBLS.INIT.INIT_SHOWBUBBLESIZE);
             if ((showBubbleSize != null) && (showBubbleSize.Val != null) && (showBubbleSize.Val.HasValue))
             {
-                (*dataLabels).bubbleSize = Convert.ToInt32(Convert.ToBoolean(showBubbleSize.Val));
+                (*dataLabels).bubbleSize = Convert.ToInt32(Convert.ToBoolean(showBubbleSize.Val.Value));
             }
             showCategoryName = dLbls.GetFirstChild<ShowCategoryName>();
             (*dataLabels).categoryName = Convert.ToInt32(_DLBLS.INIT.INIT_SHOWCATEGORYNAME);
             if ((showCategoryName != null) && (showCategoryName.Val != null) && (showCategoryName.Val.HasValue))
             {
-                (*dataLabels).categoryName = Convert.ToInt32(Convert.ToBoolean(showCategoryName.Val));
+                (*dataLabels).categoryName = Convert.ToInt32(Convert.ToBoolean(showCategoryName.Val.Value));
             }
             showLeaderLines = dLbls.GetFirstChild<ShowLeaderLines>();
             (*dataLabels).leaderLines = Convert.ToInt32(_DLBLS.INIT.INIT_SHOWLEADERLINES);
             if ((showLeaderLines != null) && (showLeaderLines.Val != null) && (showLeaderLines.Val.HasValue))
             {
-                (*dataLabels).leaderLines = Convert.ToInt32(Convert.ToBoolean(showLeaderLines.Val));
+                (*dataLabels).leaderLines = Convert.ToInt32(Convert.ToBoolean(showLeaderLines.Val.Value));
             }
             showLegendKey = dLbls.GetFirstChild<ShowLegendKey>();
             (*dataLabels).legendKey = Convert.ToInt32(_DLBLS.INIT.INIT_SHOWLEGENDKEY);
             if ((showLegendKey != null) && (showLegendKey.Val != null) && (showLegendKey.Val.HasValue))
             {
-                (*dataLabels).legendKey = Convert.ToInt32(Convert.ToBoolean(showLegendKey.Val));
+                (*dataLabels).legendKey = Convert.ToInt32(Convert.ToBoolean(showLegendKey.Val.Value));
             }
             showPercent = dLbls.GetFirstChild<ShowPercent>();
             (*dataLabels).percent = Convert.ToInt32(_DLBLS.INIT.INIT_SHOWPERCENT);
             if ((showPercent != null) && (showPercent.Val != null) && (showPercent.Val.HasValue))
             {
-                (*dataLabels).percent = Convert.ToInt32(Convert.ToBoolean(showPercent.Val));
+                (*dataLabels).percent = Convert.ToInt32(Convert.ToBoolean(showPercent.Val.Value));
             }
             showSeriesName = dLbls.GetFirstChild<ShowSeriesName>();
             (*dataLabels).seriesName = Convert.ToInt32(_DLBLS.INIT.INIT_SHOWSERIESNAME);
             if ((showSeriesName != null) && (showSeriesName.Val != null) && (showSeriesName.Val.HasValue))
             {
-                (*dataLabels).seriesName = Convert.ToInt32(Convert.ToBoolean(showSeriesName.Val));
+                (*dataLabels).seriesName = Convert.ToInt32(Convert.ToBoolean(showSeriesName.Val.Value));
             }
             showValue = dLbls.GetFirstChild<ShowValue>();
             (*dataLabels).value = Convert.ToInt32(_DLBLS.INIT.INIT_SHOWVALUE);
             if ((showValue != null) && (showValue.Val != null) && (showValue.Val.HasValue))
             {
-                (*dataLabels).value = Convert.ToInt32(Convert.ToBoolean(showValue.Val));
+                (*dataLabels).value = Convert.ToInt32(Convert.ToBoolean(showValue.Val.Value));
             }
             return (int)ErrorCode.NoError;
         }
@@ -298,7 +298,7 @@ partial class Module1
                 // Size is given in points and converted to device pixels, rounded to nearest: at
                 // 96 dpi, 7 pt gives 96*7/72 + 0.5 = 9.83, stored as 9; 5 pt gives 7.17, stored as
                 // 7. Convert.ToByte throws OverflowException above 255.
-                double markerSizeInPt = Convert.ToByte(markerXml.Size.Val);
+                double markerSizeInPt = Convert.ToByte(markerXml.Size.Val.Value);
                 (*marker).size = (int)((generalProperties.dpi * markerSizeInPt / 72) + 0.5);
             }
             else
@@ -395,17 +395,17 @@ partial class Module1
             Index dataPointIndex = dPt.GetFirstChild<Index>();
             if ((dataPointIndex != null) && (dataPointIndex.Val != null) && (dataPointIndex.Val.HasValue))
             {
-                (*pointFormat).index = Convert.ToInt32(dataPointIndex.Val);
+                (*pointFormat).index = Convert.ToInt32(dataPointIndex.Val.Value);
             }
             Bubble3D bubble3d = dPt.GetFirstChild<Bubble3D>();
             if ((bubble3d != null) && (bubble3d.Val != null) && (bubble3d.Val.HasValue))
             {
-                (*pointFormat).bubble3D = Convert.ToInt32(Convert.ToBoolean(bubble3d.Val));
+                (*pointFormat).bubble3D = Convert.ToInt32(Convert.ToBoolean(bubble3d.Val.Value));
             }
             InvertIfNegative ifNegative = dPt.GetFirstChild<InvertIfNegative>();
             if ((ifNegative != null) && (ifNegative.Val != null) && (ifNegative.Val.HasValue))
             {
-                (*pointFormat).invertIfNegative = Convert.ToInt32(Convert.ToBoolean(ifNegative.Val));
+                (*pointFormat).invertIfNegative = Convert.ToInt32(Convert.ToBoolean(ifNegative.Val.Value));
             }
             Marker markerXml = dPt.GetFirstChild<Marker>();
             // markerFormat is set before the marker is converted, so it stays set even when that
@@ -529,7 +529,7 @@ partial class Module1
             (*barChart).varyColors = Convert.ToInt32(_BarChart._VARY_COLORS_BY_POINT.VARYCOLORS_BY_POINT_TRUE);
             if ((varyColors != null) && (varyColors.Val != null) && (varyColors.Val.HasValue))
             {
-                (*barChart).varyColors = Convert.ToInt32(Convert.ToBoolean(Convert.ToInt32(varyColors.Val)));
+                (*barChart).varyColors = Convert.ToInt32(Convert.ToBoolean(Convert.ToInt32(varyColors.Val.Value)));
             }
             barDirection = chartElement.GetFirstChild<BarDirection>();
             // Any direction other than "bar" gives a vertical chart; with no direction the type is
@@ -543,13 +543,13 @@ partial class Module1
             gapWidth = chartElement.GetFirstChild<GapWidth>();
             if ((gapWidth != null) && (gapWidth.Val != null) && (gapWidth.Val.HasValue))
             {
-                (*barChart).gapWidth = Convert.ToInt32(gapWidth.Val);
+                (*barChart).gapWidth = Convert.ToInt32(gapWidth.Val.Value);
             }
             // overlap has no default here and is left unchanged when absent.
             overlap = chartElement.GetFirstChild<Overlap>();
             if ((overlap != null) && (overlap.Val != null) && (overlap.Val.HasValue))
             {
-                (*barChart).overlap = Convert.ToInt32(overlap.Val);
+                (*barChart).overlap = Convert.ToInt32(overlap.Val.Value);
             }
             dLbls = chartElement.GetFirstChild<DataLabels>();
             // hasDataLabels is set before the conversion, so it stays set even if that conversion

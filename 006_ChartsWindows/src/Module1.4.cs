@@ -114,11 +114,11 @@ internal partial class Module1
 		    CellFormat cf = sm (xlsx, mySheet, nextCell);
 		    // The run stops at the first sibling for which se returns 0, or that has no
 		    // CenterContinuous horizontal alignment.
-		    if (se (nextCell) == 0 || cf.Alignment == null || cf.Alignment.Horizontal == null || cf.Alignment.Horizontal.Value != HorizontalAlignmentValues.CenterContinuous) 
+		    if (sq (nextCell) == 0 || cf.Alignment == null || cf.Alignment.Horizontal == null || cf.Alignment.Horizontal.Value != HorizontalAlignmentValues.CenterContinuous) 
 		    {
 			    break;
 		    }
-		    double nNextWidth = (float) mySheet.grid.GetColWidth (rz ((string)nextCell.CellReference));
+		    double nNextWidth = (float) mySheet.grid.GetColWidth (sl ((string)nextCell.CellReference));
 		    // Widths add up. For example, 64 plus two following 48-wide cells gives 160.
 		    cellObject.fWidth = (float) (cellObject.fWidth + nNextWidth);
 		    nextCell = nextCell.NextSibling<Cell> ( );
@@ -219,8 +219,8 @@ internal partial class Module1
 					    MyWorksheet MySheet, 
 					    Cell currentCell)
     {
-	    var row = ry ((string)currentCell.CellReference);
-	    var col = rz ((string)currentCell.CellReference);
+	    var row = sk ((string)currentCell.CellReference);
+	    var col = sl ((string)currentCell.CellReference);
 	    for (var i = 0; i < MySheet.sortedTables.Count; i++)
 	    {
 		    var tempTable = MySheet.sortedTables[i];
@@ -453,7 +453,7 @@ internal partial class Module1
 	    {
 		    var s = System.Runtime.InteropServices.Marshal.StringToHGlobalUni (StrSource);
 		    var ptr = (char*)s.ToPointer ( );
-		    zt (pwszDest, (uint)nDstLen, ptr);
+		    CopyString (pwszDest, (uint)nDstLen, ptr);
 		    System.Runtime.InteropServices.Marshal.FreeHGlobal (new System.IntPtr ((void*)ptr)); 
 	    }
     }
@@ -464,7 +464,7 @@ internal partial class Module1
 	    {
 		    var s = System.Runtime.InteropServices.Marshal.StringToHGlobalUni (StrSource);
 		    var ptr = (char*)s.ToPointer ( );
-		    zt (pszDest, (uint)nDstLen, ptr);
+		    CopyString (pszDest, (uint)nDstLen, ptr);
 		    System.Runtime.InteropServices.Marshal.FreeHGlobal (new System.IntPtr ((void*)ptr)); 
 	    }
     }
@@ -536,7 +536,7 @@ internal partial class Module1
 				    break;
 			    }
 
-			    *(int*)((byte*)a + 20) = (int)(uo (xlsx, border.LeftBorder.Color));
+			    *(int*)((byte*)a + 20) = (int)(GetCellColor (xlsx, border.LeftBorder.Color));
 		    }
 		    if (border.RightBorder != null && border.RightBorder.Style != null && border.RightBorder.Style.HasValue == TRUE) 
 		    {
@@ -573,7 +573,7 @@ internal partial class Module1
 				    break;
 			    }
 
-			    *(int*)((byte*)a + 28) = (int)(uo (xlsx, border.RightBorder.Color));
+			    *(int*)((byte*)a + 28) = (int)(GetCellColor (xlsx, border.RightBorder.Color));
 		    }
 		    if (border.TopBorder != null && border.TopBorder.Style != null && border.TopBorder.Style.HasValue == TRUE) 
 		    {
@@ -610,7 +610,7 @@ internal partial class Module1
 				    break;
 			    }
 
-			    *(int*)((byte*)a + 36) = (int)(uo (xlsx, border.TopBorder.Color));
+			    *(int*)((byte*)a + 36) = (int)(GetCellColor (xlsx, border.TopBorder.Color));
 		    }
 		    if (border.BottomBorder != null && border.BottomBorder.Style != null && border.BottomBorder.Style.HasValue == TRUE) 
 		    {
@@ -647,7 +647,7 @@ internal partial class Module1
 				    break;
 			    }
 
-			    *(int*)((byte*)a + 44) = (int)(uo (xlsx, border.BottomBorder.Color));
+			    *(int*)((byte*)a + 44) = (int)(GetCellColor (xlsx, border.BottomBorder.Color));
 		    }
 		    if (border.DiagonalBorder != null && border.DiagonalBorder.Style != null && border.DiagonalBorder.Style.HasValue == TRUE) 
 		    {
@@ -684,7 +684,7 @@ internal partial class Module1
 				    break;
 			    }
 
-			    *(int*)((byte*)a + 52) = (int)(uo (xlsx, border.DiagonalBorder.Color));
+			    *(int*)((byte*)a + 52) = (int)(GetCellColor (xlsx, border.DiagonalBorder.Color));
 		    }
 		    if (border.HorizontalBorder != null && border.HorizontalBorder.Style != null && border.HorizontalBorder.Style.HasValue == TRUE) 
 		    {
@@ -721,7 +721,7 @@ internal partial class Module1
 				    break;
 			    }
 
-			    *(int*)((byte*)a + 60) = (int)(uo (xlsx, border.HorizontalBorder.Color));
+			    *(int*)((byte*)a + 60) = (int)(GetCellColor (xlsx, border.HorizontalBorder.Color));
 		    }
 		    if (border.VerticalBorder != null && border.VerticalBorder.Style != null && border.VerticalBorder.Style.HasValue == TRUE) 
 		    {
@@ -758,7 +758,7 @@ internal partial class Module1
 				    break;
 			    }
 
-			    *(int*)((byte*)a + 68) = (int)(uo (xlsx, border.VerticalBorder.Color));
+			    *(int*)((byte*)a + 68) = (int)(GetCellColor (xlsx, border.VerticalBorder.Color));
 		    }
 		    // Offset 12 is set to 1 only when all seven edges hold kind 5. Unset edges count only
 		    // if the caller preset them to 5, and nothing ever resets the flag to 0.

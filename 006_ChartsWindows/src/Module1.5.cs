@@ -146,7 +146,7 @@ internal partial class Module1
             {
                 a->puFlags[0] |= (uint)DXF_OPTIONS.DX_FACENAME;
                 // Truncated to the 32-char buffer in the struct.
-                CopyString(a->facename, 32, font.FontName.Val.Value);
+                StrCpy(a->facename, 32, font.FontName.Val.Value);
             }
 
             if (font.FontSize != null && font.FontSize.Val != null && font.FontSize.Val.HasValue)
@@ -397,7 +397,7 @@ internal partial class Module1
     {
         if (ClrType.HslColor != null)
         {
-            return HslToColor(ClrType.HslColor.HueValue.Value, ClrType.HslColor.SatValue.Value, ClrType.HslColor.LumValue.Value, 1d);
+            return wv(ClrType.HslColor.HueValue.Value, ClrType.HslColor.SatValue.Value, ClrType.HslColor.LumValue.Value, 1d);
         }
 
         if (ClrType.PresetColor != null)
@@ -470,7 +470,7 @@ internal partial class Module1
             // Indexes the scheme's children directly, so the index must fall within the scheme's
             // child count.
             OpenXmlElement element = theme.ThemeElements.ColorScheme.ChildElements[index];
-            return GetThemeElementColor(xlsx, (Drawing.Color2Type)element);
+            return xa(xlsx, (Drawing.Color2Type)element);
         }
 
         // With no theme, index 0 uses system colour 8 and index 1 uses system colour 5, each with
@@ -550,8 +550,8 @@ internal partial class Module1
     /// </summary>
     internal static int GetCellTableStyleDxf(Xlsx Xlsx, MyWorksheet MySheet, Cell currentCell, ref DifferentialFormat pDxf)
     {
-        uint row = GetRowIndex(currentCell.CellReference);
-        uint column = GetColumnIndex(currentCell.CellReference);
+        uint row = sk(currentCell.CellReference);
+        uint column = sl(currentCell.CellReference);
 
         for (int i = 0; i < MySheet.sortedTables.Count; i++)
         {
@@ -572,7 +572,7 @@ internal partial class Module1
                 MyCellBounds bounds = tableObject.CellBounds;
                 if (row == bounds.RowFirst && column == bounds.ColFirst)
                 {
-                    pDxf = GetTableStyleDxf(Xlsx, table, TableStyleValues.FirstColumn);
+                    pDxf = wk(Xlsx, table, TableStyleValues.FirstColumn);
                     break;
                 }
             }

@@ -83,7 +83,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void wc(XlsxWindows.Xlsx Xlsx, DocumentFormat.OpenXml.Drawing.PatternFill PatFill, XlsxWindows._MyBrush* pMyXlsxBrush)
     {
-        pMyXlsxBrush->Color1uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.BackgroundColor>());
+        pMyXlsxBrush->Color1uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.BackgroundColor>());
         // Cases are offsets from preset value 14, so case 0 is preset 14 and case 38 is preset 52.
         // Any preset not listed, including those below 14, falls to Trans 0.
         switch ((int)PatFill.Preset!.Value - 14)
@@ -93,7 +93,7 @@ internal partial class Module1
             case 38:
                 {
                     pMyXlsxBrush->ColorTidIn = 2;
-                    pMyXlsxBrush->Color2uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
+                    pMyXlsxBrush->Color2uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
                     pMyXlsxBrush->Trans = 0;
                     break;
                 }
@@ -103,7 +103,7 @@ internal partial class Module1
             case 7:
                 {
                     pMyXlsxBrush->ColorTidIn = 2;
-                    pMyXlsxBrush->Color2uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
+                    pMyXlsxBrush->Color2uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
                     pMyXlsxBrush->Trans = 1;
                     break;
                 }
@@ -114,7 +114,7 @@ internal partial class Module1
             case 24:
                 {
                     pMyXlsxBrush->ColorTidIn = 2;
-                    pMyXlsxBrush->Color2uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
+                    pMyXlsxBrush->Color2uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
                     pMyXlsxBrush->Trans = 4;
                     break;
                 }
@@ -124,7 +124,7 @@ internal partial class Module1
             case 17:
                 {
                     pMyXlsxBrush->ColorTidIn = 2;
-                    pMyXlsxBrush->Color2uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
+                    pMyXlsxBrush->Color2uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
                     pMyXlsxBrush->Trans = 3;
                     break;
                 }
@@ -134,7 +134,7 @@ internal partial class Module1
             case 18:
                 {
                     pMyXlsxBrush->ColorTidIn = 2;
-                    pMyXlsxBrush->Color2uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
+                    pMyXlsxBrush->Color2uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
                     pMyXlsxBrush->Trans = 2;
                     break;
                 }
@@ -142,7 +142,7 @@ internal partial class Module1
             case 19:
                 {
                     pMyXlsxBrush->ColorTidIn = 2;
-                    pMyXlsxBrush->Color2uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
+                    pMyXlsxBrush->Color2uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
                     pMyXlsxBrush->Trans = 5;
                     break;
                 }
@@ -150,7 +150,7 @@ internal partial class Module1
             default:
                 {
                     pMyXlsxBrush->ColorTidIn = 2;
-                    pMyXlsxBrush->Color2uint = up(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
+                    pMyXlsxBrush->Color2uint = vb(Xlsx, PatFill.GetFirstChild<DocumentFormat.OpenXml.Drawing.ForegroundColor>());
                     pMyXlsxBrush->Trans = 0;
                     break;
                 }
@@ -170,7 +170,7 @@ internal partial class Module1
         }
         else if (SolidFilling.PresetColor is not null)
         {
-            pMyXlsxBrush->Color2uint = wl(SolidFilling.PresetColor);
+            pMyXlsxBrush->Color2uint = GetPresetColor(SolidFilling.PresetColor);
         }
         else if (SolidFilling.RgbColorModelHex is not null)
         {
@@ -182,11 +182,11 @@ internal partial class Module1
         }
         else if (SolidFilling.RgbColorModelPercentage is not null)
         {
-            pMyXlsxBrush->Color2uint = wm(SolidFilling.RgbColorModelPercentage);
+            pMyXlsxBrush->Color2uint = GetPercentageColor(SolidFilling.RgbColorModelPercentage);
         }
         else if (SolidFilling.SchemeColor is not null)
         {
-            pMyXlsxBrush->Color2uint = wn(Xlsx, SolidFilling.SchemeColor);
+            pMyXlsxBrush->Color2uint = GetSchemeColor(Xlsx, SolidFilling.SchemeColor);
         }
         else if (SolidFilling.SystemColor is not null)
         {
@@ -219,7 +219,7 @@ internal partial class Module1
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).PresetColor is not null)
         {
-            pMyXlsxBrush->Color2uint = wl(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).PresetColor);
+            pMyXlsxBrush->Color2uint = GetPresetColor(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).PresetColor);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).RgbColorModelHex is not null)
         {
@@ -227,11 +227,11 @@ internal partial class Module1
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).RgbColorModelPercentage is not null)
         {
-            pMyXlsxBrush->Color2uint = wm(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).RgbColorModelPercentage);
+            pMyXlsxBrush->Color2uint = GetPercentageColor(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).RgbColorModelPercentage);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).SchemeColor is not null)
         {
-            pMyXlsxBrush->Color2uint = wn(Xlsx, ((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).SchemeColor);
+            pMyXlsxBrush->Color2uint = GetSchemeColor(Xlsx, ((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).SchemeColor);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).SystemColor is not null)
         {
@@ -251,7 +251,7 @@ internal partial class Module1
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).PresetColor is not null)
         {
-            return wl(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).PresetColor);
+            return GetPresetColor(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).PresetColor);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).RgbColorModelHex is not null)
         {
@@ -259,11 +259,11 @@ internal partial class Module1
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).RgbColorModelPercentage is not null)
         {
-            return wm(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).RgbColorModelPercentage);
+            return GetPercentageColor(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).RgbColorModelPercentage);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).SchemeColor is not null)
         {
-            return wn(Xlsx, ((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).SchemeColor);
+            return GetSchemeColor(Xlsx, ((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).SchemeColor);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).SystemColor is not null)
         {
@@ -290,7 +290,7 @@ internal partial class Module1
             }
             else if (FirstStop.PresetColor is not null)
             {
-                pMyXlsxBrush->Color2uint = wl(FirstStop.PresetColor);
+                pMyXlsxBrush->Color2uint = GetPresetColor(FirstStop.PresetColor);
             }
             else if (FirstStop.RgbColorModelHex is not null)
             {
@@ -298,11 +298,11 @@ internal partial class Module1
             }
             else if (FirstStop.RgbColorModelPercentage is not null)
             {
-                pMyXlsxBrush->Color2uint = wm(FirstStop.RgbColorModelPercentage);
+                pMyXlsxBrush->Color2uint = GetPercentageColor(FirstStop.RgbColorModelPercentage);
             }
             else if (FirstStop.SchemeColor is not null)
             {
-                pMyXlsxBrush->Color2uint = wn(Xlsx, FirstStop.SchemeColor);
+                pMyXlsxBrush->Color2uint = GetSchemeColor(Xlsx, FirstStop.SchemeColor);
             }
             else if (FirstStop.SystemColor is not null)
             {
@@ -537,7 +537,7 @@ internal partial class Module1
         }
         else if (Clr2Type.PresetColor is not null)
         {
-            return wl(Clr2Type.PresetColor);
+            return GetPresetColor(Clr2Type.PresetColor);
         }
         else if (Clr2Type.RgbColorModelHex is not null)
         {
@@ -547,7 +547,7 @@ internal partial class Module1
         }
         else if (Clr2Type.RgbColorModelPercentage is not null)
         {
-            return wm(Clr2Type.RgbColorModelPercentage);
+            return GetPercentageColor(Clr2Type.RgbColorModelPercentage);
         }
         else if (Clr2Type.SystemColor is not null)
         {
@@ -818,7 +818,7 @@ internal partial class Module1
         bool returnValue;
         // The result is true when the first check holds and kj is unset. It is also true when the
         // second check holds, kq is unset and native startup has not begun.
-        if ((xq() && kj == false) || (xr() && kq == false && __scrt_current_native_startup_state == InitializationState.Uninitialized))
+        if ((yc() && ku == false) || (yd() && la == false && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
             returnValue = true;
         else
             returnValue = false;
@@ -829,31 +829,31 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool xt()
     {
-        return kh;
+        return ks;
     }
 
     internal static void xv()
     {
-        kl = 0;
+        kw = 0;
     }
 
     internal static void xw()
     {
-        kf = 0;
+        kn = 0;
     }
 
     internal static void xx()
     {
-        ko = false;
+        ky = false;
     }
 
     internal static void xy()
     {
-        kp = Progress.NotStarted;
+        kz = Progress.NotStarted;
     }
 
     internal static void xz()
     {
-        km = Progress.NotStarted;
+        kp = Progress.NotStarted;
     }
 }

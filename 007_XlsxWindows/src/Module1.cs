@@ -382,9 +382,22 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe extern void aae(CReaderWriterLock* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern void aaf(char* p0, uint p1, char* p2);
+    /// <summary>
+    /// Copies at most p1 characters of the null-terminated p2 into p0, and fills the rest of the p1
+    /// characters with nulls; a source of p1 characters or more is left without a terminator.
+    /// </summary>
+    internal static unsafe void CopyString(char* p0, uint p1, char* p2)
+    {
+        uint i = 0;
+        for (; i < p1 && p2[i] != 0; i++)
+        {
+            p0[i] = p2[i];
+        }
+        for (; i < p1; i++)
+        {
+            p0[i] = (char)0;
+        }
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1010,7 +1023,7 @@ internal partial class Module1
         {
             System.IntPtr unmanaged = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(StrSource);
             pszSource = (char*)unmanaged.ToPointer();
-            nm(pszDest, (uint)nDstLen, pszSource);
+            CopyString(pszDest, (uint)nDstLen, pszSource);
             ptr = new System.IntPtr((void*)pszSource);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr);
         }
@@ -1214,7 +1227,7 @@ internal partial class Module1
         }
         else if (Clr2Type.PresetColor != null)
         {
-            return oj(Clr2Type.PresetColor);
+            return GetPresetColor(Clr2Type.PresetColor);
         }
         else if (Clr2Type.RgbColorModelHex != null)
         {
@@ -1229,7 +1242,7 @@ internal partial class Module1
         }
         else if (Clr2Type.RgbColorModelPercentage != null)
         {
-            return ok(Clr2Type.RgbColorModelPercentage);
+            return GetPercentageColor(Clr2Type.RgbColorModelPercentage);
         }
         else if ((Clr2Type.SystemColor != null) && (Clr2Type.SystemColor.LastColor != null))
         {
@@ -1257,12 +1270,12 @@ internal partial class Module1
             gradientFill = chartSpProp.GetFirstChild<DocumentFormat.OpenXml.Drawing.GradientFill>();
             if (solidFill != null)
             {
-                oo(chartStruct, solidFill, pMyBrush);
+                AddSolidFillProp(chartStruct, solidFill, pMyBrush);
                 return 1;
             }
             else if (gradientFill != null)
             {
-                op(chartStruct, gradientFill, pMyBrush);
+                AddGradientFillProp(chartStruct, gradientFill, pMyBrush);
                 return 1;
             }
             else
@@ -1435,11 +1448,11 @@ internal partial class Module1
                     areaChart = plot.GetFirstChild<DocumentFormat.OpenXml.Drawing.Charts.AreaChart>();
                     if (pie3DChart != null)
                     {
-                        ret = ou(generalProps, engineDispatch, chartpart.ChartSpace, chartRect, scale);
+                        ret = DrawPieChart(generalProps, engineDispatch, chartpart.ChartSpace, chartRect, scale);
                     }
                     else if ((scatterChart != null) || (radarChart != null) || (areaChart != null) || (lineChart != null) || (barChart != null) || (bar3DChart != null) || (pieChart != null))
                     {
-                        ret = qa(chartpart.ChartSpace, generalProps, engineDispatch, chartRect);
+                        ret = RasterPlotAreaAndAxes(chartpart.ChartSpace, generalProps, engineDispatch, chartRect);
                     }
                 }
             }
@@ -1456,7 +1469,7 @@ internal partial class Module1
         if (p != null)
         {
             L_ResourceRemove(RESOURCE_TYPE.TYPE_MALLOC, (void*)(p), line, fileName);
-            no(p);
+            FreeTitle(p);
             delete((void*)(p), 352ul);
         }
     }
@@ -1466,7 +1479,7 @@ internal partial class Module1
         if (p != null)
         {
             L_ResourceRemove(RESOURCE_TYPE.TYPE_MALLOC, (void*)(p), line, fileName);
-            nt(p);
+            FreeChartData(p);
             delete((void*)(p), 64ul);
         }
     }
@@ -1602,7 +1615,7 @@ internal partial class Module1
         if (p != null)
         {
             L_ResourceRemove(RESOURCE_TYPE.TYPE_NEW_ARRAY, (void*)(p), line, fileName);
-            rv(p, 3u);
+            FreeDxf(p, 3u);
         }
     }
 
@@ -2748,7 +2761,7 @@ internal partial class Module1
         return (DocumentFormat.OpenXml.Spreadsheet.Font)(currentFont.CloneNode(true));
     }
 
-    internal static unsafe void tk(char* pwszDest, int nDstLen, string StrSource)
+    internal static unsafe void StrCpy(char* pwszDest, int nDstLen, string StrSource)
     {
         char* pwszSource;
         System.IntPtr ptr;
@@ -2756,7 +2769,7 @@ internal partial class Module1
         {
             System.IntPtr unmanaged = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(StrSource);
             pwszSource = (char*)unmanaged.ToPointer();
-            aaf(pwszDest, (uint)nDstLen, pwszSource);
+            CopyString(pwszDest, (uint)nDstLen, pwszSource);
             ptr = new System.IntPtr((void*)pwszSource);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr);
         }
@@ -2770,7 +2783,7 @@ internal partial class Module1
         {
             System.IntPtr unmanaged = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(StrSource);
             pszSource = (char*)unmanaged.ToPointer();
-            aaf(pszDest, (uint)nDstLen, pszSource);
+            CopyString(pszDest, (uint)nDstLen, pszSource);
             ptr = new System.IntPtr((void*)pszSource);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr);
         }
@@ -2833,7 +2846,7 @@ internal partial class Module1
         }
         else if (ClrType.PresetColor != null)
         {
-            return wx(ClrType.PresetColor);
+            return GetPresetColor(ClrType.PresetColor);
         }
         else if (ClrType.RgbColorModelHex != null)
         {
@@ -2842,11 +2855,11 @@ internal partial class Module1
         }
         else if (ClrType.RgbColorModelPercentage != null)
         {
-            return wy(ClrType.RgbColorModelPercentage);
+            return GetPercentageColor(ClrType.RgbColorModelPercentage);
         }
         else if (ClrType.SchemeColor != null)
         {
-            return wz(Xlsx, ClrType.SchemeColor);
+            return GetSchemeColor(Xlsx, ClrType.SchemeColor);
         }
         else if (ClrType.SystemColor != null)
         {
@@ -3046,72 +3059,72 @@ internal partial class Module1
             {
                 myXlsxObject = MySheet.sortedTables[i];
                 tableSheet = (DocumentFormat.OpenXml.Spreadsheet.Table)(myXlsxObject.Element);
-                ret = vt(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart1(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = vz(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart2(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = wa(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart3(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = wd(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart4(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = wf(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart5(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = wb(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart6(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = wc(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart7(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = vv(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart8(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = vx(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart9(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = vu(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart10(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = we(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart11(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = wg(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart12(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = vw(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart13(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
                 }
-                ret = vy(Xlsx, MySheet, engineDispatch, myXlsxObject);
+                ret = DrawTablePart14(Xlsx, MySheet, engineDispatch, myXlsxObject);
                 if (1 != ret)
                 {
                     return ret;
@@ -3198,7 +3211,7 @@ internal partial class Module1
         }
         else if (LineRef.PresetColor != null)
         {
-            return wx(LineRef.PresetColor);
+            return GetPresetColor(LineRef.PresetColor);
         }
         else if (LineRef.RgbColorModelHex != null)
         {
@@ -3208,11 +3221,11 @@ internal partial class Module1
         }
         else if (LineRef.RgbColorModelPercentage != null)
         {
-            return wy(LineRef.RgbColorModelPercentage);
+            return GetPercentageColor(LineRef.RgbColorModelPercentage);
         }
         else if (LineRef.SchemeColor != null)
         {
-            return wz(Xlsx, LineRef.SchemeColor);
+            return GetSchemeColor(Xlsx, LineRef.SchemeColor);
         }
         else if (LineRef.SystemColor != null)
         {
@@ -3393,7 +3406,7 @@ internal partial class Module1
         }
         else if (Clr2Type.PresetColor != null)
         {
-            return wx(Clr2Type.PresetColor);
+            return GetPresetColor(Clr2Type.PresetColor);
         }
         else if (Clr2Type.RgbColorModelHex != null)
         {
@@ -3403,7 +3416,7 @@ internal partial class Module1
         }
         else if (Clr2Type.RgbColorModelPercentage != null)
         {
-            return wy(Clr2Type.RgbColorModelPercentage);
+            return GetPercentageColor(Clr2Type.RgbColorModelPercentage);
         }
         else if (Clr2Type.SystemColor != null)
         {

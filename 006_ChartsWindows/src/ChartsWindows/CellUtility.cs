@@ -81,6 +81,17 @@ namespace ChartsWindows
 		}
 
 		/// <summary>
+		/// Writes the reference of a 1-based column and row, such as "AB12" for column 28, row 12.
+		/// </summary>
+		public static void GenCellReference(UInt32 col, UInt32 row, ref string cellRef)
+		{
+			string letters = "";
+			for (UInt32 rest = col; rest > 0; rest = (rest - 1) / 26)
+				letters = (char)('A' + (rest - 1) % 26) + letters;
+			cellRef = letters + row.ToString(CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
 		/// Returns 1 when the text after the first '!' contains '$', or an upper-case letter
 		/// together with a digit 1 to 9 or a ':'. "A:A" and "Sheet1!B2" pass. Formula characters or
 		/// a further '!' give 0.

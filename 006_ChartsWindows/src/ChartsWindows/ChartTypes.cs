@@ -60,6 +60,7 @@ public struct _ChartData
 public struct _PointFormat
 {
     public enum _FormatType { AXIS_FORMAT }
+    public enum _INVERT_IF_NEGATIVE_TYPE { INVERTIFNEGATIVE_TYPE_NOT_INITIALIZED, INVERTIFNEGATIVE_TYPE_POINTFORMAT }
 }
 
 public enum _LegendPos { }
@@ -74,7 +75,6 @@ public enum SCATTER_STYLE { ScatterStyle_None, ScatterStyle_Line, ScatterStyle_L
 public enum RADAR_STYLE { RadarStyle_standard, RadarStyle_marker, RadarStyle_filled }
 public enum DLBLS_ELEMENT_INIT { DLBLS_INIT_VALUE_TRUE = 1 }
 public enum _DLBLS_COUNT { DLBLS_NONE = 0 }
-public enum _SHAPEPR { PROP_DEFAULT_SHAPE }
 
 public struct _VALUESPROPERTIES { }
 
@@ -96,14 +96,32 @@ public struct _DLBLS
     public int value;
 }
 
+/// <summary>
+/// A shape's fill and line as a chart part gives them: 40 bytes.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 40)]
+public struct _SHAPEPR
+{
+    public const int PROP_DEFAULT_SHAPE = 1;
+
+    public int defaultShape;
+    public int custom;
+    public int invertIfNegative;
+    public int invertIfNegativeType;
+}
+
+/// <summary>
+/// A series marker: it begins with the layout of _SHAPEPR, then the symbol and its size.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 48)]
 public struct _Marker
 {
     public enum _Symbol { MARKERSYMBOL_NONE, MARKERSYMBOL_CIRCLE, MARKERSYMBOL_DASH, MARKERSYMBOL_DIAMOND, MARKERSYMBOL_DOT, MARKERSYMBOL_PICTURE, MARKERSYMBOL_PLUS, MARKERSYMBOL_SQUARE, MARKERSYMBOL_STAR, MARKERSYMBOL_TRIANGLE, MARKERSYMBOL_X, MARKERSYMBOL_DEFAULT }
 
-    public int symbol;
-    public int size;
-    public int custom;
-    public int defaultShape;
+    [FieldOffset(0)] public int defaultShape;
+    [FieldOffset(4)] public int custom;
+    [FieldOffset(40)] public int symbol;
+    [FieldOffset(44)] public int size;
 }
 
 /// <summary>
@@ -124,26 +142,36 @@ public struct _LAYOUT
     [FieldOffset(52)] public int yMode;
 }
 
+[StructLayout(LayoutKind.Sequential, Size = 48)]
 public struct _BodyPr
 {
     public double dOrientAngle;
 }
 
+public struct _RunProps { }
+
 /// <summary>
-/// Text properties; they begin with the body properties.
+/// Text properties: the body properties, then the run properties at +48.
 /// </summary>
 public struct _TextProps
 {
     public _BodyPr bodyPr;
+    public _RunProps runProps;
 }
 
+/// <summary>
+/// A data point's format: its flags, the marker at +20 and the shape properties at +68.
+/// </summary>
+[StructLayout(LayoutKind.Explicit)]
 public struct PointFormat
 {
-    public int index;
-    public int invertIfNegative;
-    public int bubble3D;
-    public int markerFormat;
-    public int shapeFormat;
+    [FieldOffset(0)] public int index;
+    [FieldOffset(4)] public int invertIfNegative;
+    [FieldOffset(8)] public int bubble3D;
+    [FieldOffset(12)] public int markerFormat;
+    [FieldOffset(16)] public int shapeFormat;
+    [FieldOffset(20)] public _Marker marker;
+    [FieldOffset(68)] public _SHAPEPR shapePr;
 }
 
 [StructLayout(LayoutKind.Explicit)]
@@ -204,6 +232,7 @@ public struct _BarChart
 public struct _PIE3DSECTION
 {
     public L_POINTD pFullPieLabelPt;
+    public double sSectorAngle;
 }
 
 public unsafe struct _PIE3DCHART

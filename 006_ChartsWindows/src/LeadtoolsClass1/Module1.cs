@@ -8,6 +8,7 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Drawing.Charts;
 using DocumentFormat.OpenXml.Packaging;
 using XlsxWindows;
+using static Module1;
 
 namespace LeadtoolsClass1
 {
@@ -56,7 +57,7 @@ namespace LeadtoolsClass1
             if (dataLables != null)
             {
                 lineChart->dLbls_INIT = (int)DLBLS_ELEMENT_INIT.DLBLS_INIT_VALUE_TRUE;
-                dlblCount = GetDataLabelsOption(dataLables, &lineChart->_dLbls, generalProperties);
+                dlblCount = CovertDataLabelsFromXml(dataLables, &lineChart->_dLbls, generalProperties);
             }
 
             return dlblCount;
@@ -86,7 +87,7 @@ namespace LeadtoolsClass1
             if (dataLabels != null)
             {
                 pieChart->dLbls_INIT = (int)DLBLS_ELEMENT_INIT.DLBLS_INIT_VALUE_TRUE;
-                dlblCount = GetDataLabelsOption(dataLabels, &pieChart->_dLbls, generalProperties);
+                dlblCount = CovertDataLabelsFromXml(dataLabels, &pieChart->_dLbls, generalProperties);
             }
 
             var firstSliceAngle = chartElement.GetFirstChild<FirstSliceAngle>();
@@ -141,7 +142,7 @@ namespace LeadtoolsClass1
             if (dataLabels != null)
             {
                 radarChart->dLbls_INIT = (int)DLBLS_ELEMENT_INIT.DLBLS_INIT_VALUE_TRUE;
-                dlblCount = GetDataLabelsOption(dataLabels, &radarChart->_dLbls, generalProperties);
+                dlblCount = CovertDataLabelsFromXml(dataLabels, &radarChart->_dLbls, generalProperties);
             }
 
             return dlblCount;
@@ -200,7 +201,7 @@ namespace LeadtoolsClass1
             if (dataLabels != null)
             {
                 scatterChart->dLbls_INIT = (int)DLBLS_ELEMENT_INIT.DLBLS_INIT_VALUE_TRUE;
-                dlblCount = GetDataLabelsOption(dataLabels, &scatterChart->_dLbls, generalProperties);
+                dlblCount = CovertDataLabelsFromXml(dataLabels, &scatterChart->_dLbls, generalProperties);
             }
 
             return dlblCount;
@@ -428,7 +429,7 @@ namespace LeadtoolsClass1
 
             size = checkedSize;
 
-            uint block = @new(size);
+            uint block = (uint)@new(size);
 
             if (block != 0u)
             {

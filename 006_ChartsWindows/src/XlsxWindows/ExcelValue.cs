@@ -15,6 +15,8 @@ using ChartsWindows;
 #pragma warning disable 0649
 namespace XlsxWindows
 {
+	enum ValueType { Empty }
+
 	/// <summary>
 	/// One cell value. A new instance is ValueType.Empty, with zero numbers and a null string and
 	/// range.

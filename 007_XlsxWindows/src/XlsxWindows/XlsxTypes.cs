@@ -153,7 +153,7 @@ namespace XlsxWindows
     {
         public uint lbStyle;
         public uint lbColor;
-        public uint lbHatch;
+        public int lbHatch;
         public uint bkColor;
         public int ColorTidIn;
         public uint Color1uint;

@@ -808,7 +808,7 @@ namespace XlsxWindows
 				
 				if (cfRule.FormatId is not null && cfRule.FormatId.HasValue == bCheckAttr)
 				{
-					m_dxfId = (Int32)cfRule.FormatId;
+					m_dxfId = (Int32)cfRule.FormatId.Value;
 				}
 				else m_dxfId = -1;
                 System.Diagnostics.Debug.WriteLine("m_dxfId:" + m_dxfId);

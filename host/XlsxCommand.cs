@@ -1,0 +1,110 @@
+// host xlsx <file> [page]: plays the filter's part for a workbook: reads its metadata, loads it into
+// the module's Xlsx with one page per shown sheet, attaches it for the page, and prints what the
+// module computed: options and page size, pages and sheets, tables and merged ranges.
+extern alias Xlsx;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using Xlsx::XlsxWindows;
+using XlsxModule = Xlsx::Module1;
+using EntryLayer = Xlsx::LeadtoolsClass1.Module1;
+
+static unsafe class XlsxCommand
+{
+    public static void Run(string path, uint page)
+    {
+        XlsxModule.HookDomain(1);
+
+        _METADATA metadata;
+        using (var stream = File.OpenRead(path))
+            Console.WriteLine($"metadata      {EntryLayer.FetchMetadata(&metadata, stream)}");
+        Console.WriteLine($"  title       {new string(metadata.pszTitle)}");
+        Console.WriteLine($"  subject     {new string(metadata.pszSubject)}");
+        Console.WriteLine($"  author      {new string(metadata.pszAuthor)}");
+        Console.WriteLine($"  keywords    {new string(metadata.pszKeywords)}");
+        Console.WriteLine($"  revision    {new string(metadata.pszRevision)}");
+        Console.WriteLine($"  saved by    {new string(metadata.pszLastSavedBy)}");
+        Console.WriteLine($"  created     {new string(metadata.pszCreateTime)}");
+        Console.WriteLine($"  modified    {new string(metadata.pszModifyTime)}");
+
+        using (var source = File.OpenRead(path))
+        using (var document = SpreadsheetDocument.Open(source, false))
+        {
+            var xlsx = LoadWorkbook(document, source, page, out _XLSXOPTIONS options, out MYDATA data, out List<GCHandle> handles);
+            int result = EntryLayer.CXlsxConvert_Rasterize(xlsx, &options, &data);
+            Console.WriteLine($"attach        {result}, page {options.uPageNumber} (asked {page})");
+            Console.WriteLine($"sheets        {XlsxModule.sf(xlsx)}");
+            Console.WriteLine($"pages         {xlsx.totalPageCount}");
+            Console.WriteLine($"options       {xlsx.Options.dPageWidth} x {xlsx.Options.dPageHeight} px at {xlsx.Options.uXResolution} x {xlsx.Options.uYResolution} dpi, margins {xlsx.Options.dLeftMargin}/{xlsx.Options.dTopMargin}/{xlsx.Options.dRightMargin}/{xlsx.Options.dBottomMargin}");
+            MyWorksheet sheet = xlsx.mySheets[xlsx.nCurrWorksheet];
+            int sheetNumber = XlsxModule.rx(xlsx, (int)options.uPageNumber);
+            Console.WriteLine($"page {options.uPageNumber}        sheet {sheetNumber} \"{sheet.sheetName}\" (index {xlsx.nCurrWorksheet}), {XlsxModule.sa(xlsx, sheetNumber)} pages before it, worksheet by index is {(XlsxModule.se(xlsx, sheetNumber) == sheet.worksheet ? "the same" : "another")}");
+
+            int width, height;
+            EntryLayer.FitSheetAreaOnPageRect(xlsx, sheet, &width, &height);
+            Console.WriteLine($"page size     {width} x {height} px");
+
+            Console.WriteLine($"tables        {XlsxModule.rt(xlsx)}");
+            foreach (TableInfo table in xlsx.tablesInfo ?? new TableInfo[0])
+                Console.WriteLine($"  {table.sheetName}!{table.cellRange} {table.tableName}: {string.Join(", ", table.columnNames ?? new string[0])}");
+
+            foreach (MyWorksheet each in xlsx.mySheets)
+            {
+                XlsxModule.sp(xlsx, each);
+                foreach (MyMergedCell merged in each.mergedCells)
+                    Console.WriteLine($"merged        {each.sheetName}: rows {merged.MergeCellsRef.RowFirst}-{merged.MergeCellsRef.RowLast}, columns {merged.MergeCellsRef.ColFirst}-{merged.MergeCellsRef.ColLast}");
+            }
+            foreach (GCHandle handle in handles)
+                handle.Free();
+        }
+    }
+
+    /// <summary>
+    /// What the filter does before the module rasterizes: the Xlsx with the workbook's shown sheets,
+    /// each one page, and the options and filter data that hand them to the module.
+    /// </summary>
+    public static Xlsx::XlsxWindows.Xlsx LoadWorkbook(SpreadsheetDocument document, Stream source, uint page, out _XLSXOPTIONS options, out MYDATA data, out List<GCHandle> handles)
+    {
+        var xlsx = new Xlsx::XlsxWindows.Xlsx { XlsxDoc = document };
+        options = new _XLSXOPTIONS { dPageWidth = 8.5, dPageHeight = 11, dLeftMargin = 0.5, dTopMargin = 0.5, dRightMargin = 0.5, dBottomMargin = 0.5, bUseMargins = 1, uPageNumber = page, uXResolution = 96, uYResolution = 96 };
+        fixed (_XLSXOPTIONS* pOptions = &options)
+            EntryLayer.CopyXlsxOptions(xlsx.Options, pOptions);
+
+        var sheets = new List<MyWorksheet>();
+        var sheetNames = new Dictionary<string, string>();
+        foreach (Sheet sheet in document.WorkbookPart.Workbook.Sheets.Elements<Sheet>())
+        {
+            sheetNames[sheet.Id] = sheet.Name;
+            if (sheet.State != null && sheet.State.Value != SheetStateValues.Visible && xlsx.showHiddenSheets == 0)
+                continue;
+            sheets.Add(new MyWorksheet
+            {
+                sheetIndex = sheets.Count,
+                rId = sheet.Id,
+                name = sheet.Name,
+                sheetName = sheet.Name,
+                worksheet = ((WorksheetPart)document.WorkbookPart.GetPartById(sheet.Id)).Worksheet,
+                sortedTables = new List<MyXlsxObject>(),
+                mergedCells = new List<MyMergedCell>(),
+                rcSheetSize = new MyRectD(),
+                nPageCount = 1,
+            });
+        }
+
+        var objects = new object[] { sheets.ToArray(), sheetNames, source, new FormulaEvaluator(), document };
+        handles = new List<GCHandle>();
+        var pointers = new long[objects.Length];
+        for (int i = 0; i < objects.Length; i++)
+        {
+            pointers[i] = (long)EntryLayer.GetObjectPointer(objects[i]);
+            handles.Add(GCHandle.FromIntPtr((IntPtr)pointers[i]));
+        }
+        var filterData = (_FILTERDATA*)Marshal.AllocHGlobal(sizeof(_FILTERDATA));
+        *filterData = new _FILTERDATA { pmySheets = pointers[0], _sheetNames = pointers[1], _sourceStream = pointers[2], _formulaEvaluator = pointers[3], _XlsxDoc = pointers[4] };
+        data = new MYDATA { pFilterData = (long)filterData, nTotalPageCount = (uint)sheets.Count };
+        return xlsx;
+    }
+}
