@@ -4,6 +4,7 @@
 extern alias Xlsx;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Runtime.InteropServices;
 using DocumentFormat.OpenXml.Packaging;
@@ -57,9 +58,93 @@ static unsafe class XlsxCommand
                 foreach (MyMergedCell merged in each.mergedCells)
                     Console.WriteLine($"merged        {each.sheetName}: rows {merged.MergeCellsRef.RowFirst}-{merged.MergeCellsRef.RowLast}, columns {merged.MergeCellsRef.ColFirst}-{merged.MergeCellsRef.ColLast}");
             }
+            DrawPage(xlsx, sheet, width, height);
             foreach (GCHandle handle in handles)
                 handle.Free();
         }
+    }
+
+    /// <summary>
+    /// Draws the page into an engine as the module does: the sheet's tables, then its pictures
+    /// (their effects applied to a bitmap of grey steps) and shapes; prints what the engine and the
+    /// kernel recorded.
+    /// </summary>
+    public static void DrawPage(Xlsx::XlsxWindows.Xlsx xlsx, MyWorksheet sheet, int width, int height)
+    {
+        PrepareSheet(xlsx, sheet);
+        xlsx.xPageRight = width;
+        xlsx.yPageBottom = height;
+        ltdrw.Engine* engine;
+        XlsxModule.L_Drw_Create(default(ltdrw.EngineType), &engine);
+        Console.WriteLine($"draw tables   {XlsxModule.DrawTables(xlsx, sheet, engine)}");
+
+        DrawingsPart drawings = sheet.worksheet.WorksheetPart.DrawingsPart;
+        foreach (var picture in drawings?.WorksheetDrawing.Descendants<DocumentFormat.OpenXml.Drawing.Spreadsheet.Picture>() ?? new DocumentFormat.OpenXml.Drawing.Spreadsheet.Picture[0])
+        {
+            byte[] pixels = { 0, 0, 0, 64, 64, 64, 128, 128, 128, 255, 255, 255 };
+            fixed (byte* bits = pixels)
+            {
+                var bitmap = new _BITMAPHANDLE { Width = 4, Height = 1, BitsPerPixel = 24, BytesPerLine = 12, Addr = bits };
+                int status = XlsxModule.xj(picture, &bitmap);
+                Console.WriteLine($"picture       {picture.NonVisualPictureProperties.NonVisualDrawingProperties.Name}: effects {status}, grey steps now {string.Join(" ", pixels.Where((_, i) => i % 3 == 0))}");
+            }
+        }
+        foreach (var shape in drawings?.WorksheetDrawing.Descendants<DocumentFormat.OpenXml.Drawing.Spreadsheet.Shape>() ?? new DocumentFormat.OpenXml.Drawing.Spreadsheet.Shape[0])
+        {
+            var transform = shape.ShapeProperties.Transform2D;
+            const double EmuPerPixel = 9525;
+            var myShape = new _MYSHAPE
+            {
+                XDb = transform.Offset.X / EmuPerPixel, YDb = transform.Offset.Y / EmuPerPixel,
+                WidthDb = transform.Extents.Cx / EmuPerPixel, HeightDb = transform.Extents.Cy / EmuPerPixel,
+                RotationSng = (transform.Rotation?.Value ?? 0) / 60000f,
+                FlipHor = transform.HorizontalFlip?.Value == true ? 1 : 0, FlipVert = transform.VerticalFlip?.Value == true ? 1 : 0,
+            };
+            double* rotation = stackalloc double[9];
+            double* flip = stackalloc double[9];
+            XlsxModule.ws(&myShape, rotation);
+            XlsxModule.wt(&myShape, flip);
+            Console.WriteLine($"shape         {shape.NonVisualShapeProperties.NonVisualDrawingProperties.Name}: rotation [{Matrix(rotation)}] flip [{Matrix(flip)}]");
+
+            _MyBrush fill = default;
+            var solidFill = shape.ShapeProperties.GetFirstChild<DocumentFormat.OpenXml.Drawing.SolidFill>();
+            if (solidFill != null)
+                XlsxModule.wf(xlsx, solidFill, &fill);
+            ltdrw.Brush* brush;
+            ltdrw.Pen* pen;
+            XlsxModule.SetDrawBrush(engine, fill.Color2uint, 0, 0, &brush);
+            XlsxModule.SetDrawPen(engine, 0xFF000000u, 0, 1, &pen, null);
+            var rect = new L_RECTD { left = myShape.XDb, top = myShape.YDb, right = myShape.XDb + myShape.WidthDb, bottom = myShape.YDb + myShape.HeightDb };
+            fixed (char* name = shape.ShapeProperties.GetFirstChild<DocumentFormat.OpenXml.Drawing.PresetGeometry>()?.Preset?.InnerText ?? "rect")
+                XlsxModule.DrawMLShape(name, rect, engine, brush, pen, null, 0, 0, myShape.RotationSng);
+            XlsxModule.FreeDrawBrush(engine, brush, &brush);
+            XlsxModule.FreeDrawPen(engine, pen, &pen);
+        }
+
+        Console.WriteLine($"drawing       {engine->Calls.Count} calls");
+        foreach (string call in engine->Calls)
+            Console.WriteLine($"  {call}");
+        XlsxModule.L_Drw_Destroy(engine);
+    }
+
+    static string Matrix(double* m) => string.Join(" ", Enumerable.Range(0, 9).Select(i => m[i].ToString("0.###", System.Globalization.CultureInfo.InvariantCulture)));
+
+    /// <summary>
+    /// What the filter sets up before drawing a sheet: its grid from the sheet's columns and rows,
+    /// and its tables with the cells they cover.
+    /// </summary>
+    public static void PrepareSheet(Xlsx::XlsxWindows.Xlsx xlsx, MyWorksheet sheet)
+    {
+        var info = new XlsxGridInfo { uXResolution = xlsx.Options.uXResolution, uYResolution = xlsx.Options.uYResolution, cols = sheet.worksheet.GetFirstChild<Columns>(), firstRow = sheet.worksheet.GetFirstChild<SheetData>()?.GetFirstChild<Row>() };
+        SheetFormatProperties format = sheet.worksheet.SheetFormatProperties;
+        info.dDefRowHeight = format?.DefaultRowHeight?.Value ?? 0;
+        info.defColWidth = format?.DefaultColumnWidth?.Value ?? 0;
+        sheet.grid = new XlsxGrid(info);
+        double sheetHeight = 0, sheetWidth = 0;
+        sheet.grid.GetSheetDimensions(ref sheetHeight, ref sheetWidth);
+        sheet.rcSheetSize = new MyRectD { width = sheetWidth, height = sheetHeight };
+        foreach (TableDefinitionPart part in sheet.worksheet.WorksheetPart.TableDefinitionParts)
+            sheet.sortedTables.Add(new MyXlsxObject { Element = part.Table, CellBounds = XlsxModule.sm(part.Table.Reference) });
     }
 
     /// <summary>

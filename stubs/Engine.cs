@@ -1,7 +1,9 @@
 // Stand-in for the drawing engine (a renderer): no pixels. An Engine records every call made on it,
-// in order, as text that names what was drawn, where, and with which pen, brush, text and font, so
-// the host can print the drawing and a test can read it.
+// in order, as text that names what was drawn, where, and with which pen, brush and colours, so the
+// host can print the drawing and a test can read it. Colours are the engine's 0xAABBGGRR values,
+// written as #RRGGBB.
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.InteropServices;
 
 namespace ltdrw
@@ -14,32 +16,84 @@ namespace ltdrw
         private nint calls;
 
         /// <summary>Makes an engine in native memory; Destroy frees it.</summary>
-        public static Engine* Create()
+        public static int Create(EngineType type, Engine** engine)
         {
-            var engine = (Engine*)Marshal.AllocHGlobal(sizeof(Engine));
-            engine->calls = GCHandle.ToIntPtr(GCHandle.Alloc(new List<string>()));
-            return engine;
+            *engine = (Engine*)Marshal.AllocHGlobal(sizeof(Engine));
+            (*engine)->calls = GCHandle.ToIntPtr(GCHandle.Alloc(new List<string>()));
+            return 1;
         }
 
-        public static void Destroy(Engine* engine)
+        public static int Destroy(Engine* engine)
         {
             GCHandle.FromIntPtr(engine->calls).Free();
             Marshal.FreeHGlobal((nint)engine);
+            return 1;
         }
 
         /// <summary>What was drawn, in order.</summary>
         public List<string> Calls => (List<string>)GCHandle.FromIntPtr(calls).Target;
 
-        public void Record(string call) => Calls.Add(call);
+        public static string Colour(uint abgr) => "#" + (abgr & 0xFF).ToString("X2") + ((abgr >> 8) & 0xFF).ToString("X2") + ((abgr >> 16) & 0xFF).ToString("X2");
+
+        static string Number(double value) => value.ToString("0.##", CultureInfo.InvariantCulture);
+
+        static string Describe(Pen* pen) => pen == null ? "no pen" : $"pen {Colour(pen->Color)} width {Number(pen->Width)} style {pen->Style}";
+
+        static string Describe(Brush* brush) => brush == null ? "no fill" : $"fill {Colour(brush->Color)} style {brush->Style}";
+
+        public Pen* CreatePen(uint color, uint style, double width)
+        {
+            var pen = (Pen*)Marshal.AllocHGlobal(sizeof(Pen));
+            *pen = new Pen { Color = color, Style = style, Width = width };
+            return pen;
+        }
+
+        public Brush* CreateBrush(uint color, uint style)
+        {
+            var brush = (Brush*)Marshal.AllocHGlobal(sizeof(Brush));
+            *brush = new Brush { Color = color, Style = style };
+            return brush;
+        }
+
+        public void Free(void* penOrBrush) => Marshal.FreeHGlobal((nint)penOrBrush);
+
+        public int Line(Pen* pen, double x1, double y1, double x2, double y2)
+        {
+            Calls.Add($"line ({Number(x1)},{Number(y1)})-({Number(x2)},{Number(y2)}) {Describe(pen)}");
+            return 1;
+        }
+
+        public int Rectangle(Pen* pen, Brush* brush, double x, double y, double width, double height)
+        {
+            Calls.Add($"rectangle ({Number(x)},{Number(y)}) {Number(width)}x{Number(height)} {Describe(brush)} {Describe(pen)}");
+            return 1;
+        }
+
+        public int Shape(string name, L_RECTD rect, Pen* pen, Brush* brush, double rotation)
+        {
+            Calls.Add($"shape {name} ({Number(rect.left)},{Number(rect.top)})-({Number(rect.right)},{Number(rect.bottom)}) rotated {Number(rotation)} {Describe(brush)} {Describe(pen)}");
+            return 1;
+        }
     }
 
-    public struct Pen { }
-    public struct Brush { }
+    public struct Pen
+    {
+        public uint Color;
+        public uint Style;
+        public double Width;
+    }
+
+    public struct Brush
+    {
+        public uint Color;
+        public uint Style;
+    }
+
     public struct GraphicsPath { }
     public struct Font { }
     public struct FontMetrics { }
     public struct CharWidthInfo { }
 }
 
-/// <summary>A pen'"'"'s custom dash pattern, as the engine takes it.</summary>
+/// <summary>A pen's custom dash pattern, as the engine takes it.</summary>
 public struct ay { }

@@ -1,6 +1,7 @@
 // Stand-in for the kernel's types: its handles and structs (opaque where no module reads a field)
 // and the enums of its export signatures.
-public struct _BITMAPHANDLE { }
+/// <summary>A bitmap: 24-bit BGR rows of BytesPerLine bytes at Addr.</summary>
+public unsafe struct _BITMAPHANDLE { public int Width; public int Height; public int BitsPerPixel; public int BytesPerLine; public byte* Addr; }
 public struct _METABITMAP { }
 public struct _LEADRGN { }
 public struct _RGNXFORM { }
@@ -24,7 +25,7 @@ public enum RESOURCE_LOG_TYPE { }
 public struct _LOADDISPATCH { }
 public struct _INFODISPATCH { }
 public enum DATATYPE { }
-public struct L_RECTD { }
+public struct L_RECTD { public double left; public double top; public double right; public double bottom; }
 public struct L_POINTD { public double x; public double y; }
 public struct L_MATRIX { }
 public struct _DOC_LOGFONT { }

@@ -59,18 +59,23 @@ internal partial class Module1
     [DllImport("Kernel.dll", EntryPoint = "L_LocalFree", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void L_LocalFree(void* p0, int p1, char* p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern int AddDrawLine(ltdrw.Engine* p0, ltdrw.Pen* p1, double p2, double p3, double p4, double p5);
+    internal static unsafe int AddDrawLine(ltdrw.Engine* p0, ltdrw.Pen* p1, double p2, double p3, double p4, double p5)
+    {
+        return p0->Line(p1, p2, p3, p4, p5);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("ModuleImage", EntryPoint = "wcsncpy_s", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int wcsncpy_s(char* p0, ulong p1, char* p2, ulong p3);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern int AddDrawRectangle(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6);
+    /// <summary>
+    /// Draws the rectangle at (p3, p4), p5 wide and p6 high.
+    /// </summary>
+    internal static unsafe int AddDrawRectangle(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6)
+    {
+        return p0->Rectangle(p1, p2, p3, p4, p5, p6);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -86,13 +91,21 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe extern int AddDrawPolygon(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, L_POINTD* p3, int p4, int p5);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern ltdrw.Brush* SetDrawBrush(ltdrw.Engine* p0, uint p1, uint p2, ulong p3, ltdrw.Brush** p4);
+    /// <summary>
+    /// Makes a brush of colour p1 and style p2 and stores it in *p4.
+    /// </summary>
+    internal static unsafe ltdrw.Brush* SetDrawBrush(ltdrw.Engine* p0, uint p1, uint p2, ulong p3, ltdrw.Brush** p4)
+    {
+        return *p4 = p0->CreateBrush(p1, p2);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern ltdrw.Pen* SetDrawPen(ltdrw.Engine* p0, uint p1, uint p2, double p3, ltdrw.Pen** p4, ay* p5);
+    /// <summary>
+    /// Makes a pen of colour p1, style p2 and width p3 and stores it in *p4.
+    /// </summary>
+    internal static unsafe ltdrw.Pen* SetDrawPen(ltdrw.Engine* p0, uint p1, uint p2, double p3, ltdrw.Pen** p4, ay* p5)
+    {
+        return *p4 = p0->CreatePen(p1, p2, p3);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -158,9 +171,11 @@ internal partial class Module1
     [DllImport("Kernel.dll", EntryPoint = "L_LocalRealloc", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void* L_LocalRealloc(void* p0, ulong p1, int p2, char* p3);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern void FreeDrawBrush(ltdrw.Engine* p0, ltdrw.Brush* p1, ltdrw.Brush** p2);
+    internal static unsafe void FreeDrawBrush(ltdrw.Engine* p0, ltdrw.Brush* p1, ltdrw.Brush** p2)
+    {
+        p0->Free(p1);
+        *p2 = null;
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -220,9 +235,11 @@ internal partial class Module1
     [DllImport("ModuleImage", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int _wcsicmp(char* p0, char* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern void FreeDrawPen(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Pen** p2);
+    internal static unsafe void FreeDrawPen(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Pen** p2)
+    {
+        p0->Free(p1);
+        *p2 = null;
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -270,10 +287,10 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe extern void delete(void* p0, std.nothrow_t* p1);
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("USER32.dll", EntryPoint = "GetSysColor", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static extern uint GetSysColor(int p0);
+    internal static uint GetSysColor(int p0)
+    {
+        return Win32.User32.GetSysColor(p0);
+    }
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -330,15 +347,15 @@ internal partial class Module1
     [DllImport("ModuleImage", EntryPoint = "_CxxThrowException", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Create", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static unsafe extern int L_Drw_Create(ltdrw.EngineType p0, ltdrw.Engine** p1);
+    internal static unsafe int L_Drw_Create(ltdrw.EngineType p0, ltdrw.Engine** p1)
+    {
+        return ltdrw.Engine.Create(p0, p1);
+    }
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Destroy", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static unsafe extern int L_Drw_Destroy(ltdrw.Engine* p0);
+    internal static unsafe int L_Drw_Destroy(ltdrw.Engine* p0)
+    {
+        return ltdrw.Engine.Destroy(p0);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -444,10 +461,10 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe extern int StrokeAndFillDrawPath(ltdrw.Engine* p0, ltdrw.GraphicsPath* p1, ltdrw.Pen* p2, ltdrw.Brush* p3);
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("Kernel.dll", EntryPoint = "L_GrayScaleBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static unsafe extern int L_GrayScaleBitmap(_BITMAPHANDLE* p0, int p1);
+    internal static unsafe int L_GrayScaleBitmap(_BITMAPHANDLE* p0, int p1)
+    {
+        return Leadtools.Internal.LtKrnExports.L_GrayScaleBitmap(p0, p1);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -459,10 +476,10 @@ internal partial class Module1
     [DllImport("Kernel.dll", EntryPoint = "L_ReverseBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_ReverseBitmap(_BITMAPHANDLE* p0);
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("Kernel.dll", EntryPoint = "L_ContBrightIntBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static unsafe extern int L_ContBrightIntBitmap(_BITMAPHANDLE* p0, int p1, int p2, int p3, uint p4);
+    internal static unsafe int L_ContBrightIntBitmap(_BITMAPHANDLE* p0, int p1, int p2, int p3, uint p4)
+    {
+        return Leadtools.Internal.LtKrnExports.L_ContBrightIntBitmap(p0, p1, p2, p3, p4);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -479,27 +496,31 @@ internal partial class Module1
     [DllImport("Kernel.dll", EntryPoint = "L_GetBitmapColorCount", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int L_GetBitmapColorCount(_BITMAPHANDLE* p0, uint* p1, uint p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern int DrawMLShape(char* p0, L_RECTD p1, ltdrw.Engine* p2, ltdrw.Brush* p3, ltdrw.Pen* p4, int* p5, int p6, int p7, float p8);
+    /// <summary>
+    /// Draws the preset shape named p0 in the rectangle p1, rotated by p8 degrees.
+    /// </summary>
+    internal static unsafe int DrawMLShape(char* p0, L_RECTD p1, ltdrw.Engine* p2, ltdrw.Brush* p3, ltdrw.Pen* p4, int* p5, int p6, int p7, float p8)
+    {
+        return p2->Shape(new string(p0), p1, p4, p3, p8);
+    }
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe extern int FillDrawPath(ltdrw.Engine* p0, ltdrw.GraphicsPath* p1, ltdrw.Brush* p2);
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("Kernel.dll", EntryPoint = "L_AutoBinaryBitmap", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static unsafe extern int L_AutoBinaryBitmap(_BITMAPHANDLE* p0, uint p1);
+    internal static unsafe int L_AutoBinaryBitmap(_BITMAPHANDLE* p0, uint p1)
+    {
+        return Leadtools.Internal.LtKrnExports.L_AutoBinaryBitmap(p0, p1);
+    }
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe extern void FreeDrawClipRgn(ltdrw.Engine* p0, int p1);
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("Kernel.dll", EntryPoint = "L_IntFlushStartupBuffers", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static extern int L_IntFlushStartupBuffers(uint p0);
+    internal static int L_IntFlushStartupBuffers(uint p0)
+    {
+        return Leadtools.Internal.LtKrnExports.L_IntFlushStartupBuffers(p0);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -3154,7 +3175,7 @@ internal partial class Module1
         dxf = null;
         if ((SheetTable.TableStyleInfo != null) && (SheetTable.TableStyleInfo.Name != null))
         {
-            tableStyle = (DocumentFormat.OpenXml.Spreadsheet.TableStyle)(stylesheet.TableStyles.FirstChild);
+            tableStyle = (DocumentFormat.OpenXml.Spreadsheet.TableStyle)(stylesheet.TableStyles?.FirstChild);
             while (tableStyle != null)
             {
                 if (SheetTable.TableStyleInfo.Name.InnerText == tableStyle.Name.InnerText)

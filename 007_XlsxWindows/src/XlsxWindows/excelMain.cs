@@ -362,6 +362,97 @@ namespace XlsxWindows
 		{
 		}
 
+		/// <summary>
+		/// Lays out the sheet: one entry per column and row up to the sheet bounds (widened to
+		/// cover every column and row the sheet defines), each with its pixel size and offset.
+		/// Column widths are in characters of the default character width, row heights in points;
+		/// where the sheet gives none, the defaults in info apply (8.43 characters, 15 points).
+		/// Hidden columns and rows take no room unless hidden cells are rendered.
+		/// </summary>
+		public XlsxGrid(XlsxGridInfo info)
+		{
+			m_info = info;
+			m_dScale = 1;
+			m_currDpi = info.uXResolution;
+			m_bRenderHiddenCells = info.bRenderHiddenCells;
+			m_bRenderEmptySpace = info.bRenderEmptySpace;
+			m_dCharWidth = Math.Truncate(m_nDefaultCharWidth * info.uXResolution / 96.0);
+			if (info.dDefRowHeight <= 0)
+				info.dDefRowHeight = 15;
+			CalculateDefaultRowHeight();
+			m_dDefaultColWidth = ColumnPixels(info.defColWidth > 0 ? info.defColWidth : 8.43);
+
+			for (Column column = info.cols?.GetFirstChild<Column>(); column != null; column = column.NextSibling<Column>())
+				info.sheetBounds.ColLast = Math.Max(info.sheetBounds.ColLast, column.Max.Value);
+			for (Row row = info.firstRow; row != null; row = row.NextSibling<Row>())
+			{
+				info.sheetBounds.RowLast = Math.Max(info.sheetBounds.RowLast, row.RowIndex.Value);
+				foreach (Cell cell in row.Elements<Cell>())
+					info.sheetBounds.ColLast = Math.Max(info.sheetBounds.ColLast, Module1.sl(cell.CellReference));
+			}
+
+			m_cols = new List<GridData>();
+			for (UInt32 c = 1; c <= info.sheetBounds.ColLast; c++)
+			{
+				var col = new GridData { dDimension = m_dDefaultColWidth, styleIndex = -1 };
+				for (Column column = info.cols?.GetFirstChild<Column>(); column != null; column = column.NextSibling<Column>())
+				{
+					if (c < column.Min.Value || c > column.Max.Value)
+						continue;
+					if (column.Width != null)
+						col.dDimension = ColumnPixels(column.Width.Value);
+					col.bHidden = column.Hidden != null && column.Hidden.Value ? 1 : 0;
+					col.styleIndex = column.Style != null ? (int)column.Style.Value : -1;
+					break;
+				}
+				m_cols.Add(col);
+			}
+
+			m_rows = new List<GridData>();
+			for (UInt32 r = 1; r <= info.sheetBounds.RowLast; r++)
+				m_rows.Add(new GridData { dDimension = m_dDefaultRowHeight, styleIndex = -1, bAdjustHeight = 1 });
+			for (Row row = info.firstRow; row != null; row = row.NextSibling<Row>())
+			{
+				GridData data = m_rows[(int)row.RowIndex.Value - 1];
+				if (row.Height != null)
+					data.dDimension = info.uYResolution * row.Height.Value / 72.0;
+				data.bAdjustHeight = row.CustomHeight != null && row.CustomHeight.Value ? 0 : 1;
+				data.bHidden = row.Hidden != null && row.Hidden.Value ? 1 : 0;
+				data.bUseFormat = row.CustomFormat != null && row.CustomFormat.Value ? 1 : 0;
+				data.styleIndex = row.StyleIndex != null ? (int)row.StyleIndex.Value : -1;
+			}
+
+			m_dTotalGridWidth = Lay(m_cols);
+			m_dTotalGridHeight = Lay(m_rows);
+			m_nTotalColCount = m_cols.Count;
+			m_nTotalRowCount = m_rows.Count;
+			m_bInitialized = 1;
+		}
+
+		/// <summary>
+		/// The pixel width of a column of the given number of characters.
+		/// </summary>
+		private double ColumnPixels(double characters)
+		{
+			return Math.Truncate((256 * characters + Math.Truncate(128 / m_dCharWidth)) / 256 * m_dCharWidth);
+		}
+
+		/// <summary>
+		/// Gives each entry its offset, hidden ones no room, and returns the total.
+		/// </summary>
+		private double Lay(List<GridData> entries)
+		{
+			double offset = 0;
+			foreach (GridData entry in entries)
+			{
+				if (entry.bHidden != 0 && m_bRenderHiddenCells == 0)
+					entry.dDimension = 0;
+				entry.dOffset = offset;
+				offset += entry.dDimension;
+			}
+			return offset;
+		}
+
 		private int CalculateDefaultRowHeight()
 		{
 			XlsxGridInfo info = m_info;
