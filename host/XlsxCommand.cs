@@ -121,6 +121,19 @@ static unsafe class XlsxCommand
             XlsxModule.FreeDrawPen(engine, pen, &pen);
         }
 
+        var generalProps = new Xlsx::ChartsWindows.GeneralProperties { dpi = xlsx.Options.uXResolution, scale = 1, culture = xlsx.culture, theme = xlsx.XlsxDoc.WorkbookPart.ThemePart?.Theme };
+        foreach (var anchor in drawings?.WorksheetDrawing.Elements<DocumentFormat.OpenXml.Drawing.Spreadsheet.TwoCellAnchor>() ?? new DocumentFormat.OpenXml.Drawing.Spreadsheet.TwoCellAnchor[0])
+        {
+            string id = anchor.Descendants<DocumentFormat.OpenXml.Drawing.Charts.ChartReference>().FirstOrDefault()?.Id;
+            if (id == null)
+                continue;
+            Func<DocumentFormat.OpenXml.Drawing.Spreadsheet.MarkerType, bool, double> place = (marker, across) => across
+                ? sheet.grid.GetXOffset(uint.Parse(marker.ColumnId.Text) + 1) + long.Parse(marker.ColumnOffset.Text) / 9525.0
+                : sheet.grid.GetYOffset(uint.Parse(marker.RowId.Text) + 1) + long.Parse(marker.RowOffset.Text) / 9525.0;
+            var rect = new L_RECTD { left = place(anchor.FromMarker, true), top = place(anchor.FromMarker, false), right = place(anchor.ToMarker, true), bottom = place(anchor.ToMarker, false) };
+            Console.WriteLine($"chart         {id}: {EntryLayer.RasterChart(generalProps, engine, (ChartPart)drawings.GetPartById(id), &rect, 1)}");
+        }
+
         Console.WriteLine($"drawing       {engine->Calls.Count} calls");
         foreach (string call in engine->Calls)
             Console.WriteLine($"  {call}");

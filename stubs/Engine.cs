@@ -69,6 +69,21 @@ namespace ltdrw
             return 1;
         }
 
+        public int Polygon(Pen* pen, Brush* brush, L_POINTD* points, int count)
+        {
+            var text = new System.Text.StringBuilder($"polygon {count} points");
+            for (int i = 0; i < count; i++)
+                text.Append($" ({Number(points[i].x)},{Number(points[i].y)})");
+            Calls.Add(text + $" {Describe(brush)} {Describe(pen)}");
+            return 1;
+        }
+
+        public int Text(string text, double x, double y, double width, double height, uint color)
+        {
+            Calls.Add($"text \"{text}\" in ({Number(x)},{Number(y)}) {Number(width)}x{Number(height)} colour {Colour(color)}");
+            return 1;
+        }
+
         public int Shape(string name, L_RECTD rect, Pen* pen, Brush* brush, double rotation)
         {
             Calls.Add($"shape {name} ({Number(rect.left)},{Number(rect.top)})-({Number(rect.right)},{Number(rect.bottom)}) rotated {Number(rotation)} {Describe(brush)} {Describe(pen)}");

@@ -84,7 +84,7 @@ partial class Module1
                 (*layout).wMode = Convert.ToInt32(_LAYOUT_MODE.LAYOUT_MODE_FACTOR);
                 if ((manualLayout.WidthMode != null) && (manualLayout.WidthMode.Val != null) && (manualLayout.WidthMode.Val.HasValue) && (manualLayout.WidthMode.Val.InnerText != null))
                 {
-                    if (manualLayout.WidthMode.Val.InnerText == "factor")
+                    if (manualLayout.WidthMode.Val.InnerText == "edge")
                     {
                         (*layout).wMode = Convert.ToInt32(_LAYOUT_MODE.LAYOUT_MODE_EDGE);
                     }
@@ -98,7 +98,7 @@ partial class Module1
                 (*layout).hMode = Convert.ToInt32(_LAYOUT_MODE.LAYOUT_MODE_FACTOR);
                 if ((manualLayout.HeightMode != null) && (manualLayout.HeightMode.Val != null) && (manualLayout.HeightMode.Val.HasValue) && (manualLayout.HeightMode.Val.InnerText != null))
                 {
-                    if (manualLayout.HeightMode.Val.InnerText == "factor")
+                    if (manualLayout.HeightMode.Val.InnerText == "edge")
                     {
                         (*layout).hMode = Convert.ToInt32(_LAYOUT_MODE.LAYOUT_MODE_EDGE);
                     }

@@ -158,39 +158,11 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern uint ThemeColorVal(ChartsWindows.GeneralProperties generalProps, DocumentFormat.OpenXml.Drawing.SchemeColor schemeColor);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _RunProp_Parser(DocumentFormat.OpenXml.Drawing.DefaultRunProperties runPropElement, _RunProps* runProps, ChartsWindows.GeneralProperties generalProps);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int ConvertChartShapePropertiesToShapePr(DocumentFormat.OpenXml.Drawing.Charts.ChartShapeProperties shapeProperties, _SHAPEPR* shapePr, ChartsWindows.GeneralProperties generalProps);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int ConvertNumberData(ChartsWindows.ChartData* a, DocumentFormat.OpenXml.Drawing.Charts.NumberDataType numberData, DocumentFormat.OpenXml.Drawing.Charts.Formula formula, int numToStr, ChartsWindows.GeneralProperties generalProps);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int ConvertStringData(ChartsWindows.ChartData* a, DocumentFormat.OpenXml.OpenXmlCompositeElement stringData, DocumentFormat.OpenXml.Drawing.Charts.Formula formula, int multiLevel, ChartsWindows.GeneralProperties generalProps);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int DrawPieChart(ChartsWindows.GeneralProperties generalProps, ltdrw.Engine* engineDispatch, DocumentFormat.OpenXml.Drawing.Charts.ChartSpace chartSpace, L_RECTD* chartRect, double scale);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int RasterPlotAreaAndAxes(DocumentFormat.OpenXml.Drawing.Charts.ChartSpace chartSpace, ChartsWindows.GeneralProperties generalProps, ltdrw.Engine* engineDispatch, L_RECTD* chartRect);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void FreeTitle(ChartsWindows.Title* p);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeChartData(ChartsWindows.ChartData* p);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]

@@ -87,9 +87,13 @@ internal partial class Module1
     [DllImport("KERNEL32.dll", EntryPoint = "GetDateFormatW", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int GetDateFormatW(uint p0, uint p1, _SYSTEMTIME* p2, char* p3, char* p4, int p5);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern int AddDrawPolygon(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, L_POINTD* p3, int p4, int p5);
+    /// <summary>
+    /// Draws the polygon of the p4 points at p3.
+    /// </summary>
+    internal static unsafe int AddDrawPolygon(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, L_POINTD* p3, int p4, int p5)
+    {
+        return p0->Polygon(p1, p2, p3, p4);
+    }
 
     /// <summary>
     /// Makes a brush of colour p1 and style p2 and stores it in *p4.
@@ -162,9 +166,13 @@ internal partial class Module1
     [DllImport("ModuleImage", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     internal static unsafe extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static unsafe extern int AddDrawText(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, double p4, double p5, double p6, double p7, uint p8, uint p9, ltdrw.Alignment p10, ltdrw.Alignment p11);
+    /// <summary>
+    /// Draws the p2 characters at p1 in the box (p4, p5), p6 wide and p7 high, in colour p8.
+    /// </summary>
+    internal static unsafe int AddDrawText(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, double p4, double p5, double p6, double p7, uint p8, uint p9, ltdrw.Alignment p10, ltdrw.Alignment p11)
+    {
+        return p0->Text(new string(p1, 0, p2), p4, p5, p6, p7, p8);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]

@@ -15,15 +15,24 @@ namespace ChartsWindows
         public double min;
         public double max;
         public double logBase;
+        public _TickMark majorTickMark;
+        public _TickMark minorTickMark;
         public int minFlag;
         public int maxFlag;
         public int reverse;
         public int tickLabelPosition;
     }
 
-    public struct ChartData
+    /// <summary>
+    /// A series' or axis' data: its type, its count values and their texts in native memory
+    /// (FreeChartData releases them), and its fill and frame.
+    /// </summary>
+    public unsafe struct ChartData
     {
         public int dataType;
+        public int count;
+        public double* values;
+        public char** texts;
         public int tAreaFillProp;
         public int tFramProp;
         public uint lAreaColor;
@@ -65,7 +74,7 @@ public struct _PointFormat
 
 public enum _LegendPos { }
 public enum ErrorCode { NoError = 0, NullParameter = -1 }
-public enum _LAYOUT_MODE { LAYOUT_MODE_FACTOR = 1, LAYOUT_MODE_EDGE = 2 }
+public enum _LAYOUT_MODE { LAYOUT_MODE_EDGE = 1, LAYOUT_MODE_FACTOR = 2 }
 public enum _LAYOUT_SHOW { LAYOUT_SHOW_INNER = 1, LAYOUT_SHOW_OUTER = 2 }
 public enum _AXISLABELS_FLAGS { AXISLABELS_LAYOUT_AUTO = 1 }
 public enum VARY_COLORS { VaryColors_False = 0, VaryColors_True = 1 }
@@ -84,7 +93,7 @@ public struct _VALUESPROPERTIES { }
 [StructLayout(LayoutKind.Sequential, Size = 264)]
 public struct _DLBLS
 {
-    public enum INIT { INIT_DELETE, INIT_SHOWBUBBLESIZE, INIT_SHOWCATEGORYNAME, INIT_SHOWLEADERLINES, INIT_SHOWLEGENDKEY, INIT_SHOWPERCENT, INIT_SHOWSERIESNAME, INIT_SHOWVALUE }
+    public enum INIT { INIT_DELETE = 0, INIT_SHOWBUBBLESIZE = 1, INIT_SHOWCATEGORYNAME = 1, INIT_SHOWLEADERLINES = 1, INIT_SHOWLEGENDKEY = 1, INIT_SHOWPERCENT = 1, INIT_SHOWSERIESNAME = 1, INIT_SHOWVALUE = 1 }
 
     public int delete;
     public int bubbleSize;
@@ -108,6 +117,9 @@ public struct _SHAPEPR
     public int custom;
     public int invertIfNegative;
     public int invertIfNegativeType;
+    public tagLOGBRUSH fill;
+    public tagLOGBRUSH line;
+    public double lineWidth;
 }
 
 /// <summary>
@@ -211,6 +223,10 @@ public struct _ScatterChart
     [FieldOffset(16)] public _DLBLS _dLbls;
 }
 
+/// <summary>
+/// Bar chart settings, with the data labels at +16 and the overlap after them.
+/// </summary>
+[StructLayout(LayoutKind.Explicit)]
 public struct _BarChart
 {
     public enum _BAR_CHART_TYPE { BARCHART_TYPE_VERTICAL, BARCHART_TYPE_HORISONTAL }
@@ -218,11 +234,12 @@ public struct _BarChart
     public enum _GAP_WIDTH_PERCENT { GAPWIDTH_PERCENT = 150 }
     public enum _VARY_COLORS_BY_POINT { VARYCOLORS_BY_POINT_FALSE, VARYCOLORS_BY_POINT_TRUE }
 
-    public int type;
-    public int varyColors;
-    public int hasDataLabels;
-    public int gapWidth;
-    public int overlap;
+    [FieldOffset(0)] public int type;
+    [FieldOffset(4)] public int varyColors;
+    [FieldOffset(8)] public int hasDataLabels;
+    [FieldOffset(12)] public int gapWidth;
+    [FieldOffset(16)] public _DLBLS _dLbls;
+    [FieldOffset(280)] public int overlap;
 }
 
 /// <summary>
