@@ -218,13 +218,9 @@ namespace Leadtools.Internal
         public static int L_PutPixelData(void* a0, void* a1, int a2, int a3, ulong a4) { return (int)KernelCalls.Record("L_PutPixelData", (nint)a0, (nint)a1, a2, a3, a4); }
         public static int L_RectFromBitmap(void* a0, int a1, void* a2) { return (int)KernelCalls.Record("L_RectFromBitmap", (nint)a0, a1, (nint)a2); }
         public static int L_RectToBitmap(void* a0, int a1, void* a2) { return (int)KernelCalls.Record("L_RectToBitmap", (nint)a0, a1, (nint)a2); }
-        public static int L_RedirectedClose(void* a0) { return (int)KernelCalls.Record("L_RedirectedClose", (nint)a0); }
-        public static void* L_RedirectedOpen(char* a0, int a1, int a2) { return (void*)KernelCalls.RecordPointer("L_RedirectedOpen", (nint)a0, a1, a2); }
         public static void* L_RedirectedOpenA(sbyte* a0, int a1, int a2) { return (void*)KernelCalls.RecordPointer("L_RedirectedOpenA", (nint)a0, a1, a2); }
         public static void* L_RedirectedOpenUTF8(sbyte* a0, int a1, int a2) { return (void*)KernelCalls.RecordPointer("L_RedirectedOpenUTF8", (nint)a0, a1, a2); }
-        public static uint L_RedirectedRead(void* a0, byte* a1, uint a2) { return (uint)KernelCalls.Record("L_RedirectedRead", (nint)a0, (nint)a1, a2); }
         public static ulong L_RedirectedReadBig(L_HFILE__* a0, byte* a1, ulong a2) { return (ulong)KernelCalls.Record("L_RedirectedReadBig", (nint)a0, (nint)a1, a2); }
-        public static long L_RedirectedSeek(void* a0, long a1, int a2) { return (long)KernelCalls.Record("L_RedirectedSeek", (nint)a0, a1, a2); }
         public static int L_RedirectedTempFileCopy(char* a0, char* a1, uint a2) { return (int)KernelCalls.Record("L_RedirectedTempFileCopy", (nint)a0, (nint)a1, a2); }
         public static int L_RedirectedTempFileCopyA(sbyte* a0, sbyte* a1, int a2) { return (int)KernelCalls.Record("L_RedirectedTempFileCopyA", (nint)a0, (nint)a1, a2); }
         public static int L_RedirectedTempFileDelete(char* a0) { return (int)KernelCalls.Record("L_RedirectedTempFileDelete", (nint)a0); }
@@ -232,7 +228,6 @@ namespace Leadtools.Internal
         public static void* L_RedirectedTempFileOpen(char* a0, int a1, int a2) { return (void*)KernelCalls.RecordPointer("L_RedirectedTempFileOpen", (nint)a0, a1, a2); }
         public static void* L_RedirectedTempFileOpenA(sbyte* a0, int a1, int a2) { return (void*)KernelCalls.RecordPointer("L_RedirectedTempFileOpenA", (nint)a0, a1, a2); }
         public static void* L_RedirectedTempFileOpenUTF8(sbyte* a0, int a1, int a2) { return (void*)KernelCalls.RecordPointer("L_RedirectedTempFileOpenUTF8", (nint)a0, a1, a2); }
-        public static uint L_RedirectedWrite(void* a0, byte* a1, uint a2) { return (uint)KernelCalls.Record("L_RedirectedWrite", (nint)a0, (nint)a1, a2); }
         public static ulong L_RedirectedWriteBig(void* a0, byte* a1, ulong a2) { return (ulong)KernelCalls.Record("L_RedirectedWriteBig", (nint)a0, (nint)a1, a2); }
         public static int L_ReleaseBitmap(void* a0) { return (int)KernelCalls.Record("L_ReleaseBitmap", (nint)a0); }
         public static int L_RemoveBitmapListItem(void* a0, uint a1, void* a2) { return (int)KernelCalls.Record("L_RemoveBitmapListItem", (nint)a0, a1, (nint)a2); }

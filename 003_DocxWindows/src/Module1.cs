@@ -8,7 +8,7 @@ internal partial class Module1
     /// address.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static e.Progress initializedVtables;
+    internal static CrtImplementationDetails.Progress initializedVtables;
 
     /// <summary>
     /// This is a plain 32-bit int at a fixed address. Keep the type and width unchanged, since
@@ -18,7 +18,7 @@ internal partial class Module1
     internal static int initialized;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static e.Progress initializedNative;
+    internal static CrtImplementationDetails.Progress initializedNative;
 
     /// <summary>
     /// This is also a four-byte int at a fixed address, read and written through pointers in the
@@ -28,7 +28,7 @@ internal partial class Module1
     internal static int uninitialized;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static e.Progress initializedPerProcess;
+    internal static CrtImplementationDetails.Progress initializedPerProcess;
 
     /// <summary>
     /// A managed bool field occupies one byte, so a native reader at this address sees a single
@@ -38,7 +38,7 @@ internal partial class Module1
     internal static bool isDefaultDomain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static e.Progress initializedPerAppDomain;
+    internal static CrtImplementationDetails.Progress initializedPerAppDomain;
 
     /// <summary>
     /// This is a pointer to a slot that holds a function pointer, not a function pointer itself.
@@ -100,12 +100,12 @@ internal partial class Module1
     /// import could see a value the runtime has already overwritten. StdCall must match the native
     /// export; on x86 a mismatch leaves the stack unbalanced after every call.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM21", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe double L_Matrix_GetM21(L_MATRIX* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_LocalFree", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_LocalFree(void* p0, int p1, char* p2);
@@ -128,7 +128,7 @@ internal partial class Module1
     /// the invalid-parameter handler and returns an error. Cdecl matches the C runtime, where the
     /// caller pops the arguments.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcsncpy_s", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
@@ -137,7 +137,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawRectangle(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetOffsetY", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe double L_Matrix_GetOffsetY(L_MATRIX* p0);
@@ -148,7 +148,7 @@ internal partial class Module1
     /// terminator. For example, the pattern "yyyy-MM-dd" needs 11. A return of 0 means failure, and
     /// the reason is available through the saved last error.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "GetDateFormatW", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetDateFormatW(uint p0, uint p1, _SYSTEMTIME* p2, char* p3, char* p4, int p5);
@@ -169,22 +169,22 @@ internal partial class Module1
     /// The rotation pivots on (p2, p3). It matches a rotation about the origin only when the pivot
     /// is (0, 0).
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_RotateAt", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_RotateAt(L_MATRIX* p0, double p1, double p2, double p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__CxxQueryExceptionSize", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_Translate", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_Translate(L_MATRIX* p0, double p1, double p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_ManageMemory", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_ManageMemory(L_MEMORY_COMMAND p0, ulong p1, ulong* p2);
@@ -193,17 +193,17 @@ internal partial class Module1
     /// The result points into p0, not at a copy. It stays valid only while p0's buffer does, and
     /// null means no match.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcsstr", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* wcsstr(char* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__CxxDetectRethrow", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
@@ -213,22 +213,22 @@ internal partial class Module1
     /// into p0 rather than at a copy. Searching for '\0' returns the terminator's address, not
     /// null.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcschr", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* wcschr(char* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM12", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe double L_Matrix_GetM12(L_MATRIX* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM11", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe double L_Matrix_GetM11(L_MATRIX* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
@@ -237,7 +237,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawText(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, double p4, double p5, double p6, double p7, uint p8, uint p9, ltdrw.Alignment p10, ltdrw.Alignment p11);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_LocalRealloc", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* L_LocalRealloc(void* p0, uint p1, int p2, char* p3);
@@ -252,7 +252,7 @@ internal partial class Module1
     /// calls. p2 carries the position between calls and must be the same variable throughout one
     /// pass.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcstok_s", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* wcstok_s(char* p0, char* p1, char** p2);
@@ -265,7 +265,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void delete(void* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_LocalAllocInit", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* L_LocalAllocInit(uint p0, uint p1, int p2, char* p3);
@@ -275,7 +275,7 @@ internal partial class Module1
     /// buffer of 10 holding "abcd" can take at most 5 more characters. Overflow clears p0[0] and
     /// reports an error instead of truncating.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcscat_s", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcscat_s(char* p0, uint p1, char* p2);
@@ -285,7 +285,7 @@ internal partial class Module1
     /// duplicated, the destination owns its own buffer, so every destination must later go through
     /// __std_exception_destroy or that buffer leaks.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__std_exception_copy", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
@@ -295,7 +295,7 @@ internal partial class Module1
     /// invalid-parameter handler runs, and a nonzero error is returned. A partial copy never
     /// remains in p0.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcscpy_s", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcscpy_s(char* p0, uint p1, char* p2);
@@ -305,7 +305,7 @@ internal partial class Module1
     /// number, so "12.5pt" gives 12.5. When nothing parses, the result is 0.0, so a zero result
     /// does not tell "0" apart from text with no number at all.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "_wtof", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe double _wtof(char* p0);
@@ -314,7 +314,7 @@ internal partial class Module1
     /// p1 is the whole buffer size and p3 is the most characters to append. Passing uint.MaxValue
     /// as p3 truncates to fit instead of failing, as with wcsncpy_s.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcsncat_s", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcsncat_s(char* p0, uint p1, char* p2, uint p3);
@@ -323,12 +323,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawEllipse(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_Set", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_Set(L_MATRIX* p0, double p1, double p2, double p3, double p4, double p5, double p6);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetOffsetX", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe double L_Matrix_GetOffsetX(L_MATRIX* p0);
@@ -337,7 +337,7 @@ internal partial class Module1
     /// Only the sign of the result is defined: 0 means equal ignoring case, and negative or
     /// positive gives the order. Test against 0, never against -1 or 1.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wcsicmp(char* p0, char* p1);
@@ -346,12 +346,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void FreeDrawPen(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Pen** p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetM22", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe double L_Matrix_GetM22(L_MATRIX* p0);
@@ -360,7 +360,7 @@ internal partial class Module1
     /// The point is transformed in place, so the input coordinates are lost. Copy the point first
     /// if both the source and the result are needed.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_TransformPoint", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_TransformPoint(L_MATRIX* p0, L_POINTD* p1);
@@ -376,17 +376,17 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DeleteArray(void* p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__std_exception_destroy", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __std_exception_destroy(__std_exception_data* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_ResourceRemove", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_ResourceRemove(RESOURCE_TYPE p0, void* p1, int p2, char* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_ResourceAdd", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_ResourceAdd(RESOURCE_TYPE p0, void* p1, int p2, char* p3);
@@ -404,7 +404,7 @@ internal partial class Module1
     /// 0x000000FF and pure blue is 0x00FF0000. Code that treats it as 0xAARRGGBB swaps red and blue
     /// and reads a zero alpha.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("USER32.dll", EntryPoint = "GetSysColor", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint GetSysColor(int p0);
@@ -421,7 +421,7 @@ internal partial class Module1
     /// This returns nonzero for NaN. NaN fails every ordered comparison, so a guard such as x &lt;
     /// 0 or x &gt; max lets it through; test with this call first.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "_isnan", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int _isnan(double p0);
@@ -455,7 +455,7 @@ internal partial class Module1
     /// This raises a native C++ exception and never returns. p0 points at the thrown object and p1
     /// describes its type so that catch clauses can match it.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "_CxxThrowException", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
@@ -468,7 +468,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* @new(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_LocalAlloc", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* L_LocalAlloc(uint p0, uint p1, int p2, char* p3);
@@ -477,7 +477,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void InitEngine(ltdrw.Engine* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_DeleteTempFile", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_DeleteTempFile(char* p0);
@@ -490,12 +490,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DoRedirectIO(tagREDIRECTIODATA* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_UsesRedirectIO", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_UsesRedirectIO(char* p0, L_HFILE__* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_FreeBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_FreeBitmap(_BITMAPHANDLE* p0);
@@ -504,22 +504,22 @@ internal partial class Module1
     /// The handle returned here has the same L_HFILE__* type that L_RedirectedClose takes, so every
     /// handle opened here is passed to that call once it is no longer needed.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe L_HFILE__* L_RedirectedOpen(char* p0, int p1, int p2);
+    internal static unsafe L_HFILE__* L_RedirectedOpen(char* p0, int p1, int p2)
+    {
+        return (L_HFILE__*)Leadtools.Internal.LtKrnExports.L_RedirectedOpen(p0, p1, p2);
+    }
 
     /// <summary>
     /// The new engine is written through p1, and the int return carries the status, so check it
     /// before touching *p1. L_Drw_Destroy takes the same Engine* type to end the engine's life.
     /// L_Drw_FromBitmap writes its engine the same way.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Create", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_Drw_Create(ltdrw.EngineType p0, ltdrw.Engine** p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_IntGetResourceDirectory", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* L_IntGetResourceDirectory(L_LEADResourceDirectory p0);
@@ -530,17 +530,17 @@ internal partial class Module1
     /// translates by (10, 0) and scale it by 2. One order maps (0, 0) to (20, 0), the other to (10,
     /// 0). Swapping L_Matrix_Scale and this call therefore moves shapes.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_ScalePrepend", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_ScalePrepend(L_MATRIX* p0, double p1, double p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Destroy", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_Drw_Destroy(ltdrw.Engine* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_GetDefaultEngine", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern ltdrw.EngineType L_Drw_GetDefaultEngine();
@@ -553,12 +553,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int LoadOfficeInfo(char* p0, L_HFILE__* p1, OFFICE_FORMAT_CONSTANTS p2, _FILEDECRYPTOPTIONS* p3, _INFOLOADSTATE* p4, _INFODISPATCH* p5, char* p6);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int L_RedirectedClose(L_HFILE__* p0);
+    internal static unsafe int L_RedirectedClose(L_HFILE__* p0)
+    {
+        return Leadtools.Internal.LtKrnExports.L_RedirectedClose(p0);
+    }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_CopyBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_CopyBitmap(_BITMAPHANDLE* p0, _BITMAPHANDLE* p1, uint p2);
@@ -567,12 +567,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void FreeGraphicsTable(GraphicsTable* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_FromBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_Drw_FromBitmap(ltdrw.EngineType p0, ltdrw.Engine** p1, _BITMAPHANDLE* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_CreateBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_CreateBitmap(_BITMAPHANDLE* p0, uint p1, uint p2, uint p3, uint p4, uint p5, uint p6, tagRGBQUAD* p7, uint p8, byte* p9, uint p10);
@@ -581,7 +581,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void EndEngine(ltdrw.Engine* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_FillBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_FillBitmap(_BITMAPHANDLE* p0, uint p1);
@@ -591,12 +591,12 @@ internal partial class Module1
     /// nonzero on success. Each handle should be removed once; fonts left in place stay installed
     /// for the process until it exits.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "RemoveFontMemResourceEx", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RemoveFontMemResourceEx(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_InitBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_InitBitmap(_BITMAPHANDLE* p0, uint p1, int p2, int p3, int p4);
@@ -616,7 +616,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int StrokeAndFillDrawPath(ltdrw.Engine* p0, ltdrw.GraphicsPath* p1, ltdrw.Pen* p2, ltdrw.Brush* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_ContBrightIntBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_ContBrightIntBitmap(_BITMAPHANDLE* p0, int p1, int p2, int p3, uint p4);
@@ -637,12 +637,12 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int FillDrawPath(ltdrw.Engine* p0, ltdrw.GraphicsPath* p1, ltdrw.Brush* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_TrimBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_TrimBitmap(_BITMAPHANDLE* p0, int p1, int p2, uint p3, uint p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_Scale", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_Scale(L_MATRIX* p0, double p1, double p2);
@@ -679,7 +679,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe ltdrw.GraphicsPath* CreateDrawPath(ltdrw.Engine* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_LocalReallocInit", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* L_LocalReallocInit(void* p0, uint p1, uint p2, int p3, char* p4);
@@ -705,7 +705,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawImageToCell(GraphicsCell* p0, _BITMAPHANDLE* p1, L_RECTD* p2, L_RECTD* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_SizeBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_SizeBitmap(_BITMAPHANDLE* p0, int p1, int p2, uint p3);
@@ -727,7 +727,7 @@ internal partial class Module1
     /// p3 receives how many fonts were installed. A null return means failure. Fonts added this way
     /// are visible only to this process.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "AddFontMemResourceEx", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* AddFontMemResourceEx(void* p0, uint p1, void* p2, uint* p3);
@@ -768,7 +768,7 @@ internal partial class Module1
     /// Pass the addresses of the same two variables that L_RegionToSegments filled, so both arrays
     /// are released together.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_FreeRegionSegments", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_FreeRegionSegments(tagPOINT** p0, tagL_SEGMENTTYPE** p1);
@@ -781,7 +781,7 @@ internal partial class Module1
     /// This fills p2, and that structure is released later with L_FreeSegmentLines, which takes the
     /// same _L_SEGMENTLINES pointer.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_SegmentsToLines", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_SegmentsToLines(tagPOINT* p0, uint p1, _L_SEGMENTLINES* p2);
@@ -810,7 +810,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void InitMathRadicalProps(_MATH_PROPERTIES* p0, _MATH_RADICAL_PROP* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_GlobalFree", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_GlobalFree(void* p0, int p1, char* p2);
@@ -839,7 +839,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int EvaluateFormula(FormulaEvaluator* p0, FormulaUtilString* p1, FormulaValue* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_FreeSegmentLines", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_FreeSegmentLines(_L_SEGMENTLINES* p0);
@@ -848,7 +848,7 @@ internal partial class Module1
     /// The combined region is written through p0, and p1 and p2 are the inputs. Check the int
     /// status before using *p0.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_CombineLeadRgn", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_CombineLeadRgn(_LEADRGN** p0, _LEADRGN* p1, _LEADRGN* p2, uint p3);
@@ -874,7 +874,7 @@ internal partial class Module1
     /// Values beyond int range come back clamped to int.MaxValue or int.MinValue rather than
     /// wrapping.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "_wtoi", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wtoi(char* p0);
@@ -891,7 +891,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void FreeMathElements(_MATH_ELEMENTS* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_CreateLeadRgnRect", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_CreateLeadRgnRect(_LEADRGN** p0, tagRECT* p1);
@@ -905,7 +905,7 @@ internal partial class Module1
     /// in p3. The two arrays are released together by L_FreeRegionSegments, which takes the same
     /// two pointer-to-pointer types.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_RegionToSegments", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_RegionToSegments(_LEADRGN* p0, tagPOINT** p1, tagL_SEGMENTTYPE** p2, uint* p3);
@@ -923,7 +923,7 @@ internal partial class Module1
     /// not elements, so moving 10 chars needs 20. The count is a uint, so byte counts above
     /// uint.MaxValue cannot be expressed.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "memmove", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* memmove(void* p0, void* p1, uint p2);
@@ -940,17 +940,17 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DrawOMMLEquation(ltdrw.Engine* p0, _MATH_MAIN_STRUCT* p1, double p2, double p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_WinDeleteObject", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_WinDeleteObject(void* p0, int p1, char* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_IntAccessBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_IntAccessBitmap(_BITMAPHANDLE* p0, int* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_IntReleaseBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_IntReleaseBitmap(_BITMAPHANDLE* p0, int p1, int p2);
@@ -967,7 +967,7 @@ internal partial class Module1
     /// This is the same marshalling as wcschr, but it returns the last occurrence. The returned
     /// pointer stays valid only while p0's buffer does.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "wcsrchr", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* wcsrchr(char* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1);
@@ -976,7 +976,7 @@ internal partial class Module1
     /// The argument must be EOF or fit in an unsigned char. A UTF-16 unit above 255 is outside that
     /// range. In the C locale, only '0' through '9' count as digits.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "isdigit", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int isdigit(int p0);
@@ -1013,7 +1013,7 @@ internal partial class Module1
     /// This returns the argument unchanged when it has no uppercase form, and it follows the same
     /// unsigned-char range rule as isdigit.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "toupper", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int toupper(int p0);
@@ -1030,7 +1030,7 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawStringPath(ltdrw.Engine* p0, _DRAWSTRINGPATH* p1, uint p2, int p3, uint p4, uint p5, uint p6, uint p7);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__FrameUnwindFilter", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
@@ -1038,7 +1038,7 @@ internal partial class Module1
     /// <summary>
     /// This runs the terminate handler, which by default calls abort, and does not return.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "terminate", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();
@@ -1051,7 +1051,7 @@ internal partial class Module1
     /// This runs atexit handlers and flushes streams but leaves the process running, unlike exit.
     /// Anything registered for exit has already run once this returns.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "_cexit", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
@@ -1060,7 +1060,7 @@ internal partial class Module1
     /// The argument is in milliseconds. Sleep(0) gives up the rest of the time slice to another
     /// ready thread and returns at once if none is waiting.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "Sleep", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
@@ -1068,7 +1068,7 @@ internal partial class Module1
     /// <summary>
     /// This ends the process at once, without running atexit handlers or flushing streams.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "abort", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void abort();

@@ -110,7 +110,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.top.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.top.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.top.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     // Size is read from its text, parsed as a double and cast to int.
@@ -129,7 +129,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.bottom.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.bottom.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.bottom.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     var size = (int)Convert.ToDouble(border.Size.InnerText);
@@ -145,7 +145,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.left.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.left.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.left.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     var size = (int)Convert.ToDouble(border.Size.InnerText);
@@ -162,7 +162,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.left.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.left.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.left.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     var size = (int)Convert.ToDouble(border.Size.InnerText);
@@ -178,7 +178,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.right.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.right.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.right.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     var size = (int)Convert.ToDouble(border.Size.InnerText);
@@ -195,7 +195,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.right.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.right.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.right.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     var size = (int)Convert.ToDouble(border.Size.InnerText);
@@ -211,7 +211,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.insideHor.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.insideHor.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.insideHor.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     var size = (int)Convert.ToDouble(border.Size.InnerText);
@@ -227,7 +227,7 @@ internal partial class Module1
                 if (border.Val != null)
                     tableBorder.insideVer.value = border.Val.Value;
                 if (border.Color != null)
-                    tableBorder.insideVer.color = ZZGetColor(border.Color.Value, 0xFF000000u);
+                    tableBorder.insideVer.color = HexToColor(border.Color.Value, 0xFF000000u);
                 if (border.Size != null)
                 {
                     var size = (int)Convert.ToDouble(border.Size.InnerText);
@@ -353,7 +353,7 @@ internal partial class Module1
         {
             // The default style's table properties go back through ProcessTablePr. Only -100 is
             // passed on to the caller, and any other result counts as success.
-            if (ProcessTablePr(docxInfo, docxTableStyle.tblPrElement, docxTblPr, 1) == -100)
+            if (ParseTableProperties(docxInfo, docxTableStyle.tblPrElement, docxTblPr, 1) == -100)
             {
                 return -100;
             }

@@ -57,7 +57,7 @@ internal partial class Module1
                 else if (element is TableCellBorders)
                 {
                     OpenXmlElement firstElement = ((TableCellBorders)element).GetFirstChild<OpenXmlElement>();
-                    PopulateBorders(docxInfo, firstElement, docxTblPr.cell.borders);
+                    ProcessTableBorders(docxInfo, firstElement, docxTblPr.cell.borders);
                 }
                 else if (element is TableCellFitText)
                 {
@@ -78,16 +78,16 @@ internal partial class Module1
                     // default cell margin; otherwise they apply to the current cell only.
                     if (bStyleProps == 1)
                     {
-                        ParseCellMarginAttributes(docxInfo, firstElement, docxTblPr.defCellMargin);
+                        ProcessTableCellMargin(docxInfo, firstElement, docxTblPr.defCellMargin);
                     }
                     else
                     {
-                        ParseCellMarginAttributes(docxInfo, firstElement, docxTblPr.cell.cellMargin);
+                        ProcessTableCellMargin(docxInfo, firstElement, docxTblPr.cell.cellMargin);
                     }
                 }
                 else if (element is ConditionalFormatStyle)
                 {
-                    ParseCellConditionalFormat(docxInfo, element, docxTblPr.cell.cnfStyle);
+                    LoadConditionalFormatStyle(docxInfo, element, docxTblPr.cell.cnfStyle);
                 }
                 else if (element is TableCellVerticalAlignment)
                 {

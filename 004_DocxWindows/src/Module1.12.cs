@@ -24,7 +24,7 @@ internal partial class Module1
         }
 
         DocxPrgLinePrLinkList prgLines = docxInfo.docxPrgLinePr;
-        double spacingAfter = afo(paragraphElement, prgLines.currPrgSpacingAfter, prgLines.currPrgContextualSpacing ? 1 : 0, prgLines.currPrgStyle);
+        double spacingAfter = CalculateSpacing(paragraphElement, prgLines.currPrgSpacingAfter, prgLines.currPrgContextualSpacing ? 1 : 0, prgLines.currPrgStyle);
         double pageDPI = docxInfo.pageDPI;
         // Border sizes are in eighths of a point and are converted to pixels at pageDPI. Only half
         // of the top border is counted. For example, size 4 at 96 DPI gives 0.667 px, which is
@@ -109,7 +109,7 @@ internal partial class Module1
 
                     if (docxTblPr.cell.bVerMerge && docxTableHeight.innerTable == 1)
                     {
-                        afn(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
+                        RowSplitCell(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
                         row.bSplitVerticalMergeCell = 0;
                         return 1;
                     }
@@ -249,7 +249,7 @@ internal partial class Module1
                                 cell.cellSplit[cell.splitCount].ContentHeight = remainingHeight;
                                 if (cellHeight == prgHeight && (cellIndex != 0 || bWidowParagraph != 1 || !docxTblPr.cell.bVerMerge))
                                 {
-                                    afn(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
+                                    RowSplitCell(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
                                     return 1;
                                 }
 
@@ -410,7 +410,7 @@ internal partial class Module1
                         return 1;
                     }
 
-                    afn(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 0);
+                    RowSplitCell(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 0);
                     row.bSplitVerticalMergeCell = 0;
                     return 1;
                 }
@@ -494,7 +494,7 @@ internal partial class Module1
                         // If not even the first inner row fits, the cell is not split.
                         if (innerRowIndex == 0)
                         {
-                            afn(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 0, 0);
+                            RowSplitCell(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 0, 0);
                             return 1;
                         }
 
@@ -537,7 +537,7 @@ internal partial class Module1
                     return 1;
                 }
 
-                afn(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 0, 0);
+                RowSplitCell(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 0, 0);
                 return 1;
             }
         }
@@ -548,7 +548,7 @@ internal partial class Module1
         // afn whole.
         if (yPosition + totalHeight + spacingAfter > pageLimit && (row.bCannotSplit == 1 || row.bRowBreakToNextPage == 1))
         {
-            afn(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
+            RowSplitCell(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
             return 1;
         }
 
@@ -557,7 +557,7 @@ internal partial class Module1
         // content fits.
         if (rowHeightValue.value + topBorder + bottomBorder + yPosition > pageLimit && (Equals(rowHeightValue.rule, HeightRuleValues.Exact) || Equals(docxTblPr.row.height.rule, HeightRuleValues.AtLeast)))
         {
-            afn(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
+            RowSplitCell(docxInfo, docxTableHeight, ref currYPos, rowIndex, cellIndex, 1, 1);
         }
 
         return 1;

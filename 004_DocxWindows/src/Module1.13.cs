@@ -35,7 +35,7 @@ if(!(tmpElement is TableRow))
     return null;
 }
 
-TableRow tr = afs(tmpElement);
+TableRow tr = ago(tmpElement);
 if (tr == null)
     return null;
 tmpSub = tr.FirstChild;
@@ -124,7 +124,7 @@ if(!(tmpSub2 is TableRow))
 {
     return;
 }
-TableRow tr = afs(tmpSub2);
+TableRow tr = ago(tmpSub2);
 if (tr == null)
 {
     docxTblPr.cell.bVerMerge = false;
@@ -419,7 +419,7 @@ internal static int agd(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxTableHeig
 bool tmpbool;
 int err, rowsCount;
 OpenXmlElement tmpE;
-DocxWindows.DocxTablePrBorders tablePrBorders = docxTblPr.tableBorder;
+DocxWindows.DocxTableBorder tablePrBorders = docxTblPr.tableBorder;
 DocxWindows.DocxTableBorderValues border = tablePrBorders.insideHor;
 err = 1;
 
@@ -685,7 +685,7 @@ if (tmpPr != null)
 OpenXmlElement tmpElement = tmpPr.GetFirstChild<ConditionalFormatStyle>();
 if (tmpElement != null)
 {
-abs(docxInfo, tmpElement, docxTblPr.cell.cnfStyle);
+LoadConditionalFormatStyle(docxInfo, tmpElement, docxTblPr.cell.cnfStyle);
 }
 }
 return 1;

@@ -8,7 +8,7 @@ using System.Runtime.Versioning;
 using System.Security;
 using System.Security.Permissions;
 using System.Threading;
-using e;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {
@@ -325,17 +325,17 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* languageSupport)
+	internal unsafe static void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		SetHandleString((cp*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetHandleString((NativeLoadContext*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		aii();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void InitializeUninitializer(LanguageSupport* languageSupport)
+	internal unsafe static void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		SetHandleString((cp*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+		SetHandleString((NativeLoadContext*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(DomainUnload);
 	}
 
@@ -385,7 +385,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
-	internal unsafe static void Cleanup(LanguageSupport* languageSupport, Exception innerException)
+	internal unsafe static void Cleanup(CrtImplementationDetails.LanguageSupport* languageSupport, Exception innerException)
 	{
 		try
 		{
@@ -405,22 +405,22 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal unsafe static LanguageSupport* CreateLanguageSupport(LanguageSupport* languageSupport)
+	internal unsafe static CrtImplementationDetails.LanguageSupport* CreateLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		AllocHandle((cp*)languageSupport);
+		AllocHandle((NativeLoadContext*)languageSupport);
 		return languageSupport;
 	}
 
 	[SecurityCritical]
-	internal unsafe static void DestroyLanguageSupport(LanguageSupport* languageSupport)
+	internal unsafe static void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		FreeHandle((cp*)languageSupport);
+		FreeHandle((NativeLoadContext*)languageSupport);
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void Initialize(LanguageSupport* languageSupport)
+	internal unsafe static void Initialize(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
 		bool flag = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -428,7 +428,7 @@ internal partial class Module1
 		{
 			// The load-error message is whatever the handle holds when the failure happens. Later
 			// SetHandleString calls replace it.
-			SetHandleString((cp*)languageSupport, "The C++ module failed to load.\n");
+			SetHandleString((NativeLoadContext*)languageSupport, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -446,12 +446,12 @@ internal partial class Module1
 			{
 				Cleanup(languageSupport, innerException);
 			}
-			ThrowModuleLoadException(GetHandleString((cp*)languageSupport), innerException);
+			ThrowModuleLoadException(GetHandleString((NativeLoadContext*)languageSupport), innerException);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string GetHandleString(cp* handle)
+	internal unsafe static string GetHandleString(NativeLoadContext* handle)
 	{
 		// The first 8 bytes at the handle hold a GCHandle as a 64-bit IntPtr. AllocHandle must run
 		// before this, and FreeHandle must not have run yet.
@@ -461,7 +461,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static cp* SetHandleString(cp* handle, string t)
+	internal unsafe static NativeLoadContext* SetHandleString(NativeLoadContext* handle, string t)
 	{
 		GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)handle));
 		gCHandle.Target = t;
@@ -470,7 +470,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeHandle(cp* handle)
+	internal unsafe static void FreeHandle(NativeLoadContext* handle)
 	{
 		GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)handle));
 		// The slot is zeroed after freeing so a stale handle value is not left behind.
@@ -480,7 +480,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static cp* AllocHandle(cp* handle)
+	internal unsafe static NativeLoadContext* AllocHandle(NativeLoadContext* handle)
 	{
 		// The handle starts with a null target. SetHandleString fills it in later.
 		IntPtr intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));

@@ -49,7 +49,7 @@ internal partial class Module1
                                             if (propertyChild is ParagraphBorders)
                                             {
                                                 paragraphBorderList.prgBdrs[index].havePrgBorders = 1;
-                                                Module1.abw(docxInfo, propertyChild, paragraphBorderList.prgBdrs[index].bdr);
+                                                LoadParagraphBorders(docxInfo, propertyChild, paragraphBorderList.prgBdrs[index].bdr);
                                                 // The first entry has no predecessor to pass to tl.
                                                 if (index > 0)
                                                 {

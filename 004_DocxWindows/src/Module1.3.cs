@@ -527,11 +527,11 @@ internal partial class Module1
         {
             if (extent.Cx != null)
             {
-                docxDrawing.width = qd(docxInfo.pageDPI, extent.Cx.Value);
+                docxDrawing.width = EmuToPixels(docxInfo.pageDPI, extent.Cx.Value);
             }
             if (extent.Cy != null)
             {
-                docxDrawing.height = qd(docxInfo.pageDPI, extent.Cy.Value);
+                docxDrawing.height = EmuToPixels(docxInfo.pageDPI, extent.Cy.Value);
             }
         }
     }
@@ -588,7 +588,7 @@ internal partial class Module1
         if (solidFill.SystemColor != null)
         {
             SystemColor systemColor = solidFill.SystemColor;
-            docxInfo.docxRunPr.color = px((string)systemColor.LastColor, 0u);
+            docxInfo.docxRunPr.color = HexToColor((string)systemColor.LastColor, 0u);
         }
         return (uint)baseColor;
     }
@@ -614,7 +614,7 @@ internal partial class Module1
                     DocumentFormat.OpenXml.Drawing.ShapeGuide shapeGuide = (DocumentFormat.OpenXml.Drawing.ShapeGuide)openXmlElement;
                     if (shapeGuide.Name.Value == "adj")
                     {
-                        string[] array = qh(shapeGuide.Formula.Value, " ");
+                        string[] array = SplitNonEmpty(shapeGuide.Formula.Value, " ");
                         if (array[0] == "val")
                         {
                             shapeDraw.adjustValue = Convert.ToDouble(array[1]);

@@ -42,9 +42,9 @@ internal partial class Module1 {
     /// the same key. Keys with no value are skipped.
     /// </summary>
     internal static int vz(DocxInfo docxInfo, DocxPrgShapes docxPrgShapes, string styleValue, OpenXmlElement element, DocxPictureStyle pictStyle, int fGroup) {
-        string[] declarations = qh(styleValue, ";");
+        string[] declarations = SplitNonEmpty(styleValue, ";");
         for (int i = 0; i < declarations.Length; i++) {
-            string[] pair = qh(declarations[i], ":");
+            string[] pair = SplitNonEmpty(declarations[i], ":");
             if (pair == null || pair.Length < 2) {
                 continue;
             }
@@ -291,9 +291,9 @@ internal partial class Module1 {
     }
 
     internal static int wb(DocxInfo docxInfo, string styleValue, DocxTextPathStyle textPathStyle) {
-        string[] declarations = qh(styleValue, ";");
+        string[] declarations = SplitNonEmpty(styleValue, ";");
         for (int i = 0; i < declarations.Length; i++) {
-            string[] pair = qh(declarations[i], ":");
+            string[] pair = SplitNonEmpty(declarations[i], ":");
             if (pair == null || pair.Length < 2) {
                 continue;
             }
@@ -302,7 +302,7 @@ internal partial class Module1 {
             if (key.Equals("font")) {
                 textPathStyle.font = pair[1];
             } else if (key.Equals("font-family")) {
-                string[] families = qh(pair[1], "\"");
+                string[] families = SplitNonEmpty(pair[1], "\"");
                 textPathStyle.fontFamily = families[0];
             } else if (key.Equals("font-size")) {
                 textPathStyle.fontSize = (int)qi(docxInfo, pair[1]);

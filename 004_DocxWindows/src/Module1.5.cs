@@ -229,7 +229,7 @@ internal partial class Module1
             Formula formula = child as Formula;
             if (!ReferenceEquals(formula, null) && shapeType.formulasCount >= 0 && shapeType.formulasCount < shapeType.formulasStruct.Length)
             {
-                parts = qh(formula.Equation.Value, " ");
+                parts = SplitNonEmpty(formula.Equation.Value, " ");
                 if (parts.Length >= 1)
                 {
                     shapeType.formulasStruct[shapeType.formulasCount].operation = xp(parts[0]);
@@ -738,7 +738,7 @@ internal partial class Module1
         }
         if (!ReferenceEquals(tabStop.Position, null))
         {
-            docxTab.tabPos = qj(tabStop.Position.InnerText, docxInfo.pageDPI, docxInfo.culture);
+            docxTab.tabPos = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(tabStop.Position.InnerText, docxInfo.pageDPI, docxInfo.culture);
         }
         if (!ReferenceEquals(tabStop.Val, null))
         {

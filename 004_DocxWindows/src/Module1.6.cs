@@ -30,7 +30,7 @@ internal partial class Module1
 				if (element as TabStop != null)
 				{
 					DocxWindows.DocxTab docxTab = new DocxWindows.DocxTab();
-					LoadTabStop(docxInfo, element, docxTab);
+					abl(docxInfo, element, docxTab);
 					// Tabs read while numbering level properties are being loaded are marked so
 					// they can be told apart from the paragraph's own tabs.
 					if (docxInfo.numberingParagraphPrp == 1)
@@ -197,34 +197,34 @@ internal partial class Module1
         {
             if (indentation.Hanging != null)
             {
-                docxPrs.NumberingIndentation.hanging = dfeATwipToDx(indentation.Hanging.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.NumberingIndentation.hanging = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Hanging.Value, docxInfo.pageDPI, docxInfo.culture);
                 docxPrs.NumberingIndentation.indentType = 2;
                 docxPrs.NumberingIndentation.bHanging = 1;
             }
             // FirstLine is read after Hanging, so when both are given indentType ends as 1.
             if(indentation.FirstLine != null)
             {
-                docxPrs.NumberingIndentation.firstLine = dfeATwipToDx(indentation.FirstLine.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.NumberingIndentation.firstLine = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.FirstLine.Value, docxInfo.pageDPI, docxInfo.culture);
                 docxPrs.NumberingIndentation.indentType = 1;
                 docxPrs.NumberingIndentation.bFirstLine = 1;
             }
 
             if (indentation.Left != null)
             {
-                docxPrs.NumberingIndentation.left = dfeATwipToDx(indentation.Left.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.NumberingIndentation.left = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Left.Value, docxInfo.pageDPI, docxInfo.culture);
                 docxPrs.NumberingIndentation.bLeft = 1;
             }
 
             if (indentation.Right != null)
             {
-                docxPrs.NumberingIndentation.right = dfeATwipToDx(indentation.Right.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.NumberingIndentation.right = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Right.Value, docxInfo.pageDPI, docxInfo.culture);
                 docxPrs.NumberingIndentation.bRight = 1;
             }
             // Start is read after Left and writes the same field, so Start wins when both are
             // present.
             if (indentation.Start != null)
             {
-                docxPrs.NumberingIndentation.left = dfeATwipToDx(indentation.Start.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.NumberingIndentation.left = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Start.Value, docxInfo.pageDPI, docxInfo.culture);
                 docxPrs.NumberingIndentation.bLeft = 1;
             }
             docxPrs.numberingIndentationSet = 1;
@@ -233,7 +233,7 @@ internal partial class Module1
         {
             if (indentation.Hanging != null)
             {
-                docxPrs.indentation.hanging = dfeATwipToDx(indentation.Hanging.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.indentation.hanging = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Hanging.Value, docxInfo.pageDPI, docxInfo.culture);
                 docxPrs.indentation.indentType = 2;
 
                 // A direct paragraph value clears the matching numbering b* flag, so that side is
@@ -248,7 +248,7 @@ internal partial class Module1
 
             if (indentation.FirstLine != null)
             {
-                docxPrs.indentation.firstLine = dfeATwipToDx(indentation.FirstLine.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.indentation.firstLine = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.FirstLine.Value, docxInfo.pageDPI, docxInfo.culture);
                 docxPrs.indentation.indentType = 1;
                 if (docxPrs.numberingIndentationSet == 1)
                 {
@@ -259,7 +259,7 @@ internal partial class Module1
 
             if (indentation.Left != null)
             {
-                docxPrs.indentation.left = dfeATwipToDx(indentation.Left.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.indentation.left = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Left.Value, docxInfo.pageDPI, docxInfo.culture);
                 if (docxPrs.numberingIndentationSet == 1)
                 {
                     docxPrs.NumberingIndentation.bLeft = 0;
@@ -269,7 +269,7 @@ internal partial class Module1
 
             if (indentation.Right != null)
             {
-                docxPrs.indentation.right = dfeATwipToDx(indentation.Right.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.indentation.right = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Right.Value, docxInfo.pageDPI, docxInfo.culture);
                 if (docxPrs.numberingIndentationSet == 1)
                 {
                     docxPrs.NumberingIndentation.bRight = 0;
@@ -277,7 +277,7 @@ internal partial class Module1
             }
             if (indentation.Start != null)
             {
-                docxPrs.indentation.left = dfeATwipToDx(indentation.Start.Value, docxInfo.pageDPI, docxInfo.culture);
+                docxPrs.indentation.left = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(indentation.Start.Value, docxInfo.pageDPI, docxInfo.culture);
                 if (docxPrs.numberingIndentationSet == 1)
                 {
                     docxPrs.NumberingIndentation.bLeft = 0;
@@ -390,7 +390,7 @@ internal partial class Module1
                                     // by ABSTRACT_NUM_LIST_COPY. It holds the numbering state as
                                     // it stood where the page begins.
                                     docxInfo.docxPageElements[docxInfo.curPageNum - 1].docxAbstractNumList = new DocxWindows.DocxAbstractNumbering[abstractNumLen];
-                                    ABSTRACT_NUM_LIST_COPY(docxInfo.docxAbstractNumList, docxInfo.docxPageElements[docxInfo.curPageNum - 1].docxAbstractNumList);
+                                    tz(docxInfo.docxAbstractNumList, docxInfo.docxPageElements[docxInfo.curPageNum - 1].docxAbstractNumList);
                                 }
                             }
                             defEndProcessNewPage(docxInfo);
@@ -558,7 +558,7 @@ internal partial class Module1
         if (bdr.Color != null)
         {
             // The second argument to dfeRGBtoBRG differs between borders and the shading fill.
-            RunBorder.color = dfeRGBtoBRG(bdr.Color.Value, 0XFF000000);
+            RunBorder.color = HexToColor(bdr.Color.Value, 0XFF000000);
         }
 
         if (bdr.Val != null)
@@ -592,7 +592,7 @@ internal partial class Module1
 
         if (borderType.Color != null)
         {
-            PrBorder.color = dfeRGBtoBRG(borderType.Color.Value, 0XFF000000);
+            PrBorder.color = HexToColor(borderType.Color.Value, 0XFF000000);
         }
 
         if (borderType.Val != null)
@@ -680,7 +680,7 @@ internal partial class Module1
             {
                 docxPrs.shading.bAuto = false;
             }
-            docxPrs.shading.fill = dfeRGBtoBRG(docxElem.Fill.Value, 0XFFFFFFFF);
+            docxPrs.shading.fill = HexToColor(docxElem.Fill.Value, 0XFFFFFFFF);
         }
 
         return 1;
@@ -858,7 +858,7 @@ internal partial class Module1
                     {
                         childLast = ((DocumentFormat.OpenXml.OpenXmlElement)element).ChildElements.Count;
                     }
-                    result = LoadBodyElements(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
+                    result = tr(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
 
                     // In the load pass, after block content the vertical position advances by
                     // sdtLastSpaceAfter. Run content gets no such step.
@@ -875,7 +875,7 @@ internal partial class Module1
                     {
                         childLast = ((DocumentFormat.OpenXml.OpenXmlElement)element).ChildElements.Count;
                     }
-                    result = LoadBodyElements(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
+                    result = tr(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
                 }
 
                 element = element.NextSibling();

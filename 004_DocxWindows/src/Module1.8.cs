@@ -21,23 +21,23 @@ internal partial class Module1
             props.parentID = parentID;
             if (div.LeftMarginDiv != null)
             {
-                props.leftMargin = qj((string)div.LeftMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
+                props.leftMargin = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen((string)div.LeftMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
             }
             if (div.RightMarginDiv != null)
             {
-                props.rightMargin = qj((string)div.RightMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
+                props.rightMargin = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen((string)div.RightMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
             }
             if (div.TopMarginDiv != null)
             {
-                props.topMargin = qj((string)div.TopMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
+                props.topMargin = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen((string)div.TopMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
             }
             if (div.BottomMarginDiv != null)
             {
-                props.bottomMargin = qj((string)div.BottomMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
+                props.bottomMargin = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen((string)div.BottomMarginDiv.Val, docxInfo.pageDPI, docxInfo.culture);
             }
             if (div.DivBorder != null)
             {
-                aec(props, div.DivBorder);
+                GetDivBorderProperties(props, div.DivBorder);
             }
             // Children are parsed before this div is added, so nested divs land in divMap ahead of
             // their parent. A repeated id makes Dictionary.Add throw.

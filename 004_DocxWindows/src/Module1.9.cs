@@ -606,7 +606,7 @@ internal static int afb(DocxWindows.DocxInfo docxInfo, OpenXmlElement element, D
 			if (openXmlElement is DocumentFormat.OpenXml.Wordprocessing.GridColumn && i <= 149)
 			{
 				double value = ((DocumentFormat.OpenXml.Wordprocessing.GridColumn)openXmlElement).Width.Value;
-				docxTblPr.gridColumn[i] = Module1.qj(value, docxInfo.pageDPI, docxInfo.culture);
+				docxTblPr.gridColumn[i] = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(value, docxInfo.pageDPI, docxInfo.culture);
 				i++;
 			}
 			openXmlElement = openXmlElement.NextSibling();

@@ -1,3 +1,4 @@
+extern alias Xlsx;
 using System;
 using System.Globalization;
 using System.Runtime.InteropServices;
@@ -210,7 +211,7 @@ internal partial class Module1
             // The unmanaged copy is freed as soon as mn returns. An empty or null source, or a
             // null destination, leaves the buffer untouched.
             char* source = (char*)Marshal.StringToHGlobalUni(StrSource).ToPointer();
-            mn(pszDest, (uint)nDstLen, source);
+            Xlsx::Module1.CopyString(pszDest, (uint)nDstLen, source);
             Marshal.FreeHGlobal(new IntPtr(source));
         }
     }
@@ -338,7 +339,7 @@ internal partial class Module1
 
         if (Clr2Type.PresetColor != null)
         {
-            return nk(Clr2Type.PresetColor);
+            return Xlsx::Module1.GetPresetColor(Clr2Type.PresetColor);
         }
 
         if (Clr2Type.RgbColorModelHex != null)
@@ -357,7 +358,7 @@ internal partial class Module1
 
         if (Clr2Type.RgbColorModelPercentage != null)
         {
-            return nl(Clr2Type.RgbColorModelPercentage);
+            return Xlsx::Module1.GetPercentageColor(Clr2Type.RgbColorModelPercentage);
         }
 
         if (Clr2Type.SystemColor != null && Clr2Type.SystemColor.LastColor != null)
@@ -382,13 +383,13 @@ internal partial class Module1
             D.GradientFill gradientFill = chartSpProp.GetFirstChild<D.GradientFill>();
             if (solidFill != null)
             {
-                no(chartStruct, solidFill, pMyBrush);
+                Xlsx::Module1.AddSolidFillProp(chartStruct, solidFill, pMyBrush);
                 return 1;
             }
 
             if (gradientFill != null)
             {
-                np(chartStruct, gradientFill, pMyBrush);
+                Xlsx::Module1.AddGradientFillProp(chartStruct, gradientFill, pMyBrush);
                 return 1;
             }
 
@@ -564,7 +565,7 @@ internal partial class Module1
                     // Only the first element of each type is looked at.
                     if (pie3DChart != null)
                     {
-                        result = nt(generalProps, engineDispatch, chartpart.ChartSpace, chartRect, scale);
+                        result = Xlsx::Module1.DrawPieChart(generalProps, engineDispatch, chartpart.ChartSpace, chartRect, scale);
                     }
                     else if (scatterChart != null
                         || radarChart != null
@@ -574,7 +575,7 @@ internal partial class Module1
                         || bar3DChart != null
                         || pieChart != null)
                     {
-                        result = pa(chartpart.ChartSpace, generalProps, engineDispatch, chartRect);
+                        result = Xlsx::Module1.RasterPlotAreaAndAxes(chartpart.ChartSpace, generalProps, engineDispatch, chartRect);
                     }
                 }
             }
@@ -591,7 +592,7 @@ internal partial class Module1
         if (p != null)
         {
             L_ResourceRemove(RESOURCE_TYPE.RTYPE_CLASS, p, line, fileName);
-            mp(p);
+            Xlsx::Module1.FreeTitle(p);
             delete(p, 352uL);
         }
     }
@@ -602,7 +603,7 @@ internal partial class Module1
         if (p != null)
         {
             L_ResourceRemove(RESOURCE_TYPE.RTYPE_CLASS, p, line, fileName);
-            mu(p);
+            Xlsx::Module1.InitChartData(p);
             delete(p, 64uL);
         }
     }

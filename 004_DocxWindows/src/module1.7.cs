@@ -124,11 +124,11 @@ internal partial class Module1
                                 if (paraElement is DocumentFormat.OpenXml.Wordprocessing.ParagraphBorders)
                                 {
                                     DocxPrBorders prePrBorders = new DocxPrBorders();
-                                    GetBorders(docxInfo, paraElement, prePrBorders);
-                                    if ((CheckBorder(prePrBorders.bottom, docxInfo.lastBdr.bottom) == 0 ||
-                                            CheckBorder(prePrBorders.right, docxInfo.lastBdr.right) == 0 ||
-                                            CheckBorder(prePrBorders.left, docxInfo.lastBdr.left) == 0 ||
-                                            CheckBorder(prePrBorders.top, docxInfo.lastBdr.top) == 0)
+                                    LoadParagraphBorders(docxInfo, paraElement, prePrBorders);
+                                    if ((tk(prePrBorders.bottom, docxInfo.lastBdr.bottom) == 0 ||
+                                            tk(prePrBorders.right, docxInfo.lastBdr.right) == 0 ||
+                                            tk(prePrBorders.left, docxInfo.lastBdr.left) == 0 ||
+                                            tk(prePrBorders.top, docxInfo.lastBdr.top) == 0)
                                         )
                                     {
                                         //AmBorderModified
@@ -327,7 +327,7 @@ internal partial class Module1
         double space = 0;
         if (element != null && columns.Space != null)
         {
-            space = DocxLengthToMillims(columns.Space.Value, docxInfo.pageDPI, docxInfo.culture);
+            space = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(columns.Space.Value, docxInfo.pageDPI, docxInfo.culture);
         }
         if (st)
         {
@@ -381,11 +381,11 @@ internal partial class Module1
                             docxSectPr.columns.col[index].space = count_int_3;
                             if (column.Width != null)
                             {
-                                docxSectPr.columns.col[index].width = DocxLengthToMillims(column.Width.Value, docxInfo.pageDPI, docxInfo.culture);
+                                docxSectPr.columns.col[index].width = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(column.Width.Value, docxInfo.pageDPI, docxInfo.culture);
                             }
                             if (column.Space != null)
                             {
-                                docxSectPr.columns.col[index].space = DocxLengthToMillims(column.Space.Value, docxInfo.pageDPI, docxInfo.culture);
+                                docxSectPr.columns.col[index].space = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(column.Space.Value, docxInfo.pageDPI, docxInfo.culture);
                             }
                             index++;
                         }
@@ -754,7 +754,7 @@ internal partial class Module1
         PrBorder.haveBorder = 1;
         if (borderType.Color != null)
         {
-            PrBorder.color = Module1.SetBorderColor(borderType.Color.Value, 4278190080u);
+            PrBorder.color = HexToColor(borderType.Color.Value, 4278190080u);
         }
         if (borderType.Val != null)
         {

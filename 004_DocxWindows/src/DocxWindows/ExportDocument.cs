@@ -75,7 +75,7 @@ namespace DocxWindows{
         }
 
         /* Converts the specified type of border width to pixels */
-        static double NumberOnePoint4MillimetersOrADotOnTheScreen(string value, double pageDPI, System.Globalization.CultureInfo culture)
+        internal static double NumberOnePoint4MillimetersOrADotOnTheScreen(string value, double pageDPI, System.Globalization.CultureInfo culture)
         {
             if (value.Contains("pt")) {
                 return Convert.ToDouble(value.Split("pt".ToCharArray(),StringSplitOptions.RemoveEmptyEntries)[0], culture) * (pageDPI/72.0d);

@@ -9,8 +9,6 @@ using pic = DocumentFormat.OpenXml.Drawing.Pictures;
 using DocumentFormat.OpenXml.Office2010.Word.DrawingCanvas;
 using wpc = DocumentFormat.OpenXml.Office2010.Word.DrawingCanvas;
 using wpg = DocumentFormat.OpenXml.Office2010.Word.DrawingGroup;
-using wpi = DocumentFormat.OpenXml.Office2010.Word.DrawingInk;
-using wne = DocumentFormat.OpenXml.Office2010.Word.WordprocessingEquation;
 using wp14 = DocumentFormat.OpenXml.Office2010.Word.Drawing;
 using wpg14 = DocumentFormat.OpenXml.Office2010.Word.DrawingGroup;
 using System.Xml.Serialization;
@@ -19,8 +17,8 @@ using System.Windows.Media;
 using System.Windows;
 
 
-namespace DocxWindows
-{
+using DocxWindows;
+
     internal partial class Module1
     {
         internal static void sk(DocxTableBorderValues docxTblBrdValDst, DocxTableBorderValues docxTblBrdValSrc)
@@ -844,7 +842,3 @@ namespace DocxWindows
             return 1;
         }
     }
-
-
-
-}

@@ -1,0 +1,54 @@
+namespace DocxWindows
+{
+    public enum DocxBodyType { DocxBodyTypeDocument, DocxBodyTypeHeader, DocxBodyTypeFooter, docTable }
+    public enum HdrFtrType { }
+    public enum DocxTextType { }
+    public enum DocxParagraphBorderType { NONE, TOP, MIDDLE, BOTTOM }
+    public enum DocxCurrentPosition { RUN_IN_PARAGRAPH_ELEMENT }
+    public enum TextFlow { Horizontal, Vertical, BottomToTop, leftToRightTopToBottom }
+    public enum BorderSide { Top, Left, Bottom, Right }
+    public enum MsoPosition { Static, Absolute, Relative }
+    public enum MsoPositionRelative { None, Page, Margin, Column, Char, Line, Text }
+    public enum MsoPositionHorizontal { Absolute, Left, Center, Right, Inside, Outside, LineHorizontal, LineRight, PositionCenter }
+    public enum MsoPositionVertical { Absolute, Top, Center, Bottom, Inside, Outside, TopParagraph, BottomParagraph, LineVertical }
+    public enum Mso_Size_Relative { Rel, Margin, Page }
+    public enum MsoWrapStyle { Square }
+}
+
+/// <summary>
+/// The page being laid out, as the host passes it.
+/// </summary>
+public struct _PAGEINFO { }
+
+public struct GraphicsCell { }
+public struct GraphicsRow { }
+public struct GraphicsTable { }
+public struct FormulaEvaluator { }
+public struct FormulaUtilString { }
+public struct FormulaValue { }
+public struct CAutoDestroyDrwEngine { }
+public struct _DOCXIMAGEINFO { }
+public struct ba { }
+public struct bl { }
+public struct _MATH_MAIN_STRUCT { }
+public struct _MATH_ELEMENTS { }
+public struct _MATH_PROPERTIES { }
+public struct _MATH_CONTROL_PROP { }
+public struct _MATH_RUN_PROP { }
+public struct _MATH_TEXT_RUN_PROP { }
+public struct _MATH_RADICAL_PROP { }
+public struct _MATH_PHANTOM_PROP { }
+public struct _MATH_NARY_PROP { }
+public struct _MATH_MATRIX_PROP { }
+public struct _MATH_MATHFUNCTION_PROP { }
+public struct _MATH_LIMITUPPER_PROP { }
+public struct _MATH_LIMITLOWER_PROP { }
+public struct _MATH_GROUPCHAR_PROP { }
+public struct _MATH_FRACTION_PROP { }
+public struct _MATH_EQUATIONARRAY_PROP { }
+public struct _MATH_DELIMITER_PROP { }
+public struct _MATH_BOX_PROP { }
+public struct _MATH_BORDERBOX_PROP { }
+public struct _MATH_BAR_PROP { }
+public struct _MATH_ACCENT_PROP { }
+public struct RowProperties { }
