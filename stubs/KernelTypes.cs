@@ -17,10 +17,10 @@ public struct L_HFILE__ { }
 public struct HPLAYBACK__ { }
 public struct HBITMAPLIST__ { }
 public enum L_TEMPFILEMODE { }
-public enum L_LEADResourceDirectory { RESDIR_BIN, RESOURCE_DIRECTORY }
+public enum L_LEADResourceDirectory { RESDIR_BIN }
 public enum L_MEMORY_COMMAND { }
 public enum L_EVENT_LEVEL { }
-public enum RESOURCE_TYPE { TYPE_MALLOC, TYPE_NEW_ARRAY, RESOURCE_CHART, RESOURCE_DXF }
+public enum RESOURCE_TYPE { TYPE_MALLOC, TYPE_NEW_ARRAY, RESOURCE_CHART, RESOURCE_DXF, RTYPE_CLASS, RESOURCE_TYPE_MEMORY }
 public enum RESOURCE_LOG_TYPE { }
 public struct _LOADDISPATCH { }
 public struct _INFODISPATCH { }
@@ -32,7 +32,8 @@ public struct _DOC_LOGFONT { }
 public struct _DRAWSTRINGPATH { }
 public struct _FILEDECRYPTOPTIONS { }
 public struct _INFOLOADSTATE { }
-public struct _DISPATCHEXTRA { }
+/// <summary>The host's dispatch data: set abort to ask the module to stop.</summary>
+public struct _DISPATCHEXTRA { public int abort; }
 public struct CReaderWriterLock { }
 public enum DRAWTEXTALIGN { }
 public enum DRAWCOMBINEMODE { }

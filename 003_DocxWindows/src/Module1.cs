@@ -69,7 +69,7 @@ internal partial class Module1
     /// negative.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static uint __exit_list_size_app_domain;
+    internal static ulong __exit_list_size_app_domain;
 
     /// <summary>
     /// This only reverses EncodePointer, and only within the same process. A value encoded
@@ -157,13 +157,21 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawPolygon(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, L_POINTD* p3, int p4, int p5);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe ltdrw.Brush* SetDrawBrush(ltdrw.Engine* p0, uint p1, uint p2, uint p3, ltdrw.Brush** p4);
+    /// <summary>
+    /// Makes a brush of colour p1 and style p2 and stores it in *p4.
+    /// </summary>
+    internal static unsafe ltdrw.Brush* SetDrawBrush(ltdrw.Engine* p0, uint p1, uint p2, ulong p3, ltdrw.Brush** p4)
+    {
+        return *p4 = p0->CreateBrush(p1, p2);
+    }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe ltdrw.Pen* SetDrawPen(ltdrw.Engine* p0, uint p1, uint p2, double p3, ltdrw.Pen** p4, ba* p5);
+    /// <summary>
+    /// Makes a pen of colour p1, style p2 and width p3 and stores it in *p4.
+    /// </summary>
+    internal static unsafe ltdrw.Pen* SetDrawPen(ltdrw.Engine* p0, uint p1, uint p2, double p3, ltdrw.Pen** p4, ba* p5)
+    {
+        return *p4 = p0->CreatePen(p1, p2, p3);
+    }
 
     /// <summary>
     /// The rotation pivots on (p2, p3). It matches a rotation about the origin only when the pivot
@@ -263,7 +271,7 @@ internal partial class Module1
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* p0, uint p1);
+    internal static extern unsafe void delete(void* p0, ulong p1);
 
     [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_LocalAllocInit", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -514,10 +522,10 @@ internal partial class Module1
     /// before touching *p1. L_Drw_Destroy takes the same Engine* type to end the engine's life.
     /// L_Drw_FromBitmap writes its engine the same way.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Create", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int L_Drw_Create(ltdrw.EngineType p0, ltdrw.Engine** p1);
+    internal static unsafe int L_Drw_Create(ltdrw.EngineType p0, ltdrw.Engine** p1)
+    {
+        return ltdrw.Engine.Create(p0, p1);
+    }
 
     [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_IntGetResourceDirectory", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -535,10 +543,10 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_ScalePrepend(L_MATRIX* p0, double p1, double p2);
 
-    [System.Runtime.InteropServices.DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_Destroy", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int L_Drw_Destroy(ltdrw.Engine* p0);
+    internal static unsafe int L_Drw_Destroy(ltdrw.Engine* p0)
+    {
+        return ltdrw.Engine.Destroy(p0);
+    }
 
     [System.Runtime.InteropServices.DllImport("DrawingEngine.dll", EntryPoint = "L_Drw_GetDefaultEngine", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]

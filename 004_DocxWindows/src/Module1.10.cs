@@ -353,7 +353,7 @@ internal partial class Module1
         {
             // The default style's table properties go back through ProcessTablePr. Only -100 is
             // passed on to the caller, and any other result counts as success.
-            if (ParseTableProperties(docxInfo, docxTableStyle.tblPrElement, docxTblPr, 1) == -100)
+            if (ProcessTablePr(docxInfo, docxTableStyle.tblPrElement, docxTblPr, 1) == -100)
             {
                 return -100;
             }

@@ -5,7 +5,7 @@ using DocumentFormat.OpenXml.Validation;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocxWindows;
 
-internal partial class Module1
+internal unsafe partial class Module1
 {
 
     // Reads the cell properties of a table and stores them in docxTblPr
@@ -196,7 +196,7 @@ internal partial class Module1
                 }
                 element = element.NextSibling();
             } while (!(element == null));
-        return GetDispatchValue(docxInfo.pDispatchExtra);
+        return qv(docxInfo.pDispatchExtra);
     }
 
     // Returns the index of the cell that starts at the given grid column, or nCurrentCellIndex if none does

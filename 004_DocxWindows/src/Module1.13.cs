@@ -35,7 +35,7 @@ if(!(tmpElement is TableRow))
     return null;
 }
 
-TableRow tr = ago(tmpElement);
+TableRow tr = afs(tmpElement);
 if (tr == null)
     return null;
 tmpSub = tr.FirstChild;
@@ -124,7 +124,7 @@ if(!(tmpSub2 is TableRow))
 {
     return;
 }
-TableRow tr = ago(tmpSub2);
+TableRow tr = afs(tmpSub2);
 if (tr == null)
 {
     docxTblPr.cell.bVerMerge = false;

@@ -602,8 +602,8 @@ internal static partial class Module1
 		}
 
 		docxTblPr.gridColumnCount = docxTableHeight2.maxCellCount;
-		sj(docxInfo.docxRunPr, docxInfo.docxRunPrDefault);
-		sh(docxInfo.docxPrgPr, docxInfo.docxPrgPrDefault);
+		DocxWindows.ExportDocument.CopyRunPrs(docxInfo.docxRunPr, docxInfo.docxRunPrDefault);
+		DocxWindows.ExportDocument.CopyPrgPrs(docxInfo.docxPrgPr, docxInfo.docxPrgPrDefault);
 		// Only a result of 1 is replaced by qv's result; any other value is returned as it is.
 		if (value == 1)
 		{

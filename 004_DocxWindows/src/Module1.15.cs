@@ -346,8 +346,8 @@ internal partial class Module1
         DocxFlags flags = docxInfo.flags;
         if (flags.isLoad != 0 || flags.getDocxObjects != 0)
         {
-            Module1.sj(docxInfo.docxRunPr, docxInfo.docxRunPrDefault);
-            Module1.sh(docxInfo.docxPrgPr, docxInfo.docxPrgPrDefault);
+            DocxWindows.ExportDocument.CopyRunPrs(docxInfo.docxRunPr, docxInfo.docxRunPrDefault);
+            DocxWindows.ExportDocument.CopyPrgPrs(docxInfo.docxPrgPr, docxInfo.docxPrgPrDefault);
             if (docxInfo.flags.isLoad == 0)
             {
                 Module1.sp(docxTblPr);

@@ -17,4 +17,12 @@ internal partial class Module1
     {
         return Leadtools.Internal.LtKrnExports.L_RedirectedSeek(fd, pos, origin);
     }
+
+    /// <summary>
+    /// The abort check: 1 to go on, -100 when the host has asked the job to stop.
+    /// </summary>
+    internal static unsafe int qv(_DISPATCHEXTRA* pDispatchExtra)
+    {
+        return pDispatchExtra != null && pDispatchExtra->abort != 0 ? -100 : 1;
+    }
 }

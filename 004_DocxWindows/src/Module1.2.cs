@@ -68,8 +68,8 @@ internal partial class Module1
                                                 {
                                                     stylePrgPr = new DocxPrgPr();
                                                     styleRunPr = new DocxRunPr();
-                                                    Module1.sh(stylePrgPr, docxInfo.docxPrgPrDefault);
-                                                    Module1.sj(styleRunPr, docxInfo.docxRunPrDefault);
+                                                    DocxWindows.ExportDocument.CopyPrgPrs(stylePrgPr, docxInfo.docxPrgPrDefault);
+                                                    DocxWindows.ExportDocument.CopyRunPrs(styleRunPr, docxInfo.docxRunPrDefault);
                                                     if (((StringType)((ParagraphStyleId)propertyChild)).Val != null)
                                                     {
                                                         val = ((StringType)((ParagraphStyleId)propertyChild)).Val.Value;

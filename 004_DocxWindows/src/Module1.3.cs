@@ -1,3 +1,4 @@
+extern alias Xlsx;
 using ltdrw;
 using System;
 using System.Collections.Generic;
@@ -250,7 +251,7 @@ internal partial class Module1
             strokStyle = shapeProp.strokStyle;
             weight = shapeProp.weight;
         }
-        return SetDrawPen(engineDispatch, strokColor, strokStyle, weight, pDrawPen, shapeProp.customDashInfo);
+        return SetDrawPen(engineDispatch, strokColor, strokStyle, weight, pDrawPen, (ba*)shapeProp.customDashInfo);
     }
 
     /// <summary>
@@ -331,7 +332,7 @@ internal partial class Module1
                 {
                     double num2 = pictStyle.height * 0.5;
                     num = controls4.pageLogicalHeight * 0.5 - num2 + controls4.yStartPos;
-                    if (docxInfo.bodyType == DocxBodyType.DBTinFooter)
+                    if (docxInfo.bodyType == DocxBodyType.DocxBodyTypeFooter)
                     {
                         DocxSectPr curSectPr2 = docxInfo.curSectPr;
                         num = curSectPr2.pageHeight * 0.5 - num2;
@@ -341,7 +342,7 @@ internal partial class Module1
             else
             {
                 DocxBodyType bodyType2 = docxInfo.bodyType;
-                if (bodyType2 == DocxBodyType.DBTinFooter || bodyType2 == DocxBodyType.DBTinHeader)
+                if (bodyType2 == DocxBodyType.DocxBodyTypeFooter || bodyType2 == DocxBodyType.DocxBodyTypeHeader)
                 {
                     DocxControls controls5 = docxInfo.controls;
                     num = checked(controls5.pageLogicalHeight * 0.5 - pictStyle.height * 0.5 + controls5.headerHeight);
@@ -401,7 +402,7 @@ internal partial class Module1
             else
             {
                 DocxBodyType bodyType = docxInfo.bodyType;
-                if (bodyType == DocxBodyType.DBTinHeader || bodyType == DocxBodyType.DBTinFooter)
+                if (bodyType == DocxBodyType.DocxBodyTypeHeader || bodyType == DocxBodyType.DocxBodyTypeFooter)
                 {
                     DocxSectPr curSectPr4 = docxInfo.curSectPr;
                     num = curSectPr4.pageWidth * 0.5 - pictStyle.width * 0.5;
@@ -583,7 +584,7 @@ internal partial class Module1
         }
         if (solidFill.RgbColorModelPercentage != null)
         {
-            return vd(solidFill.RgbColorModelPercentage);
+            return Xlsx::Module1.GetPercentageColor(solidFill.RgbColorModelPercentage);
         }
         if (solidFill.SystemColor != null)
         {

@@ -5,7 +5,7 @@ using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using Vml = DocumentFormat.OpenXml.Vml;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 
-internal partial class Module1 {
+internal unsafe partial class Module1 {
     /// <summary>
     /// Visits at most childLast - childFirst siblings, starting at element, and counts every
     /// sibling, not only Inline and Anchor ones. Returns the result of the last drawing handled, or
@@ -222,12 +222,12 @@ internal partial class Module1 {
                 DocxBodyType bodyType = docxInfo.bodyType;
                 // Percent width is ignored in headers, footers and tables, and when
                 // mso-wrap-style:none came earlier in the string.
-                if (bodyType != DocxBodyType.Header && bodyType != DocxBodyType.Footer && docxInfo.flags.isTable == 0 && pictStyle.wrapTextInTextBox == 0) {
+                if (bodyType != DocxBodyType.DocxBodyTypeHeader && bodyType != DocxBodyType.DocxBodyTypeFooter && docxInfo.flags.isTable == 0 && pictStyle.wrapTextInTextBox == 0) {
                     pictStyle.percentWidth = Convert.ToDouble(pair[1]) / 1000d;
                 }
             } else if (key.Equals("mso-height-percent")) {
                 DocxBodyType bodyType = docxInfo.bodyType;
-                if (bodyType != DocxBodyType.Header && bodyType != DocxBodyType.Footer && docxInfo.flags.isTable == 0 && pictStyle.wrapTextInTextBox == 0) {
+                if (bodyType != DocxBodyType.DocxBodyTypeHeader && bodyType != DocxBodyType.DocxBodyTypeFooter && docxInfo.flags.isTable == 0 && pictStyle.wrapTextInTextBox == 0) {
                     pictStyle.percentHeight = Convert.ToDouble(pair[1]) / 1000d;
                 }
             } else if (key.Equals("layout-flow")) {

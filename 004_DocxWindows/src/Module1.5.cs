@@ -292,22 +292,22 @@ internal partial class Module1
             bottom = bottom - (docxInfo.curSectPr.marginBottom - tx(docxInfo.curSectPr.pageBorders.bottom.space, docxInfo.pageDPI, 72.0));
         }
         border = docxInfo.curSectPr.pageBorders.top;
-        if ((border.haveBorder != 0 && ada(docxInfo.engineDispatch, border, left, top, right, top, docxInfo, BorderSide.Top) == -100))
+        if ((border.haveBorder != 0 && DrawBorderLine(docxInfo.engineDispatch, border, left, top, right, top, docxInfo, BorderSide.Top) == -100))
         {
             return -100;
         }
         border = docxInfo.curSectPr.pageBorders.left;
-        if ((border.haveBorder != 0 && ada(docxInfo.engineDispatch, border, left, top, left, bottom, docxInfo, BorderSide.Left) == -100))
+        if ((border.haveBorder != 0 && DrawBorderLine(docxInfo.engineDispatch, border, left, top, left, bottom, docxInfo, BorderSide.Left) == -100))
         {
             return -100;
         }
         border = docxInfo.curSectPr.pageBorders.right;
-        if ((border.haveBorder != 0 && ada(docxInfo.engineDispatch, border, right, top, right, bottom, docxInfo, BorderSide.Right) == -100))
+        if ((border.haveBorder != 0 && DrawBorderLine(docxInfo.engineDispatch, border, right, top, right, bottom, docxInfo, BorderSide.Right) == -100))
         {
             return -100;
         }
         border = docxInfo.curSectPr.pageBorders.bottom;
-        if ((border.haveBorder != 0 && ada(docxInfo.engineDispatch, border, left, bottom, right, bottom, docxInfo, BorderSide.Bottom) == -100))
+        if ((border.haveBorder != 0 && DrawBorderLine(docxInfo.engineDispatch, border, left, bottom, right, bottom, docxInfo, BorderSide.Bottom) == -100))
         {
             return -100;
         }

@@ -791,7 +791,7 @@ internal partial class Module1
                 if (element as DocumentFormat.OpenXml.Wordprocessing.RunProperties != null)
                 {
                     DocumentFormat.OpenXml.OpenXmlElement first = element.GetFirstChild<DocumentFormat.OpenXml.OpenXmlElement>();
-                    result = LoadRunProperties(docxInfo, first, docxInfo.docxRunPr, 0, null);
+                    result = abu(docxInfo, first, docxInfo.docxRunPr, 0, null);
                 }
                 element = element.NextSibling();
                 if (element == null)
@@ -816,7 +816,7 @@ internal partial class Module1
                 if (element as DocumentFormat.OpenXml.Wordprocessing.RunProperties != null)
                 {
                     DocumentFormat.OpenXml.OpenXmlElement first = element.GetFirstChild<DocumentFormat.OpenXml.OpenXmlElement>();
-                    result = LoadRunProperties(docxInfo, first, docxInfo.docxRunPr, 0, null);
+                    result = abu(docxInfo, first, docxInfo.docxRunPr, 0, null);
                 }
                 element = element.NextSibling();
                 if (element == null)

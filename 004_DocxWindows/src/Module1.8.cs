@@ -4,7 +4,7 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;
 using A = DocumentFormat.OpenXml.Drawing;
 
-internal partial class Module1
+internal unsafe partial class Module1
 {
     /// <summary>Reads one div with its margins and borders, then its child divs.</summary>
     internal static int ParseDiv(DocxWindows.DocxInfo docxInfo, OpenXmlElement element, int isDivChild, int parentID)

@@ -13,7 +13,7 @@ using DocumentFormat.OpenXml.Drawing;
 
 using WordprocessingDrawing = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 
-internal partial class Module1
+internal unsafe partial class Module1
 {
 /// <summary>
 /// Loads theme fonts, the style list and the six default formatting objects, then layers
@@ -165,49 +165,49 @@ internal static int aek(DocxWindows.DocxInfo docxInfo)
 	{
 		DocxWindows.DocxPrgPr docxPrgPr = new DocxWindows.DocxPrgPr();
 		docxInfo.docxPrgPrDefault = docxPrgPr;
-		Module1.se(docxPrgPr, num);
+		DocxWindows.ExportDocument.ParagraphInitRemember(docxPrgPr, num);
 	}
 	if (docxInfo.docxRunPrDefault == null)
 	{
 		DocxWindows.DocxRunPr docxRunPr = new DocxWindows.DocxRunPr();
 		docxInfo.docxRunPrDefault = docxRunPr;
-		Module1.si(docxRunPr);
+		DocxWindows.ExportDocument.RunInitVars(docxRunPr);
 	}
 	if (docxInfo.docxPrgPrDefaultNoStyle == null)
 	{
 		DocxWindows.DocxPrgPr docxPrgPr2 = new DocxWindows.DocxPrgPr();
 		docxInfo.docxPrgPrDefaultNoStyle = docxPrgPr2;
-		Module1.se(docxPrgPr2, num);
+		DocxWindows.ExportDocument.ParagraphInitRemember(docxPrgPr2, num);
 	}
 	if (docxInfo.docxRunPrDefaultNoStyle == null)
 	{
 		DocxWindows.DocxRunPr docxRunPr2 = new DocxWindows.DocxRunPr();
 		docxInfo.docxRunPrDefaultNoStyle = docxRunPr2;
-		Module1.si(docxRunPr2);
+		DocxWindows.ExportDocument.RunInitVars(docxRunPr2);
 	}
 	if (docxInfo.tempdocxPrgPrDefault == null)
 	{
 		DocxWindows.DocxPrgPr docxPrgPr3 = new DocxWindows.DocxPrgPr();
 		docxInfo.tempdocxPrgPrDefault = docxPrgPr3;
-		Module1.se(docxPrgPr3, num);
+		DocxWindows.ExportDocument.ParagraphInitRemember(docxPrgPr3, num);
 	}
 	if (docxInfo.tempdocxRunPrDefault == null)
 	{
 		DocxWindows.DocxRunPr docxRunPr3 = new DocxWindows.DocxRunPr();
 		docxInfo.tempdocxRunPrDefault = docxRunPr3;
-		Module1.si(docxRunPr3);
+		DocxWindows.ExportDocument.RunInitVars(docxRunPr3);
 	}
 	if (docxInfo.tempdocxPrgPrDefaultNoStyle == null)
 	{
 		DocxWindows.DocxPrgPr docxPrgPr4 = new DocxWindows.DocxPrgPr();
 		docxInfo.tempdocxPrgPrDefaultNoStyle = docxPrgPr4;
-		Module1.se(docxPrgPr4, num);
+		DocxWindows.ExportDocument.ParagraphInitRemember(docxPrgPr4, num);
 	}
 	if (docxInfo.tempdocxRunPrDefaultNoStyle == null)
 	{
 		DocxWindows.DocxRunPr docxRunPr4 = new DocxWindows.DocxRunPr();
 		docxInfo.tempdocxRunPrDefaultNoStyle = docxRunPr4;
-		Module1.si(docxRunPr4);
+		DocxWindows.ExportDocument.RunInitVars(docxRunPr4);
 	}
 	returnValue = Module1.qv(docxInfo.pDispatchExtra);
 	if (returnValue != 1)
@@ -244,8 +244,8 @@ internal static int aek(DocxWindows.DocxInfo docxInfo)
 	}
 	// Runs after docDefaults are applied and before any default style is, so these calls see the
 	// docDefaults-only state.
-	Module1.sh(docxInfo.docxPrgPrDefaultNoStyle, docxInfo.docxPrgPrDefault);
-	Module1.sj(docxInfo.docxRunPrDefaultNoStyle, docxInfo.docxRunPrDefault);
+	DocxWindows.ExportDocument.CopyPrgPrs(docxInfo.docxPrgPrDefaultNoStyle, docxInfo.docxPrgPrDefault);
+	DocxWindows.ExportDocument.CopyRunPrs(docxInfo.docxRunPrDefaultNoStyle, docxInfo.docxRunPrDefault);
 	DocxWindows.DocxStyle first = docxInfo.docxStyles.first;
 	if (first != null)
 	{
@@ -408,11 +408,11 @@ internal static int aen(DocxWindows.DocxInfo docxInfo, OpenXmlElement tblStylePr
 		int returnValue3;
 		if (useLocal != 0)
 		{
-			returnValue3 = Module1.afl(docxInfo, child3, docxTableStylePropertites.tblPr, 0);
+			returnValue3 = ParseTableProperties(docxInfo, child3, docxTableStylePropertites.tblPr, 0);
 		}
 		else
 		{
-			returnValue3 = Module1.afl(docxInfo, child3, docxTblPr, 1);
+			returnValue3 = ParseTableProperties(docxInfo, child3, docxTblPr, 1);
 		}
 		if (returnValue3 == -100)
 		{
@@ -479,7 +479,7 @@ internal static int aeo(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxStyle doc
 	{
 		return -100;
 	}
-	if (docxStyle.tcPrElement != null && docxTblPr != null && Module1.afl(docxInfo, docxStyle.tcPrElement, docxTblPr, 1) == -100)
+	if (docxStyle.tcPrElement != null && docxTblPr != null && ParseTableProperties(docxInfo, docxStyle.tcPrElement, docxTblPr, 1) == -100)
 	{
 		return -100;
 	}
@@ -605,7 +605,7 @@ internal static int afb(DocxWindows.DocxInfo docxInfo, OpenXmlElement element, D
 			// Grid columns past index 149 are ignored. gridColumnCount holds only the number kept.
 			if (openXmlElement is DocumentFormat.OpenXml.Wordprocessing.GridColumn && i <= 149)
 			{
-				double value = ((DocumentFormat.OpenXml.Wordprocessing.GridColumn)openXmlElement).Width.Value;
+				string value = ((DocumentFormat.OpenXml.Wordprocessing.GridColumn)openXmlElement).Width.Value;
 				docxTblPr.gridColumn[i] = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(value, docxInfo.pageDPI, docxInfo.culture);
 				i++;
 			}

@@ -456,19 +456,19 @@ internal partial class Module1
         {
             if (text == "cross")
             {
-                *tickMark = Axis._TickMark._TickMark_CROSS_;
+                *tickMark = Axis._TickMark.AXISTICKMARK_CROSS;
             }
             else if (text == "in")
             {
-                *tickMark = Axis._TickMark._TickMark_IN_;
+                *tickMark = Axis._TickMark.AXISTICKMARK_IN;
             }
             else if (text == "none")
             {
-                *tickMark = Axis._TickMark._TickMark_NONE_;
+                *tickMark = Axis._TickMark.AXISTICKMARK_NONE;
             }
             else if (text == "out")
             {
-                *tickMark = Axis._TickMark._TickMark_OUT_;
+                *tickMark = Axis._TickMark.AXISTICKMARK_OUT;
             }
         }
     }
@@ -477,19 +477,19 @@ internal partial class Module1
     {
         if (chartElement == null)
         {
-            return _SeriesGrouping._SeriesGrouping_GROUP_STANDARD_;
+            return _SeriesGrouping.Grouping_Standard;
         }
 
         string text = null;
-        _SeriesGrouping result = _SeriesGrouping._SeriesGrouping_GROUP_STANDARD_;
+        _SeriesGrouping result = _SeriesGrouping.Grouping_Standard;
         // Only line and bar chart types read a grouping element. Every other type and any
         // unrecognized text give the standard grouping.
         switch (chartType)
         {
-            case ChartsWindows._CHARTTYPE._CHARTTYPE_LINE_2D:
-            case ChartsWindows._CHARTTYPE._CHARTTYPE_LINE_FILLED_2D:
-            case ChartsWindows._CHARTTYPE._CHARTTYPE_LINE_3D:
-            case ChartsWindows._CHARTTYPE._CHARTTYPE_LINE_FILLED_3D:
+            case ChartsWindows._CHARTTYPE.CHARTTYPE_LINE:
+            case ChartsWindows._CHARTTYPE.CHARTTYPE_AREA:
+            case ChartsWindows._CHARTTYPE.CHARTTYPE_LINE3D:
+            case ChartsWindows._CHARTTYPE.CHARTTYPE_AREA3D:
                 {
                     C.Grouping grouping = chartElement.GetFirstChild<C.Grouping>();
                     if (grouping != null && grouping.Val != null && grouping.Val.HasValue)
@@ -499,8 +499,8 @@ internal partial class Module1
 
                     break;
                 }
-            case ChartsWindows._CHARTTYPE._CHARTTYPE_BAR_2D:
-            case ChartsWindows._CHARTTYPE._CHARTTYPE_BAR_3D:
+            case ChartsWindows._CHARTTYPE.CHARTTYPE_BAR:
+            case ChartsWindows._CHARTTYPE.CHARTTYPE_COLUMN:
                 {
                     C.BarGrouping barGrouping = chartElement.GetFirstChild<C.BarGrouping>();
                     if (barGrouping != null && barGrouping.Val != null && barGrouping.Val.HasValue)
@@ -516,22 +516,22 @@ internal partial class Module1
         {
             if (text == "standard")
             {
-                result = _SeriesGrouping._SeriesGrouping_GROUP_STANDARD_;
+                result = _SeriesGrouping.Grouping_Standard;
             }
             else if (text == "clustered")
             {
-                result = _SeriesGrouping._SeriesGrouping_GROUP_CLUSTERED_;
+                result = _SeriesGrouping.Grouping_Clustered;
             }
             else if (text == "percentStacked")
             {
-                result = _SeriesGrouping._SeriesGrouping_GROUP_PERCENTSTACKED_;
+                result = _SeriesGrouping.Grouping_PercentStacked;
             }
             else
             {
                 _SeriesGrouping seriesGrouping = result;
                 if (text == "stacked")
                 {
-                    seriesGrouping = _SeriesGrouping._SeriesGrouping_GROUP_STACKED_;
+                    seriesGrouping = _SeriesGrouping.Grouping_Stacked;
                 }
 
                 result = seriesGrouping;

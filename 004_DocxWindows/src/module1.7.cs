@@ -56,7 +56,7 @@ internal partial class Module1
         DocxPrBorder top = docxPrgPr.prgBorders.top;
         if (top.haveBorder != 0)
         {
-            num = Module1.DrawBorderLine(docxInfo.engineDispatch, top, num2, num4, num3, num4, docxInfo, BorderSide.SIDE_TOP);
+            num = Module1.DrawBorderLine(docxInfo.engineDispatch, top, num2, num4, num3, num4, docxInfo, BorderSide.Top);
             if (num == -100)
             {
                 return -100;
@@ -65,7 +65,7 @@ internal partial class Module1
         DocxPrBorder left = docxPrgPr.prgBorders.left;
         if (left.haveBorder != 0)
         {
-            num = Module1.DrawBorderLine(docxInfo.engineDispatch, left, num2, num4, num2, num5, docxInfo, BorderSide.SIDE_LEFT);
+            num = Module1.DrawBorderLine(docxInfo.engineDispatch, left, num2, num4, num2, num5, docxInfo, BorderSide.Left);
             if (num == -100)
             {
                 return -100;
@@ -74,7 +74,7 @@ internal partial class Module1
         DocxPrBorder right = docxPrgPr.prgBorders.right;
         if (right.haveBorder != 0)
         {
-            num = Module1.DrawBorderLine(docxInfo.engineDispatch, right, num3, num4, num3, num5, docxInfo, BorderSide.SIDE_RIGHT);
+            num = Module1.DrawBorderLine(docxInfo.engineDispatch, right, num3, num4, num3, num5, docxInfo, BorderSide.Right);
             if (num == -100)
             {
                 return -100;
@@ -83,7 +83,7 @@ internal partial class Module1
         DocxPrBorder bottom = docxPrgPr.prgBorders.bottom;
         if (bottom.haveBorder != 0)
         {
-            num = Module1.DrawBorderLine(docxInfo.engineDispatch, bottom, num2, num5, num3, num5, docxInfo, BorderSide.SIDE_BOTTOM);
+            num = Module1.DrawBorderLine(docxInfo.engineDispatch, bottom, num2, num5, num3, num5, docxInfo, BorderSide.Bottom);
             if (num == -100)
             {
                 return -100;
@@ -733,7 +733,7 @@ internal partial class Module1
                                         }
                                     }
                                 }
-                                int ret = IsEngineProcessEvent(docxInfo.pDispatchExtra);
+                                int ret = qv(docxInfo.pDispatchExtra);
                                 if (ret != 1)
                                 {
                                     return ret;

@@ -19,7 +19,7 @@ internal partial class Module1
       {
          unsafe
          {
-            char* pInternalPath = L_IntGetResourceDirectory(L_LEADResourceDirectory.RESOURCE_DIRECTORY);
+            char* pInternalPath = L_IntGetResourceDirectory(L_LEADResourceDirectory.RESDIR_BIN);
             if(pInternalPath != null)
             {   
                string sDll = System.IO.Path.Combine(new string(pInternalPath), "DocumentFormat.OpenXml.dll");

@@ -26,7 +26,7 @@ public struct GraphicsTable { }
 public struct FormulaEvaluator { }
 public struct FormulaUtilString { }
 public struct FormulaValue { }
-public struct CAutoDestroyDrwEngine { }
+public unsafe struct CAutoDestroyDrwEngine { public ltdrw.Engine* m_hRenderEngine; }
 public struct _DOCXIMAGEINFO { }
 public struct ba { }
 public struct bl { }

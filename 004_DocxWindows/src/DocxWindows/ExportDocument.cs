@@ -220,7 +220,7 @@ namespace DocxWindows{
             // its normal resolution failure.
             if (args.Name.StartsWith("DocumentFormat.OpenXml"))
             {
-                char* resDir = L_IntGetResourceDirectory(L_LEADResourceDirectory.eDefaultResourceDirectory);
+                char* resDir = Module1.L_IntGetResourceDirectory(L_LEADResourceDirectory.RESDIR_BIN);
                 if (resDir != null){
                     String dllPath = System.IO.Path.Combine(new string(resDir), "DocumentFormat.OpenXml.dll");
                     Assembly openXMLAssembly = null;
@@ -265,7 +265,7 @@ namespace DocxWindows{
         {
             // Only a non-null handle is passed to L_Drw_Destroy.
             if (a->m_hRenderEngine != null) {
-                L_Drw_Destroy(a->m_hRenderEngine);
+                Module1.L_Drw_Destroy(a->m_hRenderEngine);
             }
         }
 
@@ -501,7 +501,7 @@ namespace DocxWindows{
         /// spacing of 240 is one line in OOXML's 240ths. The -1 values keep "unset" apart from
         /// level or id 0.
         /// </summary>
-        static void ParagraphInitRemember(DocxPrgPr docxPrgPr, int countSyles)
+        internal static void ParagraphInitRemember(DocxPrgPr docxPrgPr, int countSyles)
         {
             docxPrgPr.contextualSpacing = false;
             docxPrgPr.textAlignment = VerticalTextAlignmentValues.Auto;
@@ -576,7 +576,7 @@ namespace DocxWindows{
             }
         }
 
-        static void CopyPrgPrs(DocxPrgPr docxPrgPrDst, DocxPrgPr docxPrgPrSrc)
+        internal static void CopyPrgPrs(DocxPrgPr docxPrgPrDst, DocxPrgPr docxPrgPrSrc)
         {
             docxPrgPrDst.indentation.left = docxPrgPrSrc.indentation.left;
             docxPrgPrDst.indentation.right = docxPrgPrSrc.indentation.right;
@@ -637,7 +637,7 @@ namespace DocxWindows{
         /// Only the fields listed here are reset. Bold, italic and the others keep their prior
         /// values.
         /// </summary>
-        static void RunInitVars(DocxRunPr docxRunPr)
+        internal static void RunInitVars(DocxRunPr docxRunPr)
         {
             docxRunPr.fontHint = FontTypeHintValues.Default;
             docxRunPr.highlight = HighlightColorValues.None;
@@ -656,7 +656,7 @@ namespace DocxWindows{
             docxRunPr.boxText.haveBorder = 0;
         }
 
-        static void CopyRunPrs(DocxRunPr docxRunPrDst, DocxRunPr docxRunPrSrc)
+        internal static void CopyRunPrs(DocxRunPr docxRunPrDst, DocxRunPr docxRunPrSrc)
         {
             // If either side is null, nothing is copied.
             if (docxRunPrDst == null || docxRunPrSrc == null) {

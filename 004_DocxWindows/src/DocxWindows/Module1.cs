@@ -19,7 +19,7 @@ using System.Windows;
 
 using DocxWindows;
 
-    internal partial class Module1
+    internal unsafe partial class Module1
     {
         internal static void sk(DocxTableBorderValues docxTblBrdValDst, DocxTableBorderValues docxTblBrdValSrc)
         {
@@ -330,7 +330,7 @@ using DocxWindows;
                 double num6 = x1 - (divProp.leftBdr.space * bdrSpace) / 72;
                 y = (y1 - divProp.divHeight) + divProp.dTopMarginAdded;
                 double num5 = ((divProp.rightBdr.space * bdrSpace) / 72 + x2);
-                if (ada(docxInfo.engineDispatch, topBdr, num6, y, num5, y, docxInfo, BorderSide.TOP_BORDER) == -100)
+                if (DrawBorderLine(docxInfo.engineDispatch, topBdr, num6, y, num5, y, docxInfo, BorderSide.Top) == -100)
                     return -100;
 
             }
@@ -350,7 +350,7 @@ using DocxWindows;
                     pos -= space;
                     num4 += dLastSpacing;
                 }
-                if (ada(docxInfo.engineDispatch, leftBdr, x, pos, x, num4, docxInfo, BorderSide.LEFT_BORDER) == -100)
+                if (DrawBorderLine(docxInfo.engineDispatch, leftBdr, x, pos, x, num4, docxInfo, BorderSide.Left) == -100)
                     return -100;
             }
             DocxPrBorder rightBdr = divProp.rightBdr;
@@ -366,7 +366,7 @@ using DocxWindows;
                     num1 -= space;
                     num2 += dLastSpacing;
                 }
-                if (ada(docxInfo.engineDispatch, rightBdr, num3, num1, num3, num2, docxInfo, BorderSide.RIGHT_BORDER) == -100)
+                if (DrawBorderLine(docxInfo.engineDispatch, rightBdr, num3, num1, num3, num2, docxInfo, BorderSide.Right) == -100)
                     return -100;
             }
             DocxPrBorder bottomBdr = divProp.bottomBdr;
@@ -378,7 +378,7 @@ using DocxWindows;
                 double num8 = x1 - (divProp.leftBdr.space * bdrSpace) / 72;
                 double num6 = (bottomBdr.space * bdrSpace) / 72 + y2 - dLastSpacing;
                 double num7 = (divProp.rightBdr.space * bdrSpace) / 72 + x2;
-                if (ada(docxInfo.engineDispatch, bottomBdr, num8, num6, num7, num6, docxInfo, BorderSide.BOTTOM_BORDER) == -100)
+                if (DrawBorderLine(docxInfo.engineDispatch, bottomBdr, num8, num6, num7, num6, docxInfo, BorderSide.Bottom) == -100)
                     return -100;
             }
             return 1;
