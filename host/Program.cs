@@ -18,6 +18,9 @@ static class Program
             case "html" when rest.Length >= 5:
                 HtmlCommand.Run(rest);
                 return 0;
+            case "docx" when rest.Length >= 1:
+                DocxCommand.Run(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 1);
+                return 0;
             case "xlsx" when rest.Length >= 1:
                 XlsxCommand.Run(rest[0], rest.Length > 1 ? uint.Parse(rest[1]) : 1u);
                 return 0;
@@ -25,6 +28,7 @@ static class Program
                 Console.Error.WriteLine("usage: Host.exe kernel <x> <y> <path> [result]");
                 Console.Error.WriteLine("       Host.exe html <number> <radix> <text> <char> <substring>");
                 Console.Error.WriteLine("       Host.exe xlsx <file> [page]");
+                Console.Error.WriteLine("       Host.exe docx <file> [page]");
                 return 2;
         }
     }

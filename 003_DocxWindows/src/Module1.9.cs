@@ -29,12 +29,12 @@ internal partial class Module1
                 {
                     DocxAbstractNumbering[] destpSt = new DocxAbstractNumbering[sourcepSt.Length];
                     docxInfo.docxAbstractNumList = destpSt;
-                    DeepCopyAbstrNumArray(sourcepSt, destpSt);
+                    tz(sourcepSt, destpSt);
                 }
             }
             // Each checkCancels result other than 1 is returned at once, leaving the numbering
             // state partly built.
-            int success = checkCancels(docxInfo.pDispatchExtra);
+            int success = qv(docxInfo.pDispatchExtra);
             if (success != 1)
                 return success;
             if (null == docxInfo.docxAbstractNumList)
@@ -98,7 +98,7 @@ internal partial class Module1
                     index = index + 1;
                 }
 
-                success = checkCancels(docxInfo.pDispatchExtra);
+                success = qv(docxInfo.pDispatchExtra);
                 if (success != 1)
                     return success;
 
@@ -112,7 +112,7 @@ internal partial class Module1
                     {
                         if (docxInfo.docxAbstractNumList[index3].numStyleLink != null)
                         {
-                            int referredStyleId = LookupNumIdForStyle(docxInfo,
+                            int referredStyleId = aem(docxInfo,
                                                 docxInfo.docxAbstractNumList[index3].numStyleLink);
 
                             List<NumberingInstance> numberingInstanceList
@@ -146,7 +146,7 @@ internal partial class Module1
                     }
                 }
             }
-            success = checkCancels(docxInfo.pDispatchExtra);
+            success = qv(docxInfo.pDispatchExtra);
             if (success != 1)
                 return success;
 
@@ -176,12 +176,12 @@ internal partial class Module1
                 }
                 numIndex = numIndex + 1;
 
-                success = checkCancels(docxInfo.pDispatchExtra);
+                success = qv(docxInfo.pDispatchExtra);
                 if (success != 1)
                     return success;
             }
         }
-        return checkCancels(docxInfo.pDispatchExtra);
+        return qv(docxInfo.pDispatchExtra);
     }
 
     /// <summary>
@@ -320,7 +320,7 @@ internal partial class Module1
                 OpenXmlElement prevElement = ((PreviousParagraphProperties)lvlElement).GetFirstChild<OpenXmlElement>();
                 // Paragraph properties from a level are applied only when not resolving from a
                 // style. A -100 result is passed straight up to the caller.
-                if (docxInfo.fromStyle == 0 && GetParagraphProperties(docxInfo, prevElement, docxInfo.docxPrgPr, null, 0, 0) == -100)
+                if (docxInfo.fromStyle == 0 && aby(docxInfo, prevElement, docxInfo.docxPrgPr, null, 0, 0) == -100)
                     return -100;
             }
 
@@ -390,12 +390,12 @@ internal partial class Module1
                         pCurStr = intToRoman(curStart, false);
                         break;
                     case (int)NumberFormatValues.UpperLetter - 1:
-                        pNumStr = intToAlpha(start, true);
-                        pCurStr = intToAlpha(curStart, true);
+                        pNumStr = ToAlphaNumbering(start, true);
+                        pCurStr = ToAlphaNumbering(curStart, true);
                         break;
                     case (int)NumberFormatValues.LowerLetter - 1:
-                        pNumStr = intToAlpha(start, false);
-                        pCurStr = intToAlpha(curStart, false);
+                        pNumStr = ToAlphaNumbering(start, false);
+                        pCurStr = ToAlphaNumbering(curStart, false);
                         break;
                     default:
                         pNumStr = System.Convert.ToString(start, novalue);

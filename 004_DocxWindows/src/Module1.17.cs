@@ -25,4 +25,451 @@ internal partial class Module1
     {
         return pDispatchExtra != null && pDispatchExtra->abort != 0 ? -100 : 1;
     }
+
+    /// <summary>
+    /// Reads a section's properties into docxSectPr: page size and orientation, margins with the
+    /// header, footer and gutter distances (all in pixels at the page DPI), page numbering, the
+    /// section type and title page flag, the header and footer references, the columns and the
+    /// page borders. Returns 1.
+    /// </summary>
+    internal static unsafe int ReadPageProperties(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.SectionProperties sectionProperties, DocxWindows.DocxSectPr docxSectPr, _PAGEINFO* pageInfo)
+    {
+        System.Func<double, double> pixels = twips => twips / 1440.0 * docxInfo.pageDPI;
+        DocumentFormat.OpenXml.OpenXmlElement columns = null;
+        foreach (DocumentFormat.OpenXml.OpenXmlElement element in sectionProperties.ChildElements)
+        {
+            if (element is DocumentFormat.OpenXml.Wordprocessing.PageSize size)
+            {
+                docxSectPr.pageWidth = pixels(size.Width?.Value ?? 12240);
+                docxSectPr.pageHeight = pixels(size.Height?.Value ?? 15840);
+                docxSectPr.pageOrient = size.Orient?.Value ?? DocumentFormat.OpenXml.Wordprocessing.PageOrientationValues.Portrait;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.PageMargin margin)
+            {
+                docxSectPr.marginTop = pixels(margin.Top?.Value ?? 1440);
+                docxSectPr.bNegativeTopMargin = (margin.Top?.Value ?? 0) < 0 ? 1 : 0;
+                docxSectPr.marginTop = System.Math.Abs(docxSectPr.marginTop);
+                docxSectPr.marginBottom = System.Math.Abs(pixels(margin.Bottom?.Value ?? 1440));
+                docxSectPr.marginLeft = pixels(margin.Left?.Value ?? 1440);
+                docxSectPr.marginRight = pixels(margin.Right?.Value ?? 1440);
+                docxSectPr.marginHeader = pixels(margin.Header?.Value ?? 720);
+                docxSectPr.marginFooter = pixels(margin.Footer?.Value ?? 720);
+                docxSectPr.marginGutter = pixels(margin.Gutter?.Value ?? 0);
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.PageNumberType numbering)
+            {
+                if (numbering.Start != null)
+                {
+                    docxSectPr.numberStart = numbering.Start.Value;
+                    docxSectPr.bNumberStart = 1;
+                }
+                if (numbering.Format != null)
+                {
+                    docxSectPr.numberFormat = numbering.Format.Value;
+                }
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.SectionType type && type.Val != null)
+            {
+                docxSectPr.sectionType = type.Val.Value;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TitlePage titlePage)
+            {
+                docxSectPr.titlePage = titlePage.Val == null || titlePage.Val.Value;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.GutterOnRight gutter)
+            {
+                docxSectPr.gutterOnRight = gutter.Val == null || gutter.Val.Value;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.HeaderFooterReferenceType reference)
+            {
+                bool header = element is DocumentFormat.OpenXml.Wordprocessing.HeaderReference;
+                DocxWindows.DocxHeaderFooter references = header ? docxSectPr.headerRef : docxSectPr.footerRef;
+                DocumentFormat.OpenXml.Wordprocessing.HeaderFooterValues kind = reference.Type?.Value ?? DocumentFormat.OpenXml.Wordprocessing.HeaderFooterValues.Default;
+                DocxWindows.DocxHeaderFooterRef target = kind == DocumentFormat.OpenXml.Wordprocessing.HeaderFooterValues.First ? references.first : kind == DocumentFormat.OpenXml.Wordprocessing.HeaderFooterValues.Even ? references.even : references.@default;
+                target.id = reference.Id?.Value;
+                docxSectPr.haveHeaderFooter = true;
+                if (header)
+                {
+                    docxSectPr.haveHeader = true;
+                }
+                else
+                {
+                    docxSectPr.haveFooter = true;
+                }
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.Columns)
+            {
+                columns = element;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.PageBorders)
+            {
+                ReadSectionPageBorderProperties(docxInfo, element, docxSectPr.pageBorders);
+                docxSectPr.havePageBorders = 1;
+            }
+        }
+        ReadSectionColumnProperties(docxInfo, columns, docxSectPr);
+        return 1;
+    }
+
+    static bool IsOn(DocumentFormat.OpenXml.OnOffValue value)
+    {
+        return value == null || value.Value;
+    }
+
+    /// <summary>
+    /// Reads the paragraph properties from element and its following siblings, or from the
+    /// children of a pPr element, into docxPrgPr: style, alignment, spacing, indentation, tabs,
+    /// borders, shading, numbering and the on/off flags. Returns -100 when a reader does,
+    /// otherwise 1.
+    /// </summary>
+    internal static int aby(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgPr docxPrgPr, object docxPrgShapes, int bStyleProps, int bDefault)
+    {
+        if (element != null && element.LocalName == "pPr")
+        {
+            element = element.FirstChild;
+        }
+        for (; element != null; element = element.NextSibling())
+        {
+            int result = 1;
+            switch (element)
+            {
+                case DocumentFormat.OpenXml.Wordprocessing.ParagraphStyleId style:
+                    docxPrgPr.pStyle = style.Val?.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Justification justification when justification.Val != null:
+                    docxPrgPr.justification = justification.Val.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.SpacingBetweenLines spacing:
+                    if (spacing.Before != null)
+                    {
+                        docxPrgPr.spacing.before = int.Parse(spacing.Before.Value, System.Globalization.CultureInfo.InvariantCulture);
+                    }
+                    if (spacing.After != null)
+                    {
+                        docxPrgPr.spacing.after = int.Parse(spacing.After.Value, System.Globalization.CultureInfo.InvariantCulture);
+                        docxPrgPr.hasSpacingAfter = true;
+                    }
+                    if (spacing.BeforeLines != null)
+                    {
+                        docxPrgPr.spacing.beforeLines = spacing.BeforeLines.Value;
+                    }
+                    if (spacing.AfterLines != null)
+                    {
+                        docxPrgPr.spacing.afterLines = spacing.AfterLines.Value;
+                    }
+                    if (spacing.Line != null)
+                    {
+                        docxPrgPr.spacing.line = int.Parse(spacing.Line.Value, System.Globalization.CultureInfo.InvariantCulture);
+                        docxPrgPr.spacing.lineRule = spacing.LineRule?.Value ?? DocumentFormat.OpenXml.Wordprocessing.LineSpacingRuleValues.Auto;
+                    }
+                    if (spacing.BeforeAutoSpacing != null)
+                    {
+                        docxPrgPr.hasAutoSpacingBefore = spacing.BeforeAutoSpacing.Value ? 1 : 0;
+                    }
+                    if (spacing.AfterAutoSpacing != null)
+                    {
+                        docxPrgPr.hasAutoSpacingAfter = spacing.AfterAutoSpacing.Value ? 1 : 0;
+                    }
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Indentation _:
+                    result = LoadIndentation(docxInfo, element, docxPrgPr);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Tabs tabs:
+                    result = LoadTabs(docxInfo, tabs.FirstChild, docxPrgPr);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.ContextualSpacing _:
+                    result = LoadContextualSpacing(docxInfo, element, docxPrgPr);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.PageBreakBefore _:
+                    result = LoadPageBreakBefore(docxInfo, element, docxPrgPr);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.KeepLines _:
+                    result = LoadKeepLines(docxInfo, element);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.ParagraphBorders _:
+                    result = LoadParagraphBorders(docxInfo, element, docxPrgPr.prgBorders);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Shading _:
+                    result = LoadShading(docxInfo, element, docxPrgPr);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.WidowControl widow:
+                    docxPrgPr.windowControl = IsOn(widow.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.TextAlignment alignment when alignment.Val != null:
+                    docxPrgPr.textAlignment = alignment.Val.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.BiDi bidi:
+                    docxPrgPr.textDirection = IsOn(bidi.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.NumberingProperties numbering:
+                    docxPrgPr.nStyleILvl = numbering.NumberingLevelReference?.Val?.Value ?? 0;
+                    docxPrgPr.nStyleNumID = numbering.NumberingId?.Val?.Value ?? 0;
+                    docxPrgPr.bParseNumbering = 1;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.ConditionalFormatStyle _:
+                    if (docxPrgPr.cnfStyle == null)
+                    {
+                        docxPrgPr.cnfStyle = new DocxWindows.DocxConditionalFormatStyle();
+                    }
+                    result = LoadConditionalFormatStyle(docxInfo, element, docxPrgPr.cnfStyle);
+                    break;
+            }
+            if (result == -100)
+            {
+                return -100;
+            }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// Reads the run properties from element and its following siblings, or from the children of
+    /// an rPr element, into docxRunPr: fonts (theme fonts resolved), size, weight and slant,
+    /// underline, colour, highlight, effects, position, spacing, scale, language and the run
+    /// border. Returns 1.
+    /// </summary>
+    internal static int abu(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxRunPr docxRunPr, int bStyleProps, object docxPrgShapes)
+    {
+        if (element != null && element.LocalName == "rPr")
+        {
+            element = element.FirstChild;
+        }
+        for (; element != null; element = element.NextSibling())
+        {
+            switch (element)
+            {
+                case DocumentFormat.OpenXml.Wordprocessing.RunFonts fonts:
+                    docxRunPr.fontAscii = fonts.AsciiTheme != null ? yg(docxInfo, fonts.AsciiTheme.Value, fonts.Ascii?.Value) : fonts.Ascii?.Value ?? docxRunPr.fontAscii;
+                    docxRunPr.fontHighAnsi = fonts.HighAnsiTheme != null ? yg(docxInfo, fonts.HighAnsiTheme.Value, fonts.HighAnsi?.Value) : fonts.HighAnsi?.Value ?? docxRunPr.fontHighAnsi;
+                    docxRunPr.fontCs = fonts.ComplexScriptTheme != null ? yg(docxInfo, fonts.ComplexScriptTheme.Value, fonts.ComplexScript?.Value) : fonts.ComplexScript?.Value ?? docxRunPr.fontCs;
+                    if (fonts.Hint != null)
+                    {
+                        docxRunPr.fontHint = fonts.Hint.Value;
+                    }
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Bold bold:
+                    docxRunPr.bold = IsOn(bold.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.BoldComplexScript bold:
+                    docxRunPr.boldCs = IsOn(bold.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Italic italic:
+                    docxRunPr.italic = IsOn(italic.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.ItalicComplexScript italic:
+                    docxRunPr.italicCs = IsOn(italic.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.FontSize size when size.Val != null:
+                    docxRunPr.fontSize = int.Parse(size.Val.Value, System.Globalization.CultureInfo.InvariantCulture);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.FontSizeComplexScript size when size.Val != null:
+                    docxRunPr.fontSizeCs = int.Parse(size.Val.Value, System.Globalization.CultureInfo.InvariantCulture);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Underline underline:
+                    docxRunPr.underline = underline.Val?.Value ?? DocumentFormat.OpenXml.Wordprocessing.UnderlineValues.Single;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Color color when color.Val != null:
+                    docxRunPr.autoClr = color.Val.Value == "auto" ? 1 : 0;
+                    docxRunPr.color = HexToColor(color.Val.Value, 0xFF000000u);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Highlight highlight when highlight.Val != null:
+                    docxRunPr.highlight = highlight.Val.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Caps caps:
+                    docxRunPr.caps = IsOn(caps.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.SmallCaps caps:
+                    docxRunPr.smallCaps = IsOn(caps.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Strike strike:
+                    docxRunPr.strike = IsOn(strike.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.DoubleStrike strike:
+                    docxRunPr.Doublestrike = IsOn(strike.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Vanish vanish:
+                    docxRunPr.vanish = IsOn(vanish.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Outline outline:
+                    docxRunPr.outline = IsOn(outline.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Emboss emboss:
+                    docxRunPr.emboss = IsOn(emboss.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Imprint imprint:
+                    docxRunPr.imprint = IsOn(imprint.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Shadow shadow:
+                    docxRunPr.shadow = IsOn(shadow.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.VerticalTextAlignment alignment when alignment.Val != null:
+                    docxRunPr.VerticalPosition = alignment.Val.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Position position when position.Val != null:
+                    docxRunPr.position = int.Parse(position.Val.Value, System.Globalization.CultureInfo.InvariantCulture);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Kern kern when kern.Val != null:
+                    docxRunPr.kern = (int)kern.Val.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.CharacterScale scale when scale.Val != null:
+                    docxRunPr.characterScale = scale.Val.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Spacing spacing when spacing.Val != null:
+                    docxRunPr.spacing = spacing.Val.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Languages languages:
+                    docxRunPr.lang = languages.Val?.Value;
+                    docxRunPr.bidi = languages.Bidi?.Value;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.RightToLeftText rightToLeft:
+                    docxRunPr.RightToLeft = IsOn(rightToLeft.Val);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Border border:
+                    LoadRunBorder(border, docxRunPr.boxText);
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.Shading shading when shading.Fill != null:
+                    docxRunPr.shade = true;
+                    docxRunPr.bShadeAuto = shading.Fill.Value == "auto" ? 1 : 0;
+                    docxRunPr.shadeColor = HexToColor(shading.Fill.Value, 0xFFFFFFFFu);
+                    break;
+            }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// Applies the style with the given id (its based-on chain, then linkedStyle, then its own
+    /// properties) to the paragraph and run records. 1 when there is no such style.
+    /// </summary>
+    internal static int aer(DocxWindows.DocxInfo docxInfo, string styleId, string linkedStyle, DocxWindows.DocxPrgPr docxPrgPr, DocxWindows.DocxRunPr docxRunPr)
+    {
+        DocxWindows.DocxStyle docxStyle = ael(docxInfo, styleId);
+        return docxStyle == null ? 1 : aep(docxInfo, docxStyle, linkedStyle, docxPrgPr, docxRunPr);
+    }
+
+    /// <summary>
+    /// Reads a theme font collection's Latin typeface, and its complex script one (else its East
+    /// Asian one), when they are given.
+    /// </summary>
+    static void ReadThemeFont(DocumentFormat.OpenXml.Drawing.FontCollectionType fonts, DocxWindows.DocxThemeFont themeFont)
+    {
+        if (fonts == null)
+        {
+            return;
+        }
+        string latin = fonts.LatinFont?.Typeface?.Value;
+        string complex = fonts.ComplexScriptFont?.Typeface?.Value;
+        string eastAsian = fonts.EastAsianFont?.Typeface?.Value;
+        if (!string.IsNullOrEmpty(latin))
+        {
+            themeFont.latin = latin;
+        }
+        if (!string.IsNullOrEmpty(complex))
+        {
+            themeFont.cs = complex;
+        }
+        else if (!string.IsNullOrEmpty(eastAsian))
+        {
+            themeFont.cs = eastAsian;
+        }
+    }
+
+    /// <summary>
+    /// The theme's major (headings) fonts.
+    /// </summary>
+    internal static void aeh(DocxWindows.DocxInfo docxInfo)
+    {
+        ReadThemeFont(docxInfo.docPart.ThemePart.Theme?.ThemeElements?.FontScheme?.MajorFont, docxInfo.docxThemeFonts.major);
+    }
+
+    /// <summary>
+    /// The theme's minor (body) fonts.
+    /// </summary>
+    internal static void aei(DocxWindows.DocxInfo docxInfo)
+    {
+        ReadThemeFont(docxInfo.docPart.ThemePart.Theme?.ThemeElements?.FontScheme?.MinorFont, docxInfo.docxThemeFonts.minor);
+    }
+
+    /// <summary>
+    /// Reads a font table entry: its name, alternative name, panose, pitch, character set and
+    /// family, and each embedded face, unscrambled with its key (yh) and handed to the engine.
+    /// Returns 1.
+    /// </summary>
+    internal static unsafe int yj(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.Font font, DocxWindows.DocxFont docxFont)
+    {
+        docxFont.name = font.Name?.Value;
+        docxFont.altName = font.AltName?.Val?.Value;
+        if (font.Panose1Number?.Val?.Value != null)
+        {
+            string panose = font.Panose1Number.Val.Value;
+            docxFont.panose1 = new byte[panose.Length / 2];
+            for (int i = 0; i < docxFont.panose1.Length; i++)
+            {
+                docxFont.panose1[i] = System.Convert.ToByte(panose.Substring(i * 2, 2), 16);
+            }
+        }
+        if (font.Pitch?.Val != null)
+        {
+            docxFont.pitch = (byte)font.Pitch.Val.Value;
+        }
+        if (font.FontCharSet?.Val?.Value != null)
+        {
+            docxFont.charSet = System.Convert.ToByte(font.FontCharSet.Val.Value, 16);
+        }
+        if (font.FontFamily?.Val != null)
+        {
+            docxFont.fontFamily = (byte)font.FontFamily.Val.Value;
+        }
+        System.Func<DocumentFormat.OpenXml.Wordprocessing.FontRelationshipType, string, System.IntPtr> embed = (reference, face) =>
+        {
+            if (reference?.Id?.Value == null || docxInfo.engineDispatchUtil == null)
+            {
+                return System.IntPtr.Zero;
+            }
+            var part = (DocumentFormat.OpenXml.Packaging.FontPart)docxInfo.docPart.FontTablePart.GetPartById(reference.Id.Value);
+            byte[] data;
+            using (var stream = part.GetStream())
+            using (var copy = new System.IO.MemoryStream())
+            {
+                stream.CopyTo(copy);
+                data = copy.ToArray();
+            }
+            if (reference.FontKey?.Value != null && data.Length >= 32)
+            {
+                yh(data, reference.FontKey.Value);
+            }
+            return (System.IntPtr)docxInfo.engineDispatchUtil->AddFont(docxFont.name + face, data);
+        };
+        docxFont.hEmbedRegularFont = (void*)embed(font.EmbedRegularFont, "");
+        docxFont.hEmbedBoldFont = (void*)embed(font.EmbedBoldFont, " Bold");
+        docxFont.hEmbedItalicFont = (void*)embed(font.EmbedItalicFont, " Italic");
+        docxFont.hEmbedBoldItalicFont = (void*)embed(font.EmbedBoldItalicFont, " Bold Italic");
+        return 1;
+    }
+
+    /// <summary>
+    /// 1 when the engine can draw with the font, 0 when it can't.
+    /// </summary>
+    internal static unsafe int yk(ltdrw.Engine* engine, DocxWindows.DocxFont font, double pageDPI)
+    {
+        return engine != null && engine->HasFont(font.name) ? 1 : 0;
+    }
+
+    /// <summary>
+    /// A number in roman numerals, upper or lower case: 4 is "iv", 1990 "mcmxc". Empty below 1.
+    /// </summary>
+    internal static string intToRoman(int number, bool isUpper)
+    {
+        int[] values = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
+        string[] numerals = { "m", "cm", "d", "cd", "c", "xc", "l", "xl", "x", "ix", "v", "iv", "i" };
+        var text = new System.Text.StringBuilder();
+        for (int i = 0; i < values.Length; i++)
+        {
+            for (; number >= values[i]; number -= values[i])
+            {
+                text.Append(numerals[i]);
+            }
+        }
+        return isUpper ? text.ToString().ToUpperInvariant() : text.ToString();
+    }
 }

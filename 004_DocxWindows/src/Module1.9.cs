@@ -142,7 +142,7 @@ internal static int aek(DocxWindows.DocxInfo docxInfo)
 							}
 							else if (openXmlElement2 is TableStyleProperties)
 							{
-								Module1.aej(docxInfo.docxStyles.last, openXmlElement2);
+								ReadTableStyleOverride(docxInfo.docxStyles.last, openXmlElement2);
 							}
 							openXmlElement2 = openXmlElement2.NextSibling();
 						}

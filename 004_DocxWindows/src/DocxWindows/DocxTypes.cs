@@ -20,6 +20,14 @@ namespace DocxWindows
 /// </summary>
 public struct _PAGEINFO { }
 
+/// <summary>
+/// The host's page elements: listOfAbstractNum is a GCHandle of the numbering state to start from.
+/// </summary>
+public struct _PAGEELEMENTS
+{
+    public uint listOfAbstractNum;
+}
+
 public struct GraphicsCell { }
 public struct GraphicsRow { }
 public struct GraphicsTable { }

@@ -247,7 +247,7 @@ namespace DocxWindows{
             return null;
         }
 
-        static void HookDomain(int hook)
+        internal static void HookDomain(int hook)
         {
             AppDomain currentDomain = AppDomain.CurrentDomain;
             // Removal with a new delegate instance works because delegates for the same static
