@@ -23,7 +23,8 @@ static unsafe class DocxCommand
         using (var document = WordprocessingDocument.Open(stream, false))
         {
             DocxInfo docxInfo = Load(document);
-            Print(docxInfo, page);
+            Print(docxInfo);
+            PrintPage(docxInfo, page);
             DocxModule.L_Drw_Destroy(docxInfo.engineDispatch);
         }
     }
@@ -71,7 +72,55 @@ static unsafe class DocxCommand
 
     static string Number(double value) => value.ToString("0.##", CultureInfo.InvariantCulture);
 
-    static void Print(DocxInfo docxInfo, int page)
+    /// <summary>
+    /// The body children that start a page, from the document's explicit breaks: after a section
+    /// break that starts a new page, and at a paragraph with a page break before it or in it. The
+    /// text is not flowed, so a page that overflows is not split.
+    /// </summary>
+    public static int[] PageStarts(DocxInfo docxInfo)
+    {
+        var starts = new System.Collections.Generic.List<int> { 0 };
+        OpenXmlElement[] children = docxInfo.doc.Body.ChildElements.ToArray();
+        for (int i = 0; i < children.Length; i++)
+        {
+            var paragraph = children[i] as Paragraph;
+            if (paragraph == null)
+                continue;
+            bool breakBefore = paragraph.ParagraphProperties?.PageBreakBefore != null || paragraph.Descendants<Break>().Any(b => b.Type?.Value == BreakValues.Page);
+            if (breakBefore && i > 0 && starts[starts.Count - 1] != i)
+                starts.Add(i);
+            SectionProperties section = paragraph.ParagraphProperties?.SectionProperties;
+            if (section != null && i + 1 < children.Length)
+            {
+                SectionProperties next = children.Skip(i + 1).OfType<Paragraph>().Select(p => p.ParagraphProperties?.SectionProperties).FirstOrDefault(x => x != null) ?? docxInfo.doc.Body.GetFirstChild<SectionProperties>();
+                SectionMarkValues type = next?.GetFirstChild<SectionType>()?.Val?.Value ?? SectionMarkValues.NextPage;
+                if (type != SectionMarkValues.Continuous)
+                    starts.Add(i + 1);
+            }
+        }
+        return starts.ToArray();
+    }
+
+    /// <summary>
+    /// Where page N starts and its layout: the module's starting element and section for it, and
+    /// the header and footer heights and logical size it works out for the page.
+    /// </summary>
+    static void PrintPage(DocxInfo docxInfo, int page)
+    {
+        int[] starts = PageStarts(docxInfo);
+        page = Math.Max(1, Math.Min(page, starts.Length));
+        OpenXmlElement first = DocxModule.td(docxInfo, starts[page - 1], null, null);
+        DocxModule.ReadSectionControlsHeights(docxInfo, page);
+        DocxSectPr section = docxInfo.curSectPr;
+        DocxControls controls = docxInfo.controls;
+        Console.WriteLine($"pages         {starts.Length}");
+        Console.WriteLine($"page {page}        starts at body element {starts[page - 1]}: \"{first?.InnerText}\"");
+        Console.WriteLine($"  size        {Number(section.pageWidth)} x {Number(section.pageHeight)} px, margins {Number(section.marginLeft)}/{Number(section.marginTop)}/{Number(section.marginRight)}/{Number(section.marginBottom)}");
+        Console.WriteLine($"  header      {Number(controls.headerHeight)} px from {Number(controls.headerStartingPos)}, footer {Number(controls.footerHeight)} px from {Number(controls.footerStartingPos)}");
+        Console.WriteLine($"  text area   {Number(controls.pageLogicalWidth)} x {Number(controls.pageLogicalHeight)} px in {section.columns.count} column(s)");
+    }
+
+    static void Print(DocxInfo docxInfo)
     {
         int styles = 0;
         for (DocxStyle style = docxInfo.docxStyles.first; style != null; style = style.next)
@@ -84,6 +133,17 @@ static unsafe class DocxCommand
         if (paragraph != null)
             Console.WriteLine($"default para  spacing after {paragraph.spacing.after} twips, line {paragraph.spacing.line} {paragraph.spacing.lineRule}, justification {paragraph.justification}");
         Console.WriteLine($"theme fonts   major {docxInfo.docxThemeFonts.major.latin}, minor {docxInfo.docxThemeFonts.minor.latin}");
+        Console.WriteLine($"theme colours {string.Join(", ", docxInfo.themeColor?.Where(c => c.clrName != null).Select(c => c.clrName + " " + c.clrValue) ?? new string[0])}");
+        for (DocxStyle style = docxInfo.docxStyles.first; style != null; style = style.next)
+        {
+            var paragraph2 = new DocxPrgPr();
+            var run2 = new DocxRunPr();
+            ExportDocument.CopyPrgPrs(paragraph2, docxInfo.docxPrgPrDefault);
+            ExportDocument.CopyRunPrs(run2, docxInfo.docxRunPrDefault);
+            DocxModule.aer(docxInfo, style.styleId, null, paragraph2, run2);
+            Console.WriteLine($"style         {style.styleId}{(style.basedOn != null ? " (based on " + style.basedOn + ")" : "")}: {run2.fontAscii} {run2.fontSize / 2.0} pt{(run2.bold ? " bold" : "")}, spacing before {paragraph2.spacing.before} after {paragraph2.spacing.after} twips");
+        }
+        Console.WriteLine($"web divs      {docxInfo.divMap?.Count ?? 0}");
         for (DocxFont font = docxInfo.fontTable?.first; font != null; font = font.next)
             Console.WriteLine($"font          {font.name}{(font.altName != null ? " (alt " + font.altName + ")" : "")}, family {font.fontFamily}, pitch {font.pitch}{(font.useAltName ? ", drawn with its alternative" : "")}");
         foreach (DocxNumbering numbering in docxInfo.docxNumList ?? new DocxNumbering[0])

@@ -14,22 +14,18 @@ namespace ltdrw
     public unsafe struct Engine
     {
         private nint calls;
-        private nint fonts;
 
         /// <summary>Makes an engine in native memory; Destroy frees it.</summary>
         public static int Create(EngineType type, Engine** engine)
         {
             *engine = (Engine*)Marshal.AllocHGlobal(sizeof(Engine));
             (*engine)->calls = GCHandle.ToIntPtr(GCHandle.Alloc(new List<string>()));
-            (*engine)->fonts = 0;
             return 1;
         }
 
         public static int Destroy(Engine* engine)
         {
             GCHandle.FromIntPtr(engine->calls).Free();
-            if (engine->fonts != 0)
-                GCHandle.FromIntPtr(engine->fonts).Free();
             Marshal.FreeHGlobal((nint)engine);
             return 1;
         }
@@ -57,27 +53,6 @@ namespace ltdrw
             var brush = (Brush*)Marshal.AllocHGlobal(sizeof(Brush));
             *brush = new Brush { Color = color, Style = style };
             return brush;
-        }
-
-        /// <summary>Adds a font from its file data; returns its handle (1 and up).</summary>
-        public int AddFont(string name, byte[] data)
-        {
-            Calls.Add($"font \"{name}\" added, {data.Length} bytes, starting {(data.Length >= 4 ? System.BitConverter.ToString(data, 0, 4) : "")}");
-            Fonts.Add(name);
-            return Fonts.Count;
-        }
-
-        /// <summary>Whether the engine has the font: only fonts added to it.</summary>
-        public bool HasFont(string name) => Fonts.Contains(name);
-
-        List<string> Fonts
-        {
-            get
-            {
-                if (fonts == 0)
-                    fonts = GCHandle.ToIntPtr(GCHandle.Alloc(new List<string>()));
-                return (List<string>)GCHandle.FromIntPtr(fonts).Target;
-            }
         }
 
         public void Free(void* penOrBrush) => Marshal.FreeHGlobal((nint)penOrBrush);

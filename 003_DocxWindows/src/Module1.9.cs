@@ -376,10 +376,11 @@ internal partial class Module1
                 curStart = curStart >= val1 ? curStart : val1;
 
 
-                // Shifting both sides by one leaves the case selection unchanged; the switch still
-                // picks roman and letter formats from this level's own format, and every other
-                // format, decimal included, falls to the decimal branch.
-                switch (((int)(docxLvl.numFrm)) - 1)
+                // Each level's number is written in that level's own format: roman and letter
+                // formats have their branches, and every other format, decimal included, falls
+                // to the decimal branch.
+                NumberFormatValues levelFormat = i == ilvl || levels[i].lvl.NumberingFormat?.Val == null ? docxLvl.numFrm : levels[i].lvl.NumberingFormat.Val.Value;
+                switch (((int)(levelFormat)) - 1)
                 {
                     case (int)NumberFormatValues.UpperRoman - 1:
                         pNumStr = intToRoman(start, true);

@@ -599,10 +599,10 @@ internal partial class Module1
     /// nonzero on success. Each handle should be removed once; fonts left in place stay installed
     /// for the process until it exits.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "RemoveFontMemResourceEx", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int RemoveFontMemResourceEx(void* p0);
+    internal static unsafe int RemoveFontMemResourceEx(void* p0)
+    {
+        return Win32.Gdi32.RemoveFontMemResourceEx(p0);
+    }
 
     [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_InitBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -735,10 +735,10 @@ internal partial class Module1
     /// p3 receives how many fonts were installed. A null return means failure. Fonts added this way
     /// are visible only to this process.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "AddFontMemResourceEx", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* AddFontMemResourceEx(void* p0, uint p1, void* p2, uint* p3);
+    internal static unsafe void* AddFontMemResourceEx(void* p0, uint p1, void* p2, uint* p3)
+    {
+        return Win32.Gdi32.AddFontMemResourceEx(p0, p1, p2, p3);
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]

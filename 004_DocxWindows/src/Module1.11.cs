@@ -173,7 +173,7 @@ internal unsafe partial class Module1
                     // unchanged.
                     if (shd.ThemeFill != null && shd.ThemeFill.InnerText.Equals("text2"))
                     {
-                        docxTblPr.cell.shadingTextColor = SetThemeColorScheme(docxInfo, shd.ThemeFill.InnerText);
+                        docxTblPr.cell.shadingTextColor = GetColorFromTheme(docxInfo, shd.ThemeFill.InnerText);
                         docxTblPr.cell.haveShadingText = true;
                     }
                 }

@@ -348,52 +348,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Reads a theme font collection's Latin typeface, and its complex script one (else its East
-    /// Asian one), when they are given.
-    /// </summary>
-    static void ReadThemeFont(DocumentFormat.OpenXml.Drawing.FontCollectionType fonts, DocxWindows.DocxThemeFont themeFont)
-    {
-        if (fonts == null)
-        {
-            return;
-        }
-        string latin = fonts.LatinFont?.Typeface?.Value;
-        string complex = fonts.ComplexScriptFont?.Typeface?.Value;
-        string eastAsian = fonts.EastAsianFont?.Typeface?.Value;
-        if (!string.IsNullOrEmpty(latin))
-        {
-            themeFont.latin = latin;
-        }
-        if (!string.IsNullOrEmpty(complex))
-        {
-            themeFont.cs = complex;
-        }
-        else if (!string.IsNullOrEmpty(eastAsian))
-        {
-            themeFont.cs = eastAsian;
-        }
-    }
-
-    /// <summary>
-    /// The theme's major (headings) fonts.
-    /// </summary>
-    internal static void aeh(DocxWindows.DocxInfo docxInfo)
-    {
-        ReadThemeFont(docxInfo.docPart.ThemePart.Theme?.ThemeElements?.FontScheme?.MajorFont, docxInfo.docxThemeFonts.major);
-    }
-
-    /// <summary>
-    /// The theme's minor (body) fonts.
-    /// </summary>
-    internal static void aei(DocxWindows.DocxInfo docxInfo)
-    {
-        ReadThemeFont(docxInfo.docPart.ThemePart.Theme?.ThemeElements?.FontScheme?.MinorFont, docxInfo.docxThemeFonts.minor);
-    }
-
-    /// <summary>
     /// Reads a font table entry: its name, alternative name, panose, pitch, character set and
-    /// family, and each embedded face, unscrambled with its key (yh) and handed to the engine.
-    /// Returns 1.
+    /// family, and each embedded face, unscrambled with its key (yh) and added as a font memory
+    /// resource. Returns 1.
     /// </summary>
     internal static unsafe int yj(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.Font font, DocxWindows.DocxFont docxFont)
     {
@@ -420,9 +377,9 @@ internal partial class Module1
         {
             docxFont.fontFamily = (byte)font.FontFamily.Val.Value;
         }
-        System.Func<DocumentFormat.OpenXml.Wordprocessing.FontRelationshipType, string, System.IntPtr> embed = (reference, face) =>
+        System.Func<DocumentFormat.OpenXml.Wordprocessing.FontRelationshipType, System.IntPtr> embed = reference =>
         {
-            if (reference?.Id?.Value == null || docxInfo.engineDispatchUtil == null)
+            if (reference?.Id?.Value == null)
             {
                 return System.IntPtr.Zero;
             }
@@ -438,21 +395,25 @@ internal partial class Module1
             {
                 yh(data, reference.FontKey.Value);
             }
-            return (System.IntPtr)docxInfo.engineDispatchUtil->AddFont(docxFont.name + face, data);
+            uint count;
+            fixed (byte* bytes = data)
+            {
+                return (System.IntPtr)AddFontMemResourceEx(bytes, (uint)data.Length, null, &count);
+            }
         };
-        docxFont.hEmbedRegularFont = (void*)embed(font.EmbedRegularFont, "");
-        docxFont.hEmbedBoldFont = (void*)embed(font.EmbedBoldFont, " Bold");
-        docxFont.hEmbedItalicFont = (void*)embed(font.EmbedItalicFont, " Italic");
-        docxFont.hEmbedBoldItalicFont = (void*)embed(font.EmbedBoldItalicFont, " Bold Italic");
+        docxFont.hEmbedRegularFont = (void*)embed(font.EmbedRegularFont);
+        docxFont.hEmbedBoldFont = (void*)embed(font.EmbedBoldFont);
+        docxFont.hEmbedItalicFont = (void*)embed(font.EmbedItalicFont);
+        docxFont.hEmbedBoldItalicFont = (void*)embed(font.EmbedBoldItalicFont);
         return 1;
     }
 
     /// <summary>
-    /// 1 when the engine can draw with the font, 0 when it can't.
+    /// 1 when the font can be drawn with (a font of its family is available), 0 when it can't.
     /// </summary>
     internal static unsafe int yk(ltdrw.Engine* engine, DocxWindows.DocxFont font, double pageDPI)
     {
-        return engine != null && engine->HasFont(font.name) ? 1 : 0;
+        return Win32.Gdi32.HasFont(font.name) ? 1 : 0;
     }
 
     /// <summary>

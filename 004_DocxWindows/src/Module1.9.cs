@@ -34,8 +34,8 @@ internal static int aek(DocxWindows.DocxInfo docxInfo)
 	docxInfo.docxThemeFonts.minor.latin = "Arial";
 	if (docxInfo.docPart.ThemePart != null)
 	{
-		Module1.aeh(docxInfo);
-		Module1.aei(docxInfo);
+		ReadThemeFonts(docxInfo);
+		ReadThemeColors(docxInfo);
 		returnValue = Module1.qv(docxInfo.pDispatchExtra);
 		if (returnValue != 1)
 		{
