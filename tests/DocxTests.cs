@@ -25,6 +25,8 @@ public unsafe class DocxTests
             Assert.Equal(1, DocxModule.aer(docxInfo, "Heading1", null, paragraph, run));
             Assert.Equal((true, 28, 480, 200), (run.bold, run.fontSize, paragraph.spacing.before, paragraph.spacing.after));
             Assert.Equal(1, DocxModule.aer(docxInfo, "Missing", null, paragraph, run));
+            Assert.Equal(1, DocxModule.aer(docxInfo, "LoopA", null, paragraph, run));
+            Assert.True(run.italic);
         }
     }
 

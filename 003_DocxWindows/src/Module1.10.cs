@@ -134,7 +134,7 @@ static partial class Module1
 																// chars starting at offset 40. That buffer covers
 																// bytes 40 to 295, which ends just before
 																// PostSpacing at 296.
-																pk((char*)((byte*)mathProps + 40), 128, properties.MathFont.Val.Value, 0);
+																convertStringToUnicode((char*)((byte*)mathProps + 40), 128, properties.MathFont.Val.Value, 0);
 										}
 
 										if (properties.SmallFraction != null)
@@ -474,7 +474,7 @@ static partial class Module1
 
 																if (runProps.FontSize != null && runProps.FontSize.Val != null)
 																{
-																						*(int*)((byte*)pRunProps + 12) = oy(runProps.FontSize.Val.Value);
+																						*(int*)((byte*)pRunProps + 12) = ParseRoundedInt(runProps.FontSize.Val.Value);
 																}
 
 																if (runProps.RunFonts != null)
@@ -484,23 +484,23 @@ static partial class Module1
 																								// Each font name fills a buffer of 128 chars: ASCII
 																								// at 16, East Asian at 272 and high ANSI at 528.
 																								// Each buffer is 256 bytes wide.
-																								pk((char*)((byte*)pRunProps + 16), 128, runProps.RunFonts.Ascii.Value, 0);
+																								convertStringToUnicode((char*)((byte*)pRunProps + 16), 128, runProps.RunFonts.Ascii.Value, 0);
 																						}
 
 																						if (runProps.RunFonts.EastAsia != null)
 																						{
-																								pk((char*)((byte*)pRunProps + 272), 128, runProps.RunFonts.EastAsia.Value, 0);
+																								convertStringToUnicode((char*)((byte*)pRunProps + 272), 128, runProps.RunFonts.EastAsia.Value, 0);
 																						}
 
 																						if (runProps.RunFonts.HighAnsi != null)
 																						{
-																								pk((char*)((byte*)pRunProps + 528), 128, runProps.RunFonts.HighAnsi.Value, 0);
+																								convertStringToUnicode((char*)((byte*)pRunProps + 528), 128, runProps.RunFonts.HighAnsi.Value, 0);
 																						}
 																}
 
 																if (runProps.Color != null && runProps.Color.Val != null)
 																{
-																						*(int*)((byte*)pRunProps + 784) = (int)pg(runProps.Color.Val.Value, 4278190080u);
+																						*(int*)((byte*)pRunProps + 784) = (int)HexToColor(runProps.Color.Val.Value, 4278190080u);
 																}
 
 																if (runProps.SmallCaps != null)
@@ -671,8 +671,8 @@ static partial class Module1
 										OpenXmlElement 		nodePr;
 										Footnote property;
 										int flag1;
-										Run mustBeFootnote;
-										Paragraph firstChild;
+										DocumentFormat.OpenXml.Wordprocessing.Run mustBeFootnote;
+										DocumentFormat.OpenXml.Wordprocessing.Paragraph firstChild;
 
 										flag = 1;
 										// Throws when the document has no footnotes part or no
@@ -688,15 +688,15 @@ static partial class Module1
 																								property = (Footnote)nodePr;
 																								// A separator footnote does not count as a requested
 																								// note. It only sets flag1, and flag1 is passed to
-																								// aal for every later matching footnote. The
+																								// abd for every later matching footnote. The
 																								// separator is expected to come before the notes it
 																								// affects.
 																								if (property.Type != null && property.Type.Value == FootnoteEndnoteValues.Separator)
 																								{
-																										firstChild = nodePr.GetFirstChild<Paragraph>();
+																										firstChild = nodePr.GetFirstChild<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
 																										if (firstChild != null)
 																										{
-																												mustBeFootnote = firstChild.GetFirstChild<Run>();
+																												mustBeFootnote = firstChild.GetFirstChild<DocumentFormat.OpenXml.Wordprocessing.Run>();
 																												if (mustBeFootnote != null)
 																												{
 																														if (mustBeFootnote.GetFirstChild<SeparatorMark>() == null)
@@ -716,7 +716,7 @@ static partial class Module1
 																								}
 																								else if (requestedFootNoteId == (long)property.Id.Value)
 																								{
-																										flag = aal(docxInfo, property, footNoteHeight, flag1);
+																										flag = abd(docxInfo, property, footNoteHeight, flag1);
 																								}
 																						}
 																						nodePr = nodePr.NextSibling();
@@ -755,7 +755,7 @@ static partial class Module1
 																								// matches.
 																								if (requestedEndNoteId == (long)property.Id.Value)
 																								{
-																										flag = aan(docxInfo, property, endNoteHeight);
+																										flag = abf(docxInfo, property, endNoteHeight);
 																								}
 																						}
 																						nodePr = nodePr.NextSibling();
@@ -821,7 +821,7 @@ static partial class Module1
 																// The position is parsed from its raw attribute text
 																// using the page DPI and culture, so the unit
 																// conversion happens in ps and not here.
-																docxTab.tabPos = ps(properties.Position.InnerText, docxInfo.pageDPI, docxInfo.culture);
+																docxTab.tabPos = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(properties.Position.InnerText, docxInfo.pageDPI, docxInfo.culture);
 										}
 
 										if (properties.Val != null)

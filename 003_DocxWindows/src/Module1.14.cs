@@ -37,10 +37,10 @@ internal partial class Module1
         if (docxInfo.docPart.ThemePart != null)
         {
             // Get the document theme fonts.
-            GetDocTableStyleFonts(docxInfo);
-            GetDocumentThemeFonts(docxInfo);
+            ReadThemeFonts(docxInfo);
+            ReadThemeColors(docxInfo);
 
-            if ((returnStatus = checkAbort(docxInfo.pDispatchExtra)) != 1)
+            if ((returnStatus = qv(docxInfo.pDispatchExtra)) != 1)
                 return (returnStatus);
         }
 
@@ -163,7 +163,7 @@ internal partial class Module1
                                                                     {
                                                                         // Each tblStylePr is handled as it appears, so a
                                                                         // single style can carry several of them.
-                                                                        ProcessTblStyleProperties(docxInfo.docxStyles.last, element);
+                                                                        ReadTableStyleOverride(docxInfo.docxStyles.last, element);
                                                                     }
                                                                 }
                                                             }
@@ -178,7 +178,7 @@ internal partial class Module1
                             }
                             // Abort is checked after every style. Any status other than 1 ends the
                             // read and returns that status.
-                            if ((returnStatus = checkAbort(docxInfo.pDispatchExtra)) != 1)
+                            if ((returnStatus = qv(docxInfo.pDispatchExtra)) != 1)
                                 return (returnStatus);
                             // The inner loop leaves element null, so it is pointed back at the
                             // style here. Without this step the NextSibling call below would throw
@@ -197,45 +197,45 @@ internal partial class Module1
         if (docxInfo.docxPrgPrDefault == null)
         {
             docxInfo.docxPrgPrDefault = new DocxPrgPr();
-            retrieveParaDefaults(docxInfo.docxPrgPrDefault, iCounter);
+            DocxWindows.ExportDocument.ParagraphInitRemember(docxInfo.docxPrgPrDefault, iCounter);
         }
         if (docxInfo.docxRunPrDefault == null)
         {
             docxInfo.docxRunPrDefault = new DocxWindows.DocxRunPr();
-            retrieveRunDefaults(docxInfo.docxRunPrDefault);
+            DocxWindows.ExportDocument.RunInitVars(docxInfo.docxRunPrDefault);
         }
         if (docxInfo.docxPrgPrDefaultNoStyle == null)
         {
             docxInfo.docxPrgPrDefaultNoStyle = new DocxWindows.DocxPrgPr();
-            retrieveParaDefaults(docxInfo.docxPrgPrDefaultNoStyle, iCounter);
+            DocxWindows.ExportDocument.ParagraphInitRemember(docxInfo.docxPrgPrDefaultNoStyle, iCounter);
         }
         if (docxInfo.docxRunPrDefaultNoStyle == null)
         {
             docxInfo.docxRunPrDefaultNoStyle = new DocxWindows.DocxRunPr();
-            retrieveRunDefaults(docxInfo.docxRunPrDefaultNoStyle);
+            DocxWindows.ExportDocument.RunInitVars(docxInfo.docxRunPrDefaultNoStyle);
         }
         if (docxInfo.tempdocxPrgPrDefault == null)
         {
             docxInfo.tempdocxPrgPrDefault = new DocxPrgPr();
-            retrieveParaDefaults(docxInfo.tempdocxPrgPrDefault, iCounter);
+            DocxWindows.ExportDocument.ParagraphInitRemember(docxInfo.tempdocxPrgPrDefault, iCounter);
         }
         if (docxInfo.tempdocxRunPrDefault == null)
         {
             docxInfo.tempdocxRunPrDefault = new DocxWindows.DocxRunPr();
-            retrieveRunDefaults(docxInfo.tempdocxRunPrDefault);
+            DocxWindows.ExportDocument.RunInitVars(docxInfo.tempdocxRunPrDefault);
         }
         if (docxInfo.tempdocxPrgPrDefaultNoStyle == null)
         {
             docxInfo.tempdocxPrgPrDefaultNoStyle = new DocxWindows.DocxPrgPr();
-            retrieveParaDefaults(docxInfo.tempdocxPrgPrDefaultNoStyle, iCounter);
+            DocxWindows.ExportDocument.ParagraphInitRemember(docxInfo.tempdocxPrgPrDefaultNoStyle, iCounter);
         }
         if (docxInfo.tempdocxRunPrDefaultNoStyle == null)
         {
             docxInfo.tempdocxRunPrDefaultNoStyle = new DocxWindows.DocxRunPr();
-            retrieveRunDefaults(docxInfo.tempdocxRunPrDefaultNoStyle);
+            DocxWindows.ExportDocument.RunInitVars(docxInfo.tempdocxRunPrDefaultNoStyle);
         }
 
-        if ((returnStatus = checkAbort(docxInfo.pDispatchExtra)) != 1)
+        if ((returnStatus = qv(docxInfo.pDispatchExtra)) != 1)
             return (returnStatus);
 
         if (styleDefinitionsPart != null)
@@ -247,7 +247,7 @@ internal partial class Module1
                     element = ((DocumentFormat.OpenXml.OpenXmlElement)(styleDefinitionsPart).Styles.DocDefaults.ParagraphPropertiesDefault).GetFirstChild<OpenXmlElement>();
                     // Only -100 stops the read; any other result is ignored. hasPrgPrDefault is
                     // set even when the paragraph defaults element has no children.
-                    returnStatus = doPPrChildren(docxInfo, element, docxInfo.docxPrgPrDefault, null, 1, 0);
+                    returnStatus = aby(docxInfo, element, docxInfo.docxPrgPrDefault, null, 1, 0);
                     if (returnStatus == -100)
                         return -100;
                     docxInfo.hasPrgPrDefault = 1;
@@ -255,7 +255,7 @@ internal partial class Module1
                 if ((styleDefinitionsPart).Styles.DocDefaults.RunPropertiesDefault != null)
                 {
                     element = ((DocumentFormat.OpenXml.OpenXmlElement)(styleDefinitionsPart).Styles.DocDefaults.RunPropertiesDefault).GetFirstChild<OpenXmlElement>();
-                    if ((returnStatus = doRPrChildren(docxInfo, element, docxInfo.docxRunPrDefault,
+                    if ((returnStatus = abu(docxInfo, element, docxInfo.docxRunPrDefault,
                             1, null)) == -100)
                         return -100;
                 }
@@ -269,10 +269,10 @@ internal partial class Module1
 
         // copy the defaults after set them.
         // Used when fonts are not set in styles, but in the document.xml
-        copyParaDefaults(docxInfo.docxPrgPrDefaultNoStyle, docxInfo.docxPrgPrDefault);
+        DocxWindows.ExportDocument.CopyPrgPrs(docxInfo.docxPrgPrDefaultNoStyle, docxInfo.docxPrgPrDefault);
         // These copies are taken after docDefaults are read but before any default style is
         // applied. So the NoStyle records hold the docDefaults values only.
-        copyRunDefaults(docxInfo.docxRunPrDefaultNoStyle, docxInfo.docxRunPrDefault);
+        DocxWindows.ExportDocument.CopyRunPrs(docxInfo.docxRunPrDefaultNoStyle, docxInfo.docxRunPrDefault);
 
         // apply the defaults and add styles
         tmpDocxStyle = docxInfo.docxStyles.first;
@@ -287,7 +287,7 @@ internal partial class Module1
                     element = tmpDocxStyle.pPrElement;
                     if (element != null)
                     {
-                        if ((returnStatus = doPPrChildren(docxInfo, element, docxInfo.docxPrgPrDefault,
+                        if ((returnStatus = aby(docxInfo, element, docxInfo.docxPrgPrDefault,
                             null, 1, 0)) == -100)
                             return -100;
                     }
@@ -297,7 +297,7 @@ internal partial class Module1
                         // The style should have the document defaults (its inherited)
                         // But they arent added, as we are looking to get the initial defaults and
                         // any overrides from document.xml
-                        if ((returnStatus = doRPrChildren(docxInfo, element, docxInfo.docxRunPrDefault, 1, null)) == -100)
+                        if ((returnStatus = abu(docxInfo, element, docxInfo.docxRunPrDefault, 1, null)) == -100)
                             return -100;
                     }
 
@@ -334,7 +334,7 @@ internal partial class Module1
             } while (tmpDocxStyle != null);
         }
 
-        return (checkAbort((docxInfo.pDispatchExtra)));
+        return (qv((docxInfo.pDispatchExtra)));
     }
 
     /// <summary>
@@ -424,11 +424,11 @@ internal partial class Module1
             OpenXmlElement element = tableStyleProperties.TableStyleConditionalFormattingTableProperties.GetFirstChild<OpenXmlElement>();
             if (useLocal != 0)
             {
-                rc = doTablePr(docxInfo, element, tmpTableStyleProperties.tblPr, 1);
+                rc = afi(docxInfo, element, tmpTableStyleProperties.tblPr, 1);
             }
             else
             {
-                rc = doTablePr(docxInfo, element, docxTblPr, 1);
+                rc = afi(docxInfo, element, docxTblPr, 1);
             }
             if (rc == -100)
                 return (-100);
@@ -439,11 +439,11 @@ internal partial class Module1
             OpenXmlElement element = tableStyleProperties.TableStyleConditionalFormattingTableRowProperties.GetFirstChild<OpenXmlElement>();
             if (useLocal != 0)
             {
-                rc = doTableRowProperties(docxInfo, element, tmpTableStyleProperties.tblPr);
+                rc = afj(docxInfo, element, tmpTableStyleProperties.tblPr);
             }
             else
             {
-                rc = doTableRowProperties(docxInfo, element, docxTblPr);
+                rc = afj(docxInfo, element, docxTblPr);
             }
             if (rc == -100)
                 return (-100);
@@ -454,11 +454,11 @@ internal partial class Module1
             OpenXmlElement element = tableStyleProperties.TableStyleConditionalFormattingTableCellProperties.GetFirstChild<OpenXmlElement>();
             if (useLocal != 0)
             {
-                rc = doTableCellProperties(docxInfo, element, tmpTableStyleProperties.tblPr, 0);
+                rc = ParseTableProperties(docxInfo, element, tmpTableStyleProperties.tblPr, 0);
             }
             else
             {
-                rc = doTableCellProperties(docxInfo, element, docxTblPr, 1);
+                rc = ParseTableProperties(docxInfo, element, docxTblPr, 1);
             }
             if (rc == -100)
                 return (-100);
@@ -469,11 +469,11 @@ internal partial class Module1
             OpenXmlElement element = tableStyleProperties.StyleParagraphProperties.GetFirstChild<OpenXmlElement>();
             if (useLocal != 0)
             {
-                rc = doPPrChildren(docxInfo, element, tmpTableStyleProperties.pPr, null, 1, 0);
+                rc = aby(docxInfo, element, tmpTableStyleProperties.pPr, null, 1, 0);
             }
             else
             {
-                rc = doPPrChildren(docxInfo, element, docxPrgPr, null, 1, 0);
+                rc = aby(docxInfo, element, docxPrgPr, null, 1, 0);
             }
             if (rc == -100)
                 return (-100);
@@ -484,11 +484,11 @@ internal partial class Module1
             OpenXmlElement element = tableStyleProperties.RunPropertiesBaseStyle.GetFirstChild<OpenXmlElement>();
             if (useLocal != 0)
             {
-                rc = doRPrChildren(docxInfo, element, tmpTableStyleProperties.rPr, 1, null);
+                rc = abu(docxInfo, element, tmpTableStyleProperties.rPr, 1, null);
             }
             else
             {
-                rc = doRPrChildren(docxInfo, element, docxRunPr, 1, null);
+                rc = abu(docxInfo, element, docxRunPr, 1, null);
             }
             if (rc == -100)
                 return (-100);
@@ -544,7 +544,7 @@ internal partial class Module1
         tblPrElement = docxStyle.tblPrElement;
         if ((tblPrElement != null) && (docxTblPr != null))
         {
-            if (doTablePr(docxInfo, tblPrElement, docxTblPr, 0) == -100)
+            if (afi(docxInfo, tblPrElement, docxTblPr, 0) == -100)
                 return (-100);
         }
 
@@ -552,28 +552,28 @@ internal partial class Module1
         if ((trPrElement != null) && (docxTblPr != null))
         {
 
-            if (doTableRowProperties(docxInfo, trPrElement, docxTblPr) == -100)
+            if (afj(docxInfo, trPrElement, docxTblPr) == -100)
                 return (-100);
         }
 
         tcPrElement = docxStyle.tcPrElement;
         if ((tcPrElement != null) && (docxTblPr != null))
         {
-            if (doTableCellProperties(docxInfo, tcPrElement, docxTblPr, 1) == -100)
+            if (ParseTableProperties(docxInfo, tcPrElement, docxTblPr, 1) == -100)
                 return (-100);
         }
 
         pPrElement = docxStyle.pPrElement;
         if ((pPrElement != null) && (docxPrgPr != null))
         {
-            if (doPPrChildren(docxInfo, pPrElement, docxPrgPr, null, 1, 0) == -100)
+            if (aby(docxInfo, pPrElement, docxPrgPr, null, 1, 0) == -100)
                 return (-100);
         }
 
         rPrElement = docxStyle.rPrElement;
         if ((rPrElement != null) && (docxRunPr != null))
         {
-            if (doRPrChildren(docxInfo, rPrElement, docxRunPr, 1, null) == -100)
+            if (abu(docxInfo, rPrElement, docxRunPr, 1, null) == -100)
                 return (-100);
         }
 
@@ -647,14 +647,14 @@ internal partial class Module1
         element = docxStyle.pPrElement;
         if ((element != null) && (docxPrgPr != null))
         {
-            if (doPPrChildren(docxInfo, element, docxPrgPr, null, 1, isStyle ? 1 : 0) == -100)
+            if (aby(docxInfo, element, docxPrgPr, null, 1, isStyle ? 1 : 0) == -100)
                 return (-100);
         }
 
         element = docxStyle.rPrElement;
         if ((element != null) && (docxRunPr != null))
         {
-            if (doRPrChildren(docxInfo, element, docxRunPr, 1, null) == -100)
+            if (abu(docxInfo, element, docxRunPr, 1, null) == -100)
                 return (-100);
         }
 
@@ -715,7 +715,7 @@ internal partial class Module1
         element = docxStyle.rPrElement;
         if ((element != null) && (docxRunPr != null))
         {
-            if (doRPrChildren(docxInfo, element, docxRunPr, 1, null) == -100)
+            if (abu(docxInfo, element, docxRunPr, 1, null) == -100)
                 return (-100);
         }
 
@@ -787,7 +787,7 @@ internal partial class Module1
                     if (listCount < 150)
                     {
                         gridColumn = (DocumentFormat.OpenXml.Wordprocessing.GridColumn)subElement;
-                        docxTblPr.gridColumn[listCount] = CalculateValue(gridColumn.Width.Value, docxInfo.pageDPI, docxInfo.culture);
+                        docxTblPr.gridColumn[listCount] = DocxWindows.ExportDocument.NumberOnePoint4MillimetersOrADotOnTheScreen(gridColumn.Width.Value, docxInfo.pageDPI, docxInfo.culture);
                         listCount++;
                     }
                 }

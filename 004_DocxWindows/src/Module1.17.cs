@@ -1,5 +1,7 @@
+using System;
+
 /// <summary>
-/// The module's own functions that no folder holds.
+/// The module's own functions that no folder holds, and the two of 003's Module1.4 that 004 lacks.
 /// </summary>
 internal partial class Module1
 {
@@ -344,7 +346,7 @@ internal partial class Module1
     internal static int aer(DocxWindows.DocxInfo docxInfo, string styleId, string linkedStyle, DocxWindows.DocxPrgPr docxPrgPr, DocxWindows.DocxRunPr docxRunPr)
     {
         DocxWindows.DocxStyle docxStyle = ael(docxInfo, styleId);
-        return docxStyle == null ? 1 : aep(docxInfo, docxStyle, linkedStyle, docxPrgPr, docxRunPr);
+        return docxStyle == null ? 1 : doLinkedStyleProperties(docxInfo, docxStyle, linkedStyle, docxPrgPr, docxRunPr);
     }
 
     /// <summary>
@@ -432,5 +434,111 @@ internal partial class Module1
             }
         }
         return isUpper ? text.ToString().ToUpperInvariant() : text.ToString();
+    }
+
+    internal static unsafe int convertStringToUnicode(char* pszText, int length, string sText, int firstIndex)
+    {
+        char[] chars = sText.ToCharArray();
+        int count;
+        // At most length - 1 characters are copied, which leaves the last buffer slot free.
+        // Characters before firstIndex are skipped, and no terminator is written.
+        if (sText.Length < length - 1)
+        {
+            count = sText.Length;
+        }
+        else
+        {
+            count = length - 1;
+        }
+        count = count - firstIndex;
+        for (int index = 0; index < count; index++)
+        {
+            pszText[index] = chars[index + firstIndex];
+        }
+
+        return 1;
+    }
+
+    internal static double convertDocxSizeToPixels(DocxWindows.DocxInfo docxInfo, string value)
+    {
+        string unitF = "f";
+        string unitFd = "fd";
+        string unitPercent = "%";
+        string unitEm = "em";
+        string unitPx = "px";
+        string unitPc = "pc";
+        string unitPt = "pt";
+        string unitIn = "in";
+        string unitMm = "mm";
+        string unitCm = "cm";
+        // Null or empty input yields 0 rather than throwing.
+        if ((value == (string)null) || (value == ""))
+        {
+            return 0.0;
+        }
+        else
+        {
+            // Only the first space-separated token is measured.
+            if (value.Contains(" "))
+            {
+                char[] separator = " ".ToCharArray();
+                value = value.Split(separator, global::System.StringSplitOptions.RemoveEmptyEntries)[0];
+            }
+            // Units are tested in this order because Contains matches substrings: "cm" and "mm"
+            // come before the single-letter "f" test, and "fd" comes before "f".
+            if (value.Contains(unitCm))
+            {
+                // Split on the unit's characters removes them from the number. For example,
+                // "2.54cm" at 96 DPI gives 2.54 * 96 / 2.54 = 96 pixels.
+                return Convert.ToDouble(value.Split(unitCm.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) * (docxInfo.pageDPI / 2.54);
+            }
+            else if (value.Contains(unitMm))
+            {
+                return Convert.ToDouble(value.Split(unitMm.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) * (docxInfo.pageDPI / 25.4);
+            }
+            else if (value.Contains(unitIn))
+            {
+                double inches = Convert.ToDouble(value.Split(unitIn.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture);
+                return inches * docxInfo.pageDPI;
+            }
+            else if (value.Contains(unitPt))
+            {
+                // 72 points per inch, so "12pt" at 96 DPI is 16 pixels.
+                return Convert.ToDouble(value.Split(unitPt.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) * (docxInfo.pageDPI / 72.0);
+            }
+            else if (value.Contains(unitPc))
+            {
+                // 6 picas per inch, so "1pc" at 72 DPI is 12 pixels.
+                return Convert.ToDouble(value.Split(unitPc.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) * (docxInfo.pageDPI / 6.0);
+            }
+            else if (value.Contains(unitPx))
+            {
+                return Convert.ToDouble(value.Split(unitPx.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) * (docxInfo.pageDPI / 96.0);
+            }
+            else if (value.Contains(unitEm))
+            {
+                return Convert.ToDouble(value.Split(unitEm.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) * (docxInfo.pageDPI / 914400.0);
+            }
+            else if (value.Contains(unitPercent))
+            {
+                // A percentage is returned as the bare number and is not scaled by DPI.
+                return Convert.ToDouble(value.Split(unitPercent.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture);
+            }
+            else
+            {
+                if (value.Contains(unitFd))
+                {
+                    // "fd" and "f" values are fixed-point with 16 fractional bits, so 65536 maps
+                    // to 1.0.
+                    return Convert.ToDouble(value.Split(unitFd.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) / 65536.0;
+                }
+                if (value.Contains(unitF))
+                {
+                    return Convert.ToDouble(value.Split(unitF.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture) / 65536.0;
+                }
+                // A value with no unit is parsed as a plain number.
+                return Convert.ToDouble(value.Split(unitF.ToCharArray(), global::System.StringSplitOptions.RemoveEmptyEntries)[0], docxInfo.culture);
+            }
+        }
     }
 }

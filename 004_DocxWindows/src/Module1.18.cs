@@ -93,10 +93,6 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern double qi(DocxWindows.DocxInfo docxInfo, string size);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern double ConvertSize(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.TableWidthValues type, string width);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -222,4 +218,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _exit_callback();
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern double CalculateXPos(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxPrgPr docxPrgPr, double width, double maxWidth, int a, int b, int c, int rtl);
 }

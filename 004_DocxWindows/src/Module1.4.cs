@@ -53,9 +53,9 @@ internal unsafe partial class Module1 {
             pair[0] = pair[0].ToLower();
             string key = pair[0];
             if (key.Equals("height")) {
-                pictStyle.height = qi(docxInfo, pair[1]);
+                pictStyle.height = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("width")) {
-                pictStyle.width = qi(docxInfo, pair[1]);
+                pictStyle.width = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("visibility")) {
                 // Any value other than exactly "hidden" counts as visible.
                 pictStyle.visibility = pair[1] != "hidden";
@@ -135,7 +135,7 @@ internal unsafe partial class Module1 {
                     pictStyle.fitShapeToText = true;
                 }
             } else if (key.Equals("rotation") || key.Equals("mso-rotate")) {
-                pictStyle.rotation = qi(docxInfo, pair[1]);
+                pictStyle.rotation = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("flip")) {
                 if (pair[1] == "x") {
                     pictStyle.flipX = true;
@@ -177,21 +177,21 @@ internal unsafe partial class Module1 {
                     }
                 }
             } else if (key.Equals("top")) {
-                pictStyle.top = qi(docxInfo, pair[1]);
+                pictStyle.top = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("left")) {
-                pictStyle.left = qi(docxInfo, pair[1]);
+                pictStyle.left = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("margin-top")) {
-                pictStyle.marginTop = qi(docxInfo, pair[1]);
+                pictStyle.marginTop = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("margin-left")) {
-                pictStyle.marginLeft = qi(docxInfo, pair[1]);
+                pictStyle.marginLeft = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("mso-wrap-distance-left")) {
-                pictStyle.wrapDistanceLeft = qi(docxInfo, pair[1]);
+                pictStyle.wrapDistanceLeft = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("mso-wrap-distance-right")) {
-                pictStyle.wrapDistanceRight = qi(docxInfo, pair[1]);
+                pictStyle.wrapDistanceRight = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("mso-wrap-distance-top")) {
-                pictStyle.wrapDistanceTop = qi(docxInfo, pair[1]);
+                pictStyle.wrapDistanceTop = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("mso-wrap-distance-bottom")) {
-                pictStyle.wrapDistanceBottom = qi(docxInfo, pair[1]);
+                pictStyle.wrapDistanceBottom = convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("mso-wrap-style")) {
                 if (pair[1].Equals("none")) {
                     pictStyle.wrapTextInTextBox = 1;
@@ -199,10 +199,10 @@ internal unsafe partial class Module1 {
                     pictStyle.wrapTextInTextBox = 0;
                 }
             } else if (key.Equals("mso-left-percent")) {
-                pictStyle.leftPercent = qi(docxInfo, pair[1]) / 1000d;
+                pictStyle.leftPercent = convertDocxSizeToPixels(docxInfo, pair[1]) / 1000d;
                 pictStyle.bLeftPercent = 1;
             } else if (key.Equals("mso-top-percent")) {
-                pictStyle.topPercent = qi(docxInfo, pair[1]) / 1000d;
+                pictStyle.topPercent = convertDocxSizeToPixels(docxInfo, pair[1]) / 1000d;
                 pictStyle.bTopPercent = 1;
             } else if (key.Equals("v-text-anchor")) {
                 pictStyle.textBoxAnchor = pair[1];
@@ -305,7 +305,7 @@ internal unsafe partial class Module1 {
                 string[] families = SplitNonEmpty(pair[1], "\"");
                 textPathStyle.fontFamily = families[0];
             } else if (key.Equals("font-size")) {
-                textPathStyle.fontSize = (int)qi(docxInfo, pair[1]);
+                textPathStyle.fontSize = (int)convertDocxSizeToPixels(docxInfo, pair[1]);
             } else if (key.Equals("font-style")) {
                 // Any value other than "normal", including "oblique", sets italic.
                 if (pair[1].Equals("normal")) {
@@ -331,7 +331,7 @@ internal unsafe partial class Module1 {
                 } else if (pair[1].Equals("lighter")) {
                     textPathStyle.fontWeight = 100;
                 } else {
-                    textPathStyle.fontWeight = (int)qi(docxInfo, pair[1]);
+                    textPathStyle.fontWeight = (int)convertDocxSizeToPixels(docxInfo, pair[1]);
                 }
             } else if (key.Equals("text-decoration")) {
                 // Underline is only set, never cleared by a later declaration.
@@ -341,7 +341,7 @@ internal unsafe partial class Module1 {
             } else if (key.Equals("v-text-align")) {
                 textPathStyle.vTextAlign = pair[1];
             } else if (key.Equals("v-text-spacing")) {
-                textPathStyle.vTextSpacing = (int)qi(docxInfo, pair[1]);
+                textPathStyle.vTextSpacing = (int)convertDocxSizeToPixels(docxInfo, pair[1]);
             }
         }
         return 1;
@@ -617,7 +617,7 @@ internal unsafe partial class Module1 {
                     paramerters[paramIndex] = docxFormulas[formulaIndex].formulaValue;
                 }
             } else if (found == 1 && token != null) {
-                paramerters[paramIndex] = qi(docxInfo, token);
+                paramerters[paramIndex] = convertDocxSizeToPixels(docxInfo, token);
             }
         }
         return index;

@@ -60,3 +60,15 @@ public struct _MATH_BORDERBOX_PROP { }
 public struct _MATH_BAR_PROP { }
 public struct _MATH_ACCENT_PROP { }
 public struct RowProperties { }
+public struct TableProperties
+{
+    public double tbllX;
+    public int bVerticalAbsXPos;
+    public int bHorizontalAbsYPos;
+    public double xPos;
+    public double yPos;
+    public int yPosFrameType;
+    public int xPosFrameType;
+    public int bRtlTable;
+    public double tableMinWidth;
+}
