@@ -3,6 +3,7 @@
 // module implies (styles, theme fonts, font table, numbering, web divs, sections, columns) and
 // prints what they read, then where page N starts.
 extern alias Docx;
+extern alias Xlsx;
 using System;
 using System.Globalization;
 using System.Linq;
@@ -25,7 +26,12 @@ static unsafe class DocxCommand
             DocxInfo docxInfo = Load(document);
             Print(docxInfo);
             PrintPage(docxInfo, page);
-            DocxModule.L_Drw_Destroy(docxInfo.engineDispatch);
+            DrawPage(docxInfo, page);
+            foreach (string call in docxInfo.engineDispatch->Calls)
+                Console.WriteLine($"  draw        {call}");
+            docxInfo.bDestroyengineDispatch = 1;
+            DocxModule.tu(docxInfo);
+            Console.WriteLine("closed");
         }
     }
 
@@ -118,6 +124,85 @@ static unsafe class DocxCommand
         Console.WriteLine($"  size        {Number(section.pageWidth)} x {Number(section.pageHeight)} px, margins {Number(section.marginLeft)}/{Number(section.marginTop)}/{Number(section.marginRight)}/{Number(section.marginBottom)}");
         Console.WriteLine($"  header      {Number(controls.headerHeight)} px from {Number(controls.headerStartingPos)}, footer {Number(controls.footerHeight)} px from {Number(controls.footerStartingPos)}");
         Console.WriteLine($"  text area   {Number(controls.pageLogicalWidth)} x {Number(controls.pageLogicalHeight)} px in {section.columns.count} column(s)");
+    }
+
+    /// <summary>
+    /// Page N's own drawing and what its elements hold: the page borders; each table's properties,
+    /// first row and grid; each field's result; each equation run's properties; each VML shape
+    /// with the pen and brush the module makes for it; each chart drawn through the charts code.
+    /// </summary>
+    static void DrawPage(DocxInfo docxInfo, int page)
+    {
+        int[] starts = PageStarts(docxInfo);
+        page = Math.Max(1, Math.Min(page, starts.Length));
+        docxInfo.curPageNum = page;
+        docxInfo.totalPages = starts.Length;
+        if (docxInfo.curSectPr.havePageBorders != 0)
+            Check("page borders", DocxModule.ya(docxInfo));
+        OpenXmlElement[] elements = docxInfo.doc.Body.ChildElements.Skip(starts[page - 1]).Take((page < starts.Length ? starts[page] : int.MaxValue) - starts[page - 1]).ToArray();
+        foreach (Table table in elements.OfType<Table>())
+        {
+            var docxTblPr = new DocxTblPr();
+            DocxModule.so(docxTblPr);
+            Check("table", DocxModule.ProcessTablePr(docxInfo, table.GetFirstChild<TableProperties>()?.FirstChild, docxTblPr, 0));
+            Check("table row", DocxModule.afj(docxInfo, table.GetFirstChild<TableRow>()?.TableRowProperties?.FirstChild, docxTblPr));
+            Check("table grid", DocxModule.afb(docxInfo, table.GetFirstChild<TableGrid>(), docxTblPr, new DocxTableHeight()));
+            DocxTableBorder borders = docxTblPr.tableBorder;
+            Console.WriteLine($"table         style {docxTblPr.tblSyleID}, width {Number(docxTblPr.tableWidth)} px, indent {Number(docxTblPr.tableIndent)}, layout {docxTblPr.tableLayout}, borders top {borders.top.value} {borders.top.size} / inside {borders.insideHor.value}, first row {docxTblPr.tableLook.firstRow}, banded rows {!docxTblPr.tableLook.noHBand}");
+            Console.WriteLine($"  first row   height {Number(docxTblPr.row.height.value)} px {docxTblPr.row.height.rule}, header {docxTblPr.row.bTableHeader}");
+            Console.WriteLine($"  grid        {string.Join(" ", docxTblPr.gridColumn.Take(docxTblPr.gridColumnCount).Select(Number))} px");
+        }
+        foreach (OpenXmlElement element in elements)
+        {
+            foreach (string code in element.Descendants<FieldCode>().Select(f => f.Text).Concat(element.Descendants<SimpleField>().Select(f => f.Instruction.Value)))
+            {
+                string result = null;
+                int fieldType = 0;
+                DocxModule.ProcessFieldCode(docxInfo, code.Trim(), ref result, &fieldType);
+                Console.WriteLine($"field         {code.Trim()}: \"{result}\"{(fieldType != 0 ? " type " + fieldType : "")}");
+            }
+            foreach (DocumentFormat.OpenXml.Math.Run mathRun in element.Descendants<DocumentFormat.OpenXml.Math.Run>())
+            {
+                Docx::_MATH_RUN_PROP math = default;
+                Docx::_MATH_TEXT_RUN_PROP text = default;
+                if (mathRun.MathRunProperties != null)
+                    DocxModule.ReadMathRunProperties(&math, mathRun.MathRunProperties);
+                if (mathRun.GetFirstChild<RunProperties>() != null)
+                    DocxModule.ReadMathTextRunProperties(&text, mathRun.GetFirstChild<RunProperties>());
+                Console.WriteLine($"equation run  \"{mathRun.InnerText}\": literal {*(int*)((byte*)&math + 16)}, bold {*(int*)&text}, italic {*(int*)((byte*)&text + 4)}, size {*(int*)((byte*)&text + 12)}, font \"{new string((char*)((byte*)&text + 16))}\"");
+            }
+            foreach (DocumentFormat.OpenXml.Vml.Rectangle shape in element.Descendants<DocumentFormat.OpenXml.Vml.Rectangle>())
+            {
+                var pictStyle = new DocxPictureStyle();
+                DocxModule.vz(docxInfo, null, shape.Style?.Value ?? "", shape, pictStyle, 0);
+                var shapeProp = new DocxShapeProp
+                {
+                    stroked = shape.Stroked == null || shape.Stroked.Value,
+                    filled = shape.Filled == null || shape.Filled.Value,
+                    strokColor = DocxModule.HexToColor(shape.StrokeColor?.Value?.TrimStart('#') ?? "000000", 0xFF000000u),
+                    fillColor = DocxModule.HexToColor(shape.FillColor?.Value?.TrimStart('#') ?? "FFFFFF", 0xFFFFFFFFu),
+                    weight = shape.StrokeWeight != null ? DocxModule.convertDocxSizeToPixels(docxInfo, shape.StrokeWeight.Value) : 1,
+                };
+                DocxModule.wk(shape.GetFirstChild<DocumentFormat.OpenXml.Vml.Fill>(), shapeProp);
+                ltdrw.Pen* pen = null;
+                ltdrw.Brush* brush = null;
+                DocxModule.ul(docxInfo.engineDispatch, shapeProp, &pen);
+                DocxModule.um(docxInfo.engineDispatch, shapeProp, &brush);
+                Console.WriteLine($"shape         {Number(pictStyle.width)} x {Number(pictStyle.height)} px at {Number(pictStyle.marginLeft)},{Number(pictStyle.marginTop)}{(shapeProp.imageFill ? ", picture fill " + shapeProp.imageFillID : "")}");
+                DocxModule.AddDrawRectangle(docxInfo.engineDispatch, pen, brush, pictStyle.marginLeft, pictStyle.marginTop, pictStyle.width, pictStyle.height);
+                DocxModule.FreeDrawPen(docxInfo.engineDispatch, pen, &pen);
+                DocxModule.FreeDrawBrush(docxInfo.engineDispatch, brush, &brush);
+            }
+            foreach (DocumentFormat.OpenXml.Drawing.Charts.ChartReference chart in element.Descendants<DocumentFormat.OpenXml.Drawing.Charts.ChartReference>())
+            {
+                var extent = chart.Ancestors<DocumentFormat.OpenXml.Wordprocessing.Drawing>().First().Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>().First();
+                var rect = new L_RECTD { left = docxInfo.curSectPr.marginLeft, top = docxInfo.curSectPr.marginTop };
+                rect.right = rect.left + extent.Cx.Value * docxInfo.pageDPI / 914400.0;
+                rect.bottom = rect.top + extent.Cy.Value * docxInfo.pageDPI / 914400.0;
+                var generalProps = new Xlsx::ChartsWindows.GeneralProperties { dpi = (uint)docxInfo.pageDPI, scale = 1, culture = docxInfo.culture, theme = docxInfo.docPart.ThemePart?.Theme };
+                Console.WriteLine($"chart         {chart.Id.Value}: {DocxModule.RenderChartPart(generalProps, docxInfo.engineDispatch, (ChartPart)docxInfo.docPart.GetPartById(chart.Id.Value), &rect, 1)}");
+            }
+        }
     }
 
     static void Print(DocxInfo docxInfo)

@@ -57,6 +57,8 @@ namespace ltdrw
 
         public void Free(void* penOrBrush) => Marshal.FreeHGlobal((nint)penOrBrush);
 
+        public void End() => Calls.Add("end");
+
         public int Line(Pen* pen, double x1, double y1, double x2, double y2)
         {
             Calls.Add($"line ({Number(x1)},{Number(y1)})-({Number(x2)},{Number(y2)}) {Describe(pen)}");

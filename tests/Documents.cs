@@ -3,9 +3,11 @@ using System.Text;
 using DocumentFormat.OpenXml.Packaging;
 
 /// <summary>
-/// A small document for the tests: a heading in a style based on Normal, a three-level numbered
-/// list, a letter-size first section and a landscape A4 second section of two columns, a theme,
-/// and a font table with one font that has an alternative.
+/// Small documents for the tests. Report: a heading in a style based on Normal, a three-level
+/// numbered list, a letter-size first section and a landscape A4 second section of two columns, a
+/// theme, and a font table with one font that has an alternative. Drawing: page borders, two
+/// tables (one in a named style, one in the default table style), fields, an equation, a VML
+/// rectangle, a column chart and an embedded, scrambled font.
 /// </summary>
 static class Documents
 {
@@ -44,6 +46,54 @@ static class Documents
                 + "<w:num w:numId=\"1\"><w:abstractNumId w:val=\"0\"/></w:num></w:numbering>");
             Feed(main.AddNewPart<FontTablePart>(), $"<w:fonts {W}><w:font w:name=\"Calibri\"><w:family w:val=\"swiss\"/><w:pitch w:val=\"variable\"/></w:font>"
                 + "<w:font w:name=\"Cambria\"><w:altName w:val=\"Georgia\"/><w:family w:val=\"roman\"/></w:font></w:fonts>");
+            Feed(main.AddNewPart<ThemePart>(), Workbooks.Theme);
+        }
+        stream.Position = 0;
+        return stream;
+    }
+
+    public const string FontKey = "{00112233-4455-6677-8899-AABBCCDDEEFF}";
+
+    /// <summary>A TrueType font whose only table is a name table with the family name.</summary>
+    public static byte[] Font(string family)
+    {
+        byte[] name = Encoding.BigEndianUnicode.GetBytes(family);
+        var font = new byte[12 + 16 + 18 + name.Length];
+        void Put(int offset, int value, int size) { for (int i = 0; i < size; i++) font[offset + i] = (byte)(value >> (8 * (size - 1 - i))); }
+        Put(0, 0x00010000, 4); Put(4, 1, 2);
+        Encoding.ASCII.GetBytes("name").CopyTo(font, 12); Put(20, 28, 4); Put(24, 18 + name.Length, 4);
+        Put(30, 1, 2); Put(32, 18, 2); Put(34, 3, 2); Put(36, 1, 2); Put(38, 0x409, 2); Put(40, 1, 2); Put(42, name.Length, 2);
+        name.CopyTo(font, 46);
+        return font;
+    }
+
+    public static MemoryStream Drawing(byte[] scrambledFont)
+    {
+        const string Namespaces = W + " xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:v=\"urn:schemas-microsoft-com:vml\" xmlns:m=\"http://schemas.openxmlformats.org/officeDocument/2006/math\"";
+        var stream = new MemoryStream();
+        using (var document = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+        {
+            MainDocumentPart main = document.AddMainDocumentPart();
+            var chart = main.AddNewPart<ChartPart>();
+            Feed(chart, $"<c:chartSpace {Charts.Namespaces}><c:chart><c:autoTitleDeleted val=\"1\"/><c:plotArea><c:layout/><c:barChart><c:barDir val=\"col\"/><c:grouping val=\"clustered\"/>" + Charts.Series(0, new[] { 2.0, 8.0 })
+                + "<c:axId val=\"1\"/><c:axId val=\"2\"/></c:barChart><c:catAx><c:axId val=\"1\"/></c:catAx><c:valAx><c:axId val=\"2\"/></c:valAx></c:plotArea></c:chart></c:chartSpace>");
+            string grid = "<w:tblGrid><w:gridCol w:w=\"2880\"/><w:gridCol w:w=\"4320\"/></w:tblGrid><w:tr><w:trPr><w:trHeight w:val=\"720\" w:hRule=\"exact\"/><w:tblHeader/></w:trPr><w:tc><w:p/></w:tc><w:tc><w:p/></w:tc></w:tr></w:tbl>";
+            Feed(main, $"<w:document {Namespaces}><w:body>"
+                + "<w:tbl><w:tblPr><w:tblStyle w:val=\"Boxed\"/><w:tblW w:w=\"7200\" w:type=\"dxa\"/><w:tblBorders><w:top w:val=\"double\" w:sz=\"8\"/></w:tblBorders><w:tblLook w:val=\"04A0\"/></w:tblPr>" + grid
+                + "<w:tbl><w:tblPr><w:tblW w:w=\"0\" w:type=\"auto\"/></w:tblPr>" + grid
+                + "<w:p><w:r><w:instrText> PAGE \\* ROMAN </w:instrText></w:r><w:fldSimple w:instr=\" NUMPAGES \"/></w:p>"
+                + "<w:p><m:oMath><m:r><m:rPr><m:lit/></m:rPr><w:rPr><w:rFonts w:ascii=\"Cambria Math\"/><w:b/><w:sz w:val=\"24\"/></w:rPr><m:t>x</m:t></m:r></m:oMath></w:p>"
+                + "<w:p><w:r><w:pict><v:rect style=\"width:144pt;height:72pt\" strokecolor=\"#C0504D\" strokeweight=\"3pt\" filled=\"f\"/></w:pict></w:r></w:p>"
+                + "<w:sectPr><w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/>"
+                + "<w:pgBorders w:offsetFrom=\"page\"><w:top w:val=\"double\" w:sz=\"6\" w:space=\"24\" w:color=\"1F497D\"/><w:left w:val=\"dashed\" w:sz=\"12\" w:space=\"24\"/><w:right w:val=\"none\"/></w:pgBorders></w:sectPr></w:body></w:document>");
+            Feed(main.AddNewPart<StyleDefinitionsPart>(), $"<w:styles {W}><w:style w:type=\"paragraph\" w:default=\"1\" w:styleId=\"Normal\"/>"
+                + "<w:style w:type=\"table\" w:styleId=\"Boxed\"><w:tblPr><w:tblInd w:w=\"720\" w:type=\"dxa\"/><w:tblBorders><w:top w:val=\"single\" w:sz=\"4\"/><w:insideH w:val=\"dotted\" w:sz=\"4\"/></w:tblBorders></w:tblPr></w:style>"
+                + "<w:style w:type=\"table\" w:default=\"1\" w:styleId=\"Plain\"><w:tblPr><w:tblInd w:w=\"360\" w:type=\"dxa\"/></w:tblPr></w:style></w:styles>");
+            var fonts = main.AddNewPart<FontTablePart>();
+            var embedded = fonts.AddFontPart(FontPartType.FontOdttf);
+            using (var data = new MemoryStream(scrambledFont))
+                embedded.FeedData(data);
+            Feed(fonts, $"<w:fonts {Namespaces}><w:font w:name=\"Embedded Test\"><w:embedRegular r:id=\"{fonts.GetIdOfPart(embedded)}\" w:fontKey=\"{FontKey}\"/></w:font></w:fonts>");
             Feed(main.AddNewPart<ThemePart>(), Workbooks.Theme);
         }
         stream.Position = 0;

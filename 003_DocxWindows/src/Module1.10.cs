@@ -15,7 +15,7 @@ static partial class Module1
 	/// or has no Val, leaves its field untouched, so the caller's defaults stay in place. element
 	/// must be a MathProperties, or the cast throws. Always returns 1.
 	/// </summary>
-	unsafe static int ReadMathProperties(_MATH_PROPERTIES* mathProps, OpenXmlElement element)
+	internal unsafe static int ReadMathProperties(_MATH_PROPERTIES* mathProps, OpenXmlElement element)
 	{
 										int Ret_0;
 										MathProperties properties;
@@ -260,7 +260,7 @@ static partial class Module1
 	/// Fills _MATH_RUN_PROP from the children of a math run properties element. Missing children
 	/// leave their fields as they were. Always returns 1.
 	/// </summary>
-	unsafe static int ReadMathRunProperties(_MATH_RUN_PROP* pMathRunProps, OpenXmlElement xmlElement)
+	internal unsafe static int ReadMathRunProperties(_MATH_RUN_PROP* pMathRunProps, OpenXmlElement xmlElement)
 	{
 										int Ret_0;
 										OpenXmlElement 		nodePr;
@@ -437,7 +437,7 @@ static partial class Module1
 	/// Maps Word run properties into _MATH_TEXT_RUN_PROP. A null element writes nothing but still
 	/// returns 1. An element that is not RunProperties makes the cast throw.
 	/// </summary>
-	unsafe static int ReadMathTextRunProperties(_MATH_TEXT_RUN_PROP* pRunProps, OpenXmlElement xmlElement)
+	internal unsafe static int ReadMathTextRunProperties(_MATH_TEXT_RUN_PROP* pRunProps, OpenXmlElement xmlElement)
 	{
 										int Ret_0;
 										DocumentFormat.OpenXml.Wordprocessing.RunProperties runProps;
@@ -579,7 +579,7 @@ static partial class Module1
 										return Ret_0;
 	}
 
-	unsafe static int ReadMathControlProperties(_MATH_CONTROL_PROP* pControlProps, OpenXmlElement xmlElement)
+	internal unsafe static int ReadMathControlProperties(_MATH_CONTROL_PROP* pControlProps, OpenXmlElement xmlElement)
 	{
 										int Ret_0;
 										OpenXmlElement 		nodePr;
@@ -611,7 +611,7 @@ static partial class Module1
 	/// Only paragraph justification is read. It overrides the default justification at offset 8 in
 	/// the shared math properties block. Always returns 1.
 	/// </summary>
-	unsafe static int ReadMathParagraphProperties(OpenXmlElement oMathParaPropElement, _MATH_PROPERTIES* pMathProps)
+	internal unsafe static int ReadMathParagraphProperties(OpenXmlElement oMathParaPropElement, _MATH_PROPERTIES* pMathProps)
 	{
 										int Ret_0;
 										DocumentFormat.OpenXml.Math.ParagraphProperties properties;
@@ -646,7 +646,7 @@ static partial class Module1
 	/// bold or caps clears those flags. The font-name buffers at offsets 16, 272 and 528 are left
 	/// as they were.
 	/// </summary>
-	unsafe static void CopyRunPropertiesToMath(_MATH_TEXT_RUN_PROP* pMathRunProps, DocxRunPr docxRunPr)
+	internal unsafe static void CopyRunPropertiesToMath(_MATH_TEXT_RUN_PROP* pMathRunProps, DocxRunPr docxRunPr)
 	{
 
 										*(int*)pMathRunProps = docxRunPr.bold ? 1 : 0;

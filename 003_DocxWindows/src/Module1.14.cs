@@ -424,11 +424,11 @@ internal partial class Module1
             OpenXmlElement element = tableStyleProperties.TableStyleConditionalFormattingTableProperties.GetFirstChild<OpenXmlElement>();
             if (useLocal != 0)
             {
-                rc = afi(docxInfo, element, tmpTableStyleProperties.tblPr, 1);
+                rc = ProcessTablePr(docxInfo, element, tmpTableStyleProperties.tblPr, 1);
             }
             else
             {
-                rc = afi(docxInfo, element, docxTblPr, 1);
+                rc = ProcessTablePr(docxInfo, element, docxTblPr, 1);
             }
             if (rc == -100)
                 return (-100);
@@ -544,7 +544,7 @@ internal partial class Module1
         tblPrElement = docxStyle.tblPrElement;
         if ((tblPrElement != null) && (docxTblPr != null))
         {
-            if (afi(docxInfo, tblPrElement, docxTblPr, 0) == -100)
+            if (ProcessTablePr(docxInfo, tblPrElement, docxTblPr, 0) == -100)
                 return (-100);
         }
 

@@ -111,14 +111,13 @@ internal partial class Module1
     internal static extern unsafe void L_LocalFree(void* p0, int p1, char* p2);
 
     /// <summary>
-    /// Declarations marked Unmanaged without a DllImport have native bodies in this same image, so
-    /// the call goes straight to native code with no library lookup. PreserveSig keeps the int
-    /// return as a plain value. Failures therefore arrive as status codes the caller has to test,
-    /// not as exceptions.
+    /// Draws a line from (p2, p3) to (p4, p5) with pen p1. Failures arrive as status codes the
+    /// caller has to test, not as exceptions.
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawLine(ltdrw.Engine* p0, ltdrw.Pen* p1, double p2, double p3, double p4, double p5);
+    internal static unsafe int AddDrawLine(ltdrw.Engine* p0, ltdrw.Pen* p1, double p2, double p3, double p4, double p5)
+    {
+        return p0->Line(p1, p2, p3, p4, p5);
+    }
 
     /// <summary>
     /// p1 is the destination size in characters, including the terminator. p3 is the most
@@ -133,9 +132,13 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawRectangle(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6);
+    /// <summary>
+    /// Draws the rectangle at (p3, p4), p5 wide and p6 high, with pen p1 and brush p2.
+    /// </summary>
+    internal static unsafe int AddDrawRectangle(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6)
+    {
+        return p0->Rectangle(p1, p2, p3, p4, p5, p6);
+    }
 
     [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_GetOffsetY", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -250,9 +253,14 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* L_LocalRealloc(void* p0, uint p1, int p2, char* p3);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeDrawBrush(ltdrw.Engine* p0, ltdrw.Brush* p1, ltdrw.Brush** p2);
+    /// <summary>
+    /// Frees the brush p1 made by SetDrawBrush and clears the slot p2 it was stored in.
+    /// </summary>
+    internal static unsafe void FreeDrawBrush(ltdrw.Engine* p0, ltdrw.Brush* p1, ltdrw.Brush** p2)
+    {
+        p0->Free(p1);
+        *p2 = null;
+    }
 
     /// <summary>
     /// p0 is written to: each delimiter found is overwritten with a null, so the string cannot be
@@ -350,9 +358,14 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wcsicmp(char* p0, char* p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeDrawPen(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Pen** p2);
+    /// <summary>
+    /// Frees the pen p1 made by SetDrawPen and clears the slot p2 it was stored in.
+    /// </summary>
+    internal static unsafe void FreeDrawPen(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Pen** p2)
+    {
+        p0->Free(p1);
+        *p2 = null;
+    }
 
     [System.Runtime.InteropServices.DllImport("ModuleImage", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -527,10 +540,10 @@ internal partial class Module1
         return ltdrw.Engine.Create(p0, p1);
     }
 
-    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_IntGetResourceDirectory", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe char* L_IntGetResourceDirectory(L_LEADResourceDirectory p0);
+    internal static unsafe char* L_IntGetResourceDirectory(L_LEADResourceDirectory p0)
+    {
+        return Leadtools.Internal.LtKrnExports.L_IntGetResourceDirectory(p0);
+    }
 
     /// <summary>
     /// Prepending and appending a scale compose in opposite orders, so the two calls differ once
@@ -585,9 +598,13 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int L_CreateBitmap(_BITMAPHANDLE* p0, uint p1, uint p2, uint p3, uint p4, uint p5, uint p6, tagRGBQUAD* p7, uint p8, byte* p9, uint p10);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void EndEngine(ltdrw.Engine* p0);
+    /// <summary>
+    /// Ends the engine's drawing; the engine stays until L_Drw_Destroy.
+    /// </summary>
+    internal static unsafe void EndEngine(ltdrw.Engine* p0)
+    {
+        p0->End();
+    }
 
     [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_FillBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]

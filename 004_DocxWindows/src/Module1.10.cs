@@ -23,47 +23,47 @@ internal partial class Module1
             if (element is TableCellLeftMargin) // w:left
             { // Specifies the left margin for all table cells in a particular table.
                 var leftMargin = (TableCellLeftMargin)element;
-                cellMargin.left = ConvertSize(docxInfo, leftMargin.Type, leftMargin.Width.InnerText);
+                cellMargin.left = DocxWindows.ExportDocument.FunctionTableWidthTypeToNormal(docxInfo, leftMargin.Type, leftMargin.Width.InnerText);
             }
             else if (element is TableCellRightMargin) // w:right
             { // Specifies the right margin for all cells in a table.
                 var rightMargin = (TableCellRightMargin)element;
-                cellMargin.right = ConvertSize(docxInfo, rightMargin.Type, rightMargin.Width.InnerText);
+                cellMargin.right = DocxWindows.ExportDocument.FunctionTableWidthTypeToNormal(docxInfo, rightMargin.Type, rightMargin.Width.InnerText);
             }
             else if (element is TopMargin) // w:top
             { // Specifies the single top margin for all table cells in an entire table.
                 var topMargin = (TopMargin)element;
-                cellMargin.top = ConvertSize(docxInfo, topMargin.Type, topMargin.Width.Value);
+                cellMargin.top = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, topMargin.Type, topMargin.Width.Value);
             }
             else if (element is BottomMargin) // w:bottom
             { // Specifies the bottom cell margin that should be used for all cells in the parent table that do
                 // not have their own table cell bottom margin explicitly defined.
                 var bottomMargin = (BottomMargin)element;
-                cellMargin.bottom = ConvertSize(docxInfo, bottomMargin.Type, bottomMargin.Width.Value);
+                cellMargin.bottom = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, bottomMargin.Type, bottomMargin.Width.Value);
             }
             else if (element is StartMargin) // w:start
             { // Specifies the leading edge cell margin for all cells in a table.
                 // Start is stored as left and End as right. Because start and left share one
                 // field, as do end and right, whichever comes last in document order wins.
                 var startMargin = (StartMargin)element;
-                cellMargin.left = ConvertSize(docxInfo, startMargin.Type, startMargin.Width.Value);
+                cellMargin.left = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, startMargin.Type, startMargin.Width.Value);
             }
             else if (element is LeftMargin) // w:left
             { // Specifies the amount of left margin that should be present in a table cell in the parent table
                 // if the w:tcPr element for that cell doesn't specify its left margin.
                 var leftMargin = (LeftMargin)element;
-                cellMargin.left = ConvertSize(docxInfo, leftMargin.Type, leftMargin.Width.Value);
+                cellMargin.left = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, leftMargin.Type, leftMargin.Width.Value);
             }
             else if (element is EndMargin) // w:end
             { // Specifies the trailing edge cell margin for all cells in a table.
                 var endMargin = (EndMargin)element;
-                cellMargin.right = ConvertSize(docxInfo, endMargin.Type, endMargin.Width.Value);
+                cellMargin.right = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, endMargin.Type, endMargin.Width.Value);
             }
             else if (element is RightMargin) // w:right
             { // Specifies the right cell margin that should be used for all cells in the parent table that do
                 // not have their own table cell right margin explicitly defined.
                 var rightMargin = (RightMargin)element;
-                cellMargin.right = ConvertSize(docxInfo, rightMargin.Type, rightMargin.Width.Value);
+                cellMargin.right = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, rightMargin.Type, rightMargin.Width.Value);
             }
 
             element = element.NextSibling();
@@ -82,7 +82,7 @@ internal partial class Module1
             widthValue = tableIndentation.Type.Value;
         // With no width, the existing tableIndent is left unchanged.
         if (tableIndentation.Width != null)
-            docxTblPr.tableIndent = ConvertSize(docxInfo, widthValue, tableIndentation.Width.InnerText);
+            docxTblPr.tableIndent = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, widthValue, tableIndentation.Width.InnerText);
 
         return 1;
     }

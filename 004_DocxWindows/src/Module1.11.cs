@@ -112,7 +112,7 @@ internal unsafe partial class Module1
                         {
                             // All other widths, including percentages when grid columns exist, go
                             // through the unit conversion.
-                            docxTblPr.cell.width = TwipsToLogicalUnits(docxInfo, ((TableCellWidth)element).Type.Value, ((TableCellWidth)element).Width.Value);
+                            docxTblPr.cell.width = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, ((TableCellWidth)element).Type.Value, ((TableCellWidth)element).Width.Value);
                         }
                     }
                 }

@@ -541,4 +541,177 @@ internal partial class Module1
             }
         }
     }
+
+    /// <summary>
+    /// Draws one side of a page, paragraph or div border from (x1, y1) to (x2, y2): a pen of the
+    /// border's colour, its width in eighths of a point, and a dash style that follows the border's
+    /// type. A double border gets a second line, one width and a gap further inside the box. A
+    /// border of type none or nil draws nothing.
+    /// </summary>
+    internal static unsafe int DrawBorderLine(ltdrw.Engine* engine, DocxWindows.DocxPrBorder border, double x1, double y1, double x2, double y2, DocxWindows.DocxInfo docxInfo, DocxWindows.BorderSide side)
+    {
+        DocumentFormat.OpenXml.Wordprocessing.BorderValues type = border.type;
+        if (type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.None || type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.Nil)
+        {
+            return 1;
+        }
+        // Pen styles: 0 solid, 1 dash, 2 dot, 3 dash-dot, 4 dash-dot-dot.
+        uint style = 0u;
+        if (type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.Dotted)
+        {
+            style = 2u;
+        }
+        else if (type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.Dashed || type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.DashSmallGap)
+        {
+            style = 1u;
+        }
+        else if (type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.DotDash)
+        {
+            style = 3u;
+        }
+        else if (type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.DotDotDash)
+        {
+            style = 4u;
+        }
+        double width = border.width / 8.0 * docxInfo.pageDPI / 72.0;
+        ltdrw.Pen* pen = null;
+        SetDrawPen(engine, border.color, style, width, &pen, null);
+        int result = AddDrawLine(engine, pen, x1, y1, x2, y2);
+        if (result == 1 && type == DocumentFormat.OpenXml.Wordprocessing.BorderValues.Double)
+        {
+            double inside = side == DocxWindows.BorderSide.Top || side == DocxWindows.BorderSide.Left ? 2 * width : -2 * width;
+            bool horizontal = side == DocxWindows.BorderSide.Top || side == DocxWindows.BorderSide.Bottom;
+            result = horizontal ? AddDrawLine(engine, pen, x1, y1 + inside, x2, y2 + inside) : AddDrawLine(engine, pen, x1 + inside, y1, x2 + inside, y2);
+        }
+        FreeDrawPen(engine, pen, &pen);
+        return result == 1 ? 1 : -100;
+    }
+
+    /// <summary>
+    /// Reads table properties from element and its following siblings into docxTblPr: the table
+    /// style (its own properties first), width, indent, borders, default cell margins, look,
+    /// justification and layout. For a table's own properties (bStyleProps 0) the document's
+    /// default table style is applied first when no style is named. -100 when a style fails.
+    /// </summary>
+    internal static int ProcessTablePr(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxTblPr docxTblPr, int bStyleProps)
+    {
+        if (bStyleProps == 0 && ProcessTableStype(docxInfo, element, docxTblPr) == -100)
+        {
+            return -100;
+        }
+        for (; element != null; element = element.NextSibling())
+        {
+            if (element is DocumentFormat.OpenXml.Wordprocessing.TableStyle tableStyle && tableStyle.Val != null)
+            {
+                docxTblPr.tblSyleID = tableStyle.Val.Value;
+                DocxWindows.DocxStyle docxStyle = findStyle(docxInfo, docxTblPr.tblSyleID);
+                if (docxStyle != null && doStyleProperties(docxInfo, docxStyle, docxTblPr, null, null) == -100)
+                {
+                    return -100;
+                }
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableWidth tableWidth && tableWidth.Width != null)
+            {
+                DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues type = tableWidth.Type?.Value ?? DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues.Dxa;
+                docxTblPr.tableWidth = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, type, tableWidth.Width.Value);
+                docxTblPr.bPrefTableWidth = docxTblPr.tableWidth > 0 ? 1 : 0;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableIndentation)
+            {
+                ProcessTableIndentation(docxInfo, element, docxTblPr);
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableBorders)
+            {
+                ProcessTableBorders(docxInfo, element.GetFirstChild<DocumentFormat.OpenXml.OpenXmlElement>(), docxTblPr.tableBorder);
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableCellMarginDefault)
+            {
+                ProcessTableCellMargin(docxInfo, element.GetFirstChild<DocumentFormat.OpenXml.OpenXmlElement>(), docxTblPr.defCellMargin);
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableLook)
+            {
+                ProcessTableLook(docxInfo, element, docxTblPr.tableLook);
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableJustification justification)
+            {
+                ProcessTableJustification(justification, docxTblPr);
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableLayout layout && layout.Type != null)
+            {
+                docxTblPr.tableLayout = layout.Type.Value;
+            }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// Reads row properties from element and its following siblings into docxTblPr.row: height and
+    /// its rule, can't split, header row, hidden, alignment and the grid columns before and after.
+    /// </summary>
+    internal static int afj(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxTblPr docxTblPr)
+    {
+        DocxWindows.DocxTableRow row = docxTblPr.row;
+        for (; element != null; element = element.NextSibling())
+        {
+            if (element is DocumentFormat.OpenXml.Wordprocessing.TableRowHeight height)
+            {
+                row.height.value = height.Val != null ? height.Val.Value / 1440.0 * docxInfo.pageDPI : 0;
+                row.height.rule = height.HeightType?.Value ?? DocumentFormat.OpenXml.Wordprocessing.HeightRuleValues.AtLeast;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.CantSplit cantSplit)
+            {
+                row.isCantSplit = cantSplit.Val == null || cantSplit.Val.Value == DocumentFormat.OpenXml.Wordprocessing.OnOffOnlyValues.On;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableHeader header)
+            {
+                row.bTableHeader = header.Val == null || header.Val.Value == DocumentFormat.OpenXml.Wordprocessing.OnOffOnlyValues.On ? 1 : 0;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.Hidden hidden)
+            {
+                row.isHidden = hidden.Val == null || hidden.Val.Value;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TableJustification justification && justification.Val != null)
+            {
+                row.align = justification.Val.Value;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.GridBefore before && before.Val != null)
+            {
+                row.gridBefore = before.Val.Value;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.GridAfter after && after.Val != null)
+            {
+                row.gridAfter = after.Val.Value;
+            }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// The result of a PAGE or NUMPAGES field: the current page number or the page count, in the
+    /// number format its \* switch names. null for the fields whose result needs the formula
+    /// evaluator (IF, COMPARE, =), so that the result stored in the document stands.
+    /// </summary>
+    internal static string EvaluateField(DocxWindows.DocxInfo docxInfo, string fieldCode)
+    {
+        string[] words = fieldCode.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+        int number;
+        if (words[0].Equals("PAGE"))
+        {
+            number = docxInfo.curPageNum;
+        }
+        else if (words[0].Equals("NUMPAGES"))
+        {
+            number = docxInfo.totalPages;
+        }
+        else
+        {
+            return null;
+        }
+        DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues format = GetFieldNumberFormat(words, DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues.Decimal);
+        if (format == DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues.Decimal)
+        {
+            return number.ToString(docxInfo.culture);
+        }
+        return intToRoman(number, format == DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues.UpperRoman);
+    }
 }

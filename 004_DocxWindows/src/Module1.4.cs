@@ -146,7 +146,7 @@ internal unsafe partial class Module1 {
                     pictStyle.flipY = true;
                 }
             } else if (key.Equals("z-index")) {
-                pictStyle.zIndex = pp(pair[1]);
+                pictStyle.zIndex = ParseRoundedInt(pair[1]);
                 // Z-index slots use two passes. When getPrgShapes is false this only counts; when
                 // it is true the slot at curIndex is filled. Both passes must reach the same
                 // declarations in the same order, or slots shift onto the wrong shapes. This test

@@ -374,11 +374,11 @@ internal static int aen(DocxWindows.DocxInfo docxInfo, OpenXmlElement tblStylePr
 		int returnValue;
 		if (useLocal != 0)
 		{
-			returnValue = Module1.afi(docxInfo, child, docxTableStylePropertites.tblPr, 1);
+			returnValue = Module1.ProcessTablePr(docxInfo, child, docxTableStylePropertites.tblPr, 1);
 		}
 		else
 		{
-			returnValue = Module1.afi(docxInfo, child, docxTblPr, 1);
+			returnValue = Module1.ProcessTablePr(docxInfo, child, docxTblPr, 1);
 		}
 		if (returnValue == -100)
 		{
@@ -471,7 +471,7 @@ internal static int aeo(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxStyle doc
 		}
 	}
 	DocxWindows.DocxTableStylePropertitesList docxTableStylePropertitesList = docxStyle.tblStylePrElement;
-	if (docxStyle.tblPrElement != null && docxTblPr != null && Module1.afi(docxInfo, docxStyle.tblPrElement, docxTblPr, 0) == -100)
+	if (docxStyle.tblPrElement != null && docxTblPr != null && Module1.ProcessTablePr(docxInfo, docxStyle.tblPrElement, docxTblPr, 0) == -100)
 	{
 		return -100;
 	}

@@ -40,10 +40,10 @@ public struct ba { }
 public struct bl { }
 public struct _MATH_MAIN_STRUCT { }
 public struct _MATH_ELEMENTS { }
-public struct _MATH_PROPERTIES { }
-public struct _MATH_CONTROL_PROP { }
-public struct _MATH_RUN_PROP { }
-public struct _MATH_TEXT_RUN_PROP { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 316)] public struct _MATH_PROPERTIES { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 824)] public struct _MATH_CONTROL_PROP { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 32)] public struct _MATH_RUN_PROP { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 824)] public struct _MATH_TEXT_RUN_PROP { }
 public struct _MATH_RADICAL_PROP { }
 public struct _MATH_PHANTOM_PROP { }
 public struct _MATH_NARY_PROP { }

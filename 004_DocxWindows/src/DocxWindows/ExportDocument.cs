@@ -86,7 +86,7 @@ namespace DocxWindows{
         }
 
         /* Converts the specified type of cell width to pixels */
-        static double FunctionCellWidthTypeToNormal(DocxInfo docxInfo, TableWidthUnitValues type, string value)
+        internal static double FunctionCellWidthTypeToNormal(DocxInfo docxInfo, TableWidthUnitValues type, string value)
         {
             // A width given in points is only honoured for Dxa; any other type with "pt" gives 0.
             if (value.Contains("pt")) {
@@ -99,7 +99,7 @@ namespace DocxWindows{
         }
 
         /* Converts the specified type of table width to pixels */
-        static double FunctionTableWidthTypeToNormal(DocxInfo docxInfo, TableWidthValues type, string value)
+        internal static double FunctionTableWidthTypeToNormal(DocxInfo docxInfo, TableWidthValues type, string value)
         {
             if (value.Contains("pt")) {
                 if (type == TableWidthValues.Dxa) {

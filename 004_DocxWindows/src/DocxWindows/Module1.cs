@@ -310,7 +310,7 @@ using DocxWindows;
             return 1;
         }
         /// <summary>
-        /// Draws one div's four borders. It returns -100 as soon as ada does, otherwise 1.
+        /// Draws one div's four borders. It returns -100 as soon as DrawBorderLine does, otherwise 1.
         /// </summary>
         internal static int ta(DocxInfo docxInfo, DivProps divProp, double x1, double x2, double y1, double y2, double dLastSpacing)
         {

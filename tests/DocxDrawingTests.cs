@@ -1,0 +1,180 @@
+extern alias Docx;
+extern alias Xlsx;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
+using Docx::DocxWindows;
+using Xunit;
+using DocxModule = Docx::Module1;
+
+public unsafe class DocxDrawingTests
+{
+    static MemoryStream Drawing(string fontFamily = "Embedded Test")
+    {
+        byte[] font = Documents.Font(fontFamily);
+        DocxModule.yh(font, Documents.FontKey);
+        return Documents.Drawing(font);
+    }
+
+    static List<string> Calls(DocxInfo docxInfo) => docxInfo.engineDispatch->Calls;
+
+    [Fact]
+    public void PageAndDivBordersAreDrawnInTheirStylesAndWidths()
+    {
+        using (var stream = Drawing())
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            DocxModule.td(docxInfo, 0, null, null);
+            Assert.Equal(1, DocxModule.ya(docxInfo));
+            Assert.Equal(new[]
+            {
+                "line (32,32)-(816,32) pen #1F497D width 1 style 0",
+                "line (32,34)-(816,34) pen #1F497D width 1 style 0",
+                "line (32,32)-(32,1056) pen #000000 width 2 style 1",
+            }, Calls(docxInfo));
+
+            Calls(docxInfo).Clear();
+            var div = new DivProps();
+            div.leftBdr.haveBorder = 1;
+            div.leftBdr.type = BorderValues.Dotted;
+            div.leftBdr.width = 8;
+            div.rightBdr.haveBorder = 1;
+            div.rightBdr.type = BorderValues.Double;
+            div.rightBdr.width = 6;
+            Assert.Equal(1, DocxModule.ta(docxInfo, div, 100, 300, 50, 150, 0));
+            Assert.Equal(new[] { "line (100,50)-(100,150) pen #000000 width 1.33 style 2", "line (300,50)-(300,150) pen #000000 width 1 style 0", "line (298,50)-(298,150) pen #000000 width 1 style 0" }, Calls(docxInfo));
+        }
+    }
+
+    [Fact]
+    public void TablesTakeTheirStyleThenTheirOwnPropertiesAndOthersTheDefaultStyle()
+    {
+        using (var stream = Drawing())
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            Table[] tables = document.MainDocumentPart.Document.Body.Elements<Table>().ToArray();
+            var styled = new DocxTblPr();
+            DocxModule.so(styled);
+            Assert.Equal(1, DocxModule.ProcessTablePr(docxInfo, tables[0].GetFirstChild<TableProperties>().FirstChild, styled, 0));
+            Assert.Equal(("Boxed", 480d, 48d, BorderValues.Double, BorderValues.Dotted, true, TableLayoutValues.Autofit), (styled.tblSyleID, styled.tableWidth, styled.tableIndent, styled.tableBorder.top.value, styled.tableBorder.insideHor.value, styled.tableLook.firstRow, styled.tableLayout));
+            Assert.Equal(1, DocxModule.afj(docxInfo, tables[0].GetFirstChild<TableRow>().TableRowProperties.FirstChild, styled));
+            Assert.Equal((48d, HeightRuleValues.Exact, 1), (styled.row.height.value, styled.row.height.rule, styled.row.bTableHeader));
+            Assert.Equal(1, DocxModule.afb(docxInfo, tables[0].GetFirstChild<TableGrid>(), styled, new DocxTableHeight()));
+            Assert.Equal(new[] { 192d, 288d }, styled.gridColumn.Take(styled.gridColumnCount));
+
+            var plain = new DocxTblPr();
+            DocxModule.so(plain);
+            Assert.Equal(1, DocxModule.ProcessTablePr(docxInfo, tables[1].GetFirstChild<TableProperties>().FirstChild, plain, 0));
+            Assert.Equal(("noStyle", 24d, 0d), (plain.tblSyleID, plain.tableIndent, plain.tableWidth));
+        }
+    }
+
+    [Fact]
+    public void FieldsGiveThePageNumbersInTheirFormatAndKeepTheStoredResultOtherwise()
+    {
+        var docxInfo = new DocxInfo { curPageNum = 4, totalPages = 12, culture = CultureInfo.InvariantCulture };
+        docxInfo.docxComplexField.fldTempValue = "stored";
+        string Field(string code, int expectedType = 0)
+        {
+            string result = null;
+            int type = 0;
+            Assert.Equal(1, DocxModule.ProcessFieldCode(docxInfo, code, ref result, &type));
+            Assert.Equal(expectedType, type);
+            return result;
+        }
+        Assert.Equal(new[] { "IV", "iv", "12", "stored", "stored" }, new[] { Field("PAGE \\* ROMAN"), Field("PAGE \\* roman \\* MERGEFORMAT"), Field("NUMPAGES"), Field("IF 1 = 1 \"a\" \"b\""), Field("AUTHOR") });
+        Assert.Null(Field("FORMCHECKBOX", 1));
+    }
+
+    [Fact]
+    public void EquationRunPropertiesFillTheirStructs()
+    {
+        using (var stream = Drawing())
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            var run = document.MainDocumentPart.Document.Descendants<DocumentFormat.OpenXml.Math.Run>().Single();
+            Docx::_MATH_RUN_PROP math = default;
+            Docx::_MATH_TEXT_RUN_PROP text = default;
+            Assert.Equal(1, DocxModule.ReadMathRunProperties(&math, run.MathRunProperties));
+            Assert.Equal(1, DocxModule.ReadMathTextRunProperties(&text, run.GetFirstChild<RunProperties>()));
+            Assert.Equal((1, 1, 0, 24, "Cambria Math"), (*(int*)((byte*)&math + 16), *(int*)&text, *(int*)((byte*)&text + 4), *(int*)((byte*)&text + 12), new string((char*)((byte*)&text + 16))));
+        }
+    }
+
+    [Fact]
+    public void ShapePensAndBrushesCarryTheShapesColoursAndWidths()
+    {
+        ltdrw.Engine* engine;
+        DocxModule.L_Drw_Create(default(ltdrw.EngineType), &engine);
+        ltdrw.Pen* pen = null;
+        ltdrw.Brush* brush = null;
+        var stroked = new DocxShapeProp { strokColor = 0xFF4D50C0, weight = 4, strokStyle = 1, fillColor = 0xFF59BB9B };
+        DocxModule.ul(engine, stroked, &pen);
+        DocxModule.um(engine, stroked, &brush);
+        Assert.Equal((0xFF4D50C0u, 4d, 1u, 0xFF59BB9Bu, 0u), (pen->Color, pen->Width, pen->Style, brush->Color, brush->Style));
+        DocxModule.FreeDrawPen(engine, pen, &pen);
+        DocxModule.FreeDrawBrush(engine, brush, &brush);
+        var bare = new DocxShapeProp { stroked = false, filled = false, strokColor = 0xFF4D50C0, weight = 4 };
+        DocxModule.ul(engine, bare, &pen);
+        DocxModule.um(engine, bare, &brush);
+        Assert.Equal((0d, 5u, 1u), (pen->Width, pen->Style, brush->Style));
+        DocxModule.L_Drw_Destroy(engine);
+    }
+
+    [Fact]
+    public void ADocumentChartIsDrawnThroughTheChartsCode()
+    {
+        using (var stream = Drawing())
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            var rect = new L_RECTD { left = 0, top = 0, right = 400, bottom = 300 };
+            var properties = new Xlsx::ChartsWindows.GeneralProperties { dpi = 96, scale = 1, culture = CultureInfo.InvariantCulture, theme = document.MainDocumentPart.ThemePart.Theme };
+            Assert.Equal(0, DocxModule.RenderChartPart(properties, docxInfo.engineDispatch, document.MainDocumentPart.ChartParts.Single(), &rect, 1));
+            double[] heights = Calls(docxInfo).Where(c => c.StartsWith("rectangle")).Select(c => double.Parse(c.Split(' ')[2].Split('x')[1], CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(4, heights[1] / heights[0], 3);
+        }
+    }
+
+    [Fact]
+    public void TheEmbeddedFontIsUnscrambledForTheFontTableAndClosingFreesItAndTheDocument()
+    {
+        var stream = Drawing("Closing Test");
+        var document = WordprocessingDocument.Open(stream, false);
+        DocxInfo docxInfo = DocxCommand.Load(document);
+        Assert.True(Win32.Gdi32.HasFont("Closing Test"));
+        docxInfo.bDestroyengineDispatch = 1;
+        DocxModule.tu(docxInfo);
+        Assert.False(Win32.Gdi32.HasFont("Closing Test"));
+        Assert.Throws<ObjectDisposedException>(() => document.MainDocumentPart);
+    }
+
+    [Fact]
+    public void TheResolveHookLoadsTheOpenXmlAssemblyFromTheKernelsResourceDirectory()
+    {
+        string directory = Path.Combine(Path.GetTempPath(), "resource-directory-test");
+        Directory.CreateDirectory(directory);
+        File.Copy(typeof(WordprocessingDocument).Assembly.Location, Path.Combine(directory, "DocumentFormat.OpenXml.dll"), true);
+        ExportDocument.HookDomain(1);
+        try
+        {
+            Environment.SetEnvironmentVariable("KERNEL_RESOURCE_DIRECTORY", null);
+            Assert.ThrowsAny<IOException>(() => Assembly.Load("DocumentFormat.OpenXml.Resolved"));
+            Environment.SetEnvironmentVariable("KERNEL_RESOURCE_DIRECTORY", directory);
+            Assert.Equal("DocumentFormat.OpenXml", Assembly.Load("DocumentFormat.OpenXml.Resolved").GetName().Name);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("KERNEL_RESOURCE_DIRECTORY", null);
+            ExportDocument.HookDomain(0);
+        }
+    }
+}
