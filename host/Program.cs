@@ -24,11 +24,15 @@ static class Program
             case "xlsx" when rest.Length >= 1:
                 XlsxCommand.Run(rest[0], rest.Length > 1 ? uint.Parse(rest[1]) : 1u);
                 return 0;
+            case "pptx" when rest.Length >= 1:
+                PptxCommand.Run(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 1);
+                return 0;
             default:
                 Console.Error.WriteLine("usage: Host.exe kernel <x> <y> <path> [result]");
                 Console.Error.WriteLine("       Host.exe html <number> <radix> <text> <char> <substring>");
                 Console.Error.WriteLine("       Host.exe xlsx <file> [page]");
                 Console.Error.WriteLine("       Host.exe docx <file> [page]");
+                Console.Error.WriteLine("       Host.exe pptx <file> [page]");
                 return 2;
         }
     }

@@ -1,6 +1,7 @@
+extern alias Xlsx;
 partial class Module1
 {
-internal unsafe static int vd(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, ChartsWindows._LineChart* lineChart, ChartsWindows.GeneralProperties generalProperties)
+internal unsafe static int vd(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, _LineChart* lineChart, ChartsWindows.GeneralProperties generalProperties)
 {
 if (((chartElement) != null && (generalProperties) != null))
 {
@@ -31,7 +32,7 @@ dataLabels = lineChartElement.GetFirstChild<DocumentFormat.OpenXml.Drawing.Chart
 if ((dataLabels != null))
 {
 *((System.Int32*)(((System.IntPtr)lineChart) + 4)) = 1;
-result = ur(dataLabels, ((ChartsWindows._DLBLS*)((System.IntPtr)lineChart + 16)), generalProperties);
+result = Xlsx::Module1.CovertDataLabelsFromXml(dataLabels, ((_DLBLS*)((System.IntPtr)lineChart + 16)), generalProperties);
 }
 return result;
 }
@@ -39,7 +40,7 @@ return result;
 // native struct.
 return (-13);
 }
-internal unsafe static int ve(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, ChartsWindows._PieChart* pieChart, ChartsWindows.GeneralProperties generalProperties)
+internal unsafe static int ve(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, _PieChart* pieChart, ChartsWindows.GeneralProperties generalProperties)
 {
 var expectedHasValue = true;
 if (((chartElement) != null && (generalProperties) != null))
@@ -59,7 +60,7 @@ dataLabels = chartElement.GetFirstChild<DocumentFormat.OpenXml.Drawing.Charts.Da
 if ((dataLabels != null))
 {
 *((System.Int32*)(((System.IntPtr)pieChart) + 8)) = 1;
-result = ur(dataLabels, ((ChartsWindows._DLBLS*)((System.IntPtr)pieChart + 16)), generalProperties);
+result = Xlsx::Module1.CovertDataLabelsFromXml(dataLabels, ((_DLBLS*)((System.IntPtr)pieChart + 16)), generalProperties);
 }
 firstSliceAngle = chartElement.GetFirstChild<DocumentFormat.OpenXml.Drawing.Charts.FirstSliceAngle>();
 if (((firstSliceAngle != null) && (firstSliceAngle.Val != null)) && (firstSliceAngle.Val.HasValue == expectedHasValue))
@@ -70,7 +71,7 @@ return result;
 }
 return (-13);
 }
-internal unsafe static int vf(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, ChartsWindows._RadarChart* radarChart, ChartsWindows.GeneralProperties generalProperties)
+internal unsafe static int vf(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, _RadarChart* radarChart, ChartsWindows.GeneralProperties generalProperties)
 {
 if (((chartElement) != null && (generalProperties) != null))
 {
@@ -103,13 +104,13 @@ dataLabels = radarChartElement.GetFirstChild<DocumentFormat.OpenXml.Drawing.Char
 if ((dataLabels != null))
 {
 *((System.Int32*)(((System.IntPtr)radarChart) + 8)) = 1;
-result = ur(dataLabels, ((ChartsWindows._DLBLS*)((System.IntPtr)radarChart + 16)), generalProperties);
+result = Xlsx::Module1.CovertDataLabelsFromXml(dataLabels, ((_DLBLS*)((System.IntPtr)radarChart + 16)), generalProperties);
 }
 return result;
 }
 return (-13);
 }
-internal unsafe static int vg(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, ChartsWindows._ScatterChart* scatterChart, ChartsWindows.GeneralProperties generalProperties)
+internal unsafe static int vg(DocumentFormat.OpenXml.OpenXmlCompositeElement chartElement, _ScatterChart* scatterChart, ChartsWindows.GeneralProperties generalProperties)
 {
 if (((chartElement) != null && (generalProperties) != null))
 {
@@ -153,7 +154,7 @@ dataLabels = scatterChartElement.GetFirstChild<DocumentFormat.OpenXml.Drawing.Ch
 if ((dataLabels != null))
 {
 *((System.Int32*)(((System.IntPtr)scatterChart) + 8)) = 1;
-result = ur(dataLabels, ((ChartsWindows._DLBLS*)((System.IntPtr)scatterChart + 16)), generalProperties);
+result = Xlsx::Module1.CovertDataLabelsFromXml(dataLabels, ((_DLBLS*)((System.IntPtr)scatterChart + 16)), generalProperties);
 }
 return result;
 }
@@ -245,12 +246,12 @@ areaChart = plotArea.GetFirstChild<DocumentFormat.OpenXml.Drawing.Charts.AreaCha
 // one. Any other chart type leaves the result at 1 without drawing.
 if ((pie3DChart != null))
 {
-result = ue(generalProps, engineDispatch, chartpart.ChartSpace, chartRect, scale);
+result = Xlsx::Module1.DrawPieChart(generalProps, engineDispatch, chartpart.ChartSpace, chartRect, scale);
 }
 else
 if (((((((scatterChart != null) || (radarChart != null)) || (areaChart != null)) || (lineChart != null)) || (barChart != null)) || (bar3DChart != null)) || (pieChart != null))
 {
-result = vj(chartpart.ChartSpace, generalProps, engineDispatch, chartRect);
+result = Xlsx::Module1.RasterPlotAreaAndAxes(chartpart.ChartSpace, generalProps, engineDispatch, chartRect);
 }
 }
 }
@@ -264,7 +265,7 @@ if ((p != null))
 // The resource entry is removed before the object is released, using the caller's line and file
 // for tracking. 328 is the allocation size passed to delete.
 L_ResourceRemove((RESOURCE_TYPE)4, ((void*)p), line, fileName);
-ta(p);
+Xlsx::Module1.FreeTitle(p);
 delete(((void*)p), 328U);
 }
 }
@@ -274,7 +275,7 @@ if ((p != null))
 {
 L_ResourceRemove((RESOURCE_TYPE)4, ((void*)p), line, fileName);
 // The contents are released before the block itself, and 48 is the size passed to delete.
-tf(p);
+Xlsx::Module1.FreeChartData(p);
 delete(((void*)p), 48U);
 }
 }
