@@ -584,7 +584,7 @@ internal partial class Module1
             result = horizontal ? AddDrawLine(engine, pen, x1, y1 + inside, x2, y2 + inside) : AddDrawLine(engine, pen, x1 + inside, y1, x2 + inside, y2);
         }
         FreeDrawPen(engine, pen, &pen);
-        return result == 1 ? 1 : -100;
+        return result;
     }
 
     /// <summary>
