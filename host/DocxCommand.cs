@@ -154,8 +154,10 @@ static unsafe class DocxCommand
         }
         foreach (OpenXmlElement element in elements)
         {
-            foreach (string code in element.Descendants<FieldCode>().Select(f => f.Text).Concat(element.Descendants<SimpleField>().Select(f => f.Instruction.Value)))
+            // A simple field's stored result is its text; the result of a field in fldChar runs is not gathered.
+            foreach (var (code, stored) in element.Descendants<FieldCode>().Select(f => (f.Text, (string)null)).Concat(element.Descendants<SimpleField>().Select(f => (f.Instruction.Value, f.InnerText))))
             {
+                docxInfo.docxComplexField.fldTempValue = stored;
                 string result = null;
                 int fieldType = 0;
                 DocxModule.ProcessFieldCode(docxInfo, code.Trim(), ref result, &fieldType);

@@ -78,7 +78,7 @@ public unsafe class DocxDrawingTests
     }
 
     [Fact]
-    public void FieldsGiveThePageNumbersInTheirFormatAndKeepTheStoredResultOtherwise()
+    public void FieldsGiveTheirResultsInTheirFormatAndKeepTheStoredResultOtherwise()
     {
         var docxInfo = new DocxInfo { curPageNum = 4, totalPages = 12, culture = CultureInfo.InvariantCulture };
         docxInfo.docxComplexField.fldTempValue = "stored";
@@ -90,7 +90,10 @@ public unsafe class DocxDrawingTests
             Assert.Equal(expectedType, type);
             return result;
         }
-        Assert.Equal(new[] { "IV", "iv", "12", "stored", "stored" }, new[] { Field("PAGE \\* ROMAN"), Field("PAGE \\* roman \\* MERGEFORMAT"), Field("NUMPAGES"), Field("IF 1 = 1 \"a\" \"b\""), Field("AUTHOR") });
+        Assert.Equal(new[] { "IV", "iv", "12", "stored" }, new[] { Field("PAGE \\* ROMAN"), Field("PAGE \\* roman \\* MERGEFORMAT"), Field("NUMPAGES"), Field("AUTHOR") });
+        Assert.Equal(new[] { "early", "a b", "0", "1" }, new[] { Field("IF {PAGE} > 10 \"late\" \"early\""), Field("IF 2 = 2.0 \"a b\" \"c\""), Field("COMPARE \"b\" < \"a\""), Field("COMPARE 10 > 9") });
+        Assert.Equal(new[] { "21.00", "3.5", "X" }, new[] { Field("= (2 + 3) * 2 ^ 2 - -1 \\# \"0.00\""), Field("=7/2"), Field("= 5*2 \\* ROMAN") });
+        Assert.Equal(new[] { "stored", "stored", "stored" }, new[] { Field("= 1 / 0"), Field("= 2 +"), Field("IF 1 ~ 1 \"a\" \"b\"") });
         Assert.Null(Field("FORMCHECKBOX", 1));
     }
 

@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// The module's own functions that no folder holds, and the two of 003's Module1.4 that 004 lacks.
+/// The module's own functions that no folder holds, the two of 003's Module1.4 that 004 lacks, and
+/// 003's field parameter reader from Module1.11.
 /// </summary>
 internal partial class Module1
 {
@@ -687,14 +688,18 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The result of a PAGE or NUMPAGES field: the current page number or the page count, in the
-    /// number format its \* switch names. null for the fields whose result needs the formula
-    /// evaluator (IF, COMPARE, =), so that the result stored in the document stands.
+    /// The result of a field that ProcessFieldCode knows: PAGE and NUMPAGES give the current page
+    /// number and the page count, = the value of its formula, COMPARE 1 or 0, and IF its true or
+    /// false text. Numbers take the picture of a \# switch, or else the number format of a \*
+    /// switch. null when the code does not evaluate, so that the result stored in the document
+    /// stands.
     /// </summary>
-    internal static string EvaluateField(DocxWindows.DocxInfo docxInfo, string fieldCode)
+    internal static unsafe string EvaluateField(DocxWindows.DocxInfo docxInfo, string fieldCode)
     {
         string[] words = fieldCode.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-        int number;
+        char[] text = fieldCode.ToCharArray();
+        int index = fieldCode.IndexOf(words[0]) + words[0].Length;
+        double number;
         if (words[0].Equals("PAGE"))
         {
             number = docxInfo.curPageNum;
@@ -703,15 +708,236 @@ internal partial class Module1
         {
             number = docxInfo.totalPages;
         }
+        else if (words[0].Equals("IF") || words[0].Equals("COMPARE"))
+        {
+            // Two numbers compare by value, anything else as text.
+            string left = ReadFieldParameter(docxInfo, text, &index);
+            string comparison = ReadFieldParameter(docxInfo, text, &index);
+            string right = ReadFieldParameter(docxInfo, text, &index);
+            double leftNumber = EvaluateFormula(left, docxInfo.culture);
+            double rightNumber = EvaluateFormula(right, docxInfo.culture);
+            int order = double.IsNaN(leftNumber) || double.IsNaN(rightNumber) ? string.CompareOrdinal(left, right) : leftNumber.CompareTo(rightNumber);
+            bool? holds = comparison == "=" ? order == 0 : comparison == "<>" ? order != 0 : comparison == "<" ? order < 0 : comparison == "<=" ? order <= 0 : comparison == ">" ? order > 0 : comparison == ">=" ? order >= 0 : (bool?)null;
+            if (holds == null)
+            {
+                return null;
+            }
+            if (words[0].Equals("COMPARE"))
+            {
+                return holds.Value ? "1" : "0";
+            }
+            string trueText = ReadFieldParameter(docxInfo, text, &index);
+            string falseText = ReadFieldParameter(docxInfo, text, &index);
+            return holds.Value ? trueText : falseText;
+        }
         else
         {
-            return null;
+            int formulaStart = fieldCode.IndexOf('=') + 1;
+            int switchStart = fieldCode.IndexOf('\\', formulaStart);
+            number = EvaluateFormula(fieldCode.Substring(formulaStart, (switchStart < 0 ? fieldCode.Length : switchStart) - formulaStart), docxInfo.culture);
+            if (double.IsNaN(number) || double.IsInfinity(number))
+            {
+                return null;
+            }
+        }
+        int pictureSwitch = fieldCode.IndexOf("\\#");
+        if (pictureSwitch >= 0)
+        {
+            index = pictureSwitch + 2;
+            return number.ToString(ReadFieldParameter(docxInfo, text, &index), docxInfo.culture);
         }
         DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues format = GetFieldNumberFormat(words, DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues.Decimal);
         if (format == DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues.Decimal)
         {
             return number.ToString(docxInfo.culture);
         }
-        return intToRoman(number, format == DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues.UpperRoman);
+        return intToRoman((int)number, format == DocumentFormat.OpenXml.Wordprocessing.NumberFormatValues.UpperRoman);
+    }
+
+    /// <summary>
+    /// The next parameter of a field code from index on, read by abl. A parameter in braces is a
+    /// field of its own and stands for that field's result.
+    /// </summary>
+    internal static unsafe string ReadFieldParameter(DocxWindows.DocxInfo docxInfo, char[] text, int* index)
+    {
+        fixed (char* parameter = new char[text.Length + 1])
+        {
+            abl(text, index, text.Length, parameter, 0);
+            string value = new string(parameter);
+            bool nested = *index - 1 < text.Length && text[*index - 1] == '}';
+            return nested && IsKnownField(value, null) ? EvaluateField(docxInfo, value) ?? value : value;
+        }
+    }
+
+    /// <summary>
+    /// The value of a field formula of numbers, + - * / ^, minus signs and brackets; NaN when the
+    /// text is not such a formula.
+    /// </summary>
+    internal static double EvaluateFormula(string formula, System.Globalization.CultureInfo culture)
+    {
+        int index = 0;
+        double value = EvaluateFormulaTerm(formula, ref index, 0, culture);
+        while (index < formula.Length && formula[index] == ' ')
+        {
+            index++;
+        }
+        return index == formula.Length ? value : double.NaN;
+    }
+
+    /// <summary>
+    /// One term of a formula at a precedence level: 0 adds and subtracts, 1 multiplies and
+    /// divides, 2 raises to a power, 3 reads a number, a minus sign or a bracket.
+    /// </summary>
+    internal static double EvaluateFormulaTerm(string formula, ref int index, int level, System.Globalization.CultureInfo culture)
+    {
+        const string operators = "+-*/^";
+        while (index < formula.Length && formula[index] == ' ')
+        {
+            index++;
+        }
+        double value;
+        if (level == 3)
+        {
+            if (index < formula.Length && formula[index] == '-')
+            {
+                index++;
+                return -EvaluateFormulaTerm(formula, ref index, 3, culture);
+            }
+            if (index < formula.Length && formula[index] == '(')
+            {
+                index++;
+                value = EvaluateFormulaTerm(formula, ref index, 0, culture);
+                if (index >= formula.Length || formula[index] != ')')
+                {
+                    return double.NaN;
+                }
+                index++;
+                return value;
+            }
+            int start = index;
+            while (index < formula.Length && (char.IsDigit(formula[index]) || culture.NumberFormat.NumberDecimalSeparator.IndexOf(formula[index]) >= 0))
+            {
+                index++;
+            }
+            return double.TryParse(formula.Substring(start, index - start), System.Globalization.NumberStyles.AllowDecimalPoint, culture, out value) ? value : double.NaN;
+        }
+        value = EvaluateFormulaTerm(formula, ref index, level + 1, culture);
+        while (true)
+        {
+            while (index < formula.Length && formula[index] == ' ')
+            {
+                index++;
+            }
+            int operation = index < formula.Length ? operators.IndexOf(formula[index]) : -1;
+            if (operation < 0 || operation / 2 != level)
+            {
+                return value;
+            }
+            index++;
+            double right = EvaluateFormulaTerm(formula, ref index, level + 1, culture);
+            value = operation == 0 ? value + right : operation == 1 ? value - right : operation == 2 ? value * right : operation == 3 ? value / right : Math.Pow(value, right);
+        }
+    }
+
+    /// <summary>
+    /// Reads one field parameter from szText at *Index into parameter: the text in braces, the
+    /// text in quotes when bParameter is 0, or else the word up to the next space. *Index ends
+    /// one past the closing brace, quote or space.
+    /// </summary>
+    internal static unsafe Int32 abl(char[] szText, Int32* Index, Int32 szTextLength, Char* parameter, Int32 bParameter)
+    {
+        Int32 kIndex;
+
+        if ((*Index) < szTextLength)
+        {
+
+            /* Skip spaces */
+            while (szText[(*Index)] == ' ')
+            {
+                (*Index)++;
+                if ((*Index) >= szTextLength)
+                    break;
+            }
+            kIndex = *Index;
+
+            if (kIndex < szTextLength)
+            {
+                if (szText[kIndex] == '{')
+                {
+
+                    Int32 tIndex = ++(*Index);
+                    if (tIndex < szTextLength)
+                    {
+                        Char s_ch;
+                        Char* current = parameter;
+                        while (true)
+                        {
+                            s_ch = szText[tIndex];
+                            if (s_ch == '}')
+                                break;
+                            else
+                            {
+                                *current = s_ch;
+                                current++;
+                                (*Index)++;
+                                tIndex = (*Index);
+                                if (tIndex >= szTextLength)
+                                    break;
+                            }
+                        }
+                    }
+
+                }
+                else if (szText[kIndex] == '"' && bParameter == 0)
+                {
+
+                    Int32 tIndex = ++(*Index);
+                    if (tIndex < szTextLength)
+                    {
+                        Char s_ch;
+                        Char* current = parameter;
+                        while (true)
+                        {
+                            s_ch = szText[tIndex];
+                            if (s_ch == '"')
+                                break;
+                            else
+                            {
+                                *current = s_ch;
+                                current++;
+                                (*Index)++;
+                                tIndex = (*Index);
+                                if (tIndex >= szTextLength)
+                                    break;
+                            }
+                        }
+                    }
+
+                }
+                else
+                {
+                    Char* current = parameter;
+                    Char s_ch;
+                    while (true)
+                    {
+                        s_ch = szText[*Index];
+                        if (s_ch == ' ')
+                            break;
+                        else
+                        {
+                            *current = s_ch;
+                            current++;
+                            (*Index)++;
+                            if ((*Index) >= szTextLength)
+                                break;
+                        }
+                    }
+                }
+            }
+        }
+
+        (*Index) += 1;
+
+        return 1;
     }
 }
