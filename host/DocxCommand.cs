@@ -19,7 +19,6 @@ static unsafe class DocxCommand
 {
     public static void Run(string path, int page)
     {
-        ExportDocument.HookDomain(1);
         using (var stream = new Docx::LfdoxRedirect.RedirectFileStream(path, false))
         using (var document = WordprocessingDocument.Open(stream, false))
         {
@@ -154,8 +153,8 @@ static unsafe class DocxCommand
         }
         foreach (OpenXmlElement element in elements)
         {
-            // A simple field's stored result is its text; the result of a field in fldChar runs is not gathered.
-            foreach (var (code, stored) in element.Descendants<FieldCode>().Select(f => (f.Text, (string)null)).Concat(element.Descendants<SimpleField>().Select(f => (f.Instruction.Value, f.InnerText))))
+            // A simple field's stored result is its text; a field in fldChar runs has the text of the runs between its separate and end marks.
+            foreach (var (code, stored) in element.Descendants<FieldCode>().Select(f => (f.Text, StoredResult(f))).Concat(element.Descendants<SimpleField>().Select(f => (f.Instruction.Value, f.InnerText))))
             {
                 docxInfo.docxComplexField.fldTempValue = stored;
                 string result = null;
@@ -205,6 +204,27 @@ static unsafe class DocxCommand
                 Console.WriteLine($"chart         {chart.Id.Value}: {DocxModule.RenderChartPart(generalProps, docxInfo.engineDispatch, (ChartPart)docxInfo.docPart.GetPartById(chart.Id.Value), &rect, 1)}");
             }
         }
+    }
+
+    /// <summary>The text of the runs after the field code's run, from its separate mark to its end mark; nested fields are skipped.</summary>
+    static string StoredResult(FieldCode code)
+    {
+        var text = new System.Text.StringBuilder();
+        int depth = 0;
+        bool separated = false;
+        foreach (Run run in code.Parent.ElementsAfter().OfType<Run>())
+        {
+            FieldCharValues? mark = run.GetFirstChild<FieldChar>()?.FieldCharType?.Value;
+            if (mark == FieldCharValues.Begin)
+                depth++;
+            else if (mark == FieldCharValues.End && depth-- == 0)
+                break;
+            else if (mark == FieldCharValues.Separate && depth == 0)
+                separated = true;
+            else if (separated && depth == 0)
+                text.Append(string.Concat(run.Elements<Text>().Select(t => t.Text)));
+        }
+        return text.ToString();
     }
 
     static void Print(DocxInfo docxInfo)

@@ -23,8 +23,13 @@ static unsafe class PptxCommand
         using (var stream = File.OpenRead(path))
             Console.WriteLine($"metadata      {PptxModule.wc(&metadata, stream)}");
         Console.WriteLine($"  title       {new string(metadata.pszTitle)}");
+        Console.WriteLine($"  subject     {new string(metadata.pszSubject)}");
         Console.WriteLine($"  author      {new string(metadata.pszAuthor)}");
+        Console.WriteLine($"  keywords    {new string(metadata.pszKeywords)}");
+        Console.WriteLine($"  revision    {new string(metadata.pszRevision)}");
         Console.WriteLine($"  saved by    {new string(metadata.pszLastSavedBy)}");
+        Console.WriteLine($"  created     {new string(metadata.pszCreateTime)}");
+        Console.WriteLine($"  modified    {new string(metadata.pszModifyTime)}");
 
         using (var document = PresentationDocument.Open(path, false))
         {
@@ -40,14 +45,12 @@ static unsafe class PptxCommand
                 return;
             }
             Console.WriteLine($"page {page}        {document.PresentationPart.GetIdOfPart(slide)}");
-            foreach (P.Shape shape in slide.Slide.Descendants<P.Shape>())
+            foreach (P.Shape shape in slide.Slide.Descendants<P.Shape>().Where(s => s.ShapeProperties?.Transform2D != null))
             {
                 _PPTXRECT2 rect;
                 PptxModule.wq(pptx, &rect, shape.ShapeProperties);
-                var group = shape.Parent as P.GroupShape;
-                if (group != null)
-                    PptxModule.wr(&rect, Rect(pptx, group.GroupShapeProperties.TransformGroup.Offset, group.GroupShapeProperties.TransformGroup.Extents), Rect(pptx, group.GroupShapeProperties.TransformGroup.ChildOffset, group.GroupShapeProperties.TransformGroup.ChildExtents));
-                Console.WriteLine($"shape         \"{shape.NonVisualShapeProperties.NonVisualDrawingProperties.Name}\"{(group != null ? " in a group" : "")}: {Number(rect.left)},{Number(rect.top)} {Number(rect.width)} x {Number(rect.height)} px");
+                int groups = InGroups(pptx, shape, &rect);
+                Console.WriteLine($"shape         \"{shape.NonVisualShapeProperties.NonVisualDrawingProperties.Name}\"{(groups > 0 ? " in " + groups + " group(s)" : "")}: {Number(rect.left)},{Number(rect.top)} {Number(rect.width)} x {Number(rect.height)} px");
             }
             foreach (P.GraphicFrame frame in slide.Slide.Descendants<P.GraphicFrame>())
             {
@@ -58,8 +61,10 @@ static unsafe class PptxCommand
                 PrintChartOptions(chart);
                 ltdrw.Engine* engine;
                 ltdrw.Engine.Create(default(ltdrw.EngineType), &engine);
-                double x = frame.Transform.Offset.X * 96.0 / 914400, y = frame.Transform.Offset.Y * 96.0 / 914400;
-                var area = new L_RECTD { left = x, top = y, right = x + frame.Transform.Extents.Cx * 96.0 / 914400, bottom = y + frame.Transform.Extents.Cy * 96.0 / 914400 };
+                PptxManagedRect place = Rect(pptx, frame.Transform.Offset, frame.Transform.Extents);
+                var frameRect = new _PPTXRECT2 { left = place.Left, top = place.Top, width = place.Width, height = place.Height };
+                InGroups(pptx, frame, &frameRect);
+                var area = new L_RECTD { left = frameRect.left, top = frameRect.top, right = frameRect.left + frameRect.width, bottom = frameRect.top + frameRect.height };
                 var generalProps = new Xlsx::ChartsWindows.GeneralProperties { dpi = 96, scale = 1, culture = CultureInfo.InvariantCulture, theme = document.PresentationPart.SlideMasterParts.FirstOrDefault()?.ThemePart?.Theme };
                 Console.WriteLine($"chart         {reference.Id.Value}: {PptxModule.vk(generalProps, engine, chart, &area, 1)}");
                 foreach (string call in engine->Calls)
@@ -70,6 +75,22 @@ static unsafe class PptxCommand
     }
 
     static string Number(double value) => value.ToString("0.##", CultureInfo.InvariantCulture);
+
+    /// <summary>
+    /// Takes a rectangle out of each enclosing group's child space into the group's own, innermost
+    /// first, through the module's wr; returns how many groups enclose the element.
+    /// </summary>
+    internal static int InGroups(Pptx::PptxWindows.Pptx pptx, OpenXmlElement element, _PPTXRECT2* rect)
+    {
+        int count = 0;
+        foreach (P.GroupShape group in element.Ancestors<P.GroupShape>())
+        {
+            var transform = group.GroupShapeProperties.TransformGroup;
+            PptxModule.wr(rect, Rect(pptx, transform.Offset, transform.Extents), Rect(pptx, transform.ChildOffset, transform.ChildExtents));
+            count++;
+        }
+        return count;
+    }
 
     /// <summary>A group's offset and extents, or its child offset and extents, in pixels.</summary>
     static PptxManagedRect Rect(Pptx::PptxWindows.Pptx pptx, DocumentFormat.OpenXml.Drawing.Point2DType offset, DocumentFormat.OpenXml.Drawing.PositiveSize2DType extents)

@@ -1,6 +1,7 @@
 // The start: plays the part of the native host that loads the filter modules, hands each a file or
 // values, calls the module's own functions in the order the module implies and prints what they
 // computed. It holds no logic of the modules.
+extern alias Docx;
 using System;
 using System.Linq;
 
@@ -19,6 +20,8 @@ static class Program
                 HtmlCommand.Run(rest);
                 return 0;
             case "docx" when rest.Length >= 1:
+                // The resolve hook goes in before any method that uses the document library is entered.
+                Docx::DocxWindows.ExportDocument.HookDomain(1);
                 DocxCommand.Run(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 1);
                 return 0;
             case "xlsx" when rest.Length >= 1:

@@ -12,6 +12,7 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using Xlsx::XlsxWindows;
 using XlsxModule = Xlsx::Module1;
 using EntryLayer = Xlsx::LeadtoolsClass1.Module1;
+using MyBorder = Xlsx::MyBorder;
 
 static unsafe class XlsxCommand
 {
@@ -20,8 +21,14 @@ static unsafe class XlsxCommand
         XlsxModule.HookDomain(1);
 
         _METADATA metadata;
+        int status;
         using (var stream = File.OpenRead(path))
-            Console.WriteLine($"metadata      {EntryLayer.FetchMetadata(&metadata, stream)}");
+            Console.WriteLine($"metadata      {status = EntryLayer.FetchMetadata(&metadata, stream)}");
+        if (status == (int)LTRASTERIZER_ERRORS.LTRASTERERR_BADFILE)
+        {
+            Console.WriteLine("not a workbook");
+            return;
+        }
         Console.WriteLine($"  title       {new string(metadata.pszTitle)}");
         Console.WriteLine($"  subject     {new string(metadata.pszSubject)}");
         Console.WriteLine($"  author      {new string(metadata.pszAuthor)}");
@@ -40,10 +47,16 @@ static unsafe class XlsxCommand
             Console.WriteLine($"sheets        {XlsxModule.sf(xlsx)}");
             Console.WriteLine($"pages         {xlsx.totalPageCount}");
             Console.WriteLine($"options       {xlsx.Options.dPageWidth} x {xlsx.Options.dPageHeight} px at {xlsx.Options.uXResolution} x {xlsx.Options.uYResolution} dpi, margins {xlsx.Options.dLeftMargin}/{xlsx.Options.dTopMargin}/{xlsx.Options.dRightMargin}/{xlsx.Options.dBottomMargin}");
+            if (xlsx.nCurrWorksheet < 0)
+            {
+                Console.WriteLine($"page {page}        no such page");
+                return;
+            }
             MyWorksheet sheet = xlsx.mySheets[xlsx.nCurrWorksheet];
             int sheetNumber = XlsxModule.rx(xlsx, (int)options.uPageNumber);
             Console.WriteLine($"page {options.uPageNumber}        sheet {sheetNumber} \"{sheet.sheetName}\" (index {xlsx.nCurrWorksheet}), {XlsxModule.sa(xlsx, sheetNumber)} pages before it, worksheet by index is {(XlsxModule.se(xlsx, sheetNumber) == sheet.worksheet ? "the same" : "another")}");
 
+            PrepareSheet(xlsx, sheet);
             int width, height;
             EntryLayer.FitSheetAreaOnPageRect(xlsx, sheet, &width, &height);
             Console.WriteLine($"page size     {width} x {height} px");
@@ -58,6 +71,7 @@ static unsafe class XlsxCommand
                 foreach (MyMergedCell merged in each.mergedCells)
                     Console.WriteLine($"merged        {each.sheetName}: rows {merged.MergeCellsRef.RowFirst}-{merged.MergeCellsRef.RowLast}, columns {merged.MergeCellsRef.ColFirst}-{merged.MergeCellsRef.ColLast}");
             }
+            PrintCells(xlsx, sheet);
             DrawPage(xlsx, sheet, width, height);
             foreach (GCHandle handle in handles)
                 handle.Free();
@@ -71,7 +85,6 @@ static unsafe class XlsxCommand
     /// </summary>
     public static void DrawPage(Xlsx::XlsxWindows.Xlsx xlsx, MyWorksheet sheet, int width, int height)
     {
-        PrepareSheet(xlsx, sheet);
         xlsx.xPageRight = width;
         xlsx.yPageBottom = height;
         ltdrw.Engine* engine;
@@ -111,14 +124,23 @@ static unsafe class XlsxCommand
             if (solidFill != null)
                 XlsxModule.wf(xlsx, solidFill, &fill);
             ltdrw.Brush* brush;
-            ltdrw.Pen* pen;
+            ltdrw.Pen* pen = null;
             XlsxModule.SetDrawBrush(engine, fill.Color2uint, 0, 0, &brush);
-            XlsxModule.SetDrawPen(engine, 0xFF000000u, 0, 1, &pen, null);
+            // The pen from the outline: its solid fill, else the style's line reference; its width in EMUs.
+            var outline = shape.ShapeProperties.GetFirstChild<DocumentFormat.OpenXml.Drawing.Outline>();
+            _MyBrush line = new _MyBrush { Color2uint = 0xFF000000u };
+            if (outline?.GetFirstChild<DocumentFormat.OpenXml.Drawing.SolidFill>() != null)
+                XlsxModule.wf(xlsx, outline.GetFirstChild<DocumentFormat.OpenXml.Drawing.SolidFill>(), &line);
+            else if (shape.ShapeStyle?.LineReference != null)
+                line.Color2uint = XlsxModule.wh(xlsx, shape.ShapeStyle.LineReference);
+            if (outline?.GetFirstChild<DocumentFormat.OpenXml.Drawing.NoFill>() == null)
+                XlsxModule.SetDrawPen(engine, line.Color2uint, 0, outline?.Width != null ? outline.Width.Value / EmuPerPixel : 1, &pen, null);
             var rect = new L_RECTD { left = myShape.XDb, top = myShape.YDb, right = myShape.XDb + myShape.WidthDb, bottom = myShape.YDb + myShape.HeightDb };
             fixed (char* name = shape.ShapeProperties.GetFirstChild<DocumentFormat.OpenXml.Drawing.PresetGeometry>()?.Preset?.InnerText ?? "rect")
                 XlsxModule.DrawMLShape(name, rect, engine, brush, pen, null, 0, 0, myShape.RotationSng);
             XlsxModule.FreeDrawBrush(engine, brush, &brush);
-            XlsxModule.FreeDrawPen(engine, pen, &pen);
+            if (pen != null)
+                XlsxModule.FreeDrawPen(engine, pen, &pen);
         }
 
         var generalProps = new Xlsx::ChartsWindows.GeneralProperties { dpi = xlsx.Options.uXResolution, scale = 1, culture = xlsx.culture, theme = xlsx.XlsxDoc.WorkbookPart.ThemePart?.Theme };
@@ -138,6 +160,59 @@ static unsafe class XlsxCommand
         foreach (string call in engine->Calls)
             Console.WriteLine($"  {call}");
         XlsxModule.L_Drw_Destroy(engine);
+    }
+
+    /// <summary>
+    /// Each cell of the sheet with a value or a style: the format the module finds for it (its own,
+    /// else its row's or column's), read through the module's font, alignment, fill and border
+    /// readers; whether a striped table covers it and its table dxf; and the conditional-format
+    /// rules whose range holds it.
+    /// </summary>
+    static void PrintCells(Xlsx::XlsxWindows.Xlsx xlsx, MyWorksheet sheet)
+    {
+        Stylesheet styles = xlsx.XlsxDoc.WorkbookPart.WorkbookStylesPart?.Stylesheet;
+        foreach (Cell cell in sheet.worksheet.Descendants<Cell>())
+        {
+            if (XlsxModule.sq(cell) != 0 && cell.StyleIndex == null)
+                continue;
+            int row = XlsxModule.sk(cell.CellReference), column = XlsxModule.sl(cell.CellReference);
+            int rowColumnStyle = cell.StyleIndex == null ? XlsxModule.GetRowColumnStyleIndex(sheet, row, column) : -1;
+            CellFormat format = styles == null ? null : rowColumnStyle >= 0 ? XlsxModule.sy(xlsx, sheet, rowColumnStyle) : XlsxModule.sy(xlsx, sheet, cell);
+            Console.WriteLine($"cell          {cell.CellReference}: \"{cell.CellValue?.Text ?? cell.InlineString?.InnerText}\"{(format == null ? "" : " format " + styles.CellFormats.ToList().IndexOf(format) + (rowColumnStyle >= 0 ? " (row or column style)" : ""))}");
+            if (format != null)
+            {
+                DxfFont font = default;
+                if (format.FontId != null && XlsxModule.ReadFont(&font, xlsx, (Font)styles.Fonts.ChildElements[(int)format.FontId.Value]) == 1)
+                    Console.WriteLine($"  font        {new string(font.facename)} {font.pfHeight[0]:0.##} px, weight {font.pnWeight}, italic {font.italic}, underlined {font.underlined}, colour {(uint)font.colorref:X8}");
+                MyAlignment alignment = default;
+                if (format.Alignment != null && XlsxModule.ReadAlignment(&alignment, format.Alignment) == 1)
+                    Console.WriteLine($"  alignment   horizontal {alignment.horizontal}, vertical {alignment.vertical}, wrap {alignment.wrapText}, indent {alignment.indent}, rotation {alignment.textRotation}");
+                _MyBrush fill = default;
+                if (format.FillId != null)
+                {
+                    XlsxModule.ReadFillBrush(xlsx, (Fill)styles.Fills.ChildElements[(int)format.FillId.Value], &fill, 0);
+                    Console.WriteLine($"  fill        style {fill.lbStyle}, colour {fill.lbColor:X8}");
+                }
+                MyBorder border = default;
+                EntryLayer.InitializeBorderStyles(&border);
+                if (format.BorderId != null && XlsxModule.tc(&border, xlsx, (Border)styles.Borders.ChildElements[(int)format.BorderId.Value]) == 1)
+                    Console.WriteLine($"  borders     left {border.leftStyle} {(uint)border.leftColor:X8}, right {border.rightStyle} {(uint)border.rightColor:X8}, top {border.topStyle} {(uint)border.topColor:X8}, bottom {border.bottomStyle} {(uint)border.bottomColor:X8}, nothing drawn {XlsxModule.ss(xlsx, sheet, cell)}");
+            }
+            DifferentialFormat dxf = null;
+            if (XlsxModule.tc(xlsx, sheet, cell) == 1 && XlsxModule.GetCellTableStyleDxf(xlsx, sheet, cell, ref dxf) == 1)
+                Console.WriteLine($"  table       striped{(dxf != null ? ", first column dxf" + (dxf.Fill != null ? " with a fill" : "") + (dxf.Font != null ? " with a font" : "") : "")}");
+            foreach (ConditionalFormatting formatting in sheet.worksheet.Elements<ConditionalFormatting>())
+            {
+                if (!formatting.SequenceOfReferences.Items.Select(r => XlsxModule.sm(r.Value)).Any(b => row >= b.RowFirst && row <= b.RowLast && column >= b.ColFirst && column <= b.ColLast))
+                    continue;
+                foreach (ConditionalFormattingRule element in formatting.Elements<ConditionalFormattingRule>())
+                {
+                    var rule = new CfRule();
+                    int parsed = rule.Parse(element);
+                    Console.WriteLine($"  rule        {parsed}: {rule.m_type} {rule.m_operator} priority {rule.m_priority}, dxf {rule.m_dxfId}{(rule.m_formula != null ? ", formula " + rule.m_formula : "")}{(rule.m_formula2 != null ? " and " + rule.m_formula2 : "")}{(rule.m_text != null ? ", text " + rule.m_text : "")}");
+                }
+            }
+        }
     }
 
     static string Matrix(double* m) => string.Join(" ", Enumerable.Range(0, 9).Select(i => m[i].ToString("0.###", System.Globalization.CultureInfo.InvariantCulture)));

@@ -69,6 +69,13 @@ public unsafe class ChartTests
         double[][] bars = calls.Where(c => c.StartsWith("rectangle")).Select(Numbers).ToArray();
         Assert.Equal(bars[0][0] + bars[0][2], bars[1][0], 2);
         Assert.Equal(3, bars[0][2] / bars[1][2], 3);
+
+        List<string> percent = Draw("<c:barChart><c:barDir val=\"col\"/><c:grouping val=\"percentStacked\"/>" + Charts.Series(0, new[] { 1.0, 6.0 }) + Charts.Series(1, new[] { 3.0, 2.0 })
+            + "<c:overlap val=\"100\"/><c:axId val=\"1\"/><c:axId val=\"2\"/></c:barChart><c:valAx><c:axId val=\"2\"/></c:valAx>");
+        double[][] shares = percent.Where(c => c.StartsWith("rectangle")).Select(Numbers).ToArray();
+        Assert.Equal(shares[2][3] + shares[0][3], shares[3][3] + shares[1][3], 2);
+        Assert.Equal(3, shares[2][3] / shares[0][3], 3);
+        Assert.Contains(percent, c => c.StartsWith("text \"100%\""));
     }
 
     [Fact]
@@ -105,8 +112,10 @@ public unsafe class ChartTests
         List<string> filled = Draw("<c:radarChart><c:radarStyle val=\"filled\"/>" + Charts.Series(0, new[] { 1.0, 2.0, 3.0 }) + "</c:radarChart>");
         Assert.StartsWith("polygon 3 points", Assert.Single(filled.Where(c => c.StartsWith("polygon"))));
         List<string> standard = Draw("<c:radarChart><c:radarStyle val=\"standard\"/>" + Charts.Series(0, new[] { 1.0, 2.0, 3.0 }) + "</c:radarChart>");
-        Assert.DoesNotContain(standard, c => c.StartsWith("polygon"));
+        Assert.DoesNotContain(standard, c => c.StartsWith("polygon") || c.StartsWith("rectangle"));
         Assert.Equal(6, standard.Count(c => c.StartsWith("line")));
+        List<string> marker = Draw("<c:radarChart><c:radarStyle val=\"marker\"/>" + Charts.Series(0, new[] { 1.0, 2.0, 3.0 }) + "</c:radarChart>");
+        Assert.Equal(3, marker.Count(c => c.StartsWith("rectangle")));
     }
 
     [Fact]

@@ -78,6 +78,16 @@ public unsafe class PptxTests
             var child = new PptxManagedRect { Left = 0, Top = 0, Width = 384, Height = 144 };
             PptxModule.wr(&grouped, group, child);
             Assert.Equal((192d, 108d, 96d, 36d), (grouped.left, grouped.top, grouped.width, grouped.height));
+
+            // In a group inside the group, the inner group's transform is applied first, then the outer one's.
+            string Group(string inner) => "<p:grpSp xmlns:p=\"http://schemas.openxmlformats.org/presentationml/2006/main\" xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\"><p:nvGrpSpPr><p:cNvPr id=\"3\" name=\"G\"/><p:cNvGrpSpPr/><p:nvPr/></p:nvGrpSpPr>"
+                + "<p:grpSpPr><a:xfrm><a:off x=\"914400\" y=\"914400\"/><a:ext cx=\"914400\" cy=\"914400\"/><a:chOff x=\"0\" y=\"0\"/><a:chExt cx=\"1828800\" cy=\"1828800\"/></a:xfrm></p:grpSpPr>" + inner + "</p:grpSp>";
+            var outer = new P.GroupShape(Group(Group(shapes[0].OuterXml)));
+            P.Shape nested = outer.Descendants<P.Shape>().Single();
+            _PPTXRECT2 rect;
+            PptxModule.wq(pptx, &rect, nested.ShapeProperties);
+            Assert.Equal(2, PptxCommand.InGroups(pptx, nested, &rect));
+            Assert.Equal((96 + (96 + 96 / 2.0) / 2, 72 + (72 + 36 / 2.0) / 2, 48d, 18d), (rect.left, rect.top, rect.width, rect.height));
         }
     }
 

@@ -19,7 +19,7 @@ public unsafe class XlsxTests
     }
 
     [Fact]
-    public void MetadataIsCopiedIntoItsFixedBuffersAndCutAt128Characters()
+    public void MetadataIsCopiedIntoItsFixedBuffersAndCutWithATerminator()
     {
         _METADATA metadata = default;
         Assert.Equal(0, EntryLayer.FetchMetadata(&metadata, Workbooks.Sales()));
@@ -29,7 +29,7 @@ public unsafe class XlsxTests
 
         metadata = default;
         EntryLayer.FetchMetadata(&metadata, Workbooks.Sales(new string('x', 200)));
-        Assert.Equal(new string('x', 128), new string(metadata.pszTitle, 0, 128));
+        Assert.Equal(new string('x', 127), new string(metadata.pszTitle));
         Assert.Equal(0, metadata.pszSubject[0]);
 
         Assert.Equal((int)LTRASTERIZER_ERRORS.LTRASTERERR_BADFILE, EntryLayer.FetchMetadata(&metadata, new System.IO.MemoryStream(new byte[] { 1, 2, 3 })));
@@ -62,6 +62,13 @@ public unsafe class XlsxTests
             int width, height;
             EntryLayer.FitSheetAreaOnPageRect(xlsx, sheet, &width, &height);
             Assert.Equal((816, 1056), (width, height));
+
+            // A sheet wider than the page, once its grid is laid out, gives its own width.
+            sheet.worksheet.InsertAt(new DocumentFormat.OpenXml.Spreadsheet.Columns(new DocumentFormat.OpenXml.Spreadsheet.Column { Min = 1, Max = 1, Width = 200, CustomWidth = true }), 0);
+            XlsxCommand.PrepareSheet(xlsx, sheet);
+            EntryLayer.FitSheetAreaOnPageRect(xlsx, sheet, &width, &height);
+            Assert.True(sheet.rcSheetSize.width > 816);
+            Assert.Equal(((int)sheet.rcSheetSize.width, 1056), (width, height));
 
             sheet.rcSheetSize = new MyRectD { width = 2000, height = 1500 };
             EntryLayer.FitSheetAreaOnPageRect(xlsx, sheet, &width, &height);

@@ -412,11 +412,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// 1 when the font can be drawn with (a font of its family is available), 0 when it can't.
+    /// 1 when the font can be drawn with (a font of its family is embedded or installed on the
+    /// machine), 0 when it can't.
     /// </summary>
     internal static unsafe int yk(ltdrw.Engine* engine, DocxWindows.DocxFont font, double pageDPI)
     {
-        return Win32.Gdi32.HasFont(font.name) ? 1 : 0;
+        using (var installed = new System.Drawing.Text.InstalledFontCollection())
+            return Win32.Gdi32.HasFont(font.name) || System.Linq.Enumerable.Any(installed.Families, f => string.Equals(f.Name, font.name, System.StringComparison.OrdinalIgnoreCase)) ? 1 : 0;
     }
 
     /// <summary>

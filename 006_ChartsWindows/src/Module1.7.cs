@@ -354,7 +354,7 @@ partial class Module1
     class ValueScale
     {
         public double min, max, logBase;
-        public bool reverse;
+        public bool reverse, percent;
         public Axis._TickMark tickMark = Axis._TickMark.AXISTICKMARK_OUT;
 
         public double Place(double value, double low, double high)
@@ -457,7 +457,7 @@ partial class Module1
                 {
                     Line(engine, AxisColor, 1, x, plot.bottom - inside, x, plot.bottom + outside);
                 }
-                Text(engine, Number(value), x - 20, plot.bottom + 6, 40, 14);
+                Text(engine, Number(value) + (scale.percent ? "%" : ""), x - 20, plot.bottom + 6, 40, 14);
             }
             else
             {
@@ -466,7 +466,7 @@ partial class Module1
                 {
                     Line(engine, AxisColor, 1, plot.left - outside, y, plot.left + inside, y);
                 }
-                Text(engine, Number(value), plot.left - 46, y - 7, 40, 14);
+                Text(engine, Number(value) + (scale.percent ? "%" : ""), plot.left - 46, y - 7, 40, 14);
             }
         }
         int count = categories?.Length ?? 0;
@@ -523,8 +523,17 @@ partial class Module1
             _SeriesGrouping grouping = LeadtoolsClass1.Module1.GetChartGroupingType(group, type);
             bool stacked = grouping == _SeriesGrouping.Grouping_Stacked || grouping == _SeriesGrouping.Grouping_PercentStacked;
             int points = series.Select(s => s.values.Length).DefaultIfEmpty(0).Max();
-            IEnumerable<double> totals = stacked ? Enumerable.Range(0, points).Select(i => series.Sum(s => i < s.values.Length ? s.values[i] : 0)) : series.SelectMany(s => s.values);
+            double[] totals = stacked ? Enumerable.Range(0, points).Select(i => series.Sum(s => i < s.values.Length ? s.values[i] : 0)).ToArray() : series.SelectMany(s => s.values).ToArray();
+            if (grouping == _SeriesGrouping.Grouping_PercentStacked)
+            {
+                foreach (ChartSeries s in series)
+                {
+                    s.values = s.values.Select((v, i) => totals[i] != 0 ? 100 * v / totals[i] : 0).ToArray();
+                }
+                totals = totals.Select(t => 100.0).ToArray();
+            }
             ValueScale scale = ReadScale(valueAxis, totals);
+            scale.percent = grouping == _SeriesGrouping.Grouping_PercentStacked;
             if (group is BarChart || group is Bar3DChart)
             {
                 DrawBars(engineDispatch, group, series, generalProps, plot, scale, categories, stacked);
@@ -703,6 +712,10 @@ partial class Module1
                     L_POINTD next = points[(i + 1) % points.Length];
                     Line(engine, s.line, s.lineWidth, points[i].x, points[i].y, next.x, next.y);
                 }
+            }
+            for (int i = 0; options.radarStyle == (int)RADAR_STYLE.RadarStyle_marker && i < points.Length; i++)
+            {
+                Rectangle(engine, s.line, points[i].x - 3, points[i].y - 3, 6, 6);
             }
             for (int i = 0; labels && i < points.Length; i++)
             {

@@ -408,13 +408,13 @@ internal partial class Module1
     internal static unsafe extern void aae(CReaderWriterLock* p0);
 
     /// <summary>
-    /// Copies at most p1 characters of the null-terminated p2 into p0, and fills the rest of the p1
-    /// characters with nulls; a source of p1 characters or more is left without a terminator.
+    /// Copies at most p1 - 1 characters of the null-terminated p2 into p0, and fills the rest of the p1
+    /// characters with nulls, so that a longer source is cut and still ends in a terminator.
     /// </summary>
     internal static unsafe void CopyString(char* p0, uint p1, char* p2)
     {
         uint i = 0;
-        for (; i < p1 && p2[i] != 0; i++)
+        for (; i + 1 < p1 && p2[i] != 0; i++)
         {
             p0[i] = p2[i];
         }

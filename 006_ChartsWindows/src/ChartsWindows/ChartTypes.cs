@@ -81,7 +81,7 @@ public enum VARY_COLORS { VaryColors_False = 0, VaryColors_True = 1 }
 public enum SHOW_MARKER { ShowMarker_False = 0, ShowMarker_True = 1 }
 public enum SMOOTH { Smooth_False = 0, Smooth_True = 1 }
 public enum SCATTER_STYLE { ScatterStyle_None, ScatterStyle_Line, ScatterStyle_LineMarker, ScatterStyle_Marker, ScatterStyle_Smooth, ScatterStyle_SmoothMarker }
-public enum RADAR_STYLE { RadarStyle_standard, RadarStyle_marker, RadarStyle_filled }
+public enum RADAR_STYLE { RadarStyle_filled, RadarStyle_marker, RadarStyle_standard }
 public enum DLBLS_ELEMENT_INIT { DLBLS_INIT_VALUE_TRUE = 1 }
 public enum _DLBLS_COUNT { DLBLS_NONE = 0 }
 

@@ -639,48 +639,48 @@ namespace LeadtoolsClass1
             {
                 if (null != pkgProperty.Title)
                 {
-                    // Set the length to be min value between the metadata length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = pkgProperty.Title.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Title.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the metadata length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = pkgProperty.Title.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Title.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszTitle[0], termLen, pkgProperty.Title);
                 }
 
                 if (null != pkgProperty.Subject)
                 {
-                    // Set the length to be min value between the metadata length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = pkgProperty.Subject.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Subject.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the metadata length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = pkgProperty.Subject.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Subject.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszSubject[0], termLen, pkgProperty.Subject);
                 }
 
                 if (null != pkgProperty.Creator)
                 {
-                    // Set the length to be min value between the metadata length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = pkgProperty.Creator.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Creator.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the metadata length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = pkgProperty.Creator.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Creator.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszAuthor[0], termLen, pkgProperty.Creator);
                 }
 
                 if (null != pkgProperty.Keywords)
                 {
-                    // Set the length to be min value between the metadata length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = pkgProperty.Keywords.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Keywords.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the metadata length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = pkgProperty.Keywords.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Keywords.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszKeywords[0], termLen, pkgProperty.Keywords);
                 }
 
                 if (null != pkgProperty.Revision)
                 {
-                    // Set the length to be min value between the metadata length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = pkgProperty.Revision.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Revision.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the metadata length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = pkgProperty.Revision.Length < XLSX_MD_COUNT_MAX ? pkgProperty.Revision.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszRevision[0], termLen, pkgProperty.Revision);
                 }
 
                 if (null != pkgProperty.LastModifiedBy)
                 {
-                    // Set the length to be min value between the metadata length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = pkgProperty.LastModifiedBy.Length < XLSX_MD_COUNT_MAX ? pkgProperty.LastModifiedBy.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the metadata length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = pkgProperty.LastModifiedBy.Length < XLSX_MD_COUNT_MAX ? pkgProperty.LastModifiedBy.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszLastSavedBy[0], termLen, pkgProperty.LastModifiedBy);
                 }
@@ -693,8 +693,8 @@ namespace LeadtoolsClass1
 
                     string dateString = dateTime.ToString();
 
-                    // Set the length to be min value between the string length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = dateString.Length < XLSX_MD_COUNT_MAX ? dateString.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the string length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = dateString.Length < XLSX_MD_COUNT_MAX ? dateString.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszCreateTime[0], termLen, dateString);
                 }
@@ -705,8 +705,8 @@ namespace LeadtoolsClass1
 
                     string dateString = dateTime.ToString();
 
-                    // Set the length to be min value between the string length and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
-                    termLen = dateString.Length < XLSX_MD_COUNT_MAX ? dateString.Length : XLSX_MD_COUNT_MAX;
+                    // Set the length to be min value between the string length with its terminator and 128 (XLSX_MD_COUNT_MAX), never want to be bigger than 128 because of array index
+                    termLen = dateString.Length < XLSX_MD_COUNT_MAX ? dateString.Length + 1 : XLSX_MD_COUNT_MAX;
 
                     StrCpy(&pMetadata->pszModifyTime[0], termLen, dateString);
                 }
