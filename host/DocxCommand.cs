@@ -17,6 +17,20 @@ using _PAGEINFO = Docx::_PAGEINFO;
 
 static unsafe class DocxCommand
 {
+    /// <summary>
+    /// The module's start, as its loader runs it: a language support, the module's Initialize, and
+    /// an exit callback that says when the module's unload ran.
+    /// </summary>
+    public static void Start()
+    {
+        CrtImplementationDetails.LanguageSupport languageSupport;
+        DocxModule.CreateLanguageSupport(&languageSupport);
+        DocxModule.Initialize(&languageSupport);
+        DocxModule.DestroyLanguageSupport(&languageSupport);
+        DocxModule._atexit_m_appdomain(() => Console.WriteLine("module        DocxWindows unloaded"));
+        Console.WriteLine("module        DocxWindows started");
+    }
+
     public static void Run(string path, int page)
     {
         using (var stream = new Docx::LfdoxRedirect.RedirectFileStream(path, false))

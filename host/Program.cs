@@ -22,13 +22,20 @@ static class Program
             case "docx" when rest.Length >= 1:
                 // The resolve hook goes in before any method that uses the document library is entered.
                 Docx::DocxWindows.ExportDocument.HookDomain(1);
+                DocxCommand.Start();
                 DocxCommand.Run(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 1);
+                Unload();
                 return 0;
             case "xlsx" when rest.Length >= 1:
+                XlsxCommand.Start();
                 XlsxCommand.Run(rest[0], rest.Length > 1 ? uint.Parse(rest[1]) : 1u);
+                Unload();
                 return 0;
             case "pptx" when rest.Length >= 1:
+                // The presentation's charts are drawn by the XLSX module's charts code.
+                XlsxCommand.Start();
                 PptxCommand.Run(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 1);
+                Unload();
                 return 0;
             default:
                 Console.Error.WriteLine("usage: Host.exe kernel <x> <y> <path> [result]");
@@ -38,5 +45,11 @@ static class Program
                 Console.Error.WriteLine("       Host.exe pptx <file> [page]");
                 return 2;
         }
+    }
+
+    /// <summary>Unloads the modules started: each one's unload handler runs its exit callbacks.</summary>
+    static void Unload()
+    {
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.Unload(null, EventArgs.Empty);
     }
 }

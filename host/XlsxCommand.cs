@@ -16,6 +16,20 @@ using MyBorder = Xlsx::MyBorder;
 
 static unsafe class XlsxCommand
 {
+    /// <summary>
+    /// The module's start, as its loader runs it: a language support, the module's Initialize, and
+    /// an exit callback that says when the module's unload ran.
+    /// </summary>
+    public static void Start()
+    {
+        CrtImplementationDetails.LanguageSupport languageSupport;
+        XlsxModule.za(&languageSupport);
+        XlsxModule.zc(&languageSupport);
+        XlsxModule.zb(&languageSupport);
+        XlsxModule._atexit_m_appdomain(() => Console.WriteLine("module        XlsxWindows unloaded"));
+        Console.WriteLine("module        XlsxWindows started");
+    }
+
     public static void Run(string path, uint page)
     {
         XlsxModule.HookDomain(1);

@@ -12,6 +12,8 @@ namespace CrtImplementationDetails
 {
     public enum Progress { NotStarted }
 
+    /// <summary>The start-up's language support: a native load context, a GCHandle of the current start-up message in its first 8 bytes.</summary>
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
     public struct LanguageSupport { }
 
     public class ModuleLoadException : Exception

@@ -1,11 +1,15 @@
+extern alias Docx;
 extern alias Internal;
+extern alias Xlsx;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using CrtImplementationDetails;
 using Leadtools.Internal;
 using Xunit;
+using DocxModule = Docx::Module1;
 using InternalModule = Internal::Module1;
+using XlsxModule = Xlsx::Module1;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -52,5 +56,29 @@ public unsafe class InternalTests
         ModuleUninitializer._ModuleUninitializer.Unload(null, EventArgs.Empty);
 
         Assert.Equal(new[] { "domain 2", "domain 1", "process" }, ran);
+    }
+
+    [Fact]
+    public void DocxAndXlsxModulesStartAndTheirUnloadRunsTheirExitCallbacksAndReleasesTheLock()
+    {
+        var ran = new List<string>();
+        LanguageSupport docx, xlsx;
+        DocxModule.CreateLanguageSupport(&docx);
+        DocxModule.Initialize(&docx);
+        DocxModule.DestroyLanguageSupport(&docx);
+        XlsxModule.za(&xlsx);
+        XlsxModule.zc(&xlsx);
+        XlsxModule.zb(&xlsx);
+        Assert.Equal((2, 2), (DocxModule.kp, XlsxModule.lp));
+        DocxModule._atexit_m(() => ran.Add("docx process"));
+        DocxModule._atexit_m_appdomain(() => ran.Add("docx domain 1"));
+        DocxModule._atexit_m_appdomain(() => ran.Add("docx domain 2"));
+        XlsxModule._atexit_m(() => ran.Add("xlsx process"));
+        XlsxModule._atexit_m_appdomain(() => ran.Add("xlsx domain"));
+
+        ModuleUninitializer._ModuleUninitializer.Unload(null, EventArgs.Empty);
+
+        Assert.Equal(new[] { "xlsx domain", "xlsx process", "docx domain 2", "docx domain 1", "docx process" }, ran);
+        Assert.True(DocxModule.ko == null && XlsxModule.lo == null);
     }
 }

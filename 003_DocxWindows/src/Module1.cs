@@ -45,7 +45,7 @@ internal partial class Module1
     /// Calling through it needs one dereference first.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal unsafe static delegate*<void>* __onexitend_app_domain;
+    internal unsafe static void* __onexitend_app_domain;
 
     /// <summary>
     /// This is an untyped native pointer. The GC does not own or track what it points to, so the
@@ -55,7 +55,7 @@ internal partial class Module1
     internal unsafe static void* atExitLock;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+    internal unsafe static void* __onexitbegin_app_domain;
 
     /// <summary>
     /// This is a four-byte int at a fixed address. Native code may change it through a pointer, so
@@ -77,22 +77,18 @@ internal partial class Module1
     /// the original. The reliability contract allows calls from inside a constrained execution
     /// region.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Security.SecurityCritical]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* DecodePointer(void* _Ptr);
+    public static unsafe void* DecodePointer(void* _Ptr) => Win32.Kernel32.DecodePointer(_Ptr);
 
     /// <summary>
     /// The encoded value is opaque. It must not be compared with, offset from or called as the raw
     /// pointer; only DecodePointer turns it back. Storing a raw pointer where an encoded one is
     /// expected breaks the later decode.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Security.SecurityCritical]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* EncodePointer(void* _Ptr);
+    public static unsafe void* EncodePointer(void* _Ptr) => Win32.Kernel32.EncodePointer(_Ptr);
 
     /// <summary>
     /// SetLastError = true makes the marshaller save the native last-error value right after the

@@ -11,8 +11,8 @@ internal partial class Module1
     internal static bool ks;
     internal static bool la;
     internal static int kv;
-    internal static unsafe delegate*<void>* lm;
-    internal static unsafe delegate*<void>* lq;
+    internal static unsafe void* lm;
+    internal static unsafe void* lq;
     internal static ulong ln;
     internal static uint __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
@@ -172,45 +172,134 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* qt(ulong size);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern bool yc();
+    /// <summary>
+    /// The exit callbacks registered for this app domain and for the process; each list runs last
+    /// registered first.
+    /// </summary>
+    internal static readonly System.Collections.Generic.List<System.Action> AppDomainExitCallbacks = new System.Collections.Generic.List<System.Action>();
+    internal static readonly System.Collections.Generic.List<System.Action> ProcessExitCallbacks = new System.Collections.Generic.List<System.Action>();
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern bool yd();
+    /// <summary>Whether the module has per-process or native initialisers to run: it has none.</summary>
+    internal static bool yc()
+    {
+        return false;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void yg();
+    internal static bool yd()
+    {
+        return false;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void yu(CrtImplementationDetails.LanguageSupport* a);
+    /// <summary>
+    /// Initializes the default app domain. zc has already counted the domain, and there are no
+    /// per-domain initialisers to run.
+    /// </summary>
+    internal static unsafe void yg()
+    {
+        yb(null);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void yx();
+    /// <summary>
+    /// The body of the start: the default app domain when it needs initializing, the exit lists,
+    /// the unload handler; then the module counts as started and as needing uninitialization.
+    /// </summary>
+    internal static unsafe void yu(CrtImplementationDetails.LanguageSupport* a)
+    {
+        if (ye())
+        {
+            yp(a);
+        }
+        _initatexit_m();
+        _initatexit_app_domain();
+        yt(a);
+        kw = 1;
+        ks = true;
+        ku = true;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void zk(object value);
+    /// <summary>Runs when the last app domain unloads: the process exit callbacks.</summary>
+    internal static unsafe void yx()
+    {
+        if (yf())
+        {
+            yw(null);
+        }
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern System.ValueType zl();
+    /// <summary>The at-exit lock's value, kept in a GCHandle at lo.</summary>
+    internal static unsafe void zk(object value)
+    {
+        if (zi() == null)
+        {
+            lo = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
+        }
+        else
+        {
+            System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(lo));
+            handle.Target = value;
+        }
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void zm();
+    internal static unsafe object zl()
+    {
+        return lo != null ? System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(lo)).Target : null;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _app_exit_callback();
+    internal static unsafe void zm()
+    {
+        System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(lo)).Free();
+        lo = null;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _exit_callback();
+    internal static void _atexit_m_appdomain(System.Action callback)
+    {
+        lock (AppDomainExitCallbacks)
+            AppDomainExitCallbacks.Add(callback);
+    }
+
+    internal static void _atexit_m(System.Action callback)
+    {
+        lock (ProcessExitCallbacks)
+            ProcessExitCallbacks.Add(callback);
+    }
+
+    /// <summary>The app domain's exit callbacks, then its exit list is freed and the at-exit lock released.</summary>
+    internal static unsafe void _app_exit_callback()
+    {
+        RunCallbacks(AppDomainExitCallbacks);
+        if (__onexitbegin_app_domain != null)
+        {
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new System.IntPtr(DecodePointer(__onexitbegin_app_domain)));
+            __onexitbegin_app_domain = __onexitend_app_domain = null;
+            zr();
+        }
+    }
+
+    /// <summary>The process's exit callbacks, then its exit list is freed and the at-exit lock released.</summary>
+    internal static unsafe void _exit_callback()
+    {
+        RunCallbacks(ProcessExitCallbacks);
+        if (lm != null)
+        {
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new System.IntPtr(DecodePointer(lm)));
+            lm = lq = null;
+            zr();
+        }
+    }
+
+    private static void RunCallbacks(System.Collections.Generic.List<System.Action> callbacks)
+    {
+        System.Action[] registered;
+        lock (callbacks)
+        {
+            registered = callbacks.ToArray();
+            callbacks.Clear();
+        }
+        for (int i = registered.Length - 1; i >= 0; i--)
+        {
+            registered[i]();
+        }
+    }
 
     /// <summary>
     /// Draws what one table style element gives the table's cells that it covers: the fill of its

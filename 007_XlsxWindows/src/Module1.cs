@@ -22,7 +22,7 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static CrtImplementationDetails.Progress lb;
     [FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    internal static unsafe void* __onexitend_app_domain;
     [FixedAddressValueType]
     internal static unsafe void* lo;
     [FixedAddressValueType]
@@ -30,19 +30,15 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static ulong __exit_list_size_app_domain;
     [FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    internal static unsafe void* __onexitbegin_app_domain;
 
     [SecurityCritical]
-    [SuppressUnmanagedCodeSecurity]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    [DllImport("KERNEL32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-    public static unsafe extern void* DecodePointer(void* _Ptr);
+    public static unsafe void* DecodePointer(void* _Ptr) => Win32.Kernel32.DecodePointer(_Ptr);
 
     [SecurityCritical]
-    [SuppressUnmanagedCodeSecurity]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    [DllImport("KERNEL32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
-    public static unsafe extern void* EncodePointer(void* _Ptr);
+    public static unsafe void* EncodePointer(void* _Ptr) => Win32.Kernel32.EncodePointer(_Ptr);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
