@@ -1,7 +1,8 @@
 // host docx <file> [page]: plays the filter's part for a document: opens it through the module's
 // redirected file stream into DocxInfo with an engine, runs the module's loaders in the order the
-// module implies (styles, theme fonts, font table, numbering, web divs, sections, columns) and
-// prints what they read, then where page N starts.
+// module implies (settings, styles, theme fonts, font table, numbering, web divs, sections,
+// columns) and prints what they read, then runs its info pass (the page count) and its render
+// pass for page N and prints where the page starts and what was drawn.
 extern alias Docx;
 extern alias Xlsx;
 using System;
@@ -38,6 +39,9 @@ static unsafe class DocxCommand
         {
             DocxInfo docxInfo = Load(document);
             Print(docxInfo);
+            Check("info pass", DocxModule.RunInfoPass(docxInfo));
+            page = Math.Max(1, Math.Min(page, docxInfo.totalPages));
+            Check("render pass", DocxModule.RunRenderPass(docxInfo, page));
             PrintPage(docxInfo, page);
             DrawPage(docxInfo, page);
             foreach (string call in docxInfo.engineDispatch->Calls)
@@ -58,6 +62,7 @@ static unsafe class DocxCommand
         DocxModule.L_Drw_Create(default(ltdrw.EngineType), &engine);
         docxInfo.engineDispatch = docxInfo.engineDispatchUtil = engine;
 
+        Check("settings", DocxModule.ReadDocumentSettings(docxInfo));
         Check("styles", DocxModule.aek(docxInfo));
         Check("font table", DocxModule.yl(docxInfo));
         _PAGEELEMENTS pageElements = default;
@@ -65,20 +70,7 @@ static unsafe class DocxCommand
         Check("web divs", DocxModule.ParseWebDivs(docxInfo));
 
         _PAGEINFO pageInfo;
-        var headerRef = new DocxHeaderFooter();
-        var footerRef = new DocxHeaderFooter();
-        int haveSection = 0, sectionFlag = 0;
-        foreach (Paragraph paragraph in docxInfo.doc.Body.Elements<Paragraph>())
-            Check("section", DocxModule.ReadSectionProperties(docxInfo, &pageInfo, paragraph, headerRef, footerRef, &haveSection, &sectionFlag));
-        SectionProperties last = docxInfo.doc.Body.GetFirstChild<SectionProperties>();
-        var lastSection = new DocxSectPr();
-        if (docxInfo.sectPrList == null)
-            docxInfo.sectPrList = new DocxSectPrList { first = lastSection };
-        else
-            docxInfo.sectPrList.last.next = lastSection;
-        docxInfo.sectPrList.last = lastSection;
-        if (last != null)
-            Check("section", DocxModule.ReadPageProperties(docxInfo, last, lastSection, &pageInfo));
+        Check("sections", DocxModule.ReadDocumentSections(docxInfo, &pageInfo));
         docxInfo.columnLastParent = DocxModule.ue(docxInfo.sectPrList);
         return docxInfo;
     }
@@ -92,67 +84,31 @@ static unsafe class DocxCommand
     static string Number(double value) => value.ToString("0.##", CultureInfo.InvariantCulture);
 
     /// <summary>
-    /// The body children that start a page, from the document's explicit breaks: after a section
-    /// break that starts a new page, and at a paragraph with a page break before it or in it. The
-    /// text is not flowed, so a page that overflows is not split.
-    /// </summary>
-    public static int[] PageStarts(DocxInfo docxInfo)
-    {
-        var starts = new System.Collections.Generic.List<int> { 0 };
-        OpenXmlElement[] children = docxInfo.doc.Body.ChildElements.ToArray();
-        for (int i = 0; i < children.Length; i++)
-        {
-            var paragraph = children[i] as Paragraph;
-            if (paragraph == null)
-                continue;
-            bool breakBefore = paragraph.ParagraphProperties?.PageBreakBefore != null || paragraph.Descendants<Break>().Any(b => b.Type?.Value == BreakValues.Page);
-            if (breakBefore && i > 0 && starts[starts.Count - 1] != i)
-                starts.Add(i);
-            SectionProperties section = paragraph.ParagraphProperties?.SectionProperties;
-            if (section != null && i + 1 < children.Length)
-            {
-                SectionProperties next = children.Skip(i + 1).OfType<Paragraph>().Select(p => p.ParagraphProperties?.SectionProperties).FirstOrDefault(x => x != null) ?? docxInfo.doc.Body.GetFirstChild<SectionProperties>();
-                SectionMarkValues type = next?.GetFirstChild<SectionType>()?.Val?.Value ?? SectionMarkValues.NextPage;
-                if (type != SectionMarkValues.Continuous)
-                    starts.Add(i + 1);
-            }
-        }
-        return starts.ToArray();
-    }
-
-    /// <summary>
     /// Where page N starts and its layout: the module's starting element and section for it, and
     /// the header and footer heights and logical size it works out for the page.
     /// </summary>
     static void PrintPage(DocxInfo docxInfo, int page)
     {
-        int[] starts = PageStarts(docxInfo);
-        page = Math.Max(1, Math.Min(page, starts.Length));
-        OpenXmlElement first = DocxModule.td(docxInfo, starts[page - 1], null, null);
-        DocxModule.ReadSectionControlsHeights(docxInfo, page);
+        DocxPageElementsFL first = docxInfo.docxPageElements[page - 1].first, last = docxInfo.docxPageElements[page - 1].last;
         DocxSectPr section = docxInfo.curSectPr;
         DocxControls controls = docxInfo.controls;
-        Console.WriteLine($"pages         {starts.Length}");
-        Console.WriteLine($"page {page}        starts at body element {starts[page - 1]}: \"{first?.InnerText}\"");
+        Console.WriteLine($"pages         {docxInfo.totalPages}");
+        Console.WriteLine($"page {page}        body elements {first.parent} (from line {first.prgLineNum + 1}) to {last.parent}{(last.child == -1 ? "" : " (to line " + last.prgLineNum + ")")}: \"{first.parentElement?.InnerText}\"");
         Console.WriteLine($"  size        {Number(section.pageWidth)} x {Number(section.pageHeight)} px, margins {Number(section.marginLeft)}/{Number(section.marginTop)}/{Number(section.marginRight)}/{Number(section.marginBottom)}");
         Console.WriteLine($"  header      {Number(controls.headerHeight)} px from {Number(controls.headerStartingPos)}, footer {Number(controls.footerHeight)} px from {Number(controls.footerStartingPos)}");
         Console.WriteLine($"  text area   {Number(controls.pageLogicalWidth)} x {Number(controls.pageLogicalHeight)} px in {section.columns.count} column(s)");
     }
 
     /// <summary>
-    /// Page N's own drawing and what its elements hold: the page borders; each table's properties,
+    /// What page N's elements hold: each table's properties,
     /// first row and grid; each field's result; each equation run's properties; each VML shape
     /// with the pen and brush the module makes for it; each chart drawn through the charts code.
     /// </summary>
     static void DrawPage(DocxInfo docxInfo, int page)
     {
-        int[] starts = PageStarts(docxInfo);
-        page = Math.Max(1, Math.Min(page, starts.Length));
+        DocxPageElements pageElements = docxInfo.docxPageElements[page - 1];
         docxInfo.curPageNum = page;
-        docxInfo.totalPages = starts.Length;
-        if (docxInfo.curSectPr.havePageBorders != 0)
-            Check("page borders", DocxModule.ya(docxInfo));
-        OpenXmlElement[] elements = docxInfo.doc.Body.ChildElements.Skip(starts[page - 1]).Take((page < starts.Length ? starts[page] : int.MaxValue) - starts[page - 1]).ToArray();
+        OpenXmlElement[] elements = docxInfo.doc.Body.ChildElements.Skip(pageElements.first.parent).Take(pageElements.last.parent + 1 - pageElements.first.parent).ToArray();
         foreach (Table table in elements.OfType<Table>())
         {
             var docxTblPr = new DocxTblPr();
@@ -252,7 +208,7 @@ static unsafe class DocxCommand
         if (run != null)
             Console.WriteLine($"default run   font {run.fontAscii}, size {run.fontSize / 2.0} pt, bold {run.bold}");
         if (paragraph != null)
-            Console.WriteLine($"default para  spacing after {paragraph.spacing.after} twips, line {paragraph.spacing.line} {paragraph.spacing.lineRule}, justification {paragraph.justification}");
+            Console.WriteLine($"default para  spacing after {paragraph.spacing.after / 2.0} pt, line {paragraph.spacing.line} {paragraph.spacing.lineRule}, justification {paragraph.justification}");
         Console.WriteLine($"theme fonts   major {docxInfo.docxThemeFonts.major.latin}, minor {docxInfo.docxThemeFonts.minor.latin}");
         Console.WriteLine($"theme colours {string.Join(", ", docxInfo.themeColor?.Where(c => c.clrName != null).Select(c => c.clrName + " " + c.clrValue) ?? new string[0])}");
         for (DocxStyle style = docxInfo.docxStyles.first; style != null; style = style.next)
@@ -262,7 +218,7 @@ static unsafe class DocxCommand
             ExportDocument.CopyPrgPrs(paragraph2, docxInfo.docxPrgPrDefault);
             ExportDocument.CopyRunPrs(run2, docxInfo.docxRunPrDefault);
             DocxModule.aer(docxInfo, style.styleId, null, paragraph2, run2);
-            Console.WriteLine($"style         {style.styleId}{(style.basedOn != null ? " (based on " + style.basedOn + ")" : "")}: {run2.fontAscii} {run2.fontSize / 2.0} pt{(run2.bold ? " bold" : "")}, spacing before {paragraph2.spacing.before} after {paragraph2.spacing.after} twips");
+            Console.WriteLine($"style         {style.styleId}{(style.basedOn != null ? " (based on " + style.basedOn + ")" : "")}: {run2.fontAscii} {run2.fontSize / 2.0} pt{(run2.bold ? " bold" : "")}, spacing before {paragraph2.spacing.before / 2.0} after {paragraph2.spacing.after / 2.0} pt");
         }
         Console.WriteLine($"web divs      {docxInfo.divMap?.Count ?? 0}");
         for (DocxFont font = docxInfo.fontTable?.first; font != null; font = font.next)
@@ -280,7 +236,7 @@ static unsafe class DocxCommand
                 Console.WriteLine($"list {numbering.numId} level {ilvl} {docxLvl.numFrm}: \"{DocxModule.GetFormattedText(levels, ilvl, docxLvl, numbering.lvlOverride)}\"");
             }
         }
-        Console.WriteLine($"sections      {docxInfo.sectPrList.sectCount + 1}");
+        Console.WriteLine($"sections      {docxInfo.sectPrList.sectCount}");
         int number = 1;
         for (DocxSectPr section = docxInfo.sectPrList.first; section != null; section = section.next, number++)
             Console.WriteLine($"section {number}     page {Number(section.pageWidth)} x {Number(section.pageHeight)} px, margins {Number(section.marginLeft)}/{Number(section.marginTop)}/{Number(section.marginRight)}/{Number(section.marginBottom)}, header {Number(section.marginHeader)}, footer {Number(section.marginFooter)}, columns {section.columns.count}{(section.columns.count > 1 ? " of " + string.Join("/", section.columns.col.Select(c => Number(c.width))) : "")}");

@@ -80,10 +80,32 @@ namespace ltdrw
             return 1;
         }
 
-        public int Text(string text, double x, double y, double width, double height, uint color)
+        public int Text(string text, double x, double y, double width, double height, uint color, _DOC_LOGFONT* font = null)
         {
-            Calls.Add($"text \"{text}\" in ({Number(x)},{Number(y)}) {Number(width)}x{Number(height)} colour {Colour(color)}");
+            Calls.Add($"text \"{text}\" in ({Number(x)},{Number(y)}) {Number(width)}x{Number(height)} colour {Colour(color)}{(font == null ? "" : " font " + Describe(font))}");
             return 1;
+        }
+
+        static string Describe(_DOC_LOGFONT* font) => $"{new string(font->faceName)} {Number(font->height)}px{(font->weight >= 700 ? " bold" : "")}{(font->italic != 0 ? " italic" : "")}{(font->underline != 0 ? " underline" : "")}{(font->strikeOut != 0 ? " strike" : "")}";
+
+        /// <summary>
+        /// The extent of text in the font, measured from the font's height alone: each character is
+        /// half the height wide (a space a quarter, bold a tenth wider), the text one height high.
+        /// </summary>
+        public L_POINTD TextExtent(string text, _DOC_LOGFONT* font)
+        {
+            double width = 0;
+            foreach (char c in text)
+                width += font->height * (c == ' ' ? 0.25 : 0.5);
+            return new L_POINTD { x = font->weight >= 700 ? width * 1.1 : width, y = font->height };
+        }
+
+        /// <summary>The font's metrics from its height: ascent nine tenths of it, descent a quarter, rounded.</summary>
+        public void TextMetrics(_DOC_LOGFONT* font, FontMetrics* metrics)
+        {
+            metrics->ascent = (int)System.Math.Round(font->height * 0.9);
+            metrics->descent = (int)System.Math.Round(font->height * 0.25);
+            metrics->height = metrics->ascent + metrics->descent;
         }
 
         public int Shape(string name, L_RECTD rect, Pen* pen, Brush* brush, double rotation)
@@ -108,7 +130,8 @@ namespace ltdrw
 
     public struct GraphicsPath { }
     public struct Font { }
-    public struct FontMetrics { }
+    /// <summary>A font's metrics in pixels: height, ascent and descent.</summary>
+    public struct FontMetrics { public int height; public int ascent; public int descent; }
     public struct CharWidthInfo { }
 }
 

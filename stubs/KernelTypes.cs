@@ -28,7 +28,8 @@ public enum DATATYPE { }
 public struct L_RECTD { public double left; public double top; public double right; public double bottom; }
 public struct L_POINTD { public double x; public double y; }
 public struct L_MATRIX { }
-public struct _DOC_LOGFONT { }
+/// <summary>A font as the drawing engine takes it: face name, height in pixels, weight, italic, underline and strike-out.</summary>
+public unsafe struct _DOC_LOGFONT { public fixed char faceName[32]; public double height; public int weight; public int italic; public int underline; public int strikeOut; }
 public struct _DRAWSTRINGPATH { }
 public struct _FILEDECRYPTOPTIONS { }
 public struct _INFOLOADSTATE { }

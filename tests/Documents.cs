@@ -7,13 +7,13 @@ using DocumentFormat.OpenXml.Packaging;
 /// numbered list, a letter-size first section and a landscape A4 second section of two columns, a
 /// theme, and a font table with one font that has an alternative. Drawing: page borders, two
 /// tables (one in a named style, one in the default table style), fields, an equation, a VML
-/// rectangle, a column chart and an embedded, scrambled font.
+/// rectangle, a column chart and an embedded, scrambled font. Layout: a body of one's own.
 /// </summary>
 static class Documents
 {
     const string W = "xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"";
 
-    static string Paragraph(string text, string properties = "") => $"<w:p>{(properties.Length > 0 ? "<w:pPr>" + properties + "</w:pPr>" : "")}<w:r><w:t>{text}</w:t></w:r></w:p>";
+    public static string Paragraph(string text, string properties = "") => $"<w:p>{(properties.Length > 0 ? "<w:pPr>" + properties + "</w:pPr>" : "")}<w:r><w:t>{text}</w:t></w:r></w:p>";
 
     static void Feed(OpenXmlPart part, string xml)
     {
@@ -47,6 +47,28 @@ static class Documents
             Feed(main.AddNewPart<FontTablePart>(), $"<w:fonts {W}><w:font w:name=\"Calibri\"><w:family w:val=\"swiss\"/><w:pitch w:val=\"variable\"/></w:font>"
                 + "<w:font w:name=\"Cambria\"><w:altName w:val=\"Georgia\"/><w:family w:val=\"roman\"/></w:font></w:fonts>");
             Feed(main.AddNewPart<ThemePart>(), Workbooks.Theme);
+        }
+        stream.Position = 0;
+        return stream;
+    }
+
+    /// <summary>
+    /// A letter-size document with one-inch margins around the body XML given: Normal is Calibri
+    /// 11 pt with single lines and no spacing, Heading1 starts a new page, and two footnotes (one
+    /// of two paragraphs) follow the separator.
+    /// </summary>
+    public static MemoryStream Layout(string body)
+    {
+        var stream = new MemoryStream();
+        using (var document = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+        {
+            MainDocumentPart main = document.AddMainDocumentPart();
+            Feed(main, $"<w:document {W}><w:body>{body}<w:sectPr><w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/></w:sectPr></w:body></w:document>");
+            Feed(main.AddNewPart<StyleDefinitionsPart>(), $"<w:styles {W}><w:docDefaults><w:rPrDefault><w:rPr><w:rFonts w:ascii=\"Calibri\"/><w:sz w:val=\"22\"/></w:rPr></w:rPrDefault></w:docDefaults>"
+                + "<w:style w:type=\"paragraph\" w:default=\"1\" w:styleId=\"Normal\"/>"
+                + "<w:style w:type=\"paragraph\" w:styleId=\"Heading1\"><w:basedOn w:val=\"Normal\"/><w:pPr><w:pageBreakBefore/></w:pPr><w:rPr><w:b/></w:rPr></w:style></w:styles>");
+            Feed(main.AddNewPart<FootnotesPart>(), $"<w:footnotes {W}><w:footnote w:type=\"separator\" w:id=\"-1\"><w:p><w:r><w:separator/></w:r></w:p></w:footnote>"
+                + "<w:footnote w:id=\"1\"><w:p><w:r><w:t>One line</w:t></w:r></w:p></w:footnote><w:footnote w:id=\"2\">" + Paragraph("First") + Paragraph("Second") + "</w:footnote></w:footnotes>");
         }
         stream.Position = 0;
         return stream;

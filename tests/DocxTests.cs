@@ -17,13 +17,13 @@ public unsafe class DocxTests
         using (var document = WordprocessingDocument.Open(stream, false))
         {
             DocxInfo docxInfo = Load(document);
-            Assert.Equal(("Calibri", 22, 200, 276), (docxInfo.docxRunPrDefault.fontAscii, docxInfo.docxRunPrDefault.fontSize, docxInfo.docxPrgPrDefault.spacing.after, docxInfo.docxPrgPrDefault.spacing.line));
+            Assert.Equal(("Calibri", 22, 20, 276), (docxInfo.docxRunPrDefault.fontAscii, docxInfo.docxRunPrDefault.fontSize, docxInfo.docxPrgPrDefault.spacing.after, docxInfo.docxPrgPrDefault.spacing.line));
             var paragraph = new DocxPrgPr();
             var run = new DocxRunPr();
             ExportDocument.CopyPrgPrs(paragraph, docxInfo.docxPrgPrDefault);
             ExportDocument.CopyRunPrs(run, docxInfo.docxRunPrDefault);
             Assert.Equal(1, DocxModule.aer(docxInfo, "Heading1", null, paragraph, run));
-            Assert.Equal((true, 28, 480, 200), (run.bold, run.fontSize, paragraph.spacing.before, paragraph.spacing.after));
+            Assert.Equal((true, 28, 48, 20), (run.bold, run.fontSize, paragraph.spacing.before, paragraph.spacing.after));
             Assert.Equal(1, DocxModule.aer(docxInfo, "Missing", null, paragraph, run));
             Assert.Equal(1, DocxModule.aer(docxInfo, "LoopA", null, paragraph, run));
             Assert.True(run.italic);
@@ -72,13 +72,14 @@ public unsafe class DocxTests
         using (var document = WordprocessingDocument.Open(stream, false))
         {
             DocxInfo docxInfo = Load(document);
-            Assert.Equal(1, docxInfo.sectPrList.sectCount);
+            Assert.Equal(2, docxInfo.sectPrList.sectCount);
             DocxSectPr first = docxInfo.sectPrList.first, second = first.next;
             Assert.Equal((816d, 1056d, 96d, 48d, 1), (first.pageWidth, first.pageHeight, first.marginTop, first.marginHeader, first.columns.count));
             Assert.Equal((PageOrientationValues.Landscape, 72d, 2), (second.pageOrient, second.marginLeft, second.columns.count));
             Assert.Equal(second.pageWidth - 144 - 48, second.columns.col[0].width * 2, 6);
 
-            Assert.Equal(new[] { 0, 4 }, DocxCommand.PageStarts(docxInfo));
+            Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
+            Assert.Equal((2, 4), (docxInfo.totalPages, docxInfo.docxPageElements[1].first.parent));
             Assert.Equal("Landscape part", DocxModule.td(docxInfo, 4, null, null).InnerText);
             Assert.Same(second, docxInfo.curSectPr);
             Assert.Equal(1, DocxModule.ReadSectionControlsHeights(docxInfo, 2));

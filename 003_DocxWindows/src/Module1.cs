@@ -240,9 +240,13 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawText(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, double p4, double p5, double p6, double p7, uint p8, uint p9, ltdrw.Alignment p10, ltdrw.Alignment p11);
+    /// <summary>
+    /// Draws the p2 characters at p1 in the font p3 in the box at (p4, p5), p6 by p7, in colour p8.
+    /// </summary>
+    internal static unsafe int AddDrawText(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, double p4, double p5, double p6, double p7, uint p8, uint p9, ltdrw.Alignment p10, ltdrw.Alignment p11)
+    {
+        return p0->Text(new string(p1, 0, p2), p4, p5, p6, p7, p8, p3);
+    }
 
     [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_LocalRealloc", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -382,9 +386,14 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void L_Matrix_TransformPoint(L_MATRIX* p0, L_POINTD* p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int GetDrawTextExtent(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, L_POINTD* p4);
+    /// <summary>
+    /// The width and height of the p2 characters at p1 in the font p3, into p4.
+    /// </summary>
+    internal static unsafe int GetDrawTextExtent(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, L_POINTD* p4)
+    {
+        *p4 = p0->TextExtent(new string(p1, 0, p2), p3);
+        return 1;
+    }
 
     /// <summary>
     /// This is the sized form: p1 must match the byte size the array was allocated with.
@@ -1043,9 +1052,14 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawHyperlinkToCell(ltdrw.Engine* p0, GraphicsCell* p1, char* p2, int p3, _DOC_LOGFONT* p4, double p5, double p6, double p7, double p8, uint p9, uint p10, ltdrw.Alignment p11);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int GetDrawTextMetrics(ltdrw.Engine* p0, _DOC_LOGFONT* p1, ltdrw.FontMetrics* p2);
+    /// <summary>
+    /// The height, ascent and descent of the font p1, into p2.
+    /// </summary>
+    internal static unsafe int GetDrawTextMetrics(ltdrw.Engine* p0, _DOC_LOGFONT* p1, ltdrw.FontMetrics* p2)
+    {
+        p0->TextMetrics(p1, p2);
+        return 1;
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]

@@ -192,7 +192,7 @@ internal unsafe partial class Module1
                 {
                     // Elements that are not cell properties are passed on to the paragraph content
                     // parser.
-                    ParseParagraphContentElement(docxInfo, element);
+                    LoadKeepLines(docxInfo, element);
                 }
                 element = element.NextSibling();
             } while (!(element == null));

@@ -35,7 +35,7 @@ if(!(tmpElement is TableRow))
     return null;
 }
 
-TableRow tr = afs(tmpElement);
+TableRow tr = GetFollowingRow(tmpElement);
 if (tr == null)
     return null;
 tmpSub = tr.FirstChild;
@@ -124,7 +124,7 @@ if(!(tmpSub2 is TableRow))
 {
     return;
 }
-TableRow tr = afs(tmpSub2);
+TableRow tr = GetFollowingRow(tmpSub2);
 if (tr == null)
 {
     docxTblPr.cell.bVerMerge = false;

@@ -145,11 +145,11 @@ internal partial class Module1
                 case DocumentFormat.OpenXml.Wordprocessing.SpacingBetweenLines spacing:
                     if (spacing.Before != null)
                     {
-                        docxPrgPr.spacing.before = int.Parse(spacing.Before.Value, System.Globalization.CultureInfo.InvariantCulture);
+                        docxPrgPr.spacing.before = int.Parse(spacing.Before.Value, System.Globalization.CultureInfo.InvariantCulture) / 10;
                     }
                     if (spacing.After != null)
                     {
-                        docxPrgPr.spacing.after = int.Parse(spacing.After.Value, System.Globalization.CultureInfo.InvariantCulture);
+                        docxPrgPr.spacing.after = int.Parse(spacing.After.Value, System.Globalization.CultureInfo.InvariantCulture) / 10;
                         docxPrgPr.hasSpacingAfter = true;
                     }
                     if (spacing.BeforeLines != null)

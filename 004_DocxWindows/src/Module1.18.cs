@@ -158,10 +158,6 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern DocumentFormat.OpenXml.Wordprocessing.TableRow afs(DocumentFormat.OpenXml.OpenXmlElement element);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern int agl(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxTableHeight docxTableHeight, DocxWindows.DocxTblPr docxTblPr, DocumentFormat.OpenXml.OpenXmlElement element, bool isParent, int childFirst, int childLast, int rowFirst, int rowLast);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -170,43 +166,11 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern int acl(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int acm(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int ack(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxSdtContentBlock sdtContent, DocxWindows.DocxPrgShapes docxPrgShapes, bool isParent, bool isParentFirst, int childFirst, int childLast, double logicalWidth);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int acx(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgShapes docxPrgShapes, DocxWindows.DocxRunPr docxRunPr, int bSet);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int abd(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.Footnote footnote, double* height, int hasSeparatorMark);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int abf(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.Endnote endnote, double* height);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void tf(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxPrgLinePr line, double textHeight, ltdrw.FontMetrics* textMetric, DocxWindows.DocxRunPr docxRunPr);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern int xl(DocxWindows.DocxInfo docxInfo, string formula, double width, double height, double x, double y, DocxWindows.DocxShapeProp shapeProp, double[] adjustArray, DocxWindows.DocxFormulas[] formulas);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int xg(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgShapes docxPrgShapes, double shapeWidth, DocxWindows.DocxPictureStyle pictStyle, string nextTextbox, double* contentHeight, int bSet);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void zg(_MATH_TEXT_RUN_PROP* props, DocumentFormat.OpenXml.OpenXmlElement element);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -238,39 +202,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void inf_st(DocxWindows.DocxInfo docxInfo, int elementIndex, int first);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void akc(FormulaUtilString* p, int count);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern int ProcessPictureGroupElement(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgShapes docxPrgShapes, bool isParent, int childFirst, int childLast, int first, object a, object b);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void ParseParagraphContentElement(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int GetParagraphSize(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxPrgPr docxPrgPr, double xPos, double yPos, DocxWindows.DocxParagraphBorderList paragraphBorderList, DocxWindows.RectDimensions rectDimensions, int bSet);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void defIncreaseFileArrayElement(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxCurrentPosition position);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void defStartProcessNewPage(DocxWindows.DocxInfo docxInfo);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void defProcessCreateNewPage(DocxWindows.DocxInfo docxInfo);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void defEndProcessNewPage(DocxWindows.DocxInfo docxInfo);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]

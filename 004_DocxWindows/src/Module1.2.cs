@@ -259,7 +259,7 @@ internal partial class Module1
                 if (isSdtProperties)
                 {
                     OpenXmlElement propertiesChild = ((SdtProperties)element).GetFirstChild<OpenXmlElement>();
-                    result = Module1.acl(docxInfo, propertiesChild);
+                    result = Module1.LoadSdtProperties(docxInfo, propertiesChild);
                     if (result == -100)
                     {
                         return -100;
@@ -271,7 +271,7 @@ internal partial class Module1
                     if (isSdtEndCharProperties)
                     {
                         OpenXmlElement endCharChild = ((SdtEndCharProperties)element).GetFirstChild<OpenXmlElement>();
-                        result = Module1.acm(docxInfo, endCharChild);
+                        result = Module1.LoadSdtEndCharProperties(docxInfo, endCharChild);
                         if (result == -100)
                         {
                             return -100;

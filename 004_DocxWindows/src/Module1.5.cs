@@ -626,7 +626,7 @@ internal partial class Module1
         {
             if (child is RunProperties)
             {
-                zg((_MATH_TEXT_RUN_PROP*)pControlProps, child);
+                ReadMathTextRunProperties((_MATH_TEXT_RUN_PROP*)pControlProps, child);
             }
             child = child.NextSibling();
         }

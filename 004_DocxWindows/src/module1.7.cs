@@ -42,7 +42,7 @@ internal partial class Module1
             return 1;
         }
         RectDimensions rectDimensions = new RectDimensions();
-        int num = Module1.GetParagraphSize(docxInfo, docxPrgPr, xPos, yPos, paragraphBorderList, rectDimensions, 1);
+        int num = Module1.sz(docxInfo, docxPrgPr, xPos, yPos, paragraphBorderList, rectDimensions, 1);
         if (1 != num)
         {
             return num;
@@ -290,7 +290,7 @@ internal partial class Module1
             return;
         }
         L_ResourceRemove(RESOURCE_TYPE.RESOURCE_TYPE_MEMORY, (void*)p, line, fileName);
-        akc(p, 1);
+        DeleteFormulaUtilString(p, 1);
     }
     // ReadSectionColumnProperties
     internal static int ReadSectionColumnProperties(DocxInfo docxInfo, OpenXmlElement element, DocxSectPr docxSectPr)

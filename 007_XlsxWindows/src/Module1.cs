@@ -167,7 +167,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int AddDrawText(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, double p4, double p5, double p6, double p7, uint p8, uint p9, ltdrw.Alignment p10, ltdrw.Alignment p11)
     {
-        return p0->Text(new string(p1, 0, p2), p4, p5, p6, p7, p8);
+        return p0->Text(new string(p1, 0, p2), p4, p5, p6, p7, p8, p3);
     }
 
     [SuppressUnmanagedCodeSecurity]

@@ -1,0 +1,1035 @@
+using System.Collections.Generic;
+using System.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Wordprocessing;
+using DocxWindows;
+using ltdrw;
+
+/// <summary>
+/// The module's centre: the body walker (LoadBodyElements), a paragraph's lines and a run's
+/// content, line metrics, note heights, and the two passes that page the document (info) and draw
+/// page N (render).
+/// </summary>
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Reads every section of the document into sectPrList: the sections that paragraphs'
+    /// properties end, at body level or in a block content control, then the body's own; each
+    /// keeps the header and footer references of the one before unless it has its own.
+    /// </summary>
+    internal static int ReadDocumentSections(DocxInfo docxInfo, _PAGEINFO* pPageInfo)
+    {
+        var headerRef = new DocxHeaderFooter();
+        var footerRef = new DocxHeaderFooter();
+        int haveSection = 0, sectionFlag = 0, result;
+        Body body = docxInfo.doc.Body;
+        foreach (OpenXmlElement element in body.ChildElements)
+        {
+            IEnumerable<OpenXmlElement> paragraphs = element is SdtBlock ? element.Elements<SdtContentBlock>().SelectMany(content => content.Elements()) : new[] { element };
+            foreach (Paragraph paragraph in paragraphs.OfType<Paragraph>())
+            {
+                if ((result = ReadSectionProperties(docxInfo, pPageInfo, paragraph, headerRef, footerRef, &haveSection, &sectionFlag)) != 1)
+                {
+                    return result;
+                }
+            }
+        }
+        OpenXmlElement last = body.GetFirstChild<SectionProperties>()?.CloneNode(true) ?? new SectionProperties(new PageSize(), new PageMargin());
+        return ReadSectionProperties(docxInfo, pPageInfo, new Paragraph(new ParagraphProperties(last)), headerRef, footerRef, &haveSection, &sectionFlag);
+    }
+
+    /// <summary>
+    /// Reads the document settings the layout uses: the default tab stop (720 twips when the
+    /// document gives none) and whether even pages have their own headers and footers.
+    /// </summary>
+    internal static int ReadDocumentSettings(DocxInfo docxInfo)
+    {
+        Settings settings = docxInfo.docPart.DocumentSettingsPart?.Settings;
+        docxInfo.docxDocSettings.defaultTabStop = (settings?.GetFirstChild<DefaultTabStop>()?.Val?.Value ?? 720) / 1440.0 * docxInfo.pageDPI;
+        docxInfo.docxDocSettings.isEvenAndOddHeaders = settings?.GetFirstChild<EvenAndOddHeaders>() != null;
+        return 1;
+    }
+
+    /// <summary>
+    /// The info pass: walks the whole body with isInfo set, measuring, and fills docxPageElements
+    /// with where each page starts and ends; totalPages is the page count. 1, or -100.
+    /// </summary>
+    internal static int RunInfoPass(DocxInfo docxInfo)
+    {
+        DocxFlags flags = docxInfo.flags;
+        flags.isInfo = 1;
+        flags.isLoad = 0;
+        flags.isRender = 0;
+        docxInfo.docxPageElements = new[] { new DocxPageElements() };
+        docxInfo.imageBehindDoc = docxInfo.imageBehindDoc ?? new List<DocxDrawing>();
+        docxInfo.tableOverLapped = docxInfo.tableOverLapped ?? new OverLappedTable();
+        docxInfo.curPageNum = 1;
+        OpenXmlElement first = td(docxInfo, 0, null, null);
+        DocxPageElements page = docxInfo.docxPageElements[0];
+        page.first.parentElement = first;
+        page.sectPr = docxInfo.curSectPr;
+        if (docxInfo.docxAbstractNumList != null)
+        {
+            page.docxAbstractNumList = new DocxAbstractNumbering[docxInfo.docxAbstractNumList.Length];
+            tz(docxInfo.docxAbstractNumList, page.docxAbstractNumList);
+        }
+        defIncreaseFileArrayElement(docxInfo, DocxCurrentPosition.RUN_IN_PARAGRAPH_ELEMENT);
+        ReadSectionControlsHeights(docxInfo, 1);
+        docxInfo.controls.yPos = 0;
+        th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
+        if (ack(docxInfo, first, null, new DocxPrgShapes(), true, true, 0, -1, docxInfo.controls.pageLogicalWidth) == -100)
+        {
+            return -100;
+        }
+        page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+        page.last.parent = docxInfo.doc.Body.ChildElements.Count - 1;
+        page.last.child = -1;
+        page.last.prgLineNum = -1;
+        ui(docxInfo);
+        uc(docxInfo, -1, -1);
+        docxInfo.totalPages = docxInfo.curPageNum;
+        flags.isInfo = 0;
+        return 1;
+    }
+
+    /// <summary>
+    /// The render pass: draws page N into the engine from where the info pass found it to start
+    /// and end: its page borders, then its body elements. 1, or -100.
+    /// </summary>
+    internal static int RunRenderPass(DocxInfo docxInfo, int pageNumber)
+    {
+        DocxFlags flags = docxInfo.flags;
+        flags.isInfo = 0;
+        flags.isLoad = 1;
+        flags.isRender = 1;
+        docxInfo.curPageNum = pageNumber;
+        docxInfo.bFlush = 0;
+        DocxPageElements page = docxInfo.docxPageElements[pageNumber - 1];
+        if (page.docxAbstractNumList != null)
+        {
+            ua(page.docxAbstractNumList, docxInfo.docxAbstractNumList);
+        }
+        td(docxInfo, page.first.parent, page.first.parentElement, page.sectPr);
+        ReadSectionControlsHeights(docxInfo, pageNumber);
+        if (docxInfo.curSectPr.havePageBorders != 0 && ya(docxInfo) == -100)
+        {
+            return -100;
+        }
+        docxInfo.controls.yPos = 0;
+        th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
+        flags.firstElement = 1;
+        int result = ack(docxInfo, docxInfo.doc.Body.FirstChild, null, new DocxPrgShapes(), true, true, page.first.parent, page.last.parent + 1, docxInfo.controls.pageLogicalWidth);
+        flags.isLoad = 0;
+        flags.isRender = 0;
+        return result;
+    }
+
+    /// <summary>
+    /// Makes room in docxPageElements for the page after the current one. In a pass that renders
+    /// a page, a page change ends that page, and bFlush says so to the walker.
+    /// </summary>
+    internal static void defIncreaseFileArrayElement(DocxInfo docxInfo, DocxCurrentPosition position)
+    {
+        if (docxInfo.flags.isInfo == 0)
+        {
+            docxInfo.bFlush = 1;
+            return;
+        }
+        DocxPageElements[] pages = docxInfo.docxPageElements;
+        if (pages.Length <= docxInfo.curPageNum)
+        {
+            System.Array.Resize(ref pages, docxInfo.curPageNum + 1);
+            pages[docxInfo.curPageNum] = new DocxPageElements();
+            docxInfo.docxPageElements = pages;
+        }
+    }
+
+    /// <summary>
+    /// Closes the current page and opens the next, in the order LoadPageBreakBefore does: the
+    /// closing page ends at lastParent (the whole element, or lastLine of its lines; lastStd is
+    /// the last child of a block content control on it) and the new page starts at firstParent
+    /// with firstLine of its lines and firstStd of its children already shown. The current
+    /// paragraph's own notes are charged where it ends, so uj does not carry them.
+    /// </summary>
+    static void StartNewPage(DocxInfo docxInfo, int lastParent, bool lastWhole, int lastStd, int lastLine, int firstParent, OpenXmlElement firstElement, int firstStd, int firstLine)
+    {
+        DocxPageElements page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+        page.last.parent = lastParent;
+        page.last.child = lastWhole ? -1 : docxInfo.docxPrgLinePr.currParagraphChildIndex;
+        page.last.stdNum = lastStd;
+        page.last.prgLineNum = lastWhole ? -1 : lastLine;
+        double notes = docxInfo.docxPrgLinePr.totalFootnotesHeight;
+        docxInfo.docxPrgLinePr.totalFootnotesHeight = 0;
+        ui(docxInfo);
+        uc(docxInfo, lastParent, page.last.child);
+        docxInfo.curPageNum += 1;
+        uf(docxInfo);
+        for (int i = 0; i < docxInfo.curSectPr.lineCount; i++)
+        {
+            docxInfo.curSectPr.lineHeight[i] = 0;
+        }
+        docxInfo.curSectPr.lineCount = 0;
+        page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+        if (docxInfo.docxAbstractNumList != null && docxInfo.docxAbstractNumList.Length > 0)
+        {
+            page.docxAbstractNumList = new DocxAbstractNumbering[docxInfo.docxAbstractNumList.Length];
+            tz(docxInfo.docxAbstractNumList, page.docxAbstractNumList);
+        }
+        uj(docxInfo);
+        docxInfo.docxPrgLinePr.totalFootnotesHeight = notes;
+        page.first.parent = firstParent;
+        page.first.parentElement = firstElement;
+        page.first.child = 0;
+        page.first.stdNum = firstStd;
+        page.first.prgLineNum = firstLine;
+        page.last.prgLineNum = 0;
+        page.sectPr = docxInfo.curSectPr;
+        defIncreaseFileArrayElement(docxInfo, DocxCurrentPosition.RUN_IN_PARAGRAPH_ELEMENT);
+        docxInfo.controls.yPos = 0;
+        ReadSectionControlsHeights(docxInfo, docxInfo.curPageNum);
+    }
+
+    /// <summary>
+    /// A page change inside the current element: lastLine of its lines end the closing page
+    /// (0: the element moves whole to the new page), firstLine of them are shown before the new
+    /// page.
+    /// </summary>
+    static void StartNewPage(DocxInfo docxInfo, int lastLine, int firstLine)
+    {
+        int parent = docxInfo.parentElementsCount;
+        bool inSdt = docxInfo.flags.isSdtBlock != 0;
+        int child = inSdt ? docxInfo.sdtContentChild : 0;
+        if (lastLine != 0)
+        {
+            StartNewPage(docxInfo, parent, false, child, lastLine, parent, docxInfo.parentElement, child, firstLine);
+        }
+        else if (inSdt && child > 0)
+        {
+            StartNewPage(docxInfo, parent, false, child - 1, -1, parent, docxInfo.parentElement, child, 0);
+        }
+        else
+        {
+            StartNewPage(docxInfo, parent - 1, true, 0, -1, parent, docxInfo.parentElement, child, 0);
+        }
+    }
+
+    /// <summary>
+    /// The first commit's LoadBodyElements: walks the children childFirst..childLast (-1: all)
+    /// of a body, cell, content control or text box, from its first child element, at
+    /// logicalWidth, and runs each one's handlers for the pass that flags name: a paragraph's
+    /// lines, a table, a block content control. With a content block it only measures, into
+    /// contents[i]. Returns 1, or -100 when a handler does.
+    /// </summary>
+    internal static int ack(DocxInfo docxInfo, OpenXmlElement element, DocxSdtContentBlock sdtContent, DocxPrgShapes docxPrgShapes, bool isParent, bool isParentFirst, int childFirst, int childLast, double logicalWidth)
+    {
+        DocxFlags flags = docxInfo.flags;
+        bool measuring = sdtContent != null || flags.isTable != 0 || flags.isTextBox != 0;
+        flags.firstElement = isParentFirst ? 1 : 0;
+        for (int index = 0; element != null && (childLast == -1 || index < childLast) && docxInfo.bFlush == 0; element = element.NextSibling(), index++)
+        {
+            if (index < childFirst)
+            {
+                continue;
+            }
+            if (isParent)
+            {
+                docxInfo.parentElementsCount = index;
+                docxInfo.parentElement = element;
+            }
+            else if (flags.isSdtBlock != 0 && !measuring)
+            {
+                docxInfo.sdtContentChild = index;
+            }
+            double yPos = docxInfo.controls.yPos;
+            int result = 1;
+            if (element is Paragraph paragraph)
+            {
+                result = LoadParagraph(docxInfo, paragraph, docxPrgShapes, logicalWidth, measuring);
+            }
+            else if (element is SdtBlock sdt)
+            {
+                result = LoadSdtBlock(docxInfo, sdt, docxPrgShapes, logicalWidth, measuring);
+            }
+            if (result == -100)
+            {
+                return -100;
+            }
+            if (sdtContent != null)
+            {
+                sdtContent.contents[index] = new DocxSdtContHeight { height = docxInfo.controls.yPos - yPos, nextSect = (element as Paragraph)?.ParagraphProperties?.SectionProperties != null ? 1 : 0 };
+                docxInfo.controls.yPos = yPos;
+            }
+            flags.firstElement = 0;
+        }
+        // Each paragraph puts its space after into yPos, so none is left for the caller to add.
+        docxInfo.sdtLastSpaceAfter = 0;
+        return 1;
+    }
+
+    /// <summary>
+    /// A block content control: measured through tr where its content is only measured,
+    /// otherwise laid out or drawn through LoadSdtElement, its children within the page's bounds
+    /// when rendering.
+    /// </summary>
+    static int LoadSdtBlock(DocxInfo docxInfo, SdtBlock sdt, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring)
+    {
+        if (measuring)
+        {
+            var height = new DocxSdtBlockHeight();
+            int measured = tr(docxInfo, sdt.FirstChild, height, docxPrgShapes, false, false, 0, -1, logicalWidth);
+            docxInfo.controls.yPos += height.sdtHeight;
+            return measured;
+        }
+        int childFirst = 0, childLast = -1;
+        if (docxInfo.flags.isRender != 0)
+        {
+            DocxPageElements page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+            childFirst = docxInfo.parentElementsCount == page.first.parent ? page.first.stdNum : 0;
+            childLast = docxInfo.parentElementsCount == page.last.parent && page.last.child != -1 ? page.last.stdNum + 1 : -1;
+        }
+        int isSdtBlock = docxInfo.flags.isSdtBlock;
+        docxInfo.flags.isSdtBlock = 1;
+        int result = LoadSdtElement(docxInfo, sdt.FirstChild, docxPrgShapes, false, docxInfo.flags.firstElement != 0, 0, childFirst, childLast, logicalWidth);
+        docxInfo.flags.isSdtBlock = isSdtBlock;
+        return result;
+    }
+
+    /// <summary>
+    /// A paragraph: its properties (its style, then its own), its lines measured from its runs,
+    /// then, in the info pass, placed on the page (split at the last line that fits, or at a page
+    /// break), or, when rendering, drawn within the page's lines; its section change at the end.
+    /// </summary>
+    static int LoadParagraph(DocxInfo docxInfo, Paragraph paragraph, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring)
+    {
+        DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+        var prgPr = new DocxPrgPr();
+        var runPr = new DocxRunPr();
+        ExportDocument.CopyPrgPrs(prgPr, docxInfo.docxPrgPrDefault);
+        ExportDocument.CopyRunPrs(runPr, docxInfo.docxRunPrDefault);
+        docxInfo.docxPrgPr = prgPr;
+        docxInfo.docxRunPr = runPr;
+        th(lines, lines, logicalWidth);
+        int page = docxInfo.curPageNum;
+        ParagraphProperties properties = paragraph.ParagraphProperties;
+        string styleId = properties?.ParagraphStyleId?.Val?.Value;
+        if ((styleId != null && aer(docxInfo, styleId, null, prgPr, runPr) == -100) || (properties != null && aby(docxInfo, properties, prgPr, docxPrgShapes, 0, 0) == -100))
+        {
+            return -100;
+        }
+        if (docxInfo.curPageNum != page)
+        {
+            docxInfo.controls.yPos = 0;
+            ReadSectionControlsHeights(docxInfo, docxInfo.curPageNum);
+        }
+        var markPr = new DocxRunPr();
+        ExportDocument.CopyRunPrs(markPr, runPr);
+        if (properties?.ParagraphMarkRunProperties != null)
+        {
+            abu(docxInfo, properties.ParagraphMarkRunProperties, markPr, 0, docxPrgShapes);
+        }
+        if (docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
+        {
+            docxInfo.controls.xPrgPos = docxInfo.curSectPr.marginLeft;
+        }
+        lines.currPrgStyle = prgPr.pStyle;
+        lines.currPrgContextualSpacing = prgPr.contextualSpacing;
+        lines.windowControl = prgPr.windowControl ? 1 : 0;
+        double before = GetSpacingBefore(docxInfo);
+        double after = CalculateSpacing(paragraph, prgPr.spacing.after * 0.5 / 72 * docxInfo.pageDPI, prgPr.contextualSpacing ? 1 : 0, prgPr.pStyle);
+        lines.currPrgSpacingBefore = before;
+        lines.currPrgSpacingAfter = after;
+
+        int isRender = docxInfo.flags.isRender;
+        docxInfo.flags.isRender = 0;
+        _DOC_LOGFONT font;
+        FontMetrics metrics;
+        RunFont(docxInfo, markPr, &font, &metrics);
+        tv(docxInfo, true, metrics.height, &metrics, markPr, 0);
+        docxInfo.controls.isFirstLine = 1;
+        int result = LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr);
+        docxInfo.flags.isRender = isRender;
+        if (result == -100)
+        {
+            return -100;
+        }
+        for (DocxPrgLinePr line = lines.first; line != null; line = line.next)
+        {
+            line.lineHeight = tj(docxInfo, prgPr, line);
+            lines.prgHeight += line.lineHeight;
+        }
+
+        if (isRender != 0)
+        {
+            DocxPageElements current = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+            bool inSdt = docxInfo.flags.isSdtBlock != 0;
+            bool first = !measuring && docxInfo.parentElementsCount == current.first.parent && (!inSdt || docxInfo.sdtContentChild == current.first.stdNum);
+            bool last = !measuring && docxInfo.parentElementsCount == current.last.parent && current.last.child != -1 && (!inSdt || docxInfo.sdtContentChild == current.last.stdNum);
+            lines.firstPrgLineNum = first ? current.first.prgLineNum : 0;
+            lines.lastPrgLineNum = last ? current.last.prgLineNum : int.MaxValue;
+            if (lines.firstPrgLineNum == 0)
+            {
+                docxInfo.controls.yPos += before;
+            }
+            EnterLine(docxInfo, lines.first);
+            docxInfo.controls.isFirstLine = 1;
+            if (LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr) == -100)
+            {
+                return -100;
+            }
+            if (LineDrawn(docxInfo, lines.curr))
+            {
+                docxInfo.controls.yPos += lines.curr.lineHeight;
+            }
+            if (lines.lastPrgLineNum == int.MaxValue)
+            {
+                docxInfo.controls.yPos += after;
+            }
+        }
+        else if (!measuring && docxInfo.flags.isInfo != 0)
+        {
+            PlaceParagraph(docxInfo, before, after);
+        }
+        else
+        {
+            docxInfo.controls.yPos += before + lines.prgHeight + after;
+        }
+        if (properties?.SectionProperties != null && !measuring && docxInfo.curSectPr.next != null)
+        {
+            docxInfo.curSectPr = docxInfo.curSectPr.next;
+            OpenXmlElement next = paragraph.ElementsAfter().FirstOrDefault(e => e is Paragraph || e is Table || e is SdtBlock);
+            if (docxInfo.flags.isInfo != 0 && next != null && docxInfo.curSectPr.sectionType != SectionMarkValues.Continuous && docxInfo.flags.isSdtBlock == 0)
+            {
+                StartNewPage(docxInfo, docxInfo.parentElementsCount, true, 0, -1, docxInfo.parentElementsCount + 1, paragraph.NextSibling(), 0, 0);
+            }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// The info pass's placing of a measured paragraph: each piece of its lines (a page break
+    /// starts a new piece) takes what fits below yPos, above the page's notes and its own (tp is
+    /// the fit test, with widow control); the rest goes on new pages. An empty page takes at least
+    /// one line. Its notes are charged to the page where it ends.
+    /// </summary>
+    static void PlaceParagraph(DocxInfo docxInfo, double before, double after)
+    {
+        DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+        DocxPrgLinePr first = lines.first;
+        int count = lines.linesCount;
+        int placed = 0;
+        while (placed < count)
+        {
+            DocxPrgLinePr start = first;
+            for (int i = 0; i < placed; i++)
+            {
+                start = start.next;
+            }
+            DocxPrgLinePr end = start;
+            int pieceCount = 1;
+            for (; end.next != null && end.next.colBreak == 0; end = end.next)
+            {
+                pieceCount++;
+            }
+            DocxPrgLinePr after0 = end.next;
+            end.next = null;
+            lines.first = start;
+            lines.linesCount = pieceCount;
+            double notes = docxInfo.footnote.hasFootnote == 1 ? docxInfo.footnote.footnoteHeight : 0;
+            double notFitting = tp(docxInfo, docxInfo.controls.yPos + notes + lines.totalFootnotesHeight, before, 0, 2);
+            lines.first = first;
+            lines.linesCount = count;
+            end.next = after0;
+            double height = 0;
+            int fit = 0;
+            double pieceHeight = 0;
+            for (DocxPrgLinePr line = start; line != after0; line = line.next)
+            {
+                pieceHeight += line.lineHeight;
+            }
+            for (DocxPrgLinePr line = start; line != after0 && height + line.lineHeight <= pieceHeight - notFitting + 0.001; line = line.next)
+            {
+                height += line.lineHeight;
+                fit++;
+            }
+            if (fit == 0 && docxInfo.controls.yPos == 0)
+            {
+                fit = 1;
+                height = start.lineHeight;
+            }
+            if (fit == 0)
+            {
+                StartNewPage(docxInfo, placed, placed);
+                before = GetSpacingBefore(docxInfo);
+                continue;
+            }
+            docxInfo.controls.yPos += before + height;
+            before = 0;
+            placed += fit;
+            if (placed < count)
+            {
+                StartNewPage(docxInfo, placed, placed);
+            }
+        }
+        docxInfo.controls.yPos += after;
+        if (lines.totalFootnotesHeight > 0)
+        {
+            docxInfo.footnote.footnoteHeight = (docxInfo.footnote.hasFootnote == 1 ? docxInfo.footnote.footnoteHeight : 0) + lines.totalFootnotesHeight;
+            docxInfo.footnote.hasFootnote = 1;
+            lines.totalFootnotesHeight = 0;
+        }
+    }
+
+    /// <summary>
+    /// A paragraph's content in order: each run through acx with the paragraph's run properties,
+    /// a simple field's result, and the runs inside hyperlinks, insertions, custom XML and inline
+    /// content controls.
+    /// </summary>
+    static int LoadParagraphContent(DocxInfo docxInfo, OpenXmlElement element, DocxPrgShapes docxPrgShapes, DocxRunPr paragraphRunPr)
+    {
+        for (; element != null; element = element.NextSibling())
+        {
+            int result = 1;
+            var runPr = new DocxRunPr();
+            ExportDocument.CopyRunPrs(runPr, paragraphRunPr);
+            if (element is Run run)
+            {
+                docxInfo.docxPrgLinePr.currParagraphChildIndex++;
+                result = acx(docxInfo, run.FirstChild, docxPrgShapes, runPr, 1);
+            }
+            else if (element is SimpleField field)
+            {
+                RunProperties properties = field.GetFirstChild<Run>()?.RunProperties;
+                if (properties != null)
+                {
+                    acx(docxInfo, properties, docxPrgShapes, runPr, 1);
+                }
+                docxInfo.docxComplexField.fldString = field.Instruction?.Value ?? "";
+                result = LayOutField(docxInfo, field.InnerText, runPr);
+            }
+            else if (element is Hyperlink || element is InsertedRun || element is SdtRun || element is SdtContentRun || element is CustomXmlRun || element is MoveToRun)
+            {
+                result = LoadParagraphContent(docxInfo, element.FirstChild, docxPrgShapes, paragraphRunPr);
+            }
+            if (result == -100)
+            {
+                return -100;
+            }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// A run's content, from element on: its properties (its character style, then its own),
+    /// text, tabs, breaks (a page break starts a new page at the next line), complex fields,
+    /// note references, drawings, VML pictures and alternate content. The text of a field's code
+    /// and of a result that the field's own evaluation replaces is not laid out. 1, or -100.
+    /// </summary>
+    internal static int acx(DocxInfo docxInfo, OpenXmlElement element, DocxPrgShapes docxPrgShapes, DocxRunPr docxRunPr, int bSet)
+    {
+        int result = 1;
+        for (; element != null && result != -100; element = element.NextSibling())
+        {
+            switch (element)
+            {
+                case RunProperties properties:
+                    if (properties.RunStyle?.Val != null)
+                    {
+                        result = aer(docxInfo, properties.RunStyle.Val.Value, null, null, docxRunPr);
+                    }
+                    if (result != -100)
+                    {
+                        result = abu(docxInfo, properties, docxRunPr, 0, docxPrgShapes);
+                    }
+                    break;
+                case FieldChar mark when mark.FieldCharType != null:
+                    result = FieldMark(docxInfo, mark.FieldCharType.Value, docxRunPr);
+                    break;
+                case FieldCode code:
+                    if (docxInfo.currFlagCount >= 0 && docxInfo.fldFlags[0].fldSeparate == 0)
+                    {
+                        docxInfo.docxComplexField.fldString += code.Text;
+                    }
+                    break;
+                case Text text:
+                    if (!InFieldCodeOrReplacedResult(docxInfo))
+                    {
+                        result = LayOutText(docxInfo, text.Text, docxRunPr);
+                    }
+                    break;
+                case NoBreakHyphen _:
+                    if (!InFieldCodeOrReplacedResult(docxInfo))
+                    {
+                        result = LayOutText(docxInfo, "-", docxRunPr);
+                    }
+                    break;
+                case TabChar _:
+                    result = LayOutTab(docxInfo, docxPrgShapes, docxRunPr);
+                    break;
+                case Break lineBreak:
+                    NextLine(docxInfo, docxRunPr, lineBreak.Type != null && lineBreak.Type.Value == BreakValues.Page);
+                    break;
+                case CarriageReturn _:
+                    NextLine(docxInfo, docxRunPr, false);
+                    break;
+                case FootnoteReference reference when reference.Id != null:
+                    result = NoteReference(docxInfo, (int)reference.Id.Value, true, docxRunPr);
+                    break;
+                case EndnoteReference reference when reference.Id != null:
+                    result = NoteReference(docxInfo, (int)reference.Id.Value, false, docxRunPr);
+                    break;
+                case Drawing drawing:
+                    result = vy(docxInfo, drawing.FirstChild, docxPrgShapes, false, 0, drawing.ChildElements.Count);
+                    break;
+                case Picture picture:
+                    result = ProcessPictureGroupElement(docxInfo, picture.FirstChild, docxPrgShapes, false, 0, picture.ChildElements.Count, 0, null, null);
+                    break;
+                case AlternateContent content:
+                    result = DrawingInfo(docxInfo, content.FirstChild, docxPrgShapes);
+                    break;
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Whether text here belongs to a field's code, or to a stored result that the field's
+    /// evaluation replaced (fldSeparate 2 at some open level; 1 lets the stored result show).
+    /// </summary>
+    static bool InFieldCodeOrReplacedResult(DocxInfo docxInfo)
+    {
+        for (int level = 0; level <= docxInfo.currFlagCount; level++)
+        {
+            if (docxInfo.fldFlags[level].fldSeparate != 1)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// A complex field's begin, separate or end mark. A field nested in the code of the outer one
+    /// goes into its code in braces. At the outer field's separate mark (or its end, without one)
+    /// its code is worked out through ProcessFieldCode: a result replaces the stored one, none
+    /// lets the stored one show.
+    /// </summary>
+    static int FieldMark(DocxInfo docxInfo, FieldCharValues mark, DocxRunPr docxRunPr)
+    {
+        DocxComplexField field = docxInfo.docxComplexField;
+        if (mark == FieldCharValues.Begin)
+        {
+            if (docxInfo.currFlagCount >= 0 && docxInfo.fldFlags[0].fldSeparate == 0)
+            {
+                field.fldString += "{";
+            }
+            docxInfo.currFlagCount++;
+            docxInfo.fldFlags[docxInfo.currFlagCount].fldBegin = 1;
+            docxInfo.fldFlags[docxInfo.currFlagCount].fldSeparate = 0;
+            if (docxInfo.currFlagCount == 0)
+            {
+                field.fldString = "";
+            }
+            return 1;
+        }
+        if (docxInfo.currFlagCount < 0)
+        {
+            return 1;
+        }
+        int level = docxInfo.currFlagCount;
+        int result = 1;
+        if (mark == FieldCharValues.Separate)
+        {
+            docxInfo.fldFlags[level].fldSeparate = 1;
+            if (level == 0)
+            {
+                result = LayOutField(docxInfo, null, docxRunPr);
+            }
+            return result;
+        }
+        if (level == 0 && docxInfo.fldFlags[0].fldSeparate == 0)
+        {
+            result = LayOutField(docxInfo, null, docxRunPr);
+        }
+        docxInfo.fldFlags[level].fldBegin = 0;
+        docxInfo.fldFlags[level].fldSeparate = 0;
+        docxInfo.currFlagCount--;
+        if (docxInfo.currFlagCount >= 0 && docxInfo.fldFlags[0].fldSeparate == 0)
+        {
+            field.fldString += "}";
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Lays out the result of the field whose code fldString holds: what ProcessFieldCode works
+    /// out, else the stored result when one is given (a simple field's text). A check box or
+    /// drop-down lays out nothing; a date or time keeps the stored result.
+    /// </summary>
+    static int LayOutField(DocxInfo docxInfo, string stored, DocxRunPr docxRunPr)
+    {
+        docxInfo.docxComplexField.fldTempValue = stored;
+        string text = null;
+        int fieldType = 0;
+        ProcessFieldCode(docxInfo, docxInfo.docxComplexField.fldString.Trim(), ref text, &fieldType);
+        if (docxInfo.currFlagCount >= 0)
+        {
+            docxInfo.fldFlags[0].fldSeparate = text != null && stored == null ? 2 : 1;
+        }
+        return (fieldType == 0 || fieldType == 3) && text != null ? LayOutText(docxInfo, text, docxRunPr) : 1;
+    }
+
+    /// <summary>
+    /// A footnote or endnote reference: in the info pass a footnote's height (abe, the separator
+    /// with the page's first) joins the paragraph's notes; the reference mark is laid out.
+    /// </summary>
+    static int NoteReference(DocxInfo docxInfo, int id, bool footnote, DocxRunPr docxRunPr)
+    {
+        DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+        if (footnote && docxInfo.flags.isInfo != 0 && docxInfo.flags.isRender == 0 && docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
+        {
+            double height = 0;
+            if (abe(docxInfo, id, &height) == -100)
+            {
+                return -100;
+            }
+            lines.docxFootNotes = lines.docxFootNotes ?? new List<DocxFootnotePr>();
+            lines.docxFootNotes.Add(new DocxFootnotePr { Id = id, height = height });
+            lines.footNoteCount++;
+            lines.totalFootnotesHeight += height;
+        }
+        return LayOutText(docxInfo, id.ToString(docxInfo.culture), docxRunPr);
+    }
+
+    /// <summary>
+    /// The run's font for the engine (its face, or the font table's alternative when the face
+    /// can't be drawn; its size in pixels, two thirds for raised or lowered text; weight, italic,
+    /// underline, strike-out) and the engine's metrics for it.
+    /// </summary>
+    static void RunFont(DocxInfo docxInfo, DocxRunPr docxRunPr, _DOC_LOGFONT* font, FontMetrics* metrics)
+    {
+        string face = docxRunPr.fontAscii ?? "";
+        DocxFont entry = ym(docxInfo, face);
+        if (entry != null && entry.useAltName)
+        {
+            face = entry.altName;
+        }
+        *font = default;
+        for (int i = 0; i < face.Length && i < 31; i++)
+        {
+            font->faceName[i] = face[i];
+        }
+        double size = docxRunPr.fontSize / 2.0;
+        if (docxRunPr.VerticalPosition == VerticalPositionValues.Superscript || docxRunPr.VerticalPosition == VerticalPositionValues.Subscript)
+        {
+            size = size * 2 / 3;
+        }
+        font->height = size * docxInfo.pageDPI / 72;
+        font->weight = docxRunPr.bold ? 700 : 400;
+        font->italic = docxRunPr.italic ? 1 : 0;
+        font->underline = docxRunPr.underline != UnderlineValues.None ? 1 : 0;
+        font->strikeOut = docxRunPr.strike || docxRunPr.Doublestrike ? 1 : 0;
+        GetDrawTextMetrics(docxInfo.engineDispatchUtil, font, metrics);
+    }
+
+    static double Extent(DocxInfo docxInfo, string text, _DOC_LOGFONT* font)
+    {
+        L_POINTD extent;
+        fixed (char* p = text)
+        {
+            GetDrawTextExtent(docxInfo.engineDispatchUtil, p, text.Length, font, &extent);
+        }
+        return extent.x;
+    }
+
+    /// <summary>The line being laid out: the last one when measuring, the one drawn when rendering.</summary>
+    static DocxPrgLinePr CurrentLine(DocxInfo docxInfo)
+    {
+        return docxInfo.flags.isRender != 0 ? docxInfo.docxPrgLinePr.curr : docxInfo.docxPrgLinePr.last;
+    }
+
+    static bool HasContent(DocxPrgLinePr line)
+    {
+        return line.currCharIndex >= line.firstCharIndex;
+    }
+
+    /// <summary>Whether the line is one of the page's, when rendering.</summary>
+    static bool LineDrawn(DocxInfo docxInfo, DocxPrgLinePr line)
+    {
+        DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+        return line.lineNum > lines.firstPrgLineNum && line.lineNum <= lines.lastPrgLineNum;
+    }
+
+    /// <summary>
+    /// Starts drawing a measured line: the pen goes to the paragraph's left, its indent and the
+    /// offset its justification gives to what the line holds; the line's pen position restarts.
+    /// </summary>
+    static void EnterLine(DocxInfo docxInfo, DocxPrgLinePr line)
+    {
+        DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+        lines.curr = line;
+        docxInfo.controls.isFirstLine = line == lines.first ? 1 : 0;
+        double free = line.lineWidth - (line.curPos - line.lastSpacesWidth);
+        JustificationValues justification = docxInfo.docxPrgPr.justification;
+        double offset = justification == JustificationValues.Center ? free / 2 : justification == JustificationValues.Right || justification == JustificationValues.End ? free : 0;
+        docxInfo.controls.xPos = docxInfo.controls.xPrgPos + sv(docxInfo, docxInfo.docxPrgPr) + System.Math.Max(0, offset);
+        line.curPos = 0;
+        line.currCharIndex = line.firstCharIndex - 1;
+    }
+
+    /// <summary>
+    /// Ends the current line: when measuring, the next one starts (tv) in the run's font, marked
+    /// as starting a new page after a page break; when rendering, the pen moves below the line
+    /// drawn to the next one.
+    /// </summary>
+    static void NextLine(DocxInfo docxInfo, DocxRunPr docxRunPr, bool pageBreak)
+    {
+        DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+        if (docxInfo.flags.isRender != 0)
+        {
+            if (LineDrawn(docxInfo, lines.curr))
+            {
+                docxInfo.controls.yPos += lines.curr.lineHeight;
+            }
+            EnterLine(docxInfo, lines.curr.next);
+            return;
+        }
+        _DOC_LOGFONT font;
+        FontMetrics metrics;
+        RunFont(docxInfo, docxRunPr, &font, &metrics);
+        lines.nextIndex = lines.last.currCharIndex + 1;
+        tv(docxInfo, false, metrics.height, &metrics, docxRunPr, 0);
+        lines.last.colBreak = pageBreak ? 1 : 0;
+        docxInfo.controls.isFirstLine = 0;
+    }
+
+    /// <summary>
+    /// Puts width pixels of the run (chars characters) on the current line; when measuring, the
+    /// line takes the run's metrics if it was empty, else grows to them, and remembers its
+    /// trailing spaces. The pen moves on (ss).
+    /// </summary>
+    static void PlaceOnLine(DocxInfo docxInfo, double width, double trailing, int chars, DocxRunPr docxRunPr, FontMetrics* metrics)
+    {
+        DocxPrgLinePr line = CurrentLine(docxInfo);
+        if (docxInfo.flags.isRender == 0)
+        {
+            if (!HasContent(line))
+            {
+                tf(docxInfo, line, metrics->height, metrics, docxRunPr);
+            }
+            else if (metrics->ascent > line.lineAscent || metrics->descent > line.lineDescent)
+            {
+                line.lineAscent = System.Math.Max(line.lineAscent, metrics->ascent);
+                line.lineDescent = System.Math.Max(line.lineDescent, metrics->descent);
+                line.textHeight = line.lineAscent + line.lineDescent;
+                line.lineHeight = System.Math.Max(line.lineHeight, line.textHeight);
+            }
+            line.lastSpacesWidth = trailing;
+        }
+        line.curPos += width;
+        line.currCharIndex += chars;
+        line.lastCharIndex = line.currCharIndex;
+        ss(docxInfo, width);
+    }
+
+    /// <summary>
+    /// Lays out a run's text word by word: a word that no longer fits after what the line holds
+    /// starts the next line (breaks fall at spaces). When rendering, each piece of the text on
+    /// one of the page's lines is drawn, on the line's baseline, in the run's font and colour.
+    /// </summary>
+    static int LayOutText(DocxInfo docxInfo, string text, DocxRunPr docxRunPr)
+    {
+        if (docxRunPr.vanish)
+        {
+            return 1;
+        }
+        if (docxRunPr.caps)
+        {
+            text = text.ToUpper(docxInfo.culture);
+        }
+        _DOC_LOGFONT font;
+        FontMetrics metrics;
+        RunFont(docxInfo, docxRunPr, &font, &metrics);
+        int start = 0, drawFrom = 0;
+        double drawX = docxInfo.controls.xPos;
+        while (start < text.Length)
+        {
+            int wordEnd = start;
+            while (wordEnd < text.Length && text[wordEnd] != ' ')
+            {
+                wordEnd++;
+            }
+            int end = wordEnd;
+            while (end < text.Length && text[end] == ' ')
+            {
+                end++;
+            }
+            double wordWidth = Extent(docxInfo, text.Substring(start, wordEnd - start), &font);
+            double width = Extent(docxInfo, text.Substring(start, end - start), &font);
+            DocxPrgLinePr line = CurrentLine(docxInfo);
+            if (HasContent(line) && line.curPos + wordWidth > line.lineWidth)
+            {
+                DrawText(docxInfo, text.Substring(drawFrom, start - drawFrom), drawX, &font, &metrics, docxRunPr);
+                NextLine(docxInfo, docxRunPr, false);
+                drawFrom = start;
+                drawX = docxInfo.controls.xPos;
+            }
+            PlaceOnLine(docxInfo, width, width - wordWidth, end - start, docxRunPr, &metrics);
+            start = end;
+        }
+        DrawText(docxInfo, text.Substring(drawFrom), drawX, &font, &metrics, docxRunPr);
+        return 1;
+    }
+
+    /// <summary>
+    /// Draws text, trailing spaces left off, at x on the current line when rendering one of the
+    /// page's lines: its top where the font's ascent meets the line's, raised or lowered text
+    /// moved up or down.
+    /// </summary>
+    static void DrawText(DocxInfo docxInfo, string text, double x, _DOC_LOGFONT* font, FontMetrics* metrics, DocxRunPr docxRunPr)
+    {
+        text = text.TrimEnd(' ');
+        DocxPrgLinePr line = docxInfo.docxPrgLinePr.curr;
+        if (docxInfo.flags.isRender == 0 || text.Length == 0 || !LineDrawn(docxInfo, line))
+        {
+            return;
+        }
+        double y = docxInfo.controls.headerHeight + docxInfo.controls.yPos + line.lineAscent - metrics->ascent;
+        if (docxRunPr.VerticalPosition == VerticalPositionValues.Superscript)
+        {
+            y -= metrics->ascent / 2.0;
+        }
+        else if (docxRunPr.VerticalPosition == VerticalPositionValues.Subscript)
+        {
+            y += metrics->descent;
+        }
+        fixed (char* p = text)
+        {
+            AddDrawText(docxInfo.engineDispatch, p, text.Length, font, x, y, Extent(docxInfo, text, font), metrics->height, docxRunPr.color, 0, default(Alignment), default(Alignment));
+        }
+    }
+
+    /// <summary>
+    /// A tab: the pen goes to the next tab stop (GetNextTabPosition, from the line's indent),
+    /// on the next line when the stop lies past the line's width. When rendering, the tab's
+    /// leader is drawn (ahd).
+    /// </summary>
+    static int LayOutTab(DocxInfo docxInfo, DocxPrgShapes docxPrgShapes, DocxRunPr docxRunPr)
+    {
+        _DOC_LOGFONT font;
+        FontMetrics metrics;
+        RunFont(docxInfo, docxRunPr, &font, &metrics);
+        DocxPrgLinePr line = CurrentLine(docxInfo);
+        TabStopLeaderCharValues leader = TabStopLeaderCharValues.None;
+        double start = sv(docxInfo, docxInfo.docxPrgPr);
+        double stop = GetNextTabPosition(docxInfo, start, line.curPos, docxInfo.docxPrgPr, &leader, null);
+        if (HasContent(line) && stop - start > line.lineWidth)
+        {
+            NextLine(docxInfo, docxRunPr, false);
+            line = CurrentLine(docxInfo);
+            start = sv(docxInfo, docxInfo.docxPrgPr);
+            stop = GetNextTabPosition(docxInfo, start, line.curPos, docxInfo.docxPrgPr, &leader, null);
+        }
+        double width = System.Math.Max(0, stop - start - line.curPos);
+        if (docxInfo.flags.isRender != 0 && LineDrawn(docxInfo, line))
+        {
+            ahd(docxInfo, docxPrgShapes, docxInfo.controls.xPos + width, leader);
+        }
+        PlaceOnLine(docxInfo, width, 0, 1, docxRunPr, &metrics);
+        return 1;
+    }
+
+    /// <summary>
+    /// A line's metrics from the text that starts it: its text height, ascent and descent (the
+    /// height and no descent without metrics), its height, its run properties; the raise or drop
+    /// of positioned text, and nothing else carried from a line before.
+    /// </summary>
+    internal static void tf(DocxInfo docxInfo, DocxPrgLinePr line, double textHeight, FontMetrics* textMetric, DocxRunPr docxRunPr)
+    {
+        line.textHeight = textHeight;
+        line.lineAscent = textMetric != null ? textMetric->ascent : textHeight;
+        line.lineDescent = textMetric != null ? textMetric->descent : 0;
+        line.lineHeight = textHeight;
+        line.lineSpacing = 0;
+        line.lineDocxRunPr = new DocxRunPr();
+        ExportDocument.CopyRunPrs(line.lineDocxRunPr, docxRunPr);
+        line.bContainInlineObject = 0;
+        line.bHasExtraBorderHeight = 0;
+        line.dLineHeightBeforeBorders = 0;
+        line.dMaxRaisePosition = 0;
+        line.dMaxLowerPosition = 0;
+        line.dMaxLowerPositionDescent = 0;
+        line.dNonPositionDescent = line.lineDescent;
+        if (textMetric != null && docxRunPr.position != 0)
+        {
+            // position is in half-points; the offset in pixels is truncated.
+            int offset = (int)(docxInfo.pageDPI * System.Math.Abs(docxRunPr.position / 2 / 72.0));
+            if (docxRunPr.position > 0)
+            {
+                line.dMaxRaisePosition = textMetric->ascent + offset;
+            }
+            else
+            {
+                line.dMaxLowerPosition = System.Math.Abs(textMetric->descent) + offset;
+                line.dMaxLowerPositionDescent = System.Math.Abs(textMetric->descent);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A footnote's height: its paragraphs measured at the text width with rendering off, and the
+    /// separator's line when the note is the first on its page and the separator is drawn
+    /// (hasSeparatorMark). Writes *height; 1, or -100.
+    /// </summary>
+    internal static int abd(DocxInfo docxInfo, Footnote footnote, double* height, int hasSeparatorMark)
+    {
+        if (MeasureNote(docxInfo, footnote, height) == -100)
+        {
+            return -100;
+        }
+        if (hasSeparatorMark != 0 && docxInfo.footnote.hasFootnote == 0)
+        {
+            _DOC_LOGFONT font;
+            FontMetrics metrics;
+            RunFont(docxInfo, docxInfo.docxRunPrDefault, &font, &metrics);
+            docxInfo.footnote.footnoteSeperatorHeight = metrics.height;
+            docxInfo.docxPrgLinePr.footnoteSeperatorHeight = metrics.height;
+            *height += metrics.height;
+        }
+        return 1;
+    }
+
+    /// <summary>An endnote's height: its paragraphs measured at the text width with rendering off.</summary>
+    internal static int abf(DocxInfo docxInfo, Endnote endnote, double* height)
+    {
+        return MeasureNote(docxInfo, endnote, height);
+    }
+
+    /// <summary>
+    /// Measures a note's paragraphs through the body walker, as a text box's content is measured,
+    /// keeping the state of the paragraph that refers to it.
+    /// </summary>
+    static int MeasureNote(DocxInfo docxInfo, OpenXmlElement note, double* height)
+    {
+        var lines = new DocxPrgLinePrLinkList();
+        ug(lines, docxInfo.docxPrgLinePr);
+        DocxPrgPr prgPr = docxInfo.docxPrgPr;
+        DocxRunPr runPr = docxInfo.docxRunPr;
+        DocxControls controls = docxInfo.controls;
+        double yPos = controls.yPos, xPos = controls.xPos;
+        int isFirstLine = controls.isFirstLine, isRender = docxInfo.flags.isRender, isTextBox = docxInfo.flags.isTextBox;
+        docxInfo.flags.isRender = 0;
+        docxInfo.flags.isTextBox = 1;
+        controls.yPos = 0;
+        int result = ack(docxInfo, note.FirstChild, null, new DocxPrgShapes(), false, false, 0, -1, controls.pageLogicalWidth);
+        *height = controls.yPos;
+        docxInfo.flags.isRender = isRender;
+        docxInfo.flags.isTextBox = isTextBox;
+        controls.yPos = yPos;
+        controls.xPos = xPos;
+        controls.isFirstLine = isFirstLine;
+        docxInfo.docxPrgPr = prgPr;
+        docxInfo.docxRunPr = runPr;
+        ug(docxInfo.docxPrgLinePr, lines);
+        return result;
+    }
+}
