@@ -93,15 +93,16 @@ static unsafe class DocxCommand
         DocxSectPr section = docxInfo.curSectPr;
         DocxControls controls = docxInfo.controls;
         Console.WriteLine($"pages         {docxInfo.totalPages}");
-        Console.WriteLine($"page {page}        body elements {first.parent} (from line {first.prgLineNum + 1}) to {last.parent}{(last.child == -1 ? "" : " (to line " + last.prgLineNum + ")")}: \"{first.parentElement?.InnerText}\"");
+        OpenXmlElement lastElement = docxInfo.doc.Body.ChildElements[last.parent];
+        Console.WriteLine($"page {page}        body elements {first.parent} (from {(first.parentElement is Table ? "row " + (first.rowNum + 1) + ", part " + (first.nCurSplitIndex + 1) : "line " + (first.prgLineNum + 1))}) to {last.parent}{(last.child == -1 ? "" : lastElement is Table ? " (to row " + (last.rowNum + 1) + ", part " + (last.nCurSplitIndex + 1) + ")" : " (to line " + last.prgLineNum + ")")}");
         Console.WriteLine($"  size        {Number(section.pageWidth)} x {Number(section.pageHeight)} px, margins {Number(section.marginLeft)}/{Number(section.marginTop)}/{Number(section.marginRight)}/{Number(section.marginBottom)}");
         Console.WriteLine($"  header      {Number(controls.headerHeight)} px from {Number(controls.headerStartingPos)}, footer {Number(controls.footerHeight)} px from {Number(controls.footerStartingPos)}");
         Console.WriteLine($"  text area   {Number(controls.pageLogicalWidth)} x {Number(controls.pageLogicalHeight)} px in {section.columns.count} column(s)");
     }
 
     /// <summary>
-    /// What page N's elements hold: each table's properties,
-    /// first row and grid; each field's result; each equation run's properties; each VML shape
+    /// What page N's elements hold: each table's properties, row heights, height and grid (the
+    /// module's measuring of it); each field's result; each equation run's properties; each VML shape
     /// with the pen and brush the module makes for it; each chart drawn through the charts code.
     /// </summary>
     static void DrawPage(DocxInfo docxInfo, int page)
@@ -111,15 +112,17 @@ static unsafe class DocxCommand
         OpenXmlElement[] elements = docxInfo.doc.Body.ChildElements.Skip(pageElements.first.parent).Take(pageElements.last.parent + 1 - pageElements.first.parent).ToArray();
         foreach (Table table in elements.OfType<Table>())
         {
+            // The module's measuring of the table, as the walker runs it: its properties, rows and grid.
             var docxTblPr = new DocxTblPr();
             DocxModule.so(docxTblPr);
-            Check("table", DocxModule.ProcessTablePr(docxInfo, table.GetFirstChild<TableProperties>()?.FirstChild, docxTblPr, 0));
-            Check("table row", DocxModule.afj(docxInfo, table.GetFirstChild<TableRow>()?.TableRowProperties?.FirstChild, docxTblPr));
-            Check("table grid", DocxModule.afb(docxInfo, table.GetFirstChild<TableGrid>(), docxTblPr, new DocxTableHeight()));
+            var docxTableHeight = new DocxTableHeight();
+            int error = 0;
+            double height = DocxModule.agp(docxInfo, docxTableHeight, docxTblPr, table.FirstChild, 0, false, 0, table.ChildElements.Count, 0, -1, &error);
+            Check("table", error == 0 ? 1 : error);
             DocxTableBorder borders = docxTblPr.tableBorder;
-            Console.WriteLine($"table         style {docxTblPr.tblSyleID}, width {Number(docxTblPr.tableWidth)} px, indent {Number(docxTblPr.tableIndent)}, layout {docxTblPr.tableLayout}, borders top {borders.top.value} {borders.top.size} / inside {borders.insideHor.value}, first row {docxTblPr.tableLook.firstRow}, banded rows {!docxTblPr.tableLook.noHBand}");
-            Console.WriteLine($"  first row   height {Number(docxTblPr.row.height.value)} px {docxTblPr.row.height.rule}, header {docxTblPr.row.bTableHeader}");
-            Console.WriteLine($"  grid        {string.Join(" ", docxTblPr.gridColumn.Take(docxTblPr.gridColumnCount).Select(Number))} px");
+            Console.WriteLine($"table         style {docxTblPr.tblSyleID}, width {Number(docxTableHeight.tableWidth)} px, indent {Number(docxTblPr.tableIndent)}, layout {docxTblPr.tableLayout}, borders top {borders.top.value} {borders.top.size} / inside {borders.insideHor.value}, first row {docxTblPr.tableLook.firstRow}, banded rows {!docxTblPr.tableLook.noHBand}");
+            Console.WriteLine($"  rows        {string.Join(", ", docxTableHeight.rows.Take(docxTableHeight.rowsCount).Select(r => Number(r.rowHeight)))} px, height {Number(height)} px{(docxTableHeight.hasTableHeader == 1 ? ", header rows to " + docxTableHeight.tableHeaderLastIndex : "")}");
+            Console.WriteLine($"  grid        {string.Join(" ", docxTblPr.gridColumn.Take(docxTblPr.gridColumnCount).Select(Number))} px{(table.GetFirstChild<TableGrid>() == null ? " (autofit)" : "")}");
         }
         foreach (OpenXmlElement element in elements)
         {

@@ -144,18 +144,18 @@ internal unsafe partial class Module1
                         {
                             if (shd.Val.Value == ShadingPatternValues.Solid)
                             {
-                                docxTblPr.cell.shadingBackgroundColor = ParseColor(shd.Fill.Value, 4278190080U);
+                                docxTblPr.cell.shadingBackgroundColor = HexToColor(shd.Fill.Value, 4278190080U);
                                 docxTblPr.cell.haveShading = true;
                             }
                             else if (shd.Val.Value != ShadingPatternValues.Clear && shd.Val.Value != ShadingPatternValues.Nil)
                             {
-                                docxTblPr.cell.shadingBackgroundColor = ParseColor(shd.Fill.Value, 4292993505U);
+                                docxTblPr.cell.shadingBackgroundColor = HexToColor(shd.Fill.Value, 4292993505U);
                                 docxTblPr.cell.haveShading = true;
                             }
                         }
                         else if (!shd.Fill.Value.Equals("auto") && !shd.Fill.Value.Equals("Auto"))
                         {
-                            docxTblPr.cell.shadingBackgroundColor = ParseColor(shd.Fill.Value, uint.MaxValue);
+                            docxTblPr.cell.shadingBackgroundColor = HexToColor(shd.Fill.Value, uint.MaxValue);
                             docxTblPr.cell.haveShading = true;
                         }
                     }
@@ -163,7 +163,7 @@ internal unsafe partial class Module1
                     // replaces any background set above.
                     if (shd.Color != null && !shd.Color.Value.Equals("auto") && !shd.Color.Value.Equals("Auto"))
                     {
-                        docxTblPr.cell.shadingPatternColor = ParseColor(shd.Color.Value, uint.MaxValue);
+                        docxTblPr.cell.shadingPatternColor = HexToColor(shd.Color.Value, uint.MaxValue);
                         if (shd.Val.InnerText.Equals("solid"))
                         {
                             docxTblPr.cell.shadingBackgroundColor = docxTblPr.cell.shadingPatternColor;
@@ -190,8 +190,8 @@ internal unsafe partial class Module1
                 }
                 else
                 {
-                    // Elements that are not cell properties are passed on to the paragraph content
-                    // parser.
+                    // Elements that are not cell properties go to LoadKeepLines, which reads
+                    // nothing from them.
                     LoadKeepLines(docxInfo, element);
                 }
                 element = element.NextSibling();

@@ -368,7 +368,7 @@ if (docxTableHeight.rows[rowIndex].cells[cellIndex].borders.top.haveBorder == re
 {
     // Border size is in eighths of a point, so it is divided by 8 and 72 and scaled by the page
     // DPI.
-    docxInfo.controls.yPos = (double)(docxTableHeight.rows[rowIndex].cells[cellIndex].borders.top.size / 8 / 72 * (double)docxInfo.pageDPI) + docxInfo.controls.yPos;
+    docxInfo.controls.yPos = (double)(docxTableHeight.rows[rowIndex].cells[cellIndex].borders.top.size / 8.0 / 72 * (double)docxInfo.pageDPI) + docxInfo.controls.yPos;
     if (docxTableHeight.rows[rowIndex].cells[cellIndex].borders.top.size > docxTableHeight.topBorderSize)
     {
         docxTableHeight.topBorderSize = docxTableHeight.rows[rowIndex].cells[cellIndex].borders.top.size;

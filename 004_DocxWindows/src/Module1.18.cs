@@ -158,10 +158,6 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern int agl(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxTableHeight docxTableHeight, DocxWindows.DocxTblPr docxTblPr, DocumentFormat.OpenXml.OpenXmlElement element, bool isParent, int childFirst, int childLast, int rowFirst, int rowLast);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern void ahr(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxPrgShapes docxPrgShapes, char leader, double tabPosition);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -204,7 +200,4 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern int ProcessPictureGroupElement(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgShapes docxPrgShapes, bool isParent, int childFirst, int childLast, int first, object a, object b);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern double CalculateXPos(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxPrgPr docxPrgPr, double width, double maxWidth, int a, int b, int c, int rtl);
 }

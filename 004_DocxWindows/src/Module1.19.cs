@@ -77,6 +77,7 @@ internal unsafe partial class Module1
         ReadSectionControlsHeights(docxInfo, 1);
         docxInfo.controls.yPos = 0;
         th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
+        CopyDefaults(docxInfo);
         if (ack(docxInfo, first, null, new DocxPrgShapes(), true, true, 0, -1, docxInfo.controls.pageLogicalWidth) == -100)
         {
             return -100;
@@ -117,11 +118,21 @@ internal unsafe partial class Module1
         }
         docxInfo.controls.yPos = 0;
         th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
+        CopyDefaults(docxInfo);
         flags.firstElement = 1;
         int result = ack(docxInfo, docxInfo.doc.Body.FirstChild, null, new DocxPrgShapes(), true, true, page.first.parent, page.last.parent + 1, docxInfo.controls.pageLogicalWidth);
         flags.isLoad = 0;
         flags.isRender = 0;
         return result;
+    }
+
+    /// <summary>The current paragraph and run properties, before any paragraph: the defaults.</summary>
+    static void CopyDefaults(DocxInfo docxInfo)
+    {
+        docxInfo.docxPrgPr = new DocxPrgPr();
+        docxInfo.docxRunPr = new DocxRunPr();
+        ExportDocument.CopyPrgPrs(docxInfo.docxPrgPr, docxInfo.docxPrgPrDefault);
+        ExportDocument.CopyRunPrs(docxInfo.docxRunPr, docxInfo.docxRunPrDefault);
     }
 
     /// <summary>
@@ -217,8 +228,8 @@ internal unsafe partial class Module1
     /// The first commit's LoadBodyElements: walks the children childFirst..childLast (-1: all)
     /// of a body, cell, content control or text box, from its first child element, at
     /// logicalWidth, and runs each one's handlers for the pass that flags name: a paragraph's
-    /// lines, a table, a block content control. With a content block it only measures, into
-    /// contents[i]. Returns 1, or -100 when a handler does.
+    /// lines, a table (through agp), a block content control. With a content block it only
+    /// measures, into contents[i]. Returns 1, or -100 when a handler does.
     /// </summary>
     internal static int ack(DocxInfo docxInfo, OpenXmlElement element, DocxSdtContentBlock sdtContent, DocxPrgShapes docxPrgShapes, bool isParent, bool isParentFirst, int childFirst, int childLast, double logicalWidth)
     {
@@ -244,7 +255,11 @@ internal unsafe partial class Module1
             int result = 1;
             if (element is Paragraph paragraph)
             {
-                result = LoadParagraph(docxInfo, paragraph, docxPrgShapes, logicalWidth, measuring);
+                result = LoadParagraph(docxInfo, paragraph, docxPrgShapes, logicalWidth, measuring, 0, int.MaxValue);
+            }
+            else if (element is Table table)
+            {
+                result = LoadTable(docxInfo, table, docxPrgShapes, logicalWidth, measuring);
             }
             else if (element is SdtBlock sdt)
             {
@@ -297,9 +312,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// A paragraph: its properties (its style, then its own), its lines measured from its runs,
     /// then, in the info pass, placed on the page (split at the last line that fits, or at a page
-    /// break), or, when rendering, drawn within the page's lines; its section change at the end.
+    /// break), or, when rendering, drawn within the page's lines (within firstLine and lastLine
+    /// where it is only part of something larger, such as a cell); its section change at the end.
     /// </summary>
-    static int LoadParagraph(DocxInfo docxInfo, Paragraph paragraph, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring)
+    static int LoadParagraph(DocxInfo docxInfo, Paragraph paragraph, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring, int firstLine, int lastLine)
     {
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
         var prgPr = new DocxPrgPr();
@@ -364,8 +380,8 @@ internal unsafe partial class Module1
             bool inSdt = docxInfo.flags.isSdtBlock != 0;
             bool first = !measuring && docxInfo.parentElementsCount == current.first.parent && (!inSdt || docxInfo.sdtContentChild == current.first.stdNum);
             bool last = !measuring && docxInfo.parentElementsCount == current.last.parent && current.last.child != -1 && (!inSdt || docxInfo.sdtContentChild == current.last.stdNum);
-            lines.firstPrgLineNum = first ? current.first.prgLineNum : 0;
-            lines.lastPrgLineNum = last ? current.last.prgLineNum : int.MaxValue;
+            lines.firstPrgLineNum = measuring ? firstLine : first ? current.first.prgLineNum : 0;
+            lines.lastPrgLineNum = measuring ? lastLine : last ? current.last.prgLineNum : int.MaxValue;
             if (lines.firstPrgLineNum == 0)
             {
                 docxInfo.controls.yPos += before;
@@ -874,6 +890,11 @@ internal unsafe partial class Module1
                 drawX = docxInfo.controls.xPos;
             }
             PlaceOnLine(docxInfo, width, width - wordWidth, end - start, docxRunPr, &metrics);
+            if (docxInfo.flags.isRender == 0)
+            {
+                docxInfo.docxPrgLinePr.maxWordWidth = System.Math.Max(docxInfo.docxPrgLinePr.maxWordWidth, wordWidth);
+                docxInfo.docxPrgLinePr.totalTextWidth += width;
+            }
             start = end;
         }
         DrawText(docxInfo, text.Substring(drawFrom), drawX, &font, &metrics, docxRunPr);

@@ -1,0 +1,465 @@
+using System.Collections.Generic;
+using System.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Wordprocessing;
+using DocxWindows;
+
+/// <summary>
+/// Tables in the body walker: the measuring pass (agl, which 003 calls CalculateTableGridHeight),
+/// the table's x (CalculateXPos), and a table placed on its pages in the info pass or drawn, with
+/// its rows or their parts, in the render pass.
+/// </summary>
+internal unsafe partial class Module1
+{
+    /// <summary>A table's rows, those in row content controls included.</summary>
+    static List<TableRow> TableRows(OpenXmlElement table)
+    {
+        return table.ChildElements.SelectMany(e => e is SdtRow ? e.Descendants<TableRow>() : e is TableRow ? new[] { (TableRow)e } : Enumerable.Empty<TableRow>()).ToList();
+    }
+
+    /// <summary>A row's cells, those in cell content controls included.</summary>
+    static List<TableCell> RowCells(TableRow row)
+    {
+        return row.ChildElements.SelectMany(e => e is SdtCell ? e.Descendants<TableCell>().Where(c => c.Parent is SdtContentCell) : e is TableCell ? new[] { (TableCell)e } : Enumerable.Empty<TableCell>()).ToList();
+    }
+
+    /// <summary>A cell's content elements: its paragraphs, tables and block content controls.</summary>
+    static List<OpenXmlElement> CellContent(TableCell cell)
+    {
+        return cell.ChildElements.Where(e => e is Paragraph || e is Table || e is SdtBlock).ToList();
+    }
+
+    /// <summary>The current cell's properties back to those of a cell that gives none.</summary>
+    static void ResetCellProperties(DocxTblPr docxTblPr)
+    {
+        DocxTableCell cell = docxTblPr.cell;
+        cell.gridSpan = cell.gridSpanVal = 1;
+        cell.width = 0;
+        cell.align = TableVerticalAlignmentValues.Top;
+        cell.bVerMerge = cell.bHorMerge = false;
+        cell.haveShading = cell.haveShadingText = false;
+        cell.noWrap = false;
+        sn(cell.borders);
+    }
+
+    /// <summary>Border sizes are eighths of a point: the size in pixels.</summary>
+    static double BorderPixels(DocxInfo docxInfo, DocxTableBorderValues border)
+    {
+        return border.haveBorder ? border.size / 8.0 / 72 * docxInfo.pageDPI : 0;
+    }
+
+    /// <summary>
+    /// The first commit's CalculateTableGridHeight: for rows rowFirst..rowLast (-1: the last) of
+    /// the table whose first child is element, reads the table's properties and grid, each row's
+    /// properties (afj) and each cell's (ParseTableProperties), borders (agd,
+    /// ApplyTableBordersToCell) and margins (aga), and measures the cell's content through the
+    /// body walker at the cell's width with rendering off. Fills DocxTableHeight: rowsCount,
+    /// rows[r] with their height by rule (exact, at least, or the tallest cell), cells, widths,
+    /// margins and borders, the header rows; with getTableGrid, each column's longest word,
+    /// longest line and preferred width, and maxCellCount. Where the table is placed on pages, a
+    /// cell whose content runs past the page end splits through SplitCellAtPageBreak. -100 stops
+    /// it.
+    /// </summary>
+    internal static int agl(DocxInfo docxInfo, DocxTableHeight docxTableHeight, DocxTblPr docxTblPr, OpenXmlElement element, bool isParent, int childFirst, int childLast, int rowFirst, int rowLast)
+    {
+        DocxFlags flags = docxInfo.flags;
+        DocxControls controls = docxInfo.controls;
+        OpenXmlElement table = element.Parent;
+        bool paginate = (flags.isInfo != 0 || flags.isLoad != 0) && flags.isTable == 0 && flags.isTextBox == 0 && docxTableHeight.getTableHeight && !docxTableHeight.getTableGrid;
+        if (ProcessTablePr(docxInfo, table.GetFirstChild<DocumentFormat.OpenXml.Wordprocessing.TableProperties>()?.FirstChild, docxTblPr, 0) == -100)
+        {
+            return -100;
+        }
+        TableGrid grid = table.GetFirstChild<TableGrid>();
+        if (grid != null && !docxTableHeight.getTableGrid)
+        {
+            afb(docxInfo, grid, docxTblPr, docxTableHeight);
+        }
+        List<TableRow> rows = TableRows(table);
+        int count = agj(element, childFirst, childLast);
+        docxTableHeight.rowsCount = count;
+        if (docxTableHeight.rows == null || docxTableHeight.rows.Length != count)
+        {
+            docxTableHeight.rows = new DocxRowHeight[count];
+        }
+        if (rowLast == -1 || rowLast >= count)
+        {
+            rowLast = count - 1;
+        }
+        double measureWidth = docxTableHeight.innerTable == 1 && docxTableHeight.outerTableCellWidth > 0 ? docxTableHeight.outerTableCellWidth : controls.pageLogicalWidth;
+        double rowTop = controls.yPos;
+        double savedYPos = controls.yPos;
+        int isTable = flags.isTable;
+        var defaults = new[] { new DocxPrgPr(), new DocxPrgPr() };
+        var runDefaults = new[] { new DocxRunPr(), new DocxRunPr() };
+        for (int r = rowFirst; r <= rowLast; r++)
+        {
+            TableRow rowElement = rows[r];
+            DocxRowHeight row = docxTableHeight.rows[r] = new DocxRowHeight { rowElement = rowElement };
+            DocxTableRow rowPr = docxTblPr.row;
+            rowPr.height.value = 0;
+            rowPr.height.rule = HeightRuleValues.Auto;
+            rowPr.isCantSplit = false;
+            rowPr.bTableHeader = 0;
+            rowPr.gridBefore = rowPr.gridAfter = 0;
+            afj(docxInfo, rowElement.TableRowProperties?.FirstChild, docxTblPr);
+            row.bCannotSplit = rowPr.isCantSplit ? 1 : 0;
+            row.gridBefore = rowPr.gridBefore;
+            row.rowFlags.firstRow = r == 0;
+            row.rowFlags.lastRow = r == count - 1;
+            row.rowFlags.band1Hor = r % 2 == (docxTblPr.tableLook.firstRow ? 1 : 0);
+            row.rowFlags.band2Hor = !row.rowFlags.band1Hor;
+            if (rowPr.bTableHeader == 1 && (r == 0 || (docxTableHeight.hasTableHeader == 1 && docxTableHeight.tableHeaderLastIndex == r - 1)))
+            {
+                docxTableHeight.hasTableHeader = 1;
+                docxTableHeight.tableHeaderLastIndex = r;
+            }
+            List<TableCell> cells = RowCells(rowElement);
+            row.cellsCount = cells.Count;
+            row.cells = new DocxCellHeight[cells.Count];
+            int gridIndex = (int)row.gridBefore;
+            double rowContent = 0;
+            for (int c = 0; c < cells.Count; c++)
+            {
+                DocxCellHeight cell = row.cells[c] = new DocxCellHeight();
+                ResetCellProperties(docxTblPr);
+                int read = cells[c].TableCellProperties != null ? ParseTableProperties(docxInfo, cells[c].TableCellProperties.FirstChild, docxTblPr, 0) : 1;
+                if (read != 1)
+                {
+                    return read;
+                }
+                int span = System.Math.Max(1, docxTblPr.cell.gridSpanVal);
+                cell.cellGridSpan = span;
+                if (docxTableHeight.getTableGrid)
+                {
+                    cell.cellWidth = measureWidth;
+                }
+                else if (docxTblPr.gridColumnCount > 0)
+                {
+                    for (int g = gridIndex; g < gridIndex + span && g < docxTblPr.gridColumnCount; g++)
+                    {
+                        cell.cellWidth += docxTblPr.gridColumn[g];
+                    }
+                }
+                else
+                {
+                    cell.cellWidth = docxTblPr.cell.width > 0 ? docxTblPr.cell.width : measureWidth / cells.Count;
+                }
+                cell.rowFlags.firstRow = row.rowFlags.firstRow;
+                cell.rowFlags.lastRow = row.rowFlags.lastRow;
+                cell.cellFlags.firstCol = c == 0;
+                cell.cellFlags.lastCol = c == cells.Count - 1;
+                cell.cellFlags.band1Ver = c % 2 == (docxTblPr.tableLook.firstColumn ? 1 : 0);
+                cell.cellFlags.band2Ver = !cell.cellFlags.band1Ver;
+                sl(cell.borders, docxTblPr.cell.borders);
+                // agd clears the table's outer sides as it gives a cell an inside border; each cell
+                // starts from the table's own borders.
+                var tableBorder = new DocxTableBorder();
+                docxTblPr.tableBorder.CopyTo(tableBorder);
+                // Table-style formatting goes onto the defaults that the cell's paragraphs start from,
+                // for this cell only.
+                ExportDocument.CopyPrgPrs(defaults[0], docxInfo.docxPrgPrDefault);
+                ExportDocument.CopyPrgPrs(defaults[1], docxInfo.docxPrgPrDefaultNoStyle);
+                ExportDocument.CopyRunPrs(runDefaults[0], docxInfo.docxRunPrDefault);
+                ExportDocument.CopyRunPrs(runDefaults[1], docxInfo.docxRunPrDefaultNoStyle);
+                if (agd(docxInfo, docxTableHeight, docxTblPr, r, c) == -100)
+                {
+                    return -100;
+                }
+                ApplyTableBordersToCell(docxTableHeight, docxTblPr, r, c);
+                tableBorder.CopyTo(docxTblPr.tableBorder);
+                controls.yPos = 0;
+                aga(docxInfo, docxTblPr, docxTableHeight, r, c);
+                double inner = cell.cellWidth - cell.cellMargin.left - cell.cellMargin.right;
+                flags.isTable = 1;
+                double cellTop = rowTop, maxWord = 0, longestLine = 0;
+                List<OpenXmlElement> content = CellContent(cells[c]);
+                for (int k = 1; k <= content.Count; k++)
+                {
+                    double before = controls.yPos;
+                    if (ack(docxInfo, content[k - 1], null, new DocxPrgShapes(), false, false, 0, 1, inner) == -100)
+                    {
+                        return -100;
+                    }
+                    if (content[k - 1] is Paragraph paragraph)
+                    {
+                        maxWord = System.Math.Max(maxWord, docxInfo.docxPrgLinePr.maxWordWidth);
+                        longestLine = System.Math.Max(longestLine, docxInfo.docxPrgLinePr.totalTextWidth);
+                        // A paragraph that runs over more than one page end splits again at each.
+                        for (int splits = -1; paginate && cell.splitCount > splits && cell.splitCount < 49;)
+                        {
+                            splits = cell.splitCount;
+                            SplitCellAtPageBreak(docxInfo, docxTableHeight, docxTblPr, r, c, ref cellTop, controls.yPos, controls.yPos - before, docxInfo.docxPrgLinePr.currPrgSpacingBefore, k, 0, null, paragraph);
+                            if (cell.splitCount > splits && docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex)
+                            {
+                                cellTop += docxTableHeight.tableHeaderHeight;
+                            }
+                        }
+                    }
+                }
+                cell.cellContentHeight = controls.yPos + cell.cellMargin.bottom + BorderPixels(docxInfo, cell.borders.bottom);
+                flags.isTable = isTable;
+                ExportDocument.CopyPrgPrs(docxInfo.docxPrgPrDefault, defaults[0]);
+                ExportDocument.CopyPrgPrs(docxInfo.docxPrgPrDefaultNoStyle, defaults[1]);
+                ExportDocument.CopyRunPrs(docxInfo.docxRunPrDefault, runDefaults[0]);
+                ExportDocument.CopyRunPrs(docxInfo.docxRunPrDefaultNoStyle, runDefaults[1]);
+                if (docxTableHeight.getTableGrid && gridIndex < 150)
+                {
+                    double margins = cell.cellMargin.left + cell.cellMargin.right;
+                    docxTableHeight.columnsMaxWordWidth[gridIndex] = System.Math.Max(docxTableHeight.columnsMaxWordWidth[gridIndex], maxWord + margins);
+                    docxTableHeight.columnsMaxTotalLineWidth[gridIndex] = System.Math.Max(docxTableHeight.columnsMaxTotalLineWidth[gridIndex], longestLine + margins);
+                    docxTableHeight.columnsMaxPreferdWidth[gridIndex] = System.Math.Max(docxTableHeight.columnsMaxPreferdWidth[gridIndex], docxTblPr.cell.width);
+                }
+                gridIndex += span;
+                rowContent = System.Math.Max(rowContent, cell.cellContentHeight);
+            }
+            docxTableHeight.maxCellCount = System.Math.Max(docxTableHeight.maxCellCount, gridIndex);
+            HeightRuleValues rule = rowPr.height.rule;
+            row.rowHeight = rule == HeightRuleValues.Exact ? rowPr.height.value : rule == HeightRuleValues.AtLeast ? System.Math.Max(rowPr.height.value, rowContent) : rowContent;
+            if (docxTableHeight.hasTableHeader == 1 && docxTableHeight.tableHeaderLastIndex == r)
+            {
+                docxTableHeight.tableHeaderHeight += row.rowHeight;
+            }
+            if (paginate)
+            {
+                double header = docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex ? docxTableHeight.tableHeaderHeight : 0;
+                rowTop = row.splitCount > 0 ? RowPartHeight(row, row.splitCount) + header : rowTop + row.rowHeight;
+            }
+            int result = qv(docxInfo.pDispatchExtra);
+            if (result != 1)
+            {
+                return result;
+            }
+        }
+        controls.yPos = savedYPos;
+        return 1;
+    }
+
+    /// <summary>
+    /// The height of part p of a row split across pages: the part the split recorded, or, for the
+    /// last part, what is left of the row.
+    /// </summary>
+    static double RowPartHeight(DocxRowHeight row, int part)
+    {
+        if (part < row.splitCount)
+        {
+            return row.rowsSplit[part].ContentHeight;
+        }
+        double height = row.rowHeight;
+        for (int p = 0; p < row.splitCount; p++)
+        {
+            height -= row.rowsSplit[p].ContentHeight;
+        }
+        return System.Math.Max(0, height);
+    }
+
+    /// <summary>
+    /// The x where something width wide opens at the current paragraph: the paragraph's left and
+    /// indent, moved by its justification within maxWidth, mirrored within the text area for
+    /// right-to-left. The three ints are the frame flags of the caller's native table record.
+    /// </summary>
+    internal static double CalculateXPos(DocxInfo docxInfo, DocxPrgPr docxPrgPr, double width, double maxWidth, int a, int b, int c, int rtl)
+    {
+        double offset = sv(docxInfo, docxPrgPr);
+        JustificationValues justification = docxPrgPr.justification;
+        if (justification == JustificationValues.Center)
+        {
+            offset += (maxWidth - width) / 2;
+        }
+        else if (justification == JustificationValues.Right || justification == JustificationValues.End)
+        {
+            offset += maxWidth - width;
+        }
+        if (rtl != 0)
+        {
+            offset = docxInfo.controls.pageLogicalWidth - offset - width;
+        }
+        return docxInfo.controls.xPrgPos + offset;
+    }
+
+    /// <summary>
+    /// A table in the walker, measured through agp. Where its content is only measured, its
+    /// height goes into yPos. In the info pass its rows are placed on the page, and where agl
+    /// split a row, or moved it to the next page, the page changes between its parts. When
+    /// rendering, the page's rows (or parts of rows) are drawn, the header rows repeated above a
+    /// page that starts inside the table.
+    /// </summary>
+    static int LoadTable(DocxInfo docxInfo, Table table, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring)
+    {
+        DocxControls controls = docxInfo.controls;
+        if (docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
+        {
+            controls.xPrgPos = docxInfo.curSectPr.marginLeft;
+        }
+        var docxTblPr = new DocxTblPr();
+        so(docxTblPr);
+        var docxTableHeight = new DocxTableHeight { innerTable = docxInfo.flags.isTable != 0 ? 1 : 0, outerTableCellWidth = logicalWidth, xTableStartPos = controls.xPrgPos };
+        DocxPageElements page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+        bool first = !measuring && docxInfo.parentElementsCount == page.first.parent;
+        bool last = !measuring && docxInfo.parentElementsCount == page.last.parent && page.last.child != -1;
+        double start = controls.yPos;
+        int error = 0;
+        controls.yPos = first && docxInfo.flags.isRender != 0 ? page.first.dTableStartPosition : start;
+        double tableHeight = agp(docxInfo, docxTableHeight, docxTblPr, table.FirstChild, controls.yPos, false, 0, table.ChildElements.Count, 0, -1, &error);
+        double tableStart = controls.yPos;
+        controls.yPos = start;
+        if (error != 0)
+        {
+            return error;
+        }
+        if (measuring)
+        {
+            controls.yPos += tableHeight;
+        }
+        else if (docxInfo.flags.isRender != 0)
+        {
+            DrawTable(docxInfo, docxTblPr, docxTableHeight, first ? page.first.rowNum : 0, first ? page.first.nCurSplitIndex : 0, last ? page.last.rowNum : docxTableHeight.rowsCount - 1, last ? page.last.nCurSplitIndex : int.MaxValue, docxPrgShapes);
+        }
+        else if (docxInfo.flags.isInfo != 0)
+        {
+            for (int r = 0; r < docxTableHeight.rowsCount; r++)
+            {
+                DocxRowHeight row = docxTableHeight.rows[r];
+                for (int part = 0; part <= row.splitCount; part++)
+                {
+                    if (part > 0)
+                    {
+                        int parent = docxInfo.parentElementsCount;
+                        StartNewPage(docxInfo, parent, false, 0, 0, parent, docxInfo.parentElement, 0, 0);
+                        DocxPageElements previous = docxInfo.docxPageElements[docxInfo.curPageNum - 2], next = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+                        previous.last.rowNum = r;
+                        previous.last.nCurSplitIndex = part - 1;
+                        next.first.rowNum = r;
+                        next.first.nCurSplitIndex = part;
+                        next.first.dTableStartPosition = tableStart;
+                        next.first.hasTableHeader = docxTableHeight.hasTableHeader;
+                        if (docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex)
+                        {
+                            controls.yPos += docxTableHeight.tableHeaderHeight;
+                        }
+                    }
+                    controls.yPos += RowPartHeight(row, part);
+                }
+            }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// Draws rows rowFirst (from part partFirst) to rowLast (to part partLast) of a measured
+    /// table at yPos, from the x the table opens at (SimulateOpening): the header rows first when
+    /// the slice starts below them; each cell's shading, content (the part of it the row part
+    /// holds, aligned in the cell) and borders.
+    /// </summary>
+    static void DrawTable(DocxInfo docxInfo, DocxTblPr docxTblPr, DocxTableHeight docxTableHeight, int rowFirst, int partFirst, int rowLast, int partLast, DocxPrgShapes docxPrgShapes)
+    {
+        DocxControls controls = docxInfo.controls;
+        TableProperties drawTblPr;
+        SimulateOpening(docxInfo, &drawTblPr, docxTblPr, docxTableHeight);
+        double y = controls.yPos;
+        if (docxTableHeight.hasTableHeader == 1 && rowFirst > docxTableHeight.tableHeaderLastIndex)
+        {
+            for (int r = 0; r <= docxTableHeight.tableHeaderLastIndex; r++)
+            {
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, drawTblPr.xPos, y, docxPrgShapes);
+            }
+        }
+        for (int r = rowFirst; r <= rowLast; r++)
+        {
+            DocxRowHeight row = docxTableHeight.rows[r];
+            for (int part = r == rowFirst ? partFirst : 0; part <= row.splitCount && (r < rowLast || part <= partLast); part++)
+            {
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, part, drawTblPr.xPos, y, docxPrgShapes);
+            }
+        }
+        controls.yPos = y;
+    }
+
+    /// <summary>
+    /// Draws part p of row r at y: each cell's shading, the content its part holds and its four
+    /// borders. Returns the part's height.
+    /// </summary>
+    static double DrawRowPart(DocxInfo docxInfo, DocxTblPr docxTblPr, DocxTableHeight docxTableHeight, int r, int part, double x, double y, DocxPrgShapes docxPrgShapes)
+    {
+        DocxControls controls = docxInfo.controls;
+        DocxRowHeight row = docxTableHeight.rows[r];
+        double height = RowPartHeight(row, part);
+        double top = controls.headerHeight + y;
+        List<TableCell> cells = RowCells((TableRow)row.rowElement);
+        for (int c = 0; c < row.cellsCount; c++)
+        {
+            DocxCellHeight cell = row.cells[c];
+            double left = x + cell.xCellPos;
+            ResetCellProperties(docxTblPr);
+            if (cells[c].TableCellProperties != null)
+            {
+                ParseTableProperties(docxInfo, cells[c].TableCellProperties.FirstChild, docxTblPr, 0);
+            }
+            if (docxTblPr.cell.haveShading)
+            {
+                ltdrw.Brush* brush = null;
+                SetDrawBrush(docxInfo.engineDispatch, docxTblPr.cell.shadingBackgroundColor, 0, 0, &brush);
+                AddDrawRectangle(docxInfo.engineDispatch, null, brush, left, top, cell.cellWidth, height);
+                FreeDrawBrush(docxInfo.engineDispatch, brush, &brush);
+            }
+            if (part <= CellParts(row, cell))
+            {
+                DrawCellPart(docxInfo, cells[c], cell, CellParts(row, cell), part, left, y, height, docxTblPr.cell.align, docxPrgShapes);
+            }
+            DocxTableBorder borders = cell.borders;
+            DrawCellBorder(docxInfo, borders.top, left, top, left + cell.cellWidth, top, BorderSide.Top);
+            DrawCellBorder(docxInfo, borders.bottom, left, top + height, left + cell.cellWidth, top + height, BorderSide.Bottom);
+            DrawCellBorder(docxInfo, borders.left, left, top, left, top + height, BorderSide.Left);
+            DrawCellBorder(docxInfo, borders.right, left + cell.cellWidth, top, left + cell.cellWidth, top + height, BorderSide.Right);
+        }
+        return height;
+    }
+
+    /// <summary>The parts a cell's content falls into: its splits, or two when its row moved whole to the next page.</summary>
+    static int CellParts(DocxRowHeight row, DocxCellHeight cell)
+    {
+        return System.Math.Max(cell.splitCount, row.bRowBreakToNextPage);
+    }
+
+    static void DrawCellBorder(DocxInfo docxInfo, DocxTableBorderValues border, double x1, double y1, double x2, double y2, BorderSide side)
+    {
+        if (border.haveBorder)
+        {
+            DrawBorderLine(docxInfo.engineDispatch, new DocxPrBorder { haveBorder = 1, type = border.value, width = border.size, color = border.color, space = border.space }, x1, y1, x2, y2, docxInfo, side);
+        }
+    }
+
+    /// <summary>
+    /// Draws the content that part p of a cell holds, at the cell's margins: its children from the
+    /// part's first (continuing that paragraph at the part's first line) to its last (that one up
+    /// to the part's last line), aligned in the row when the row is not split.
+    /// </summary>
+    static void DrawCellPart(DocxInfo docxInfo, TableCell cellElement, DocxCellHeight cell, int parts, int part, double left, double y, double height, TableVerticalAlignmentValues align, DocxPrgShapes docxPrgShapes)
+    {
+        DocxControls controls = docxInfo.controls;
+        DocxCellSplit split = cell.cellSplit[part];
+        List<OpenXmlElement> content = CellContent(cellElement);
+        int childFirst = part > 0 ? split.childFirst : 1;
+        int childLast = part < parts ? split.childLast : content.Count;
+        double contentHeight = cell.cellContentHeight - cell.cellMargin.top - cell.cellMargin.bottom;
+        controls.xPrgPos = left + cell.cellMargin.left;
+        controls.yPos = y + cell.cellMargin.top + BorderPixels(docxInfo, cell.borders.top) + (parts == 0 ? System.Math.Max(0, tc(align, height, contentHeight, cell.cellMargin.top, cell.cellMargin.bottom)) : 0);
+        int isTable = docxInfo.flags.isTable;
+        docxInfo.flags.isTable = 1;
+        double inner = cell.cellWidth - cell.cellMargin.left - cell.cellMargin.right;
+        for (int k = childFirst; k <= childLast && k <= content.Count; k++)
+        {
+            int firstLine = k == childFirst && part > 0 ? split.firstLineNumber - 1 : 0;
+            int lastLine = k == childLast && part < parts && split.lastLineNumber >= 0 ? split.lastLineNumber : int.MaxValue;
+            if (content[k - 1] is Paragraph paragraph)
+            {
+                LoadParagraph(docxInfo, paragraph, docxPrgShapes, inner, true, firstLine, lastLine);
+            }
+            else
+            {
+                ack(docxInfo, content[k - 1], null, docxPrgShapes, false, false, 0, 1, inner);
+            }
+        }
+        docxInfo.flags.isTable = isTable;
+    }
+}

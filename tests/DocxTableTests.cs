@@ -1,0 +1,106 @@
+extern alias Docx;
+using System.Linq;
+using System.Text.RegularExpressions;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
+using Docx::DocxWindows;
+using Xunit;
+using DocxModule = Docx::Module1;
+
+public unsafe class DocxTableTests
+{
+    const string Borders = "<w:tblBorders><w:top w:val=\"single\" w:sz=\"8\"/><w:left w:val=\"single\" w:sz=\"8\"/><w:bottom w:val=\"single\" w:sz=\"8\"/><w:right w:val=\"single\" w:sz=\"8\"/><w:insideH w:val=\"single\" w:sz=\"8\"/><w:insideV w:val=\"single\" w:sz=\"8\"/></w:tblBorders>";
+
+    static string Row(string properties, params string[] cells) => $"<w:tr>{(properties.Length > 0 ? "<w:trPr>" + properties + "</w:trPr>" : "")}" + string.Concat(cells.Select(c => "<w:tc>" + c + "</w:tc>")) + "</w:tr>";
+
+    static string Table(string grid, params string[] rows) => "<w:tbl><w:tblPr><w:tblW w:w=\"0\" w:type=\"auto\"/>" + Borders + "</w:tblPr>" + grid + string.Concat(rows) + "</w:tbl>";
+
+    const string Grid = "<w:tblGrid><w:gridCol w:w=\"2880\"/><w:gridCol w:w=\"4320\"/></w:tblGrid>";
+
+    /// <summary>The module's measuring of the document's first table (agp), after its info pass.</summary>
+    static (DocxTableHeight height, DocxTblPr properties, double total, DocxInfo docxInfo) Measure(WordprocessingDocument document)
+    {
+        DocxInfo docxInfo = DocxCommand.Load(document);
+        Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
+        Table table = document.MainDocumentPart.Document.Body.Descendants<Table>().First();
+        var properties = new DocxTblPr();
+        DocxModule.so(properties);
+        var height = new DocxTableHeight();
+        int error = 0;
+        double total = DocxModule.agp(docxInfo, height, properties, table.FirstChild, 0, false, 0, table.ChildElements.Count, 0, -1, &error);
+        Assert.Equal(0, error);
+        return (height, properties, total, docxInfo);
+    }
+
+    [Fact]
+    public void RowsTakeTheirHeightByRuleAndTheTableIsAsHighAsItsRows()
+    {
+        using (var stream = Documents.Layout(Table(Grid,
+            Row("<w:trHeight w:val=\"900\" w:hRule=\"exact\"/>", Documents.Paragraph("Exact"), Documents.Paragraph("x")),
+            Row("<w:trHeight w:val=\"900\"/>", Documents.Paragraph("At least"), Documents.Paragraph("x")),
+            Row("", Documents.Paragraph("Auto"), Documents.Paragraph("One") + Documents.Paragraph("Two")))))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            var (height, properties, total, _) = Measure(document);
+            double border = 8 / 8.0 / 72 * 96;
+            Assert.Equal(new[] { 60, 60, System.Math.Round(2 * 17 + border * 2, 2) }, height.rows.Select(r => System.Math.Round(r.rowHeight, 2)));
+            Assert.Equal(height.rows.Sum(r => r.rowHeight), total, 6);
+            Assert.Equal((192d, 288d), (height.rows[0].cells[0].cellWidth, height.rows[0].cells[1].cellWidth));
+        }
+    }
+
+    [Fact]
+    public void ATableWithoutAGridTakesItsColumnsFromItsContent()
+    {
+        using (var stream = Documents.Layout(Table("", Row("", Documents.Paragraph("a"), Documents.Paragraph("a much longer text in the second column")))))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            var (_, properties, _, _) = Measure(document);
+            Assert.Equal(2, properties.gridColumnCount);
+            Assert.True(properties.gridColumn[1] > 3 * properties.gridColumn[0]);
+            Assert.InRange(properties.gridColumn[0] + properties.gridColumn[1], 500, 624);
+        }
+    }
+
+    [Fact]
+    public void ANestedTableIsMeasuredIntoItsCell()
+    {
+        string inner = Table("<w:tblGrid><w:gridCol w:w=\"1440\"/></w:tblGrid>", Row("", Documents.Paragraph("In 1")), Row("", Documents.Paragraph("In 2")));
+        using (var stream = Documents.Layout(Table(Grid, Row("", Documents.Paragraph("Outer"), inner + Documents.Paragraph("")))))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            var (height, _, _, _) = Measure(document);
+            double border = 8 / 8.0 / 72 * 96;
+            // The outer cell's borders, the inner table's two rows with their borders, the empty paragraph.
+            Assert.Equal(System.Math.Round(2 * border + 2 * (17 + 2 * border) + 17, 2), System.Math.Round(height.rows[0].rowHeight, 2));
+        }
+    }
+
+    [Fact]
+    public void ATableThatRunsPastThePageEndGoesOnWithItsHeaderRowRepeatedAndALongCellSplits()
+    {
+        string words = string.Join(" ", Enumerable.Range(1, 600).Select(i => "w" + i));
+        var rows = new[] { Row("<w:tblHeader/>", Documents.Paragraph("Name"), Documents.Paragraph("Value")) }
+            .Concat(Enumerable.Range(1, 30).Select(i => Row("", Documents.Paragraph("Row " + i), Documents.Paragraph("v" + i))))
+            .Concat(new[] { Row("", Documents.Paragraph("Long"), Documents.Paragraph(words)) }).ToArray();
+        using (var stream = Documents.Layout(Table(Grid, rows) + Documents.Paragraph("After")))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
+            Assert.Equal(3, docxInfo.totalPages);
+            var texts = new System.Collections.Generic.List<string>[3];
+            for (int page = 1; page <= 3; page++)
+            {
+                docxInfo.engineDispatch->Calls.Clear();
+                Assert.Equal(1, DocxModule.RunRenderPass(docxInfo, page));
+                texts[page - 1] = docxInfo.engineDispatch->Calls.Select(c => Regex.Match(c, "^text \"(.*)\" in").Groups[1].Value).Where(t => t.Length > 0).ToList();
+            }
+            Assert.Equal(new[] { "Name", "Value" }, texts[1].Take(2));
+            Assert.Equal(new[] { "Name", "Value" }, texts[2].Take(2));
+            Assert.Equal(words, string.Join(" ", texts.SelectMany(t => t).Where(t => t.StartsWith("w"))));
+            Assert.Equal(Enumerable.Range(1, 30).Select(i => "Row " + i), texts.SelectMany(t => t).Where(t => t.StartsWith("Row ")));
+            Assert.Equal("After", texts[2].Last());
+        }
+    }
+}
