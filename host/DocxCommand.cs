@@ -4,7 +4,6 @@
 // columns) and prints what they read, then runs its info pass (the page count) and its render
 // pass for page N and prints where the page starts and what was drawn.
 extern alias Docx;
-extern alias Xlsx;
 using System;
 using System.Globalization;
 using System.Linq;
@@ -102,8 +101,8 @@ static unsafe class DocxCommand
 
     /// <summary>
     /// What page N's elements hold: each table's properties, row heights, height and grid (the
-    /// module's measuring of it); each field's result; each equation run's properties; each VML shape
-    /// with the pen and brush the module makes for it; each chart drawn through the charts code.
+    /// module's measuring of it); each field's result; each equation run's properties. Its drawings
+    /// and shapes are drawn by the render pass, and the engine's calls are printed after this.
     /// </summary>
     static void DrawPage(DocxInfo docxInfo, int page)
     {
@@ -144,37 +143,6 @@ static unsafe class DocxCommand
                 if (mathRun.GetFirstChild<RunProperties>() != null)
                     DocxModule.ReadMathTextRunProperties(&text, mathRun.GetFirstChild<RunProperties>());
                 Console.WriteLine($"equation run  \"{mathRun.InnerText}\": literal {*(int*)((byte*)&math + 16)}, bold {*(int*)&text}, italic {*(int*)((byte*)&text + 4)}, size {*(int*)((byte*)&text + 12)}, font \"{new string((char*)((byte*)&text + 16))}\"");
-            }
-            foreach (DocumentFormat.OpenXml.Vml.Rectangle shape in element.Descendants<DocumentFormat.OpenXml.Vml.Rectangle>())
-            {
-                var pictStyle = new DocxPictureStyle();
-                DocxModule.vz(docxInfo, null, shape.Style?.Value ?? "", shape, pictStyle, 0);
-                var shapeProp = new DocxShapeProp
-                {
-                    stroked = shape.Stroked == null || shape.Stroked.Value,
-                    filled = shape.Filled == null || shape.Filled.Value,
-                    strokColor = DocxModule.HexToColor(shape.StrokeColor?.Value?.TrimStart('#') ?? "000000", 0xFF000000u),
-                    fillColor = DocxModule.HexToColor(shape.FillColor?.Value?.TrimStart('#') ?? "FFFFFF", 0xFFFFFFFFu),
-                    weight = shape.StrokeWeight != null ? DocxModule.convertDocxSizeToPixels(docxInfo, shape.StrokeWeight.Value) : 1,
-                };
-                DocxModule.wk(shape.GetFirstChild<DocumentFormat.OpenXml.Vml.Fill>(), shapeProp);
-                ltdrw.Pen* pen = null;
-                ltdrw.Brush* brush = null;
-                DocxModule.ul(docxInfo.engineDispatch, shapeProp, &pen);
-                DocxModule.um(docxInfo.engineDispatch, shapeProp, &brush);
-                Console.WriteLine($"shape         {Number(pictStyle.width)} x {Number(pictStyle.height)} px at {Number(pictStyle.marginLeft)},{Number(pictStyle.marginTop)}{(shapeProp.imageFill ? ", picture fill " + shapeProp.imageFillID : "")}");
-                DocxModule.AddDrawRectangle(docxInfo.engineDispatch, pen, brush, pictStyle.marginLeft, pictStyle.marginTop, pictStyle.width, pictStyle.height);
-                DocxModule.FreeDrawPen(docxInfo.engineDispatch, pen, &pen);
-                DocxModule.FreeDrawBrush(docxInfo.engineDispatch, brush, &brush);
-            }
-            foreach (DocumentFormat.OpenXml.Drawing.Charts.ChartReference chart in element.Descendants<DocumentFormat.OpenXml.Drawing.Charts.ChartReference>())
-            {
-                var extent = chart.Ancestors<DocumentFormat.OpenXml.Wordprocessing.Drawing>().First().Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>().First();
-                var rect = new L_RECTD { left = docxInfo.curSectPr.marginLeft, top = docxInfo.curSectPr.marginTop };
-                rect.right = rect.left + extent.Cx.Value * docxInfo.pageDPI / 914400.0;
-                rect.bottom = rect.top + extent.Cy.Value * docxInfo.pageDPI / 914400.0;
-                var generalProps = new Xlsx::ChartsWindows.GeneralProperties { dpi = (uint)docxInfo.pageDPI, scale = 1, culture = docxInfo.culture, theme = docxInfo.docPart.ThemePart?.Theme };
-                Console.WriteLine($"chart         {chart.Id.Value}: {DocxModule.RenderChartPart(generalProps, docxInfo.engineDispatch, (ChartPart)docxInfo.docPart.GetPartById(chart.Id.Value), &rect, 1)}");
             }
         }
     }

@@ -108,6 +108,34 @@ namespace ltdrw
             metrics->height = metrics->ascent + metrics->descent;
         }
 
+        public int Ellipse(Pen* pen, Brush* brush, double x, double y, double width, double height)
+        {
+            Calls.Add($"ellipse ({Number(x)},{Number(y)}) {Number(width)}x{Number(height)} {Describe(brush)} {Describe(pen)}");
+            return 1;
+        }
+
+        public int RoundRectangle(Pen* pen, Brush* brush, double x, double y, double width, double height, double xRadius, double yRadius)
+        {
+            Calls.Add($"round rectangle ({Number(x)},{Number(y)}) {Number(width)}x{Number(height)} corners {Number(xRadius)}x{Number(yRadius)} {Describe(brush)} {Describe(pen)}");
+            return 1;
+        }
+
+        public int Bezier(Pen* pen, L_POINTD* points, int count)
+        {
+            var text = new System.Text.StringBuilder($"bezier {count} points");
+            for (int i = 0; i < count; i++)
+                text.Append($" ({Number(points[i].x)},{Number(points[i].y)})");
+            Calls.Add(text + $" {Describe(pen)}");
+            return 1;
+        }
+
+        /// <summary>A bitmap drawn into the box at (x, y), from its part at (sx, sy), sw by sh pixels.</summary>
+        public int Image(_BITMAPHANDLE* bitmap, double x, double y, double width, double height, double sx, double sy, double sw, double sh)
+        {
+            Calls.Add($"image {bitmap->Width}x{bitmap->Height} px from ({Number(sx)},{Number(sy)}) {Number(sw)}x{Number(sh)} into ({Number(x)},{Number(y)}) {Number(width)}x{Number(height)}");
+            return 1;
+        }
+
         public int Shape(string name, L_RECTD rect, Pen* pen, Brush* brush, double rotation)
         {
             Calls.Add($"shape {name} ({Number(rect.left)},{Number(rect.top)})-({Number(rect.right)},{Number(rect.bottom)}) rotated {Number(rotation)} {Describe(brush)} {Describe(pen)}");

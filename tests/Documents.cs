@@ -7,11 +7,15 @@ using DocumentFormat.OpenXml.Packaging;
 /// numbered list, a letter-size first section and a landscape A4 second section of two columns, a
 /// theme, and a font table with one font that has an alternative. Drawing: page borders, two
 /// tables (one in a named style, one in the default table style), fields, an equation, a VML
-/// rectangle, a column chart and an embedded, scrambled font. Layout: a body of one's own.
+/// rectangle, a column chart and an embedded, scrambled font. Layout: a body of one's own, with a
+/// picture and a chart for its drawings.
 /// </summary>
 static class Documents
 {
     const string W = "xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"";
+    const string DrawingNamespaces = "xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:v=\"urn:schemas-microsoft-com:vml\" xmlns:o=\"urn:schemas-microsoft-com:office:office\""
+        + " xmlns:wp=\"http://schemas.openxmlformats.org/drawingml/2006/wordprocessingDrawing\" xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" xmlns:pic=\"http://schemas.openxmlformats.org/drawingml/2006/picture\""
+        + " xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\" xmlns:wps=\"http://schemas.microsoft.com/office/word/2010/wordprocessingShape\"";
 
     public static string Paragraph(string text, string properties = "") => $"<w:p>{(properties.Length > 0 ? "<w:pPr>" + properties + "</w:pPr>" : "")}<w:r><w:t>{text}</w:t></w:r></w:p>";
 
@@ -52,10 +56,14 @@ static class Documents
         return stream;
     }
 
+    public static string ChartXml => $"<c:chartSpace {Charts.Namespaces}><c:chart><c:autoTitleDeleted val=\"1\"/><c:plotArea><c:layout/><c:barChart><c:barDir val=\"col\"/><c:grouping val=\"clustered\"/>" + Charts.Series(0, new[] { 2.0, 8.0 })
+        + "<c:axId val=\"1\"/><c:axId val=\"2\"/></c:barChart><c:catAx><c:axId val=\"1\"/></c:catAx><c:valAx><c:axId val=\"2\"/></c:valAx></c:plotArea></c:chart></c:chartSpace>";
+
     /// <summary>
     /// A letter-size document with one-inch margins around the body XML given: Normal is Calibri
     /// 11 pt with single lines and no spacing, Heading1 starts a new page, and two footnotes (one
-    /// of two paragraphs) follow the separator.
+    /// of two paragraphs) follow the separator. Drawings in the body find a one-pixel picture under
+    /// rIdImage, a column chart under rIdChart and the theme's colours.
     /// </summary>
     public static MemoryStream Layout(string body)
     {
@@ -63,7 +71,11 @@ static class Documents
         using (var document = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
         {
             MainDocumentPart main = document.AddMainDocumentPart();
-            Feed(main, $"<w:document {W}><w:body>{body}<w:sectPr><w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/></w:sectPr></w:body></w:document>");
+            using (var png = new MemoryStream(System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==")))
+                main.AddImagePart(ImagePartType.Png, "rIdImage").FeedData(png);
+            Feed(main.AddNewPart<ChartPart>("rIdChart"), ChartXml);
+            Feed(main.AddNewPart<ThemePart>(), Workbooks.Theme);
+            Feed(main, $"<w:document {W} {DrawingNamespaces}><w:body>{body}<w:sectPr><w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/></w:sectPr></w:body></w:document>");
             Feed(main.AddNewPart<StyleDefinitionsPart>(), $"<w:styles {W}><w:docDefaults><w:rPrDefault><w:rPr><w:rFonts w:ascii=\"Calibri\"/><w:sz w:val=\"22\"/></w:rPr></w:rPrDefault></w:docDefaults>"
                 + "<w:style w:type=\"paragraph\" w:default=\"1\" w:styleId=\"Normal\"/>"
                 + "<w:style w:type=\"paragraph\" w:styleId=\"Heading1\"><w:basedOn w:val=\"Normal\"/><w:pPr><w:pageBreakBefore/></w:pPr><w:rPr><w:b/></w:rPr></w:style></w:styles>");
@@ -96,9 +108,7 @@ static class Documents
         using (var document = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
         {
             MainDocumentPart main = document.AddMainDocumentPart();
-            var chart = main.AddNewPart<ChartPart>();
-            Feed(chart, $"<c:chartSpace {Charts.Namespaces}><c:chart><c:autoTitleDeleted val=\"1\"/><c:plotArea><c:layout/><c:barChart><c:barDir val=\"col\"/><c:grouping val=\"clustered\"/>" + Charts.Series(0, new[] { 2.0, 8.0 })
-                + "<c:axId val=\"1\"/><c:axId val=\"2\"/></c:barChart><c:catAx><c:axId val=\"1\"/></c:catAx><c:valAx><c:axId val=\"2\"/></c:valAx></c:plotArea></c:chart></c:chartSpace>");
+            Feed(main.AddNewPart<ChartPart>(), ChartXml);
             string grid = "<w:tblGrid><w:gridCol w:w=\"2880\"/><w:gridCol w:w=\"4320\"/></w:tblGrid><w:tr><w:trPr><w:trHeight w:val=\"720\" w:hRule=\"exact\"/><w:tblHeader/></w:trPr><w:tc><w:p/></w:tc><w:tc><w:p/></w:tc></w:tr></w:tbl>";
             Feed(main, $"<w:document {Namespaces}><w:body>"
                 + "<w:tbl><w:tblPr><w:tblStyle w:val=\"Boxed\"/><w:tblW w:w=\"7200\" w:type=\"dxa\"/><w:tblBorders><w:top w:val=\"double\" w:sz=\"8\"/></w:tblBorders><w:tblLook w:val=\"04A0\"/></w:tblPr>" + grid

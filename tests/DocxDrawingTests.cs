@@ -132,6 +132,84 @@ public unsafe class DocxDrawingTests
         DocxModule.L_Drw_Destroy(engine);
     }
 
+    /// <summary>What the render pass draws on page 1 of a document of that body.</summary>
+    static List<string> Rendered(string body)
+    {
+        using (var stream = Documents.Layout(body))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
+            Assert.Equal(1, DocxModule.RunRenderPass(docxInfo, 1));
+            return Calls(docxInfo);
+        }
+    }
+
+    static string Pict(string shapes) => $"<w:r><w:pict>{shapes}</w:pict></w:r>";
+
+    [Fact]
+    public void AnInlinePictureTakesItsPlaceInItsLine()
+    {
+        List<string> calls = Rendered("<w:p><w:r><w:t xml:space=\"preserve\">Before </w:t></w:r><w:r><w:drawing><wp:inline><wp:extent cx=\"914400\" cy=\"457200\"/><wp:docPr id=\"1\" name=\"P\"/><a:graphic><a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/picture\">"
+            + "<pic:pic><pic:nvPicPr><pic:cNvPr id=\"1\" name=\"P\"/><pic:cNvPicPr/></pic:nvPicPr><pic:blipFill><a:blip r:embed=\"rIdImage\"/></pic:blipFill><pic:spPr/></pic:pic></a:graphicData></a:graphic></wp:inline></w:drawing></w:r><w:r><w:t xml:space=\"preserve\"> after</w:t></w:r></w:p>");
+        Assert.Equal(new[] { "text \"Before\" in (96,131) 44x17", "image 1x1 px from (0,0) 1x1 into (143.67,96) 96x48", "text \" after\" in (239.67,131) 40.33x17" }, calls.Select(c => c.Split(new[] { " colour" }, StringSplitOptions.None)[0]));
+    }
+
+    [Fact]
+    public void AnAnchoredChartIsDrawnAtItsOffsetInItsFramesAndOneBehindTheTextFirst()
+    {
+        string Anchored(string behind) => "<w:p><w:r><w:t>Anchor</w:t></w:r><w:r><w:drawing><wp:anchor simplePos=\"0\" relativeHeight=\"1\" behindDoc=\"" + behind + "\" locked=\"0\" layoutInCell=\"1\" allowOverlap=\"1\"><wp:simplePos x=\"0\" y=\"0\"/>"
+            + "<wp:positionH relativeFrom=\"margin\"><wp:posOffset>914400</wp:posOffset></wp:positionH><wp:positionV relativeFrom=\"paragraph\"><wp:posOffset>457200</wp:posOffset></wp:positionV><wp:extent cx=\"2743200\" cy=\"1828800\"/><wp:wrapNone/><wp:docPr id=\"2\" name=\"C\"/>"
+            + "<a:graphic><a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/chart\"><c:chart r:id=\"rIdChart\"/></a:graphicData></a:graphic></wp:anchor></w:drawing></w:r></w:p>";
+        List<string> chart;
+        using (var stream = Documents.Layout(""))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            var rect = new L_RECTD { left = 192, top = 144, right = 480, bottom = 336 };
+            var properties = new Xlsx::ChartsWindows.GeneralProperties { dpi = 96, scale = 1, culture = CultureInfo.InvariantCulture, theme = document.MainDocumentPart.ThemePart.Theme };
+            DocxModule.RenderChartPart(properties, docxInfo.engineDispatch, document.MainDocumentPart.ChartParts.Single(), &rect, 1);
+            chart = Calls(docxInfo);
+        }
+        List<string> front = Rendered(Anchored("0")), behind = Rendered(Anchored("1"));
+        Assert.StartsWith("text \"Anchor\" in (96,96)", front[0]);
+        Assert.Equal(chart, front.Skip(1));
+        Assert.Equal(chart.Concat(front.Take(1)), behind);
+    }
+
+    [Fact]
+    public void AVmlRectanglesPenAndBrushComeFromItsNamedAndShortHexColours()
+    {
+        List<string> calls = Rendered("<w:p>" + Pict("<v:rect style=\"position:absolute;margin-left:10pt;margin-top:5pt;width:100pt;height:50pt;z-index:1;mso-position-vertical-relative:text\" strokecolor=\"red\" fillcolor=\"#F80\"/>") + "</w:p>");
+        Assert.Equal("rectangle (109.33,102.67) 133.33x66.67 fill #FF8800 style 0 pen #FF0000 width 1 style 0", Assert.Single(calls));
+    }
+
+    [Fact]
+    public void VmlShapesOfAParagraphAreDrawnInZOrderAnArcAGroupAndAShapeTypesPath()
+    {
+        List<string> calls = Rendered("<w:p>"
+            + Pict("<v:shapetype id=\"tri\" coordsize=\"21600,21600\" adj=\"10800\" path=\"m@0,l,21600r21600,xe\"><v:formulas><v:f eqn=\"val #0\"/></v:formulas></v:shapetype>"
+                + "<v:shape type=\"#tri\" adj=\"5400\" style=\"position:absolute;width:100pt;height:100pt;z-index:3;mso-position-vertical-relative:text\" strokecolor=\"#00F\" fillcolor=\"lime\"/>")
+            + Pict("<v:arc style=\"position:absolute;width:75pt;height:75pt;z-index:1\" startangle=\"0\" endangle=\"90\"/>")
+            + Pict("<v:group style=\"position:absolute;width:200pt;height:100pt;z-index:2\" coordsize=\"2000,1000\"><v:oval style=\"position:absolute;left:0;top:0;width:1000;height:1000\" fillcolor=\"yellow\"/>"
+                + "<v:rect style=\"position:absolute;left:1000;top:500;width:1000;height:500\" filled=\"f\"/></v:group>") + "</w:p>");
+        Assert.Equal(new[]
+        {
+            "bezier 4 points (146,96) (172.63,95.38) (196.62,119.37) (196,146) pen #000000 width 1 style 0",
+            "ellipse (96,0) 133.33x133.33 fill #FFFF00 style 0 pen #000000 width 1 style 0",
+            "rectangle (229.33,66.67) 133.33x66.67 fill #FFFFFF style 1 pen #000000 width 1 style 0",
+            "polygon 3 points (129.33,96) (96,229.33) (229.33,229.33) fill #00FF00 style 0 pen #0000FF width 1 style 0",
+        }, calls);
+    }
+
+    [Fact]
+    public void ADrawingMLShapesSchemeColourTakesItsLuminanceAndItsOutlineItsShade()
+    {
+        List<string> calls = Rendered("<w:p><w:r><w:drawing><wp:inline><wp:extent cx=\"914400\" cy=\"914400\"/><wp:docPr id=\"3\" name=\"S\"/><a:graphic><a:graphicData uri=\"http://schemas.microsoft.com/office/word/2010/wordprocessingShape\"><wps:wsp><wps:cNvSpPr/><wps:spPr><a:prstGeom prst=\"ellipse\"/>"
+            + "<a:solidFill><a:schemeClr val=\"accent1\"><a:lumMod val=\"60000\"/><a:lumOff val=\"40000\"/></a:schemeClr></a:solidFill><a:ln w=\"12700\"><a:solidFill><a:srgbClr val=\"C0504D\"><a:shade val=\"50000\"/></a:srgbClr></a:solidFill></a:ln></wps:spPr><wps:bodyPr/></wps:wsp></a:graphicData></a:graphic></wp:inline></w:drawing></w:r></w:p>");
+        Assert.Equal("ellipse (96,96) 96x96 fill #95B3D7 style 0 pen #602826 width 1.33 style 0", Assert.Single(calls));
+    }
+
     [Fact]
     public void ADocumentChartIsDrawnThroughTheChartsCode()
     {

@@ -152,9 +152,10 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetDateFormatW(uint p0, uint p1, _SYSTEMTIME* p2, char* p3, char* p4, int p5);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawPolygon(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, L_POINTD* p3, int p4, int p5);
+    internal static unsafe int AddDrawPolygon(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, L_POINTD* p3, int p4, int p5)
+    {
+        return p0->Polygon(p1, p2, p3, p4);
+    }
 
     /// <summary>
     /// Makes a brush of colour p1 and style p2 and stores it in *p4.
@@ -335,9 +336,10 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcsncat_s(char* p0, uint p1, char* p2, uint p3);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawEllipse(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6);
+    internal static unsafe int AddDrawEllipse(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6)
+    {
+        return p0->Ellipse(p1, p2, p3, p4, p5, p6);
+    }
 
     [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_Matrix_Set", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -646,10 +648,10 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int StrokeAndFillDrawPath(ltdrw.Engine* p0, ltdrw.GraphicsPath* p1, ltdrw.Pen* p2, ltdrw.Brush* p3);
 
-    [System.Runtime.InteropServices.DllImport("Kernel.dll", EntryPoint = "L_ContBrightIntBitmap", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int L_ContBrightIntBitmap(_BITMAPHANDLE* p0, int p1, int p2, int p3, uint p4);
+    internal static unsafe int L_ContBrightIntBitmap(_BITMAPHANDLE* p0, int p1, int p2, int p3, uint p4)
+    {
+        return Leadtools.Internal.LtKrnExports.L_ContBrightIntBitmap(p0, p1, p2, p3, p4);
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -659,9 +661,10 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawTextAlignmentFar(ltdrw.Engine* p0, char* p1, int p2, _DOC_LOGFONT* p3, double p4, double p5, double p6, double p7, uint p8, uint p9, ltdrw.Alignment p10);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawPolyBezier(ltdrw.Engine* p0, ltdrw.Pen* p1, L_POINTD* p2, int p3);
+    internal static unsafe int AddDrawPolyBezier(ltdrw.Engine* p0, ltdrw.Pen* p1, L_POINTD* p2, int p3)
+    {
+        return p0->Bezier(p1, p2, p3);
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -693,9 +696,10 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AddDrawImage2(ltdrw.Engine* p0, _BITMAPHANDLE* p1, L_RECTD* p2, L_RECTD* p3);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawImage(ltdrw.Engine* p0, _BITMAPHANDLE* p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8, double p9);
+    internal static unsafe int AddDrawImage(ltdrw.Engine* p0, _BITMAPHANDLE* p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8, double p9)
+    {
+        return p0->Image(p1, p2, p3, p4, p5, p6, p7, p8, p9);
+    }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -748,9 +752,10 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe ltdrw.Brush* SetGradientDrawBrush(ltdrw.Engine* p0, uint p1, uint p2, L_RECTD p3, double p4, ltdrw.Brush** p5);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int AddDrawRoundRect(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6, double p7, double p8);
+    internal static unsafe int AddDrawRoundRect(ltdrw.Engine* p0, ltdrw.Pen* p1, ltdrw.Brush* p2, double p3, double p4, double p5, double p6, double p7, double p8)
+    {
+        return p0->RoundRectangle(p1, p2, p3, p4, p5, p6, p7, p8);
+    }
 
     /// <summary>
     /// p0 is the raw font file data and p1 is its byte count. p2 is reserved and must be null, and

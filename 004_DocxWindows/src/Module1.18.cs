@@ -2,8 +2,8 @@ using System.Runtime.CompilerServices;
 using System.Security;
 
 /// <summary>
-/// Functions of the module that no folder holds yet, declared as the image's natives; and the start-up
-/// state its lifecycle code reads, with the start-up and exit functions that no folder holds.
+/// The start-up state the module's lifecycle code reads, with the start-up and exit functions that
+/// no folder holds.
 /// </summary>
 internal unsafe partial class Module1
 {
@@ -155,49 +155,5 @@ internal unsafe partial class Module1
             registered[i]();
         }
     }
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void ahr(DocxWindows.DocxInfo docxInfo, DocxWindows.DocxPrgShapes docxPrgShapes, char leader, double tabPosition);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int xl(DocxWindows.DocxInfo docxInfo, string formula, double width, double height, double x, double y, DocxWindows.DocxShapeProp shapeProp, double[] adjustArray, DocxWindows.DocxFormulas[] formulas);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int xg(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgShapes docxPrgShapes, double shapeWidth, DocxWindows.DocxPictureStyle pictStyle, string nextTextbox, double* contentHeight, int bSet);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void xr(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int vx(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxDrawing drawing, DocxWindows.DocxPrgShapes docxPrgShapes);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int vo(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxDrawing drawing, DocxWindows.DocxPrgShapes docxPrgShapes);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int vk(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxDrawing drawing);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern uint vb(DocumentFormat.OpenXml.Drawing.RgbColorModelHex hex, uint baseColor);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern uint vc(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Drawing.SchemeColor schemeColor, uint baseColor);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int uu(DocxWindows.DocxInfo docxInfo, double left, double top, double width, double height, int startAngle, int endAngle);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int ProcessPictureGroupElement(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgShapes docxPrgShapes, bool isParent, int childFirst, int childLast, int first, object a, object b);
 
 }

@@ -116,6 +116,14 @@ internal unsafe partial class Module1
         {
             return -100;
         }
+        for (int i = 0; i < page.nImageBehindDoc; i++)
+        {
+            DocxDrawing behind = page.imageBehindDoc[i];
+            if (behind != null && DrawDrawing(docxInfo, behind, behind.x, behind.y) == -100)
+            {
+                return -100;
+            }
+        }
         docxInfo.controls.yPos = 0;
         th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
         CopyDefaults(docxInfo);
@@ -245,6 +253,7 @@ internal unsafe partial class Module1
             if (isParent)
             {
                 docxInfo.parentElementsCount = index;
+                docxInfo.elementCount = index;
                 docxInfo.parentElement = element;
             }
             else if (flags.isSdtBlock != 0 && !measuring)
@@ -345,7 +354,7 @@ internal unsafe partial class Module1
         }
         if (docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
         {
-            docxInfo.controls.xPrgPos = docxInfo.curSectPr.marginLeft;
+            docxInfo.controls.xPrgPos = 0;
         }
         lines.currPrgStyle = prgPr.pStyle;
         lines.currPrgContextualSpacing = prgPr.contextualSpacing;
@@ -355,6 +364,10 @@ internal unsafe partial class Module1
         lines.currPrgSpacingBefore = before;
         lines.currPrgSpacingAfter = after;
 
+        docxInfo.lastPrgYpos = docxInfo.controls.yPos + before;
+        docxPrgShapes.shapesCount = 0;
+        docxPrgShapes.curIndex = 0;
+        docxPrgShapes.getPrgShapes = false;
         int isRender = docxInfo.flags.isRender;
         docxInfo.flags.isRender = 0;
         _DOC_LOGFONT font;
@@ -386,9 +399,17 @@ internal unsafe partial class Module1
             {
                 docxInfo.controls.yPos += before;
             }
+            docxInfo.lastPrgYpos = docxInfo.controls.yPos;
             EnterLine(docxInfo, lines.first);
             docxInfo.controls.isFirstLine = 1;
+            docxPrgShapes.docxShapes = new DocxShape[docxPrgShapes.shapesCount];
+            docxPrgShapes.getPrgShapes = true;
             if (LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr) == -100)
+            {
+                return -100;
+            }
+            docxPrgShapes.getPrgShapes = false;
+            if (lines.firstPrgLineNum == 0 && DrawParagraphShapes(docxInfo, docxPrgShapes) == -100)
             {
                 return -100;
             }
@@ -787,7 +808,7 @@ internal unsafe partial class Module1
         double free = line.lineWidth - (line.curPos - line.lastSpacesWidth);
         JustificationValues justification = docxInfo.docxPrgPr.justification;
         double offset = justification == JustificationValues.Center ? free / 2 : justification == JustificationValues.Right || justification == JustificationValues.End ? free : 0;
-        docxInfo.controls.xPos = docxInfo.controls.xPrgPos + sv(docxInfo, docxInfo.docxPrgPr) + System.Math.Max(0, offset);
+        docxInfo.controls.xPos = docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos + sv(docxInfo, docxInfo.docxPrgPr) + System.Math.Max(0, offset);
         line.curPos = 0;
         line.currCharIndex = line.firstCharIndex - 1;
     }
@@ -1003,7 +1024,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int abd(DocxInfo docxInfo, Footnote footnote, double* height, int hasSeparatorMark)
     {
-        if (MeasureNote(docxInfo, footnote, height) == -100)
+        if (WalkContent(docxInfo, footnote.FirstChild, docxInfo.controls.pageLogicalWidth, docxInfo.controls.xPrgPos, 0, 0, height) == -100)
         {
             return -100;
         }
@@ -1022,32 +1043,36 @@ internal unsafe partial class Module1
     /// <summary>An endnote's height: its paragraphs measured at the text width with rendering off.</summary>
     internal static int abf(DocxInfo docxInfo, Endnote endnote, double* height)
     {
-        return MeasureNote(docxInfo, endnote, height);
+        return WalkContent(docxInfo, endnote.FirstChild, docxInfo.controls.pageLogicalWidth, docxInfo.controls.xPrgPos, 0, 0, height);
     }
 
     /// <summary>
-    /// Measures a note's paragraphs through the body walker, as a text box's content is measured,
-    /// keeping the state of the paragraph that refers to it.
+    /// Walks content from element on (a note's paragraphs, a text box's) through the body walker
+    /// at width, its paragraphs at xPrgPos from yPos, measured (isRender 0) or drawn, keeping the
+    /// state of the paragraph that refers to it; *height is the height it takes.
     /// </summary>
-    static int MeasureNote(DocxInfo docxInfo, OpenXmlElement note, double* height)
+    static int WalkContent(DocxInfo docxInfo, OpenXmlElement element, double width, double xPrgPos, double yPos, int isRender, double* height)
     {
         var lines = new DocxPrgLinePrLinkList();
         ug(lines, docxInfo.docxPrgLinePr);
         DocxPrgPr prgPr = docxInfo.docxPrgPr;
         DocxRunPr runPr = docxInfo.docxRunPr;
         DocxControls controls = docxInfo.controls;
-        double yPos = controls.yPos, xPos = controls.xPos;
-        int isFirstLine = controls.isFirstLine, isRender = docxInfo.flags.isRender, isTextBox = docxInfo.flags.isTextBox;
-        docxInfo.flags.isRender = 0;
-        docxInfo.flags.isTextBox = 1;
-        controls.yPos = 0;
-        int result = ack(docxInfo, note.FirstChild, null, new DocxPrgShapes(), false, false, 0, -1, controls.pageLogicalWidth);
-        *height = controls.yPos;
+        double savedYPos = controls.yPos, xPos = controls.xPos, savedXPrgPos = controls.xPrgPos, lastPrgYpos = docxInfo.lastPrgYpos;
+        int isFirstLine = controls.isFirstLine, savedIsRender = docxInfo.flags.isRender, isTextBox = docxInfo.flags.isTextBox;
         docxInfo.flags.isRender = isRender;
-        docxInfo.flags.isTextBox = isTextBox;
+        docxInfo.flags.isTextBox = 1;
+        controls.xPrgPos = xPrgPos;
         controls.yPos = yPos;
+        int result = ack(docxInfo, element, null, new DocxPrgShapes(), false, false, 0, -1, width);
+        *height = controls.yPos - yPos;
+        docxInfo.flags.isRender = savedIsRender;
+        docxInfo.flags.isTextBox = isTextBox;
+        controls.yPos = savedYPos;
         controls.xPos = xPos;
+        controls.xPrgPos = savedXPrgPos;
         controls.isFirstLine = isFirstLine;
+        docxInfo.lastPrgYpos = lastPrgYpos;
         docxInfo.docxPrgPr = prgPr;
         docxInfo.docxRunPr = runPr;
         ug(docxInfo.docxPrgLinePr, lines);

@@ -289,7 +289,7 @@ internal unsafe partial class Module1
         DocxControls controls = docxInfo.controls;
         if (docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
         {
-            controls.xPrgPos = docxInfo.curSectPr.marginLeft;
+            controls.xPrgPos = 0;
         }
         var docxTblPr = new DocxTblPr();
         so(docxTblPr);
@@ -361,7 +361,7 @@ internal unsafe partial class Module1
         {
             for (int r = 0; r <= docxTableHeight.tableHeaderLastIndex; r++)
             {
-                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, drawTblPr.xPos, y, docxPrgShapes);
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, docxInfo.curSectPr.marginLeft + drawTblPr.xPos, y, docxPrgShapes);
             }
         }
         for (int r = rowFirst; r <= rowLast; r++)
@@ -369,7 +369,7 @@ internal unsafe partial class Module1
             DocxRowHeight row = docxTableHeight.rows[r];
             for (int part = r == rowFirst ? partFirst : 0; part <= row.splitCount && (r < rowLast || part <= partLast); part++)
             {
-                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, part, drawTblPr.xPos, y, docxPrgShapes);
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, part, docxInfo.curSectPr.marginLeft + drawTblPr.xPos, y, docxPrgShapes);
             }
         }
         controls.yPos = y;
@@ -442,7 +442,7 @@ internal unsafe partial class Module1
         int childFirst = part > 0 ? split.childFirst : 1;
         int childLast = part < parts ? split.childLast : content.Count;
         double contentHeight = cell.cellContentHeight - cell.cellMargin.top - cell.cellMargin.bottom;
-        controls.xPrgPos = left + cell.cellMargin.left;
+        controls.xPrgPos = left - docxInfo.curSectPr.marginLeft + cell.cellMargin.left;
         controls.yPos = y + cell.cellMargin.top + BorderPixels(docxInfo, cell.borders.top) + (parts == 0 ? System.Math.Max(0, tc(align, height, contentHeight, cell.cellMargin.top, cell.cellMargin.bottom)) : 0);
         int isTable = docxInfo.flags.isTable;
         docxInfo.flags.isTable = 1;

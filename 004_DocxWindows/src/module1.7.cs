@@ -537,6 +537,7 @@ internal partial class Module1
             sectPr = docxInfo.curSectPr;
             docxInfo.controls.pageLogicalHeight = sectPr.pageHeight - (sectPr.marginBottom + sectPr.marginTop);
         }
+        docxInfo.controls.yStartPos = docxInfo.controls.headerHeight;
         return 1;
     }
     internal static int CalculateSectionHeaderFooterHeight(DocxInfo docxInfo, int curPageNum, DocxSectPr sectPr)

@@ -61,7 +61,7 @@ internal partial class Module1
     /// <summary>
     /// Scales a colour's lightness by modulation and adds offset, both fractions.
     /// </summary>
-    static unsafe uint ChangeLuminance(uint color, double modulation, double offset)
+    internal static unsafe uint ChangeLuminance(uint color, double modulation, double offset)
     {
         double h, s, l;
         lx(color, &h, &s, &l);

@@ -8,9 +8,9 @@ namespace DocxWindows
     public enum TextFlow { Horizontal, Vertical, BottomToTop, leftToRightTopToBottom }
     public enum BorderSide { Top, Left, Bottom, Right }
     public enum MsoPosition { Static, Absolute, Relative }
-    public enum MsoPositionRelative { None, Page, Margin, Column, Char, Line, Text }
-    public enum MsoPositionHorizontal { Absolute, Left, Center, Right, Inside, Outside, LineHorizontal, LineRight, PositionCenter }
-    public enum MsoPositionVertical { Absolute, Top, Center, Bottom, Inside, Outside, TopParagraph, BottomParagraph, LineVertical }
+    public enum MsoPositionRelative { None, Page, Margin, Column, Char, Line = Char, Text }
+    public enum MsoPositionHorizontal { Absolute, Left, Center, Right, Inside, Outside, LineHorizontal = Right, LineRight = Left, PositionCenter = Center }
+    public enum MsoPositionVertical { Absolute, Top, Center, Bottom, Inside, Outside, TopParagraph = Top, BottomParagraph = Center, LineVertical = Bottom }
     public enum Mso_Size_Relative { Rel, Margin, Page }
     public enum MsoWrapStyle { Square }
 }
@@ -72,3 +72,9 @@ public struct TableProperties
     public int bRtlTable;
     public double tableMinWidth;
 }
+
+/// <summary>A point of an arc's centre, as getArcBezierPoints reads it.</summary>
+public struct _VECTORPOINT { public double x; public double y; }
+
+/// <summary>A point of an arc's Bezier curve, as getArcBezierPoints writes it.</summary>
+public struct _DOCXARCPOINT { public double x; public double y; }
