@@ -162,12 +162,7 @@ internal unsafe partial class Module1
     /// <summary>A colour's luminance modulation and offset, shade and tint, as the XLSX assembly applies them.</summary>
     static uint ColorTransforms(uint color, OpenXmlElement element)
     {
-        A.LuminanceModulation modulation = element.GetFirstChild<A.LuminanceModulation>();
-        A.LuminanceOffset offset = element.GetFirstChild<A.LuminanceOffset>();
-        if (modulation != null || offset != null)
-        {
-            color = Xlsx::Module1.ChangeLuminance(color, (modulation?.Val?.Value ?? 100000) / 100000.0, (offset?.Val?.Value ?? 0) / 100000.0);
-        }
+        color = Xlsx::Module1.ApplyLuminance(color, element);
         A.Shade shade = element.GetFirstChild<A.Shade>();
         A.Tint tint = element.GetFirstChild<A.Tint>();
         double factor = (shade?.Val?.Value ?? 100000) / 100000.0, lighten = 1 - (tint?.Val?.Value ?? 100000) / 100000.0;
@@ -196,9 +191,7 @@ internal unsafe partial class Module1
         {
             return baseColor;
         }
-        string name = schemeColor.Val.InnerText;
-        name = name == "bg1" ? "lt1" : name == "tx1" ? "dk1" : name == "bg2" ? "lt2" : name == "tx2" ? "dk2" : name;
-        return ColorTransforms(HexToColor(ux(docxInfo, name).Trim(), baseColor), schemeColor);
+        return ColorTransforms(HexToColor(ux(docxInfo, Xlsx::Module1.SchemeColorName(schemeColor)).Trim(), baseColor), schemeColor);
     }
 
     /// <summary>

@@ -21,8 +21,7 @@ partial class Module1
     /// </summary>
     internal static unsafe uint ThemeColorVal(GeneralProperties generalProps, A.SchemeColor schemeColor)
     {
-        string name = schemeColor.Val.InnerText;
-        name = name == "bg1" ? "lt1" : name == "tx1" ? "dk1" : name == "bg2" ? "lt2" : name == "tx2" ? "dk2" : name;
+        string name = SchemeColorName(schemeColor);
         A.ColorScheme scheme = generalProps.theme?.ThemeElements?.ColorScheme;
         A.Color2Type color = scheme?.Elements<A.Color2Type>().FirstOrDefault(c => c.LocalName == name);
         uint result = 0xFF000000u;
@@ -36,13 +35,7 @@ partial class Module1
             uint rgb = uint.Parse(color.SystemColor.LastColor.Value, NumberStyles.AllowHexSpecifier);
             result = 0xFF000000u | ((rgb & 0xFFu) << 16) | (rgb & 0xFF00u) | ((rgb >> 16) & 0xFFu);
         }
-        A.LuminanceModulation modulation = schemeColor.GetFirstChild<A.LuminanceModulation>();
-        A.LuminanceOffset offset = schemeColor.GetFirstChild<A.LuminanceOffset>();
-        if (modulation != null || offset != null)
-        {
-            result = ChangeLuminance(result, (modulation?.Val?.Value ?? 100000) / 100000.0, (offset?.Val?.Value ?? 0) / 100000.0);
-        }
-        return result;
+        return ApplyLuminance(result, schemeColor);
     }
 
     /// <summary>

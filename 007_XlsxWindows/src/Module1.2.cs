@@ -61,7 +61,7 @@ internal partial class Module1
     /// <summary>
     /// Scales a colour's lightness by modulation and adds offset, both fractions.
     /// </summary>
-    internal static unsafe uint ChangeLuminance(uint color, double modulation, double offset)
+    static unsafe uint ChangeLuminance(uint color, double modulation, double offset)
     {
         double h, s, l;
         lx(color, &h, &s, &l);
@@ -142,18 +142,24 @@ internal partial class Module1
     internal static uint GetSchemeColor(XlsxWindows.Xlsx xlsx, DocumentFormat.OpenXml.Drawing.SchemeColor schemeColor)
     {
         string[] order = { "lt1", "dk1", "lt2", "dk2", "accent1", "accent2", "accent3", "accent4", "accent5", "accent6", "hlink", "folHlink" };
-        string name = schemeColor.Val.InnerText;
-        name = name == "bg1" ? "lt1" : name == "tx1" ? "dk1" : name == "bg2" ? "lt2" : name == "tx2" ? "dk2" : name;
-        int index = System.Array.IndexOf(order, name);
+        int index = System.Array.IndexOf(order, SchemeColorName(schemeColor));
         // GetThemeColor takes the cell order, which lists light 1 before dark 1 and light 2 before dark 2.
-        uint result = GetThemeColor(xlsx, index < 0 ? 1 : index);
-        DocumentFormat.OpenXml.Drawing.LuminanceModulation modulation = schemeColor.GetFirstChild<DocumentFormat.OpenXml.Drawing.LuminanceModulation>();
-        DocumentFormat.OpenXml.Drawing.LuminanceOffset offset = schemeColor.GetFirstChild<DocumentFormat.OpenXml.Drawing.LuminanceOffset>();
-        if (modulation != null || offset != null)
-        {
-            result = ChangeLuminance(result, (modulation?.Val?.Value ?? 100000) / 100000.0, (offset?.Val?.Value ?? 0) / 100000.0);
-        }
-        return result;
+        return ApplyLuminance(GetThemeColor(xlsx, index < 0 ? 1 : index), schemeColor);
+    }
+
+    /// <summary>A scheme colour's name in the theme: text and background map to dark and light.</summary>
+    internal static string SchemeColorName(DocumentFormat.OpenXml.Drawing.SchemeColor schemeColor)
+    {
+        string name = schemeColor.Val.InnerText;
+        return name == "bg1" ? "lt1" : name == "tx1" ? "dk1" : name == "bg2" ? "lt2" : name == "tx2" ? "dk2" : name;
+    }
+
+    /// <summary>The colour with the luminance modulation and offset that its colour element holds.</summary>
+    internal static uint ApplyLuminance(uint color, DocumentFormat.OpenXml.OpenXmlElement colorElement)
+    {
+        DocumentFormat.OpenXml.Drawing.LuminanceModulation modulation = colorElement.GetFirstChild<DocumentFormat.OpenXml.Drawing.LuminanceModulation>();
+        DocumentFormat.OpenXml.Drawing.LuminanceOffset offset = colorElement.GetFirstChild<DocumentFormat.OpenXml.Drawing.LuminanceOffset>();
+        return modulation != null || offset != null ? ChangeLuminance(color, (modulation?.Val?.Value ?? 100000) / 100000.0, (offset?.Val?.Value ?? 0) / 100000.0) : color;
     }
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
