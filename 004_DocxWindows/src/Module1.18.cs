@@ -1,6 +1,3 @@
-using System.Runtime.CompilerServices;
-using System.Security;
-
 /// <summary>
 /// The start-up state the module's lifecycle code reads, with the start-up and exit functions that
 /// no folder holds.
