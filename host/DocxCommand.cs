@@ -34,8 +34,13 @@ static unsafe class DocxCommand
     public static void Run(string path, int page)
     {
         using (var stream = new Docx::LfdoxRedirect.RedirectFileStream(path, false))
-        using (var document = WordprocessingDocument.Open(stream, false))
+        using (WordprocessingDocument document = Open(stream))
         {
+            if (document?.MainDocumentPart == null)
+            {
+                Console.WriteLine("not a document");
+                return;
+            }
             DocxInfo docxInfo = Load(document);
             Print(docxInfo);
             Check("info pass", DocxModule.RunInfoPass(docxInfo));
@@ -48,6 +53,19 @@ static unsafe class DocxCommand
             docxInfo.bDestroyengineDispatch = 1;
             DocxModule.tu(docxInfo);
             Console.WriteLine("closed");
+        }
+    }
+
+    /// <summary>The package in the stream, or null when the file is not one.</summary>
+    static WordprocessingDocument Open(System.IO.Stream stream)
+    {
+        try
+        {
+            return WordprocessingDocument.Open(stream, false);
+        }
+        catch (Exception e) when (e is System.IO.FileFormatException || e is OpenXmlPackageException || e is System.IO.InvalidDataException)
+        {
+            return null;
         }
     }
 
@@ -89,10 +107,10 @@ static unsafe class DocxCommand
     static void PrintPage(DocxInfo docxInfo, int page)
     {
         DocxPageElementsFL first = docxInfo.docxPageElements[page - 1].first, last = docxInfo.docxPageElements[page - 1].last;
-        DocxSectPr section = docxInfo.curSectPr;
+        DocxSectPr section = docxInfo.docxPageElements[page - 1].sectPr;
         DocxControls controls = docxInfo.controls;
         Console.WriteLine($"pages         {docxInfo.totalPages}");
-        OpenXmlElement lastElement = docxInfo.doc.Body.ChildElements[last.parent];
+        OpenXmlElement lastElement = docxInfo.doc.Body.ChildElements.ElementAtOrDefault(last.parent);
         Console.WriteLine($"page {page}        body elements {first.parent} (from {(first.parentElement is Table ? "row " + (first.rowNum + 1) + ", part " + (first.nCurSplitIndex + 1) : "line " + (first.prgLineNum + 1))}) to {last.parent}{(last.child == -1 ? "" : lastElement is Table ? " (to row " + (last.rowNum + 1) + ", part " + (last.nCurSplitIndex + 1) + ")" : " (to line " + last.prgLineNum + ")")}");
         Console.WriteLine($"  size        {Number(section.pageWidth)} x {Number(section.pageHeight)} px, margins {Number(section.marginLeft)}/{Number(section.marginTop)}/{Number(section.marginRight)}/{Number(section.marginBottom)}");
         Console.WriteLine($"  header      {Number(controls.headerHeight)} px from {Number(controls.headerStartingPos)}, footer {Number(controls.footerHeight)} px from {Number(controls.footerStartingPos)}");

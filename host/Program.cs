@@ -3,6 +3,7 @@
 // computed. It holds no logic of the modules.
 extern alias Docx;
 using System;
+using System.IO;
 using System.Linq;
 
 static class Program
@@ -11,6 +12,20 @@ static class Program
     {
         string command = args.Length > 0 ? args[0] : "";
         string[] rest = args.Skip(1).ToArray();
+        int page = 1;
+        if ((command == "docx" || command == "xlsx" || command == "pptx") && rest.Length >= 1)
+        {
+            if (!File.Exists(rest[0]))
+            {
+                Console.WriteLine($"{rest[0]}: no such file");
+                return 1;
+            }
+            if (rest.Length > 1 && (!int.TryParse(rest[1], out page) || page < 0))
+            {
+                Console.WriteLine($"{rest[1]}: not a page number");
+                return 1;
+            }
+        }
         switch (command)
         {
             case "kernel" when rest.Length >= 3:
@@ -23,18 +38,18 @@ static class Program
                 // The resolve hook goes in before any method that uses the document library is entered.
                 Docx::DocxWindows.ExportDocument.HookDomain(1);
                 DocxCommand.Start();
-                DocxCommand.Run(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 1);
+                DocxCommand.Run(rest[0], page);
                 Unload();
                 return 0;
             case "xlsx" when rest.Length >= 1:
                 XlsxCommand.Start();
-                XlsxCommand.Run(rest[0], rest.Length > 1 ? uint.Parse(rest[1]) : 1u);
+                XlsxCommand.Run(rest[0], (uint)page);
                 Unload();
                 return 0;
             case "pptx" when rest.Length >= 1:
                 // The presentation's charts are drawn by the XLSX module's charts code.
                 XlsxCommand.Start();
-                PptxCommand.Run(rest[0], rest.Length > 1 ? int.Parse(rest[1]) : 1);
+                PptxCommand.Run(rest[0], page);
                 Unload();
                 return 0;
             default:

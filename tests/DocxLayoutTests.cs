@@ -55,9 +55,10 @@ public unsafe class DocxLayoutTests
     {
         string field(string code, string stored) => $"<w:r><w:fldChar w:fldCharType=\"begin\"/></w:r><w:r><w:instrText>{code}</w:instrText></w:r><w:r><w:fldChar w:fldCharType=\"separate\"/></w:r><w:r><w:t>{stored}</w:t></w:r><w:r><w:fldChar w:fldCharType=\"end\"/></w:r>";
         var (pages, drawn) = Layout(Documents.Paragraph("Intro") + "<w:p><w:pPr><w:pStyle w:val=\"Heading1\"/></w:pPr><w:r><w:t xml:space=\"preserve\">Page </w:t></w:r>" + field(" PAGE ", "9")
-            + "<w:r><w:t xml:space=\"preserve\"> of </w:t></w:r><w:fldSimple w:instr=\" NUMPAGES \"><w:r><w:t>9</w:t></w:r></w:fldSimple><w:r><w:t xml:space=\"preserve\"> to </w:t></w:r>" + field(" MERGEFIELD Name ", "kept") + "</w:p>");
+            + "<w:r><w:t xml:space=\"preserve\"> of </w:t></w:r><w:fldSimple w:instr=\" NUMPAGES \"><w:r><w:t>9</w:t></w:r></w:fldSimple><w:r><w:t xml:space=\"preserve\"> to </w:t></w:r>" + field(" MERGEFIELD Name ", "kept")
+            + "<w:fldSimple w:instr=\" DATE \"><w:r><w:t>1/2/2026</w:t></w:r></w:fldSimple></w:p>");
         Assert.Equal(2, pages);
-        Assert.Equal(new[] { "Page", "2", " of", "2", " to", "kept" }, drawn[1].Select(line => line.text));
+        Assert.Equal(new[] { "Page", "2", " of", "2", " to", "kept", "1/2/2026" }, drawn[1].Select(line => line.text));
         Assert.Single(drawn[1].Select(line => line.y).Distinct());
     }
 
@@ -67,9 +68,10 @@ public unsafe class DocxLayoutTests
         const string Page = "<w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\"/>";
         var (pages, drawn) = Layout(Documents.Paragraph("One") + "<w:p><w:r><w:t>Two</w:t><w:br w:type=\"page\"/><w:t>Three</w:t></w:r></w:p>"
             + Documents.Paragraph("Four", "<w:sectPr>" + Page + "</w:sectPr>") + Documents.Paragraph("Five", "<w:sectPr><w:type w:val=\"continuous\"/>" + Page + "</w:sectPr>")
-            + Documents.Paragraph("Six") + Documents.Paragraph("Seven", "<w:pStyle w:val=\"Heading1\"/>"));
+            + Documents.Paragraph("Six") + Documents.Paragraph("Seven", "<w:pStyle w:val=\"Heading1\"/><w:spacing w:before=\"240\"/>"));
         Assert.Equal(4, pages);
         Assert.Equal(new[] { "One Two", "Three Four Five", "Six", "Seven" }, drawn.Select(page => string.Join(" ", page.Select(line => line.text))));
+        Assert.Equal(96 + 16, drawn[3][0].y);
     }
 
     [Fact]
@@ -88,6 +90,17 @@ public unsafe class DocxLayoutTests
             Assert.Equal(1, DocxModule.tr(docxInfo, document.MainDocumentPart.Document.Body.FirstChild.FirstChild, height, new DocxPrgShapes(), false, false, 0, -1, 624));
             Assert.Equal((34d, 17d), (height.sdtHeight, height.sdtConts[0].contents[1].height));
         }
+    }
+
+    [Fact]
+    public void APageEndingBetweenTheParagraphsOfAContentControlDrawsEachOfThemOnce()
+    {
+        // 50 lines of 17 px fit a page: ten paragraphs of 5 lines fill it, the 11th starts page 2.
+        string paragraphs = string.Concat(Enumerable.Range(1, 16).Select(p => $"<w:p><w:r>{string.Join("<w:br/>", Enumerable.Repeat($"<w:t>p{p}</w:t>", 5))}</w:r></w:p>"));
+        var (pages, drawn) = Layout("<w:sdt><w:sdtPr/><w:sdtContent>" + paragraphs + "</w:sdtContent></w:sdt>");
+        Assert.Equal(2, pages);
+        Assert.Equal(Enumerable.Range(1, 16).SelectMany(p => Enumerable.Repeat("p" + p, 5)), drawn.SelectMany(page => page).Select(line => line.text));
+        Assert.Equal("p11", drawn[1][0].text);
     }
 
     [Fact]

@@ -244,12 +244,9 @@ internal unsafe partial class Module1
         DocxFlags flags = docxInfo.flags;
         bool measuring = sdtContent != null || flags.isTable != 0 || flags.isTextBox != 0;
         flags.firstElement = isParentFirst ? 1 : 0;
-        for (int index = 0; element != null && (childLast == -1 || index < childLast) && docxInfo.bFlush == 0; element = element.NextSibling(), index++)
+        element = te(docxInfo, element, childFirst);
+        for (int index = childFirst; element != null && (childLast == -1 || index < childLast) && docxInfo.bFlush == 0; element = element.NextSibling(), index++)
         {
-            if (index < childFirst)
-            {
-                continue;
-            }
             if (isParent)
             {
                 docxInfo.parentElementsCount = index;
@@ -392,7 +389,7 @@ internal unsafe partial class Module1
             DocxPageElements current = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
             bool inSdt = docxInfo.flags.isSdtBlock != 0;
             bool first = !measuring && docxInfo.parentElementsCount == current.first.parent && (!inSdt || docxInfo.sdtContentChild == current.first.stdNum);
-            bool last = !measuring && docxInfo.parentElementsCount == current.last.parent && current.last.child != -1 && (!inSdt || docxInfo.sdtContentChild == current.last.stdNum);
+            bool last = !measuring && docxInfo.parentElementsCount == current.last.parent && current.last.child != -1 && current.last.prgLineNum != -1 && (!inSdt || docxInfo.sdtContentChild == current.last.stdNum);
             lines.firstPrgLineNum = measuring ? firstLine : first ? current.first.prgLineNum : 0;
             lines.lastPrgLineNum = measuring ? lastLine : last ? current.last.prgLineNum : int.MaxValue;
             if (lines.firstPrgLineNum == 0)
@@ -471,8 +468,7 @@ internal unsafe partial class Module1
             end.next = null;
             lines.first = start;
             lines.linesCount = pieceCount;
-            double notes = docxInfo.footnote.hasFootnote == 1 ? docxInfo.footnote.footnoteHeight : 0;
-            double notFitting = tp(docxInfo, docxInfo.controls.yPos + notes + lines.totalFootnotesHeight, before, 0, 2);
+            double notFitting = tp(docxInfo, docxInfo.controls.yPos + lines.totalFootnotesHeight, before, 0, 0);
             lines.first = first;
             lines.linesCount = count;
             end.next = after0;
@@ -513,6 +509,7 @@ internal unsafe partial class Module1
             docxInfo.footnote.footnoteHeight = (docxInfo.footnote.hasFootnote == 1 ? docxInfo.footnote.footnoteHeight : 0) + lines.totalFootnotesHeight;
             docxInfo.footnote.hasFootnote = 1;
             lines.totalFootnotesHeight = 0;
+            ui(docxInfo);
         }
     }
 
@@ -708,6 +705,10 @@ internal unsafe partial class Module1
         string text = null;
         int fieldType = 0;
         ProcessFieldCode(docxInfo, docxInfo.docxComplexField.fldString.Trim(), ref text, &fieldType);
+        if (fieldType == 3)
+        {
+            text = stored;
+        }
         if (docxInfo.currFlagCount >= 0)
         {
             docxInfo.fldFlags[0].fldSeparate = text != null && stored == null ? 2 : 1;
@@ -870,8 +871,9 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Lays out a run's text word by word: a word that no longer fits after what the line holds
-    /// starts the next line (breaks fall at spaces). When rendering, each piece of the text on
-    /// one of the page's lines is drawn, on the line's baseline, in the run's font and colour.
+    /// starts the next line (breaks fall at spaces, within a word that no line holds). When
+    /// rendering, each piece of the text on one of the page's lines is drawn, on the line's
+    /// baseline, in the run's font and colour.
     /// </summary>
     static int LayOutText(DocxInfo docxInfo, string text, DocxRunPr docxRunPr)
     {
@@ -901,7 +903,6 @@ internal unsafe partial class Module1
                 end++;
             }
             double wordWidth = Extent(docxInfo, text.Substring(start, wordEnd - start), &font);
-            double width = Extent(docxInfo, text.Substring(start, end - start), &font);
             DocxPrgLinePr line = CurrentLine(docxInfo);
             if (HasContent(line) && line.curPos + wordWidth > line.lineWidth)
             {
@@ -909,7 +910,15 @@ internal unsafe partial class Module1
                 NextLine(docxInfo, docxRunPr, false);
                 drawFrom = start;
                 drawX = docxInfo.controls.xPos;
+                line = CurrentLine(docxInfo);
             }
+            // A word that fits no line breaks at the last character that fits.
+            while (wordEnd - start > 1 && line.curPos + wordWidth > line.lineWidth)
+            {
+                end = --wordEnd;
+                wordWidth = Extent(docxInfo, text.Substring(start, wordEnd - start), &font);
+            }
+            double width = Extent(docxInfo, text.Substring(start, end - start), &font);
             PlaceOnLine(docxInfo, width, width - wordWidth, end - start, docxRunPr, &metrics);
             if (docxInfo.flags.isRender == 0)
             {

@@ -169,8 +169,7 @@ internal partial class Module1
             line = firstLine;
             double footnoteHeight = 0;
             // A new column reserves the footnote height recorded for the previous column on this
-            // page; bNewColumn 0 uses the page entry at curPageNum - 2. Any other value reserves
-            // nothing.
+            // page; bNewColumn 0 uses the current page's entry. Any other value reserves nothing.
             if (bNewColumn == 1)
             {
                 curCol = docxInfo.controls.columnControls.curCol;
@@ -182,9 +181,9 @@ internal partial class Module1
             else if (bNewColumn == 0)
             {
                 curPageNum = docxInfo.curPageNum;
-                if (curPageNum > 1)
+                if (curPageNum > 0)
                 {
-                    DocxPageElements docxPageElement = docxInfo.docxPageElements[curPageNum - 2];
+                    DocxPageElements docxPageElement = docxInfo.docxPageElements[curPageNum - 1];
                     if (docxPageElement.pageHasFootnote != 0)
                     {
                         footnoteHeight = docxPageElement.footnoteHeight;

@@ -126,9 +126,9 @@ internal unsafe partial class Module1
     /// <summary>
     /// An arc of the ellipse in the box (its left and top from the paragraph's column and top),
     /// from startAngle to endAngle degrees clockwise from the top, drawn as Bezier curves
-    /// (getArcBezierPoints) with the default pen.
+    /// (getArcBezierPoints) with the pen of the arc's stroke.
     /// </summary>
-    internal static int uu(DocxInfo docxInfo, double left, double top, double width, double height, int startAngle, int endAngle)
+    internal static int uu(DocxInfo docxInfo, double left, double top, double width, double height, int startAngle, int endAngle, OpenXmlElement arc)
     {
         left += docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos;
         top += docxInfo.controls.headerHeight + docxInfo.lastPrgYpos;
@@ -136,10 +136,13 @@ internal unsafe partial class Module1
         _DOCXARCPOINT* points = stackalloc _DOCXARCPOINT[13];
         int count = getArcBezierPoints(&center, width / 2, height / 2, startAngle - 90, endAngle - startAngle, points);
         ltdrw.Pen* pen = null;
-        SetDrawPen(docxInfo.engineDispatch, 0xFF000000u, 0, 1, &pen, null);
-        int result = AddDrawPolyBezier(docxInfo.engineDispatch, pen, (L_POINTD*)points, count);
-        FreeDrawPen(docxInfo.engineDispatch, pen, &pen);
-        return result;
+        using (DocxShapeProp shapeProp = VmlShapeProperties(docxInfo, arc))
+        {
+            ul(docxInfo.engineDispatch, shapeProp, &pen);
+            int result = AddDrawPolyBezier(docxInfo.engineDispatch, pen, (L_POINTD*)points, count);
+            FreeDrawPen(docxInfo.engineDispatch, pen, &pen);
+            return result;
+        }
     }
 
     /// <summary>

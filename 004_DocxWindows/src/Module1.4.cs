@@ -459,7 +459,7 @@ internal unsafe partial class Module1 {
         if (pictStyle.zIndex >= 0L && docxPrgShapes.drawShapes || pictStyle.position == MsoPosition.Static && docxInfo.flags.isRender != 0) {
             // Arcs in hidden (vanish) runs are not drawn.
             if (docxPrgShapes != null && !docxInfo.docxRunPr.vanish) {
-                result = uu(docxInfo, pictStyle.left, pictStyle.top, pictStyle.width, pictStyle.height, startAngle, endAngle);
+                result = uu(docxInfo, pictStyle.left, pictStyle.top, pictStyle.width, pictStyle.height, startAngle, endAngle, element);
                 // A failed draw returns at once and skips the call to qv.
                 if (result != 1) {
                     return result;

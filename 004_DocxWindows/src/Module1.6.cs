@@ -418,10 +418,10 @@ internal partial class Module1
         }
         if (!setBreakBefore)
         {
-            // These cases cover paragraphs not handled above. The first body element in a load
-            // pass takes the value as written. In the info pass a break is kept when the previous
-            // page ended on a page break.
-            if (docxInfo.parentElementsCount == 0 && docxInfo.flags.isLoad == 1)
+            // These cases cover paragraphs not handled above. The first body element, or the
+            // first element of the page, in a load pass takes the value as written. In the info
+            // pass a break is kept when the previous page ended on a page break.
+            if ((docxInfo.parentElementsCount == 0 || docxInfo.flags.firstElement == 1) && docxInfo.flags.isLoad == 1)
             {
                 setBreakBefore = pageBreakBefore;
             }
