@@ -86,6 +86,9 @@ static unsafe class PptxCommand
         foreach (P.GroupShape group in element.Ancestors<P.GroupShape>())
         {
             var transform = group.GroupShapeProperties.TransformGroup;
+            // A group with no position of its own is skipped, as a placeholder without one is.
+            if (transform == null)
+                continue;
             PptxModule.wr(rect, Rect(pptx, transform.Offset, transform.Extents), Rect(pptx, transform.ChildOffset, transform.ChildExtents));
             count++;
         }

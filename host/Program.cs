@@ -2,6 +2,7 @@
 // values, calls the module's own functions in the order the module implies and prints what they
 // computed. It holds no logic of the modules.
 extern alias Docx;
+extern alias Xlsx;
 using System;
 using System.IO;
 using System.Linq;
@@ -42,6 +43,8 @@ static class Program
                 Unload();
                 return 0;
             case "xlsx" when rest.Length >= 1:
+                // The resolve hook goes in before any method that uses the document library is entered.
+                Xlsx::Module1.HookDomain(1);
                 XlsxCommand.Start();
                 XlsxCommand.Run(rest[0], (uint)page);
                 Unload();

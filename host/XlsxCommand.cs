@@ -30,10 +30,37 @@ static unsafe class XlsxCommand
         Console.WriteLine("module        XlsxWindows started");
     }
 
+    /// <summary>
+    /// The module's shape record for a transform, in pixels. wt mirrors top to bottom for FlipHor
+    /// (about the horizontal axis) and left to right for FlipVert, so flipV and flipH go there.
+    /// </summary>
+    public static _MYSHAPE MyShape(DocumentFormat.OpenXml.Drawing.Transform2D transform)
+    {
+        const double EmuPerPixel = 9525;
+        return new _MYSHAPE
+        {
+            XDb = transform.Offset.X / EmuPerPixel, YDb = transform.Offset.Y / EmuPerPixel,
+            WidthDb = transform.Extents.Cx / EmuPerPixel, HeightDb = transform.Extents.Cy / EmuPerPixel,
+            RotationSng = (transform.Rotation?.Value ?? 0) / 60000f,
+            FlipHor = transform.VerticalFlip?.Value == true ? 1 : 0, FlipVert = transform.HorizontalFlip?.Value == true ? 1 : 0,
+        };
+    }
+
+    /// <summary>Whether the package holds a workbook: a zip of another kind opens, but has none.</summary>
+    static bool IsWorkbook(SpreadsheetDocument document)
+    {
+        try
+        {
+            return document.WorkbookPart?.Workbook != null;
+        }
+        catch (InvalidDataException)
+        {
+            return false;
+        }
+    }
+
     public static void Run(string path, uint page)
     {
-        XlsxModule.HookDomain(1);
-
         _METADATA metadata;
         int status;
         using (var stream = File.OpenRead(path))
@@ -55,6 +82,11 @@ static unsafe class XlsxCommand
         using (var source = File.OpenRead(path))
         using (var document = SpreadsheetDocument.Open(source, false))
         {
+            if (!IsWorkbook(document))
+            {
+                Console.WriteLine("not a workbook");
+                return;
+            }
             var xlsx = LoadWorkbook(document, source, page, out _XLSXOPTIONS options, out MYDATA data, out List<GCHandle> handles);
             int result = EntryLayer.CXlsxConvert_Rasterize(xlsx, &options, &data);
             Console.WriteLine($"attach        {result}, page {options.uPageNumber} (asked {page})");
@@ -118,15 +150,8 @@ static unsafe class XlsxCommand
         }
         foreach (var shape in drawings?.WorksheetDrawing.Descendants<DocumentFormat.OpenXml.Drawing.Spreadsheet.Shape>() ?? new DocumentFormat.OpenXml.Drawing.Spreadsheet.Shape[0])
         {
-            var transform = shape.ShapeProperties.Transform2D;
             const double EmuPerPixel = 9525;
-            var myShape = new _MYSHAPE
-            {
-                XDb = transform.Offset.X / EmuPerPixel, YDb = transform.Offset.Y / EmuPerPixel,
-                WidthDb = transform.Extents.Cx / EmuPerPixel, HeightDb = transform.Extents.Cy / EmuPerPixel,
-                RotationSng = (transform.Rotation?.Value ?? 0) / 60000f,
-                FlipHor = transform.HorizontalFlip?.Value == true ? 1 : 0, FlipVert = transform.VerticalFlip?.Value == true ? 1 : 0,
-            };
+            _MYSHAPE myShape = MyShape(shape.ShapeProperties.Transform2D);
             double* rotation = stackalloc double[9];
             double* flip = stackalloc double[9];
             XlsxModule.ws(&myShape, rotation);

@@ -76,6 +76,15 @@ public unsafe class ChartTests
         Assert.Equal(shares[2][3] + shares[0][3], shares[3][3] + shares[1][3], 2);
         Assert.Equal(3, shares[2][3] / shares[0][3], 3);
         Assert.Contains(percent, c => c.StartsWith("text \"100%\""));
+
+        // A share is over the sum of the values' sizes; the labels show the values.
+        List<string> signed = Draw("<c:barChart><c:barDir val=\"col\"/><c:grouping val=\"percentStacked\"/>" + Charts.Series(0, new[] { 2.0 }) + Charts.Series(1, new[] { -6.0 }) + Charts.Series(2, new[] { 2.0 })
+            + "<c:dLbls><c:showVal val=\"1\"/></c:dLbls><c:overlap val=\"100\"/><c:axId val=\"1\"/><c:axId val=\"2\"/></c:barChart><c:valAx><c:axId val=\"2\"/></c:valAx>");
+        double[][] parts = signed.Where(c => c.StartsWith("rectangle")).Select(Numbers).ToArray();
+        Assert.Equal(3, parts[1][3] / parts[0][3], 3);
+        Assert.All(parts, part => Assert.InRange(part[1], 0, 300 - part[3]));
+        Assert.Equal(parts[0][1] + parts[0][3], parts[1][1], 2);
+        Assert.Contains(signed, c => c.StartsWith("text \"-6\""));
     }
 
     [Fact]

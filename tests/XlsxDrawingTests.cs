@@ -71,6 +71,9 @@ public unsafe class XlsxDrawingTests
             DxfFont font = default;
             Assert.Equal(1, XlsxModule.ReadFont(&font, xlsx, new Font(new Bold { Val = true }, new FontSize { Val = 12 }, new Color { Rgb = "FF0000FF" }, new FontName { Val = "Arial" })));
             Assert.Equal(("Arial", 700, 0xFFFF0000u), (new string(font.facename), font.pnWeight, (uint)font.colorref));
+            DxfFont written = default;
+            XlsxModule.ReadFont(&written, xlsx, new Font(new Bold(), new Italic(), new Strike(), new Underline()));
+            Assert.Equal((700, (byte)1, (byte)1, (byte)1), (written.pnWeight, written.italic, written.strikethrough, written.underlined));
             MyAlignment alignment = default;
             Assert.Equal(1, XlsxModule.ReadAlignment(&alignment, new Alignment { Horizontal = HorizontalAlignmentValues.Right, WrapText = true }));
             Assert.Equal((8, 1), (alignment.horizontal, alignment.wrapText));
@@ -99,6 +102,7 @@ public unsafe class XlsxDrawingTests
             Assert.Equal(0xFFFFFFFFu, XlsxModule.GetCellColor(xlsx, new Color { Theme = 0 }));
             Assert.Equal(0xFF008000u, XlsxModule.GetCellColor(xlsx, new Color { Indexed = 17 }));
             Assert.Equal(0xFF563412u, XlsxModule.GetCellColor(xlsx, new Color { Rgb = "FF123456" }));
+            Assert.Equal(0xFF000090u, XlsxModule.GetCellColor(xlsx, new Color { Rgb = "FFC00000", Tint = -0.25 }));
             Assert.Equal(0xFF000000u, XlsxModule.GetCellColor(xlsx, new Color { Auto = true }));
             Assert.Equal(0xFF8B0000u, XlsxModule.GetPresetColor(new DocumentFormat.OpenXml.Drawing.PresetColor("<a:prstClr xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" val=\"dkBlue\"/>")));
             Assert.Equal(0xFFBD814Fu, XlsxModule.GetSchemeColor(xlsx, new DocumentFormat.OpenXml.Drawing.SchemeColor { Val = DocumentFormat.OpenXml.Drawing.SchemeColorValues.Accent1 }));
@@ -168,12 +172,18 @@ public unsafe class XlsxDrawingTests
     [Fact]
     public void ShapeMatricesRotateAndFlipAboutTheCentreAndShapesReachTheEngine()
     {
-        var shape = new _MYSHAPE { XDb = 10, YDb = 20, WidthDb = 100, HeightDb = 50, RotationSng = 90, FlipHor = 1 };
+        var transform = new DocumentFormat.OpenXml.Drawing.Transform2D(new DocumentFormat.OpenXml.Drawing.Offset { X = 10 * 9525, Y = 20 * 9525 }, new DocumentFormat.OpenXml.Drawing.Extents { Cx = 100 * 9525, Cy = 50 * 9525 }) { Rotation = 90 * 60000, VerticalFlip = true };
+        _MYSHAPE shape = XlsxCommand.MyShape(transform);
         double* m = stackalloc double[9];
         XlsxModule.ws(&shape, m);
         Assert.Equal(new[] { 0d, -1, 105, 1, 0, -15, 0, 0, 1 }, Enumerable.Range(0, 9).Select(i => System.Math.Round(m[i], 1)));
         XlsxModule.wt(&shape, m);
         Assert.Equal(new[] { 1d, 0, 0, 0, -1, 90, 0, 0, 1 }, Enumerable.Range(0, 9).Select(i => m[i]));
+        transform.VerticalFlip = null;
+        transform.HorizontalFlip = true;
+        shape = XlsxCommand.MyShape(transform);
+        XlsxModule.wt(&shape, m);
+        Assert.Equal(new[] { -1d, 0, 120, 0, 1, 0, 0, 0, 1 }, Enumerable.Range(0, 9).Select(i => m[i]));
 
         ltdrw.Engine* engine;
         XlsxModule.L_Drw_Create(default(ltdrw.EngineType), &engine);

@@ -160,30 +160,31 @@ internal partial class Module1
                 a->pnHeight = -(int)(height + 0.5);
             }
 
-            if (font.Bold != null && font.Bold.Val != null && font.Bold.Val.HasValue)
+            // An element without its val attribute is on (single for underline).
+            if (font.Bold != null)
             {
                 a->puFlags[0] |= (uint)DXF_OPTIONS.DX_BOLD;
                 // 700 for bold and 400 for normal weight.
-                a->pnWeight = font.Bold.Val.Value ? 700 : 400;
+                a->pnWeight = font.Bold.Val == null || font.Bold.Val.Value ? 700 : 400;
             }
 
-            if (font.Italic != null && font.Italic.Val != null && font.Italic.Val.HasValue)
+            if (font.Italic != null)
             {
                 a->puFlags[0] |= (uint)DXF_OPTIONS.DX_ITALIC;
-                a->italic = (byte)(font.Italic.Val.Value ? 1 : 0);
+                a->italic = (byte)(font.Italic.Val == null || font.Italic.Val.Value ? 1 : 0);
             }
 
-            if (font.Strike != null && font.Strike.Val != null && font.Strike.Val.HasValue)
+            if (font.Strike != null)
             {
                 a->puFlags[0] |= (uint)DXF_OPTIONS.DX_STRIKE;
-                a->strikethrough = (byte)(font.Strike.Val.Value ? 1 : 0);
+                a->strikethrough = (byte)(font.Strike.Val == null || font.Strike.Val.Value ? 1 : 0);
             }
 
-            if (font.Underline != null && font.Underline.Val != null && font.Underline.Val.HasValue)
+            if (font.Underline != null)
             {
                 a->puFlags[0] |= (uint)DXF_OPTIONS.DX_UNDERLINE;
                 // Any underline style other than None counts as underlined.
-                a->underlined = (byte)(font.Underline.Val.Value == UnderlineValues.None ? 0 : 1);
+                a->underlined = (byte)(font.Underline.Val != null && font.Underline.Val.Value == UnderlineValues.None ? 0 : 1);
             }
 
             if (font.FontCharSet != null && font.FontCharSet.Val != null && font.FontCharSet.Val.HasValue)

@@ -158,6 +158,8 @@ partial class Module1
     {
         public string name;
         public double[] values;
+        /// <summary>The values as read, where values hold the shares of a percent-stacked chart.</summary>
+        public double[] labelValues;
         public string[] categories;
         public double[] xValues;
         public uint fill;
@@ -516,15 +518,18 @@ partial class Module1
             _SeriesGrouping grouping = LeadtoolsClass1.Module1.GetChartGroupingType(group, type);
             bool stacked = grouping == _SeriesGrouping.Grouping_Stacked || grouping == _SeriesGrouping.Grouping_PercentStacked;
             int points = series.Select(s => s.values.Length).DefaultIfEmpty(0).Max();
-            double[] totals = stacked ? Enumerable.Range(0, points).Select(i => series.Sum(s => i < s.values.Length ? s.values[i] : 0)).ToArray() : series.SelectMany(s => s.values).ToArray();
             if (grouping == _SeriesGrouping.Grouping_PercentStacked)
             {
+                // A share is a value over the sum of the category's value sizes.
+                double[] sizes = Enumerable.Range(0, points).Select(i => series.Sum(s => i < s.values.Length ? Math.Abs(s.values[i]) : 0)).ToArray();
                 foreach (ChartSeries s in series)
                 {
-                    s.values = s.values.Select((v, i) => totals[i] != 0 ? 100 * v / totals[i] : 0).ToArray();
+                    s.labelValues = s.values;
+                    s.values = s.values.Select((v, i) => sizes[i] != 0 ? 100 * v / sizes[i] : 0).ToArray();
                 }
-                totals = totals.Select(t => 100.0).ToArray();
             }
+            // Stacked, a category's positive values rise from 0 and its negative ones fall from it.
+            double[] totals = stacked ? Enumerable.Range(0, points).SelectMany(i => new[] { series.Sum(s => i < s.values.Length ? Math.Max(0, s.values[i]) : 0), series.Sum(s => i < s.values.Length ? Math.Min(0, s.values[i]) : 0) }).ToArray() : series.SelectMany(s => s.values).ToArray();
             ValueScale scale = ReadScale(valueAxis, totals);
             scale.percent = grouping == _SeriesGrouping.Grouping_PercentStacked;
             if (group is BarChart || group is Bar3DChart)
@@ -563,14 +568,15 @@ partial class Module1
         double slot = (horizontal ? plot.bottom - plot.top : plot.right - plot.left) / count;
         int across = stacked ? 1 : series.Count;
         double bar = slot / (across + options.gapWidth / 100.0);
-        double[] bases = new double[count];
+        double[] bases = new double[count], negativeBases = new double[count];
         for (int s = 0; s < series.Count; s++)
         {
             for (int i = 0; i < series[s].values.Length; i++)
             {
-                double from = stacked ? bases[i] : Math.Max(scale.min, Math.Min(0, scale.max));
+                double[] stack = series[s].values[i] < 0 ? negativeBases : bases;
+                double from = stacked ? stack[i] : Math.Max(scale.min, Math.Min(0, scale.max));
                 double to = stacked ? from + series[s].values[i] : series[s].values[i];
-                bases[i] = to;
+                stack[i] = to;
                 double start = slot * i + bar * options.gapWidth / 200.0 + (stacked ? 0 : bar * s);
                 if (horizontal)
                 {
@@ -578,7 +584,7 @@ partial class Module1
                     Rectangle(engine, series[s].fill, x1, plot.top + start, x2 - x1, bar);
                     if (labels)
                     {
-                        Text(engine, Number(series[s].values[i]), x2 + 2, plot.top + start, 40, bar);
+                        Text(engine, Number((series[s].labelValues ?? series[s].values)[i]), x2 + 2, plot.top + start, 40, bar);
                     }
                 }
                 else
@@ -587,7 +593,7 @@ partial class Module1
                     Rectangle(engine, series[s].fill, plot.left + start, y1, bar, y2 - y1);
                     if (labels)
                     {
-                        Text(engine, Number(series[s].values[i]), plot.left + start, y1 - 14, bar, 14);
+                        Text(engine, Number((series[s].labelValues ?? series[s].values)[i]), plot.left + start, y1 - 14, bar, 14);
                     }
                 }
             }
@@ -630,7 +636,7 @@ partial class Module1
                 }
                 if (labels)
                 {
-                    Text(engine, Number(series[s].values[i]), points[i].x - 20, points[i].y - 16, 40, 14);
+                    Text(engine, Number((series[s].labelValues ?? series[s].values)[i]), points[i].x - 20, points[i].y - 16, 40, 14);
                 }
                 if (stacked)
                 {

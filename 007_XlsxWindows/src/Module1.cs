@@ -40,10 +40,10 @@ internal partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     public static unsafe void* EncodePointer(void* _Ptr) => Win32.Kernel32.EncodePointer(_Ptr);
 
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("Kernel.dll", EntryPoint = "L_IntGetResourceDirectory", SetLastError = true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    internal static unsafe extern char* L_IntGetResourceDirectory(L_LEADResourceDirectory p0);
+    internal static unsafe char* L_IntGetResourceDirectory(L_LEADResourceDirectory p0)
+    {
+        return Leadtools.Internal.LtKrnExports.L_IntGetResourceDirectory(p0);
+    }
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -806,7 +806,7 @@ internal partial class Module1
                 blueDist = (maxVal - b) / delta;
                 // Hue is first worked out on a 0 to 6 scale by sextant, then divided by 6. Pure
                 // red (r = 1, g = b = 0) takes the g == minVal branch: blueDist + 5 = 1 + 5 = 6,
-                // so the hue is 6 / 6 = 1.0 rather than 0.
+                // a full turn, which is hue 0.
                 if (r == maxVal)
                 {
                     if (g == minVal)
@@ -840,7 +840,7 @@ internal partial class Module1
                         *h = 5 - redDist;
                     }
                 }
-                *h = *h / 6;
+                *h = *h / 6 % 1;
             }
         }
     }
