@@ -19,6 +19,9 @@ static class Documents
 
     public static string Paragraph(string text, string properties = "") => $"<w:p>{(properties.Length > 0 ? "<w:pPr>" + properties + "</w:pPr>" : "")}<w:r><w:t>{text}</w:t></w:r></w:p>";
 
+    /// <summary>A part's XML, its root in the wordprocessing namespace (its w prefix declared by this).</summary>
+    public static void Feed(OpenXmlPart part, string root, string content) => Feed(part, $"<w:{root} {W}>{content}</w:{root}>");
+
     static void Feed(OpenXmlPart part, string xml)
     {
         using (var data = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
@@ -60,12 +63,12 @@ static class Documents
         + "<c:axId val=\"1\"/><c:axId val=\"2\"/></c:barChart><c:catAx><c:axId val=\"1\"/></c:catAx><c:valAx><c:axId val=\"2\"/></c:valAx></c:plotArea></c:chart></c:chartSpace>";
 
     /// <summary>
-    /// A letter-size document with one-inch margins around the body XML given: Normal is Calibri
-    /// 11 pt with single lines and no spacing, Heading1 starts a new page, and two footnotes (one
-    /// of two paragraphs) follow the separator. Drawings in the body find a one-pixel picture under
+    /// A letter-size document with one-inch margins around the body XML given (and the section
+    /// properties and parts given): Normal is Calibri 11 pt with single lines and no spacing,
+    /// Heading1 starts a new page, and two footnotes (one of two paragraphs) follow the separator. Drawings in the body find a one-pixel picture under
     /// rIdImage, a column chart under rIdChart and the theme's colours.
     /// </summary>
-    public static MemoryStream Layout(string body)
+    public static MemoryStream Layout(string body, string section = "", System.Action<MainDocumentPart> parts = null)
     {
         var stream = new MemoryStream();
         using (var document = WordprocessingDocument.Create(stream, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
@@ -75,12 +78,13 @@ static class Documents
                 main.AddImagePart(ImagePartType.Png, "rIdImage").FeedData(png);
             Feed(main.AddNewPart<ChartPart>("rIdChart"), ChartXml);
             Feed(main.AddNewPart<ThemePart>(), Workbooks.Theme);
-            Feed(main, $"<w:document {W} {DrawingNamespaces}><w:body>{body}<w:sectPr><w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/></w:sectPr></w:body></w:document>");
+            Feed(main, $"<w:document {W} {DrawingNamespaces}><w:body>{body}<w:sectPr>{section}<w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/></w:sectPr></w:body></w:document>");
             Feed(main.AddNewPart<StyleDefinitionsPart>(), $"<w:styles {W}><w:docDefaults><w:rPrDefault><w:rPr><w:rFonts w:ascii=\"Calibri\"/><w:sz w:val=\"22\"/></w:rPr></w:rPrDefault></w:docDefaults>"
                 + "<w:style w:type=\"paragraph\" w:default=\"1\" w:styleId=\"Normal\"/>"
                 + "<w:style w:type=\"paragraph\" w:styleId=\"Heading1\"><w:basedOn w:val=\"Normal\"/><w:pPr><w:pageBreakBefore/></w:pPr><w:rPr><w:b/></w:rPr></w:style></w:styles>");
             Feed(main.AddNewPart<FootnotesPart>(), $"<w:footnotes {W}><w:footnote w:type=\"separator\" w:id=\"-1\"><w:p><w:r><w:separator/></w:r></w:p></w:footnote>"
                 + "<w:footnote w:id=\"1\"><w:p><w:r><w:t>One line</w:t></w:r></w:p></w:footnote><w:footnote w:id=\"2\">" + Paragraph("First") + Paragraph("Second") + "</w:footnote></w:footnotes>");
+            parts?.Invoke(main);
         }
         stream.Position = 0;
         return stream;

@@ -9,23 +9,28 @@ using DocxModule = Docx::Module1;
 
 public unsafe class DocxLayoutTests
 {
-    /// <summary>The document's page count from the info pass, and what the render pass draws on each page, as (text, y).</summary>
-    static (int pages, List<(string text, double y)>[] drawn) Layout(string body)
+    /// <summary>
+    /// The document's page count from the info pass, and what the render pass draws on each page,
+    /// as (text, y), and every call it makes on the engine.
+    /// </summary>
+    static (int pages, List<(string text, double y)>[] drawn, List<string>[] calls) Layout(string body, string section = "", System.Action<MainDocumentPart> parts = null)
     {
-        using (var stream = Documents.Layout(body))
+        using (var stream = Documents.Layout(body, section, parts))
         using (var document = WordprocessingDocument.Open(stream, false))
         {
             DocxInfo docxInfo = DocxCommand.Load(document);
             Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
             var drawn = new List<(string, double)>[docxInfo.totalPages];
+            var calls = new List<string>[docxInfo.totalPages];
             for (int page = 1; page <= docxInfo.totalPages; page++)
             {
                 docxInfo.engineDispatch->Calls.Clear();
                 Assert.Equal(1, DocxModule.RunRenderPass(docxInfo, page));
-                drawn[page - 1] = docxInfo.engineDispatch->Calls.Select(c => Regex.Match(c, "^text \"(.*)\" in \\([\\d.]+,([\\d.]+)\\)")).Where(m => m.Success)
+                calls[page - 1] = docxInfo.engineDispatch->Calls.ToList();
+                drawn[page - 1] = calls[page - 1].Select(c => Regex.Match(c, "^text \"(.*)\" in \\([\\d.]+,([\\d.]+)\\)")).Where(m => m.Success)
                     .Select(m => (m.Groups[1].Value, double.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture))).ToList();
             }
-            return (docxInfo.totalPages, drawn);
+            return (docxInfo.totalPages, drawn, calls);
         }
     }
 
@@ -34,7 +39,7 @@ public unsafe class DocxLayoutTests
     [Fact]
     public void TextThatOverflowsAPageIsMeasuredOntoTheNext()
     {
-        var (pages, drawn) = Layout(Documents.Paragraph(Words));
+        var (pages, drawn, _) = Layout(Documents.Paragraph(Words));
         Assert.Equal(2, pages);
         Assert.Equal(Words, string.Join(" ", drawn.SelectMany(page => page.Select(line => line.text))));
         Assert.All(drawn[0].Concat(drawn[1]), line => Assert.InRange(line.y, 96, 96 + 864 - 17));
@@ -43,7 +48,7 @@ public unsafe class DocxLayoutTests
     [Fact]
     public void PageNStartsAtTheTopOfTheTextAreaWithTheLineAfterThePreviousPagesLast()
     {
-        var (_, drawn) = Layout(Documents.Paragraph(Words));
+        var (_, drawn, _) = Layout(Documents.Paragraph(Words));
         (string text, double y) first = drawn[1][0];
         Assert.Equal(96, first.y);
         int previous = int.Parse(drawn[0].Last().text.Split(' ').Last().Substring(1));
@@ -54,7 +59,7 @@ public unsafe class DocxLayoutTests
     public void FieldResultsAreDrawnInTheirLineAndAnUnevaluatedFieldKeepsItsStoredResult()
     {
         string field(string code, string stored) => $"<w:r><w:fldChar w:fldCharType=\"begin\"/></w:r><w:r><w:instrText>{code}</w:instrText></w:r><w:r><w:fldChar w:fldCharType=\"separate\"/></w:r><w:r><w:t>{stored}</w:t></w:r><w:r><w:fldChar w:fldCharType=\"end\"/></w:r>";
-        var (pages, drawn) = Layout(Documents.Paragraph("Intro") + "<w:p><w:pPr><w:pStyle w:val=\"Heading1\"/></w:pPr><w:r><w:t xml:space=\"preserve\">Page </w:t></w:r>" + field(" PAGE ", "9")
+        var (pages, drawn, _) = Layout(Documents.Paragraph("Intro") + "<w:p><w:pPr><w:pStyle w:val=\"Heading1\"/></w:pPr><w:r><w:t xml:space=\"preserve\">Page </w:t></w:r>" + field(" PAGE ", "9")
             + "<w:r><w:t xml:space=\"preserve\"> of </w:t></w:r><w:fldSimple w:instr=\" NUMPAGES \"><w:r><w:t>9</w:t></w:r></w:fldSimple><w:r><w:t xml:space=\"preserve\"> to </w:t></w:r>" + field(" MERGEFIELD Name ", "kept")
             + "<w:fldSimple w:instr=\" DATE \"><w:r><w:t>1/2/2026</w:t></w:r></w:fldSimple></w:p>");
         Assert.Equal(2, pages);
@@ -66,7 +71,7 @@ public unsafe class DocxLayoutTests
     public void PagesBreakBeforeAStyleThatAsksAtAPageBreakAndBeforeANextPageSectionButNotAContinuousOne()
     {
         const string Page = "<w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\"/>";
-        var (pages, drawn) = Layout(Documents.Paragraph("One") + "<w:p><w:r><w:t>Two</w:t><w:br w:type=\"page\"/><w:t>Three</w:t></w:r></w:p>"
+        var (pages, drawn, _) = Layout(Documents.Paragraph("One") + "<w:p><w:r><w:t>Two</w:t><w:br w:type=\"page\"/><w:t>Three</w:t></w:r></w:p>"
             + Documents.Paragraph("Four", "<w:sectPr>" + Page + "</w:sectPr>") + Documents.Paragraph("Five", "<w:sectPr><w:type w:val=\"continuous\"/>" + Page + "</w:sectPr>")
             + Documents.Paragraph("Six") + Documents.Paragraph("Seven", "<w:pStyle w:val=\"Heading1\"/><w:spacing w:before=\"240\"/>"));
         Assert.Equal(4, pages);
@@ -78,7 +83,7 @@ public unsafe class DocxLayoutTests
     public void ABlockContentControlsParagraphsAreLaidOutAndMeasuredLikeTheBodys()
     {
         string sdt = "<w:sdt><w:sdtPr/><w:sdtContent>" + Documents.Paragraph("A") + Documents.Paragraph("B") + "</w:sdtContent></w:sdt>";
-        var (_, drawn) = Layout(sdt + Documents.Paragraph("C"));
+        var (_, drawn, _) = Layout(sdt + Documents.Paragraph("C"));
         Assert.Equal(new[] { ("A", 96d), ("B", 113d), ("C", 130d) }, drawn[0]);
 
         using (var stream = Documents.Layout(sdt))
@@ -97,10 +102,65 @@ public unsafe class DocxLayoutTests
     {
         // 50 lines of 17 px fit a page: ten paragraphs of 5 lines fill it, the 11th starts page 2.
         string paragraphs = string.Concat(Enumerable.Range(1, 16).Select(p => $"<w:p><w:r>{string.Join("<w:br/>", Enumerable.Repeat($"<w:t>p{p}</w:t>", 5))}</w:r></w:p>"));
-        var (pages, drawn) = Layout("<w:sdt><w:sdtPr/><w:sdtContent>" + paragraphs + "</w:sdtContent></w:sdt>");
+        var (pages, drawn, _) = Layout("<w:sdt><w:sdtPr/><w:sdtContent>" + paragraphs + "</w:sdtContent></w:sdt>");
         Assert.Equal(2, pages);
         Assert.Equal(Enumerable.Range(1, 16).SelectMany(p => Enumerable.Repeat("p" + p, 5)), drawn.SelectMany(page => page).Select(line => line.text));
         Assert.Equal("p11", drawn[1][0].text);
+    }
+
+    [Fact]
+    public void HeadersAndFootersAreDrawnAtTheirPlacesAndATallHeaderMovesTheBodyDown()
+    {
+        var (_, drawn, _) = Layout(Documents.Paragraph("Body"), "<w:headerReference w:type=\"default\" r:id=\"rIdHeader\"/><w:footerReference w:type=\"default\" r:id=\"rIdFooter\"/>", main =>
+        {
+            Documents.Feed(main.AddNewPart<HeaderPart>("rIdHeader"), "hdr", string.Concat(Enumerable.Range(1, 5).Select(i => Documents.Paragraph("H" + i))));
+            Documents.Feed(main.AddNewPart<FooterPart>("rIdFooter"), "ftr", "<w:p><w:fldSimple w:instr=\" PAGE \"><w:r><w:t>9</w:t></w:r></w:fldSimple></w:p>");
+        });
+        // Five lines from 48 px end at 133, below the top margin; the footer's line ends 48 px above the page's foot.
+        Assert.Equal(new[] { ("H1", 48d), ("H2", 65d), ("H3", 82d), ("H4", 99d), ("H5", 116d), ("1", 1056d - 48 - 17), ("Body", 133d) }, drawn[0]);
+    }
+
+    [Fact]
+    public void ATitlePageHasItsFirstHeaderAndEvenPagesTheirsWhenTheyDiffer()
+    {
+        string section = "<w:headerReference w:type=\"default\" r:id=\"rIdOdd\"/><w:headerReference w:type=\"even\" r:id=\"rIdEven\"/><w:headerReference w:type=\"first\" r:id=\"rIdFirst\"/><w:titlePg/>";
+        var (_, drawn, _) = Layout("<w:p><w:r><w:t>1</w:t><w:br w:type=\"page\"/><w:t>2</w:t><w:br w:type=\"page\"/><w:t>3</w:t></w:r></w:p>", section, main =>
+        {
+            foreach (string name in new[] { "Odd", "Even", "First" })
+                Documents.Feed(main.AddNewPart<HeaderPart>("rId" + name), "hdr", Documents.Paragraph(name));
+            Documents.Feed(main.AddNewPart<DocumentSettingsPart>(), "settings", "<w:evenAndOddHeaders/>");
+        });
+        Assert.Equal(new[] { "First", "Even", "Odd" }, drawn.Select(page => page[0].text));
+    }
+
+    [Fact]
+    public void AFootnoteIsDrawnInTheBandAtTheFootOfThePageOfItsReference()
+    {
+        var (pages, drawn, calls) = Layout(Documents.Paragraph(Words) + "<w:p><w:r><w:t>See</w:t></w:r><w:r><w:footnoteReference w:id=\"1\"/></w:r></w:p>");
+        Assert.Equal(2, pages);
+        Assert.DoesNotContain(drawn[0], line => line.text == "One line");
+        // The separator's line and the note's take the last 34 px of the text area.
+        Assert.Contains(("One line", 96d + 864 - 17), drawn[1]);
+        Assert.Contains("line (96,934.5)-(288,934.5) pen #000000 width 1 style 0", calls[1]);
+    }
+
+    [Fact]
+    public void BordersAreDrawnAroundAParagraphAndADivAndAFramedParagraphWrapsAtItsWidth()
+    {
+        const string Border = "w:val=\"single\" w:sz=\"8\" w:space=\"4\" w:color=\"FF0000\"";
+        var (_, drawn, calls) = Layout(Documents.Paragraph("Boxed", $"<w:pBdr><w:top {Border}/><w:left {Border}/><w:bottom {Border}/><w:right {Border}/></w:pBdr>")
+            + Documents.Paragraph("In a div", "<w:divId w:val=\"7\"/>") + Documents.Paragraph(string.Join(" ", Enumerable.Range(1, 20).Select(i => "w" + i)), "<w:framePr w:w=\"2880\"/>"), "",
+            main => Documents.Feed(main.AddNewPart<WebSettingsPart>(), "webSettings", "<w:divs><w:div w:id=\"7\"><w:marLeft w:val=\"360\"/><w:marTop w:val=\"120\"/><w:divBdr><w:left w:val=\"single\" w:sz=\"8\" w:color=\"0000FF\"/><w:bottom w:val=\"single\" w:sz=\"8\" w:color=\"0000FF\"/></w:divBdr></w:div></w:divs>"));
+        // 4 pt of space and a 1 pt border take 6.67 px above and below the text, and 5.33 px of space beside it.
+        Assert.Equal(("Boxed", 102.67), drawn[0][0]);
+        string[] box = calls[0].Where(c => c.Contains("#FF0000")).Select(c => c.Substring(0, c.IndexOf(" pen"))).ToArray();
+        Assert.Equal(new[] { "line (90.67,96)-(720,96)", "line (90.67,96)-(90.67,126.33)", "line (720,96)-(720,126.33)", "line (90.67,126.33)-(720,126.33)" }, box);
+        // The div's 8 px top margin, its 24 px left margin; its left and bottom borders close it.
+        Assert.Equal(("In a div", 134.33), drawn[0][1]);
+        Assert.Equal(new[] { "line (120,134.33)-(120,151.33)", "line (120,151.33)-(720,151.33)" }, calls[0].Where(c => c.Contains("#0000FF")).Select(c => c.Substring(0, c.IndexOf(" pen"))));
+        double[] framed = calls[0].Select(c => Regex.Match(c, "^text \"w.*\\) ([\\d.]+)x")).Where(m => m.Success).Select(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        Assert.True(framed.Length > 1);
+        Assert.All(framed, width => Assert.InRange(width, 0, 192));
     }
 
     [Fact]

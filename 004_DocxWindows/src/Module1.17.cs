@@ -122,7 +122,7 @@ internal partial class Module1
     /// <summary>
     /// Reads the paragraph properties from element and its following siblings, or from the
     /// children of a pPr element, into docxPrgPr: style, alignment, spacing, indentation, tabs,
-    /// borders, shading, numbering and the on/off flags. Returns -100 when a reader does,
+    /// borders, shading, numbering, the frame and the on/off flags. Returns -100 when a reader does,
     /// otherwise 1.
     /// </summary>
     internal static int aby(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxPrgPr docxPrgPr, object docxPrgShapes, int bStyleProps, int bDefault)
@@ -208,6 +208,24 @@ internal partial class Module1
                     docxPrgPr.nStyleILvl = numbering.NumberingLevelReference?.Val?.Value ?? 0;
                     docxPrgPr.nStyleNumID = numbering.NumberingId?.Val?.Value ?? 0;
                     docxPrgPr.bParseNumbering = 1;
+                    break;
+                case DocumentFormat.OpenXml.Wordprocessing.FrameProperties frame:
+                    // A frame without a width is as wide as its text (bAutoWidth).
+                    DocxWindows.DocxPrFrameProp frameProp = docxPrgPr.frameProp;
+                    System.Func<object, double> pixels = twips => System.Convert.ToDouble(twips, System.Globalization.CultureInfo.InvariantCulture) / 1440.0 * docxInfo.pageDPI;
+                    frameProp.isFrame = 1;
+                    frameProp.bAutoWidth = frame.Width == null ? 1 : 0;
+                    frameProp.width = frame.Width != null ? pixels(frame.Width.Value) : 0;
+                    frameProp.height = frame.Height != null ? pixels(frame.Height.Value) : 0;
+                    frameProp.x = frame.X != null ? pixels(frame.X.Value) : 0;
+                    frameProp.y = frameProp.originalYPos = frame.Y != null ? pixels(frame.Y.Value) : 0;
+                    frameProp.heightType = frame.HeightType?.Value ?? DocumentFormat.OpenXml.Wordprocessing.HeightRuleValues.Auto;
+                    frameProp.xAlign = frame.XAlign?.Value ?? default;
+                    frameProp.yAlign = frame.YAlign?.Value ?? default;
+                    frameProp.horPosType = frame.HorizontalPosition?.Value ?? DocumentFormat.OpenXml.Wordprocessing.HorizontalAnchorValues.Text;
+                    frameProp.verPosType = frame.VerticalPosition?.Value ?? DocumentFormat.OpenXml.Wordprocessing.VerticalAnchorValues.Margin;
+                    frameProp.wrapType = frame.Wrap?.Value ?? DocumentFormat.OpenXml.Wordprocessing.TextWrappingValues.Auto;
+                    frameProp.bDropCap = frame.DropCap != null && frame.DropCap.Value != DocumentFormat.OpenXml.Wordprocessing.DropCapLocationValues.None ? 1 : 0;
                     break;
                 case DocumentFormat.OpenXml.Wordprocessing.ConditionalFormatStyle _:
                     if (docxPrgPr.cnfStyle == null)

@@ -74,6 +74,11 @@ internal unsafe partial class Module1
             tz(docxInfo.docxAbstractNumList, page.docxAbstractNumList);
         }
         defIncreaseFileArrayElement(docxInfo, DocxCurrentPosition.RUN_IN_PARAGRAPH_ELEMENT);
+        docxInfo.secFirstPageNum = 1;
+        if (LoadHeadersAndFooters(docxInfo) == -100)
+        {
+            return -100;
+        }
         ReadSectionControlsHeights(docxInfo, 1);
         docxInfo.controls.yPos = 0;
         th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
@@ -95,7 +100,9 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// The render pass: draws page N into the engine from where the info pass found it to start
-    /// and end: its page borders, then its body elements. 1, or -100.
+    /// and end: its page borders, what lies behind its text, its header and footer, then its body
+    /// elements, with its notes in their band as their references are drawn; the borders of the
+    /// web divs that the page ends inside close it. 1, or -100.
     /// </summary>
     internal static int RunRenderPass(DocxInfo docxInfo, int pageNumber)
     {
@@ -111,6 +118,7 @@ internal unsafe partial class Module1
             ua(page.docxAbstractNumList, docxInfo.docxAbstractNumList);
         }
         td(docxInfo, page.first.parent, page.first.parentElement, page.sectPr);
+        docxInfo.secFirstPageNum = System.Array.FindIndex(docxInfo.docxPageElements, other => other.sectPr == page.sectPr) + 1;
         ReadSectionControlsHeights(docxInfo, pageNumber);
         if (docxInfo.curSectPr.havePageBorders != 0 && ya(docxInfo) == -100)
         {
@@ -124,11 +132,24 @@ internal unsafe partial class Module1
                 return -100;
             }
         }
+        if (DrawHeaderAndFooter(docxInfo, pageNumber) == -100)
+        {
+            return -100;
+        }
         docxInfo.controls.yPos = 0;
         th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
         CopyDefaults(docxInfo);
+        docxInfo.footnote.footnoteHeight = 0;
+        docxInfo.footnote.footnoteSeparatorDrawen = 0;
+        docxInfo.curDivProps.divProps.Clear();
         flags.firstElement = 1;
         int result = ack(docxInfo, docxInfo.doc.Body.FirstChild, null, new DocxPrgShapes(), true, true, page.first.parent, page.last.parent + 1, docxInfo.controls.pageLogicalWidth);
+        docxInfo.curDivProps.bLastElement = 1;
+        if (result != -100)
+        {
+            result = EndDivs(docxInfo, docxInfo.curDivProps.divProps.Count, 0);
+        }
+        docxInfo.curDivProps.bLastElement = 0;
         flags.isLoad = 0;
         flags.isRender = 0;
         return result;
@@ -182,6 +203,10 @@ internal unsafe partial class Module1
         ui(docxInfo);
         uc(docxInfo, lastParent, page.last.child);
         docxInfo.curPageNum += 1;
+        if (docxInfo.curSectPr != page.sectPr)
+        {
+            docxInfo.secFirstPageNum = docxInfo.curPageNum;
+        }
         uf(docxInfo);
         for (int i = 0; i < docxInfo.curSectPr.lineCount; i++)
         {
@@ -237,7 +262,8 @@ internal unsafe partial class Module1
     /// of a body, cell, content control or text box, from its first child element, at
     /// logicalWidth, and runs each one's handlers for the pass that flags name: a paragraph's
     /// lines, a table (through agp), a block content control. With a content block it only
-    /// measures, into contents[i]. Returns 1, or -100 when a handler does.
+    /// measures, into contents[i]. The paragraphs' border groups are gathered first (tm). Returns
+    /// 1, or -100 when a handler does.
     /// </summary>
     internal static int ack(DocxInfo docxInfo, OpenXmlElement element, DocxSdtContentBlock sdtContent, DocxPrgShapes docxPrgShapes, bool isParent, bool isParentFirst, int childFirst, int childLast, double logicalWidth)
     {
@@ -245,6 +271,9 @@ internal unsafe partial class Module1
         bool measuring = sdtContent != null || flags.isTable != 0 || flags.isTextBox != 0;
         flags.firstElement = isParentFirst ? 1 : 0;
         element = te(docxInfo, element, childFirst);
+        var borders = new DocxParagraphBorderList();
+        int count = element == null ? 0 : 1 + element.ElementsAfter().Count();
+        tm(docxInfo, element, childFirst, childFirst + (childLast == -1 ? count : System.Math.Min(count, childLast - childFirst)), borders);
         for (int index = childFirst; element != null && (childLast == -1 || index < childLast) && docxInfo.bFlush == 0; element = element.NextSibling(), index++)
         {
             if (isParent)
@@ -261,7 +290,8 @@ internal unsafe partial class Module1
             int result = 1;
             if (element is Paragraph paragraph)
             {
-                result = LoadParagraph(docxInfo, paragraph, docxPrgShapes, logicalWidth, measuring, 0, int.MaxValue);
+                borders.currElement = index - childFirst;
+                result = LoadParagraph(docxInfo, paragraph, docxPrgShapes, logicalWidth, measuring, 0, int.MaxValue, borders);
             }
             else if (element is Table table)
             {
@@ -320,8 +350,10 @@ internal unsafe partial class Module1
     /// then, in the info pass, placed on the page (split at the last line that fits, or at a page
     /// break), or, when rendering, drawn within the page's lines (within firstLine and lastLine
     /// where it is only part of something larger, such as a cell); its section change at the end.
+    /// The room that its border group and its web divs take is counted before and after it in
+    /// every pass; when rendering, their borders are drawn where the group or the div ends.
     /// </summary>
-    static int LoadParagraph(DocxInfo docxInfo, Paragraph paragraph, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring, int firstLine, int lastLine)
+    static int LoadParagraph(DocxInfo docxInfo, Paragraph paragraph, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring, int firstLine, int lastLine, DocxParagraphBorderList borders = null)
     {
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
         var prgPr = new DocxPrgPr();
@@ -360,6 +392,16 @@ internal unsafe partial class Module1
         double after = CalculateSpacing(paragraph, prgPr.spacing.after * 0.5 / 72 * docxInfo.pageDPI, prgPr.contextualSpacing ? 1 : 0, prgPr.pStyle);
         lines.currPrgSpacingBefore = before;
         lines.currPrgSpacingAfter = after;
+        List<DivProps> divs = Divs(docxInfo, paragraph), nextDivs = Divs(docxInfo, paragraph.NextSibling());
+        List<DivProps> startingDivs = divs.Except(Divs(docxInfo, paragraph.PreviousSibling())).ToList();
+        lines.dTotalLeftDivMargin = divs.Sum(div => div.leftMargin);
+        lines.dTotalRightDivMargin = divs.Sum(div => div.rightMargin);
+        lines.bInDiv = divs.Count > 0 ? 1 : 0;
+        DocxParagraphBorderType group = borders?.prgBdrs?[borders.currElement].type ?? DocxParagraphBorderType.NONE;
+        double topRoom = group == DocxParagraphBorderType.NONE || group == DocxParagraphBorderType.TOP ? BorderRoom(docxInfo, prgPr.prgBorders.top) : 0;
+        double bottomRoom = group == DocxParagraphBorderType.NONE || group == DocxParagraphBorderType.BOTTOM ? BorderRoom(docxInfo, prgPr.prgBorders.bottom) : 0;
+        before += topRoom + startingDivs.Sum(div => div.topMargin);
+        after += bottomRoom + divs.Except(nextDivs).Sum(div => div.bottomMargin);
 
         docxInfo.lastPrgYpos = docxInfo.controls.yPos + before;
         docxPrgShapes.shapesCount = 0;
@@ -392,11 +434,12 @@ internal unsafe partial class Module1
             bool last = !measuring && docxInfo.parentElementsCount == current.last.parent && current.last.child != -1 && current.last.prgLineNum != -1 && (!inSdt || docxInfo.sdtContentChild == current.last.stdNum);
             lines.firstPrgLineNum = measuring ? firstLine : first ? current.first.prgLineNum : 0;
             lines.lastPrgLineNum = measuring ? lastLine : last ? current.last.prgLineNum : int.MaxValue;
+            double start = docxInfo.controls.yPos;
             if (lines.firstPrgLineNum == 0)
             {
                 docxInfo.controls.yPos += before;
             }
-            docxInfo.lastPrgYpos = docxInfo.controls.yPos;
+            double textTop = docxInfo.lastPrgYpos = docxInfo.controls.yPos;
             EnterLine(docxInfo, lines.first);
             docxInfo.controls.isFirstLine = 1;
             docxPrgShapes.docxShapes = new DocxShape[docxPrgShapes.shapesCount];
@@ -414,9 +457,22 @@ internal unsafe partial class Module1
             {
                 docxInfo.controls.yPos += lines.curr.lineHeight;
             }
-            if (lines.lastPrgLineNum == int.MaxValue)
+            // The border box runs from its group's top to this paragraph's text and the room below
+            // it, on the page that holds them.
+            bool whole = lines.lastPrgLineNum == int.MaxValue;
+            topRoom = lines.firstPrgLineNum == 0 ? topRoom : 0;
+            lines.prgHeight = docxInfo.controls.yPos - textTop + topRoom + (whole ? bottomRoom : 0);
+            if (DrawBottomBorder(docxInfo, prgPr, docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos, docxInfo.controls.headerHeight + textTop - topRoom, borders) == -100)
+            {
+                return -100;
+            }
+            if (whole)
             {
                 docxInfo.controls.yPos += after;
+            }
+            if (!measuring && DrawDivBorders(docxInfo, divs, startingDivs, whole ? divs.Except(nextDivs).Count() : 0, docxInfo.controls.yPos - start, whole ? after : 0) == -100)
+            {
+                return -100;
             }
         }
         else if (!measuring && docxInfo.flags.isInfo != 0)
@@ -611,6 +667,13 @@ internal unsafe partial class Module1
                 case EndnoteReference reference when reference.Id != null:
                     result = NoteReference(docxInfo, (int)reference.Id.Value, false, docxRunPr);
                     break;
+                case FootnoteReferenceMark _:
+                case EndnoteReferenceMark _:
+                    result = LayOutText(docxInfo, docxInfo.footnote.currFootnoteRefId.ToString(docxInfo.culture), docxRunPr);
+                    break;
+                case SeparatorMark _:
+                    result = LayOutSeparator(docxInfo);
+                    break;
                 case Drawing drawing:
                     result = vy(docxInfo, drawing.FirstChild, docxPrgShapes, false, 0, drawing.ChildElements.Count);
                     break;
@@ -622,6 +685,25 @@ internal unsafe partial class Module1
                     break;
             }
         }
+        return result;
+    }
+
+    /// <summary>
+    /// The notes' separator: a line two inches long, drawn across the middle of its line when
+    /// rendering one of the page's lines.
+    /// </summary>
+    static int LayOutSeparator(DocxInfo docxInfo)
+    {
+        DocxPrgLinePr line = CurrentLine(docxInfo);
+        if (docxInfo.flags.isRender == 0 || !LineDrawn(docxInfo, line))
+        {
+            return 1;
+        }
+        double y = docxInfo.controls.headerHeight + docxInfo.controls.yPos + line.lineHeight / 2;
+        ltdrw.Pen* pen = null;
+        SetDrawPen(docxInfo.engineDispatch, 0xFF000000u, 0, 1, &pen, null);
+        int result = AddDrawLine(docxInfo.engineDispatch, pen, docxInfo.controls.xPos, y, docxInfo.controls.xPos + 2 * docxInfo.pageDPI, y);
+        FreeDrawPen(docxInfo.engineDispatch, pen, &pen);
         return result;
     }
 
@@ -717,16 +799,18 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A footnote or endnote reference: in the info pass a footnote's height (abe, the separator
-    /// with the page's first) joins the paragraph's notes; the reference mark is laid out.
+    /// A footnote or endnote reference: in the info pass the note's height (abe or abg, the
+    /// separator with the page's first) joins the paragraph's notes; the reference mark is laid
+    /// out, and when it is drawn the note is drawn in the page's notes band.
     /// </summary>
     static int NoteReference(DocxInfo docxInfo, int id, bool footnote, DocxRunPr docxRunPr)
     {
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
-        if (footnote && docxInfo.flags.isInfo != 0 && docxInfo.flags.isRender == 0 && docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
+        bool body = docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0;
+        if (docxInfo.flags.isInfo != 0 && docxInfo.flags.isRender == 0 && body)
         {
             double height = 0;
-            if (abe(docxInfo, id, &height) == -100)
+            if ((footnote ? abe(docxInfo, id, &height) : abg(docxInfo, id, &height)) == -100)
             {
                 return -100;
             }
@@ -735,7 +819,12 @@ internal unsafe partial class Module1
             lines.footNoteCount++;
             lines.totalFootnotesHeight += height;
         }
-        return LayOutText(docxInfo, id.ToString(docxInfo.culture), docxRunPr);
+        int result = LayOutText(docxInfo, id.ToString(docxInfo.culture), docxRunPr);
+        if (result != -100 && docxInfo.flags.isRender != 0 && body && LineDrawn(docxInfo, CurrentLine(docxInfo)))
+        {
+            result = DrawNote(docxInfo, id, footnote);
+        }
+        return result;
     }
 
     /// <summary>
