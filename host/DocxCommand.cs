@@ -212,10 +212,11 @@ static unsafe class DocxCommand
         Console.WriteLine($"web divs      {docxInfo.divMap?.Count ?? 0}");
         for (DocxFont font = docxInfo.fontTable?.first; font != null; font = font.next)
             Console.WriteLine($"font          {font.name}{(font.altName != null ? " (alt " + font.altName + ")" : "")}, family {font.fontFamily}, pitch {font.pitch}{(font.useAltName ? ", drawn with its alternative" : "")}");
+        // A level's own paragraph properties are read into a paragraph record of the host's.
+        docxInfo.docxPrgPr = new DocxPrgPr();
         foreach (DocxNumbering numbering in docxInfo.docxNumList ?? new DocxNumbering[0])
         {
-            DocxLevel[] levels = null;
-            DocxModule.GetLabelInfo(docxInfo, numbering.numId, ref levels);
+            DocxLevel[] levels = numbering.abstractNum?.levels;
             for (int ilvl = 0; levels != null && ilvl < levels.Length; ilvl++)
             {
                 if (levels[ilvl].lvl == null)

@@ -180,12 +180,14 @@ public unsafe class DocxDrawingTests
     [Fact]
     public void AVmlRectanglesPenAndBrushComeFromItsNamedAndShortHexColours()
     {
-        List<string> calls = Rendered("<w:p>" + Pict("<v:rect style=\"position:absolute;margin-left:10pt;margin-top:5pt;width:100pt;height:50pt;z-index:1;mso-position-vertical-relative:text\" strokecolor=\"red\" fillcolor=\"#F80\"/>") + "</w:p>");
-        Assert.Equal("rectangle (109.33,102.67) 133.33x66.67 fill #FF8800 style 0 pen #FF0000 width 1 style 0", Assert.Single(calls));
+        string rect(string colour) => $"<v:rect style=\"position:absolute;margin-left:10pt;margin-top:5pt;width:100pt;height:50pt;z-index:1;mso-position-vertical-relative:text\" strokecolor=\"red\" fillcolor=\"{colour}\"/>";
+        List<string> calls = Rendered("<w:p>" + Pict(rect("#F80")) + "<w:r><w:rPr><w:vanish/></w:rPr><w:pict>" + rect("blue") + "</w:pict></w:r>" + Pict(rect("lime")) + "</w:p>");
+        // The shape of the hidden run is not drawn; the run after it is not hidden.
+        Assert.Equal(new[] { "rectangle (109.33,102.67) 133.33x66.67 fill #FF8800 style 0 pen #FF0000 width 1 style 0", "rectangle (109.33,102.67) 133.33x66.67 fill #00FF00 style 0 pen #FF0000 width 1 style 0" }, calls);
     }
 
     [Fact]
-    public void VmlShapesOfAParagraphAreDrawnInZOrderAnArcAGroupAndAShapeTypesPath()
+    public void VmlShapesOfAParagraphAreDrawnInTheOrderOfTheirRunsAnArcAGroupAndAShapeTypesPath()
     {
         List<string> calls = Rendered("<w:p>"
             + Pict("<v:shapetype id=\"tri\" coordsize=\"21600,21600\" adj=\"10800\" path=\"m@0,l,21600r21600,xe\"><v:formulas><v:f eqn=\"val #0\"/></v:formulas></v:shapetype>"
@@ -195,10 +197,10 @@ public unsafe class DocxDrawingTests
                 + "<v:rect style=\"position:absolute;left:1000;top:500;width:1000;height:500\" filled=\"f\"/></v:group>") + "</w:p>");
         Assert.Equal(new[]
         {
+            "polygon 3 points (129.33,96) (96,229.33) (229.33,229.33) fill #00FF00 style 0 pen #0000FF width 1 style 0",
             "bezier 4 points (146,96) (172.63,95.38) (196.62,119.37) (196,146) pen #000000 width 1 style 0",
             "ellipse (96,0) 133.33x133.33 fill #FFFF00 style 0 pen #000000 width 1 style 0",
             "rectangle (229.33,66.67) 133.33x66.67 fill #FFFFFF style 1 pen #000000 width 1 style 0",
-            "polygon 3 points (129.33,96) (96,229.33) (229.33,229.33) fill #00FF00 style 0 pen #0000FF width 1 style 0",
         }, calls);
     }
 

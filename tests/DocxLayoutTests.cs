@@ -163,6 +163,64 @@ public unsafe class DocxLayoutTests
         Assert.All(framed, width => Assert.InRange(width, 0, 192));
     }
 
+    const string Levels = "<w:lvl w:ilvl=\"0\"><w:start w:val=\"1\"/><w:numFmt w:val=\"decimal\"/><w:lvlText w:val=\"%1.\"/><w:pPr><w:ind w:left=\"720\" w:hanging=\"360\"/></w:pPr></w:lvl>"
+        + "<w:lvl w:ilvl=\"1\"><w:start w:val=\"1\"/><w:numFmt w:val=\"lowerLetter\"/><w:lvlText w:val=\"%2.\"/><w:pPr><w:ind w:left=\"1440\" w:hanging=\"360\"/></w:pPr></w:lvl>"
+        + "<w:lvl w:ilvl=\"2\"><w:start w:val=\"1\"/><w:numFmt w:val=\"lowerRoman\"/><w:lvlText w:val=\"%3.\"/><w:pPr><w:ind w:left=\"2160\" w:hanging=\"360\"/></w:pPr></w:lvl>";
+
+    /// <summary>A three-level list (1., a., i.) as list 1, and as list 2 with its first level starting again at 1.</summary>
+    static void Numbering(MainDocumentPart main) => Documents.Feed(main.AddNewPart<NumberingDefinitionsPart>(), "numbering", $"<w:abstractNum w:abstractNumId=\"0\">{Levels}</w:abstractNum>"
+        + "<w:num w:numId=\"1\"><w:abstractNumId w:val=\"0\"/></w:num><w:num w:numId=\"2\"><w:abstractNumId w:val=\"0\"/><w:lvlOverride w:ilvl=\"0\"><w:startOverride w:val=\"1\"/></w:lvlOverride></w:num>");
+
+    static string Item(string text, int list, int level) => Documents.Paragraph(text, $"<w:numPr><w:ilvl w:val=\"{level}\"/><w:numId w:val=\"{list}\"/></w:numPr>");
+
+    [Fact]
+    public void AListDrawsItsLabelsAtTheHangingIndentAndItsCountersGoOnAcrossAPageBreak()
+    {
+        var (pages, drawn, calls) = Layout(Item("One", 1, 0) + Item("Sub", 1, 1) + Item("Deep", 1, 2) + "<w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>" + Item("Two", 1, 0) + Item("Sub again", 1, 1), "", Numbering);
+        Assert.Equal(2, pages);
+        Assert.Equal(new[] { "1.", "One", "a.", "Sub", "i.", "Deep" }, drawn[0].Select(line => line.text));
+        Assert.Equal(new[] { "2.", "Two", "a.", "Sub again" }, drawn[1].Select(line => line.text));
+        Assert.Contains(calls[0], c => c.StartsWith("text \"1.\" in (120,96)"));
+        Assert.Contains(calls[0], c => c.StartsWith("text \"One\" in (144,96)"));
+    }
+
+    [Fact]
+    public void AListWithAStartOverrideStartsAgain()
+    {
+        var (_, drawn, _) = Layout(Item("A", 1, 0) + Item("B", 1, 0) + Item("C", 2, 0), "", Numbering);
+        Assert.Equal(new[] { "1.", "A", "2.", "B", "1.", "C" }, drawn[0].Select(line => line.text));
+    }
+
+    [Fact]
+    public void RightAndCentreStopsPlaceTheTextAfterThemAndALeaderIsInItsRunsFont()
+    {
+        var (_, _, calls) = Layout("<w:p><w:pPr><w:tabs><w:tab w:val=\"center\" w:pos=\"4680\"/><w:tab w:val=\"right\" w:pos=\"9360\"/></w:tabs></w:pPr><w:r><w:t>L</w:t><w:tab/><w:t>Mid</w:t><w:tab/><w:t>End</w:t></w:r></w:p>"
+            + "<w:p><w:pPr><w:tabs><w:tab w:val=\"left\" w:leader=\"dot\" w:pos=\"1440\"/></w:tabs></w:pPr><w:r><w:t>Lead</w:t></w:r><w:r><w:rPr><w:sz w:val=\"32\"/></w:rPr><w:tab/></w:r><w:r><w:t>x</w:t></w:r></w:p>");
+        // 312 px is the centre of the text width, 624 its right end: "Mid" and "End" are 22 px wide.
+        Assert.Contains(calls[0], c => c.StartsWith("text \"Mid\" in (397,96)"));
+        Assert.Contains(calls[0], c => c.StartsWith("text \"End\" in (698,96)"));
+        Assert.Contains(calls[0], c => Regex.IsMatch(c, "^text \"\\.+\" in \\(125\\.33,[\\d.]+\\) [\\d.]+x[\\d.]+ colour #000000 font Calibri 21\\.33px"));
+        Assert.Contains(calls[0], c => c.StartsWith("text \"x\" in (192,"));
+    }
+
+    [Fact]
+    public void ADecimalStopHasTheDecimalPointAtIt()
+    {
+        var (_, _, calls) = Layout("<w:p><w:pPr><w:tabs><w:tab w:val=\"decimal\" w:pos=\"4320\"/></w:tabs></w:pPr><w:r><w:t>Sum</w:t><w:tab/><w:t>12.5</w:t></w:r></w:p>");
+        Assert.Contains(calls[0], c => c.StartsWith("text \"12.5\" in (369.33,96)"));
+    }
+
+    [Fact]
+    public void WidowControlInCompatibilityMode15MovesTwoLinesOfASplitCellsParagraph()
+    {
+        string cell = "<w:tbl><w:tblGrid><w:gridCol w:w=\"4000\"/></w:tblGrid><w:tr><w:tc><w:p><w:pPr><w:widowControl/></w:pPr><w:r>" + string.Join("<w:br/>", Enumerable.Range(1, 5).Select(i => $"<w:t>c{i}</w:t>")) + "</w:r></w:p></w:tc></w:tr></w:tbl><w:p/>";
+        var (_, drawn, _) = Layout(string.Concat(Enumerable.Repeat(Documents.Paragraph("x"), 42)) + Documents.Paragraph("gap", "<w:spacing w:after=\"750\"/>") + cell, "",
+            main => Documents.Feed(main.AddNewPart<DocumentSettingsPart>(), "settings", "<w:compat><w:compatSetting w:name=\"compatibilityMode\" w:uri=\"http://schemas.microsoft.com/office/word\" w:val=\"15\"/></w:compat>"));
+        // The cell starts at 781 px: four of its five lines fit, and the fifth would stand alone.
+        Assert.Equal(new[] { "c1", "c2", "c3" }, drawn[0].Select(line => line.text).Where(text => text.StartsWith("c")));
+        Assert.Equal(new[] { "c4", "c5" }, drawn[1].Select(line => line.text));
+    }
+
     [Fact]
     public void AFootnotesHeightIsItsParagraphsAndTheSeparatorForThePagesFirstNote()
     {

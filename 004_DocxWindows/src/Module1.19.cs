@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using DocumentFormat.OpenXml;
@@ -40,13 +41,22 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Reads the document settings the layout uses: the default tab stop (720 twips when the
-    /// document gives none) and whether even pages have their own headers and footers.
+    /// document gives none), whether even pages have their own headers and footers, and the
+    /// compatibility settings: the mode (0 when none is given), no tab at a hanging indent, the
+    /// full space before paragraphs, and table styles' font size and justification giving way.
     /// </summary>
     internal static int ReadDocumentSettings(DocxInfo docxInfo)
     {
         Settings settings = docxInfo.docPart.DocumentSettingsPart?.Settings;
-        docxInfo.docxDocSettings.defaultTabStop = (settings?.GetFirstChild<DefaultTabStop>()?.Val?.Value ?? 720) / 1440.0 * docxInfo.pageDPI;
-        docxInfo.docxDocSettings.isEvenAndOddHeaders = settings?.GetFirstChild<EvenAndOddHeaders>() != null;
+        DocsDocSettings docSettings = docxInfo.docxDocSettings;
+        docSettings.defaultTabStop = (settings?.GetFirstChild<DefaultTabStop>()?.Val?.Value ?? 720) / 1440.0 * docxInfo.pageDPI;
+        docSettings.isEvenAndOddHeaders = settings?.GetFirstChild<EvenAndOddHeaders>() != null;
+        Compatibility compat = settings?.GetFirstChild<Compatibility>();
+        Func<CompatSettingNameValues, string> setting = name => compat?.Elements<CompatibilitySetting>().FirstOrDefault(s => s.Name?.Value == name)?.Val?.Value;
+        docSettings.compatibilityMode = int.TryParse(setting(CompatSettingNameValues.CompatibilityMode), out int mode) ? mode : 0;
+        docSettings.noTabHangIndent = compat?.GetFirstChild<NoTabHangIndent>() is NoTabHangIndent noTab && IsOn(noTab.Val) ? 1 : 0;
+        docSettings.bDoNotUseHTMLParagraphAutoSpacing = compat?.GetFirstChild<DoNotUseHTMLParagraphAutoSpacing>() is DoNotUseHTMLParagraphAutoSpacing full && IsOn(full.Val) ? 1 : 0;
+        docSettings.overrideTableStyleFontSizeAndJustification = setting(CompatSettingNameValues.OverrideTableStyleFontSizeAndJustification) == "1" ? 1 : 0;
         return 1;
     }
 
@@ -116,6 +126,18 @@ internal unsafe partial class Module1
         if (page.docxAbstractNumList != null)
         {
             ua(page.docxAbstractNumList, docxInfo.docxAbstractNumList);
+            // The start overrides of the lists that had not begun where the page starts apply again.
+            for (int i = 0; i < page.docxAbstractNumList.Length; i++)
+            {
+                docxInfo.docxAbstractNumList[i].pOverrideNumIDUpdated = new List<int>(page.docxAbstractNumList[i].pOverrideNumIDUpdated);
+            }
+            foreach (DocxNumbering list in docxInfo.docxNumList.Where(list => list?.abstractNum != null && !list.abstractNum.pOverrideNumIDUpdated.Contains(list.numId)))
+            {
+                foreach (DocxLevelOverride levelOverride in list.lvlOverride)
+                {
+                    levelOverride.updated = 0;
+                }
+            }
         }
         td(docxInfo, page.first.parent, page.first.parentElement, page.sectPr);
         docxInfo.secFirstPageNum = System.Array.FindIndex(docxInfo.docxPageElements, other => other.sectPr == page.sectPr) + 1;
@@ -409,12 +431,15 @@ internal unsafe partial class Module1
         docxPrgShapes.getPrgShapes = false;
         int isRender = docxInfo.flags.isRender;
         docxInfo.flags.isRender = 0;
+        DocxNum number = docxInfo.docxCurNum = LoadNumbering(docxInfo, prgPr, properties);
         _DOC_LOGFONT font;
         FontMetrics metrics;
         RunFont(docxInfo, markPr, &font, &metrics);
         tv(docxInfo, true, metrics.height, &metrics, markPr, 0);
         docxInfo.controls.isFirstLine = 1;
-        int result = LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr);
+        int result = LayOutLabel(docxInfo, number, markPr, docxPrgShapes);
+        result = result == -100 ? result : LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr);
+        SettleTab(docxInfo, lines.last);
         docxInfo.flags.isRender = isRender;
         if (result == -100)
         {
@@ -444,12 +469,13 @@ internal unsafe partial class Module1
             docxInfo.controls.isFirstLine = 1;
             docxPrgShapes.docxShapes = new DocxShape[docxPrgShapes.shapesCount];
             docxPrgShapes.getPrgShapes = true;
-            if (LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr) == -100)
+            if (LayOutLabel(docxInfo, number, markPr, docxPrgShapes) == -100 || LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr) == -100)
             {
                 return -100;
             }
             docxPrgShapes.getPrgShapes = false;
-            if (lines.firstPrgLineNum == 0 && DrawParagraphShapes(docxInfo, docxPrgShapes) == -100)
+            docxInfo.docxRunPr = runPr;
+            if (lines.firstPrgLineNum == 0 && DrawParagraphShapes(docxInfo, paragraph, docxPrgShapes) == -100)
             {
                 return -100;
             }
@@ -483,6 +509,10 @@ internal unsafe partial class Module1
         {
             docxInfo.controls.yPos += before + lines.prgHeight + after;
         }
+        if (number != null && !measuring)
+        {
+            CountLabel(docxInfo, number);
+        }
         if (properties?.SectionProperties != null && !measuring && docxInfo.curSectPr.next != null)
         {
             docxInfo.curSectPr = docxInfo.curSectPr.next;
@@ -493,6 +523,97 @@ internal unsafe partial class Module1
             }
         }
         return 1;
+    }
+
+    /// <summary>
+    /// A numbered paragraph's label, from its own w:numPr or its style's: its level (GetLabelInfo,
+    /// which applies the numbering's start overrides), the level's paragraph properties read under
+    /// the paragraph's own (numberingParagraphPrp: the level's indents and tabs are the numbering's,
+    /// and those the paragraph does not give itself are taken), the label text in each level's
+    /// format (GetFormattedText) and its suffix. Null without numbering.
+    /// </summary>
+    static DocxNum LoadNumbering(DocxInfo docxInfo, DocxPrgPr prgPr, ParagraphProperties properties)
+    {
+        DocxLevel[] levels = null;
+        int ilvl = prgPr.nStyleILvl;
+        if (prgPr.nStyleNumID <= 0 || GetLabelInfo(docxInfo, prgPr.nStyleNumID, ref levels) != 1 || ilvl < 0 || ilvl >= levels.Length || levels[ilvl].lvl == null)
+        {
+            return null;
+        }
+        var docxLvl = new DocxLvl();
+        docxInfo.numberingParagraphPrp = 1;
+        PopulateDocxLvlData(docxInfo, levels[ilvl].lvl, docxLvl);
+        docxInfo.numberingParagraphPrp = 0;
+        if (properties?.Indentation != null)
+        {
+            LoadIndentation(docxInfo, properties.Indentation, prgPr);
+        }
+        DocxNumberingPrIndentation numbering = prgPr.NumberingIndentation;
+        DocxPrIndentation indentation = prgPr.indentation;
+        indentation.left = numbering.bLeft == 1 ? numbering.left : indentation.left;
+        indentation.right = numbering.bRight == 1 ? numbering.right : indentation.right;
+        if (numbering.bHanging == 1 || numbering.bFirstLine == 1)
+        {
+            indentation.hanging = numbering.bHanging == 1 ? numbering.hanging : indentation.hanging;
+            indentation.firstLine = numbering.bFirstLine == 1 ? numbering.firstLine : indentation.firstLine;
+            indentation.indentType = numbering.indentType;
+        }
+        DocxLevelOverride[] overrides = docxInfo.docxNumList.First(list => list?.numId == prgPr.nStyleNumID).lvlOverride;
+        bool roman = docxLvl.numFrm == NumberFormatValues.UpperRoman || docxLvl.numFrm == NumberFormatValues.LowerRoman;
+        return new DocxNum { text = GetFormattedText(levels, ilvl, docxLvl, overrides) ?? "", numId = prgPr.nStyleNumID, ilvl = ilvl, rPrElement = docxLvl.rPrElement, suff = docxLvl.suff, pStyle = docxLvl.pStyle, isRoman = roman ? 1 : 0, bLvlAdjRight = docxLvl.bIsLvlJustRight };
+    }
+
+    /// <summary>
+    /// Lays out a paragraph's label at the start of its first line, in the paragraph mark's run
+    /// properties under the level's, with isNum set: its text, then its suffix (a tab, a space or
+    /// nothing).
+    /// </summary>
+    static int LayOutLabel(DocxInfo docxInfo, DocxNum number, DocxRunPr markPr, DocxPrgShapes docxPrgShapes)
+    {
+        if (number == null)
+        {
+            return 1;
+        }
+        var labelPr = new DocxRunPr();
+        ExportDocument.CopyRunPrs(labelPr, markPr);
+        if (number.rPrElement != null)
+        {
+            abu(docxInfo, number.rPrElement, labelPr, 0, docxPrgShapes);
+        }
+        DocxRunPr runPr = docxInfo.docxRunPr;
+        docxInfo.docxRunPr = labelPr;
+        docxInfo.flags.isNum = 1;
+        int result = LayOutText(docxInfo, number.text, labelPr);
+        if (result != -100 && number.suff == LevelSuffixValues.Tab)
+        {
+            result = LayOutTab(docxInfo, docxPrgShapes, labelPr, null);
+        }
+        else if (result != -100 && number.suff == LevelSuffixValues.Space)
+        {
+            result = LayOutText(docxInfo, " ", labelPr);
+        }
+        docxInfo.flags.isNum = 0;
+        docxInfo.docxRunPr = runPr;
+        return result;
+    }
+
+    /// <summary>
+    /// After a numbered paragraph is laid out, its level's counter goes on, and the levels below it
+    /// start again unless their w:lvlRestart says otherwise (0: never; n: after level n and above).
+    /// </summary>
+    static void CountLabel(DocxInfo docxInfo, DocxNum number)
+    {
+        DocxLevel[] levels = null;
+        GetLabelInfo(docxInfo, number.numId, ref levels);
+        levels[number.ilvl].curNum++;
+        for (int below = number.ilvl + 1; below < levels.Length; below++)
+        {
+            Level level = levels[below].lvl;
+            if (level != null && number.ilvl < (level.LevelRestart?.Val?.Value ?? below))
+            {
+                levels[below].curNum = level.StartNumberingValue?.Val?.Value ?? 0;
+            }
+        }
     }
 
     /// <summary>
@@ -609,16 +730,34 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A run's content, from element on: its properties (its character style, then its own),
+    /// A run's content, from element on, in its run properties, which become the current ones
+    /// (docxInfo.docxRunPr) when bSet says so: its properties (its character style, then its own),
     /// text, tabs, breaks (a page break starts a new page at the next line), complex fields,
-    /// note references, drawings, VML pictures and alternate content. The text of a field's code
-    /// and of a result that the field's own evaluation replaces is not laid out. 1, or -100.
+    /// note references, drawings, VML pictures and alternate content; only its properties and
+    /// pictures when the paragraph's shapes are drawn. The text of a field's code and of a result
+    /// that the field's own evaluation replaces is not laid out. 1, or -100.
     /// </summary>
     internal static int acx(DocxInfo docxInfo, OpenXmlElement element, DocxPrgShapes docxPrgShapes, DocxRunPr docxRunPr, int bSet)
     {
+        if (bSet == 0)
+        {
+            // A run gone through again for its shapes (ProcessRunShapes) takes its own properties
+            // over the paragraph's, for itself alone.
+            DocxRunPr paragraphRunPr = docxInfo.docxRunPr;
+            var own = new DocxRunPr();
+            ExportDocument.CopyRunPrs(own, docxRunPr);
+            int shapes = acx(docxInfo, element, docxPrgShapes, own, 1);
+            docxInfo.docxRunPr = paragraphRunPr;
+            return shapes;
+        }
+        docxInfo.docxRunPr = docxRunPr;
         int result = 1;
         for (; element != null && result != -100; element = element.NextSibling())
         {
+            if (docxPrgShapes.drawShapes && !(element is RunProperties || element is Picture || element is AlternateContent))
+            {
+                continue;
+            }
             switch (element)
             {
                 case RunProperties properties:
@@ -653,7 +792,10 @@ internal unsafe partial class Module1
                     }
                     break;
                 case TabChar _:
-                    result = LayOutTab(docxInfo, docxPrgShapes, docxRunPr);
+                    result = LayOutTab(docxInfo, docxPrgShapes, docxRunPr, null);
+                    break;
+                case PositionalTab tab:
+                    result = LayOutTab(docxInfo, docxPrgShapes, docxRunPr, tab);
                     break;
                 case Break lineBreak:
                     NextLine(docxInfo, docxRunPr, lineBreak.Type != null && lineBreak.Type.Value == BreakValues.Page);
@@ -900,6 +1042,7 @@ internal unsafe partial class Module1
         double offset = justification == JustificationValues.Center ? free / 2 : justification == JustificationValues.Right || justification == JustificationValues.End ? free : 0;
         docxInfo.controls.xPos = docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos + sv(docxInfo, docxInfo.docxPrgPr) + System.Math.Max(0, offset);
         line.curPos = 0;
+        line.loadTabCount = 0;
         line.currCharIndex = line.firstCharIndex - 1;
     }
 
@@ -920,6 +1063,7 @@ internal unsafe partial class Module1
             EnterLine(docxInfo, lines.curr.next);
             return;
         }
+        SettleTab(docxInfo, lines.last);
         _DOC_LOGFONT font;
         FontMetrics metrics;
         RunFont(docxInfo, docxRunPr, &font, &metrics);
@@ -1008,6 +1152,13 @@ internal unsafe partial class Module1
                 wordWidth = Extent(docxInfo, text.Substring(start, wordEnd - start), &font);
             }
             double width = Extent(docxInfo, text.Substring(start, end - start), &font);
+            int point = text.IndexOf('.', start, end - start);
+            if (docxInfo.flags.isRender == 0 && docxInfo.flags.isDecimalTab != 0 && docxInfo.flags.lastCharIsDecimal == 0 && point >= 0)
+            {
+                // The text after a decimal stop has its first decimal point at the stop.
+                docxInfo.docxPrgLinePr.decimalWidthToSub = line.curPos - line.posBeforeTab[line.tabCount - 1] + Extent(docxInfo, text.Substring(start, point - start), &font);
+                docxInfo.flags.lastCharIsDecimal = 1;
+            }
             PlaceOnLine(docxInfo, width, width - wordWidth, end - start, docxRunPr, &metrics);
             if (docxInfo.flags.isRender == 0)
             {
@@ -1049,33 +1200,98 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A tab: the pen goes to the next tab stop (GetNextTabPosition, from the line's indent),
-    /// on the next line when the stop lies past the line's width. When rendering, the tab's
-    /// leader is drawn (ahd).
+    /// A tab: the pen goes to the next tab stop (GetNextTabPosition, from the line's indent), or to
+    /// a positional tab's place (w:ptab: left, centre or right of the margins or the indent), on
+    /// the next line when the stop lies past the line's width. When measuring, the line records
+    /// where each tab starts (posBeforeTab) and where the text after it starts (tabCurrPos); after
+    /// a right, centre or decimal stop that place is known where the text after it ends
+    /// (SettleTab). When rendering, the pen goes to the recorded place and the tab's leader is
+    /// drawn (ahd).
     /// </summary>
-    static int LayOutTab(DocxInfo docxInfo, DocxPrgShapes docxPrgShapes, DocxRunPr docxRunPr)
+    static int LayOutTab(DocxInfo docxInfo, DocxPrgShapes docxPrgShapes, DocxRunPr docxRunPr, PositionalTab positional)
     {
         _DOC_LOGFONT font;
         FontMetrics metrics;
         RunFont(docxInfo, docxRunPr, &font, &metrics);
         DocxPrgLinePr line = CurrentLine(docxInfo);
+        SettleTab(docxInfo, line);
         TabStopLeaderCharValues leader = TabStopLeaderCharValues.None;
         double start = sv(docxInfo, docxInfo.docxPrgPr);
-        double stop = GetNextTabPosition(docxInfo, start, line.curPos, docxInfo.docxPrgPr, &leader, null);
+        double stop = TabStop(docxInfo, start, line, positional, &leader);
         if (HasContent(line) && stop - start > line.lineWidth)
         {
             NextLine(docxInfo, docxRunPr, false);
             line = CurrentLine(docxInfo);
             start = sv(docxInfo, docxInfo.docxPrgPr);
-            stop = GetNextTabPosition(docxInfo, start, line.curPos, docxInfo.docxPrgPr, &leader, null);
+            stop = TabStop(docxInfo, start, line, positional, &leader);
         }
-        double width = System.Math.Max(0, stop - start - line.curPos);
-        if (docxInfo.flags.isRender != 0 && LineDrawn(docxInfo, line))
+        double width;
+        if (docxInfo.flags.isRender != 0)
         {
-            ahd(docxInfo, docxPrgShapes, docxInfo.controls.xPos + width, leader);
+            width = System.Math.Max(0, line.tabCurrPos[line.loadTabCount++] - line.curPos);
+            if (LineDrawn(docxInfo, line))
+            {
+                ahd(docxInfo, docxPrgShapes, docxInfo.controls.xPos + width, leader);
+            }
+        }
+        else
+        {
+            bool aligned = docxInfo.flags.isRightTab != 0 || docxInfo.flags.isCenterTab != 0;
+            width = aligned ? 0 : System.Math.Max(0, stop - start - line.curPos);
+            line.posBeforeTab[line.tabCount] = line.curPos;
+            line.tabCurrPos[line.tabCount++] = aligned ? stop - start : line.curPos + width;
         }
         PlaceOnLine(docxInfo, width, 0, 1, docxRunPr, &metrics);
         return 1;
+    }
+
+    /// <summary>
+    /// Where a tab goes: the next tab stop, which sets the tab's alignment flags; or a positional
+    /// tab's place, recorded among the line's positional tabs, its alignment flags set from it.
+    /// </summary>
+    static double TabStop(DocxInfo docxInfo, double start, DocxPrgLinePr line, PositionalTab positional, TabStopLeaderCharValues* leader)
+    {
+        if (positional == null)
+        {
+            return GetNextTabPosition(docxInfo, start, line.curPos, docxInfo.docxPrgPr, leader, null);
+        }
+        AbsolutePositionTabAlignmentValues align = positional.Alignment?.Value ?? AbsolutePositionTabAlignmentValues.Left;
+        bool indent = positional.RelativeTo?.Value == AbsolutePositionTabPositioningBaseValues.Indent;
+        double span = indent ? line.lineWidth : docxInfo.docxPrgLinePr.prgWidth;
+        DocxFlags flags = docxInfo.flags;
+        flags.isRightTab = align == AbsolutePositionTabAlignmentValues.Right ? 1 : 0;
+        flags.isCenterTab = align == AbsolutePositionTabAlignmentValues.Center ? 1 : 0;
+        flags.isDecimalTab = 0;
+        flags.lastCharIsDecimal = 0;
+        *leader = (TabStopLeaderCharValues)System.Enum.Parse(typeof(TabStopLeaderCharValues), (positional.Leader?.Value ?? AbsolutePositionTabLeaderCharValues.None).ToString(), true);
+        if (docxInfo.flags.isRender == 0)
+        {
+            DocxPositionalTabs tabs = line.positionalTabs;
+            var tab = new DocxPositionalTab { enable = true, align = align, leader = positional.Leader?.Value ?? AbsolutePositionTabLeaderCharValues.None, relativeTo = positional.RelativeTo?.Value ?? AbsolutePositionTabPositioningBaseValues.Margin, posStart = line.curPos };
+            tabs.last = tabs.first == null ? tabs.first = tab : tabs.last.next = tab;
+        }
+        return (indent ? start : 0) + (align == AbsolutePositionTabAlignmentValues.Center ? span / 2 : align == AbsolutePositionTabAlignmentValues.Right ? span : 0);
+    }
+
+    /// <summary>
+    /// When measuring, places the text after a right, centre or decimal tab once it ends (at the
+    /// next tab, the line's end or the paragraph's): it ends at the stop, is centred on it, or has
+    /// its decimal point there; the tab takes the room that is left, and the line's pen moves on.
+    /// </summary>
+    static void SettleTab(DocxInfo docxInfo, DocxPrgLinePr line)
+    {
+        DocxFlags flags = docxInfo.flags;
+        if (flags.isRender != 0 || line == null || line.tabCount == 0 || (flags.isRightTab == 0 && flags.isCenterTab == 0))
+        {
+            return;
+        }
+        int last = line.tabCount - 1;
+        double text = line.curPos - line.posBeforeTab[last];
+        double before = flags.isDecimalTab != 0 && flags.lastCharIsDecimal != 0 ? docxInfo.docxPrgLinePr.decimalWidthToSub : flags.isCenterTab != 0 ? text / 2 : text;
+        double width = System.Math.Max(0, line.tabCurrPos[last] - line.posBeforeTab[last] - before);
+        line.tabCurrPos[last] = line.posBeforeTab[last] + width;
+        line.curPos += width;
+        flags.isRightTab = flags.isCenterTab = flags.isDecimalTab = flags.lastCharIsDecimal = 0;
     }
 
     /// <summary>

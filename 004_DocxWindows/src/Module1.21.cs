@@ -721,24 +721,18 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Draws the positioned VML shapes of a paragraph that starts on the page being rendered, in
-    /// the order of their z-index: the slots vz filled while its lines were drawn name the run (or
-    /// picture) that holds each, and its pictures are gone through again with drawShapes set.
+    /// Draws the positioned VML shapes of a paragraph that starts on the page being rendered: its
+    /// runs are gone through again (ProcessRunShapes) with drawShapes set, each in its own run
+    /// properties, so that a shape in a hidden run is not drawn.
     /// </summary>
-    static int DrawParagraphShapes(DocxInfo docxInfo, DocxPrgShapes docxPrgShapes)
+    static int DrawParagraphShapes(DocxInfo docxInfo, W.Paragraph paragraph, DocxPrgShapes docxPrgShapes)
     {
-        int result = 1;
-        docxPrgShapes.drawShapes = true;
-        foreach (OpenXmlElement holder in docxPrgShapes.docxShapes.Where(shape => shape?.element != null).OrderBy(shape => shape.zIndex).Select(shape => shape.element).Distinct())
+        if (docxPrgShapes.shapesCount == 0)
         {
-            foreach (W.Picture picture in holder is W.Picture own ? new[] { own } : holder.Elements<W.Picture>())
-            {
-                if (result != -100)
-                {
-                    result = ProcessPictureGroupElement(docxInfo, picture.FirstChild, docxPrgShapes, false, 0, picture.ChildElements.Count, 0, null, null);
-                }
-            }
+            return 1;
         }
+        docxPrgShapes.drawShapes = true;
+        int result = ProcessRunShapes(docxInfo, paragraph.FirstChild, docxPrgShapes);
         docxPrgShapes.drawShapes = false;
         return result;
     }
@@ -829,6 +823,8 @@ internal unsafe partial class Module1
             y = style.positionVerRel != MsoPositionVertical.Absolute ? un(docxInfo, style) : (style.positionVer == MsoPositionRelative.Page ? 0 : style.positionVer == MsoPositionRelative.Margin ? docxInfo.controls.headerHeight : style.positionVer == MsoPositionRelative.Char ? docxInfo.controls.headerHeight + docxInfo.controls.yPos : docxInfo.controls.headerHeight + docxInfo.lastPrgYpos) + style.marginTop + style.top;
             draw = docxInfo.flags.isRender != 0 && docxPrgShapes.drawShapes;
         }
+        // A shape in a hidden run is not drawn.
+        draw = draw && !docxInfo.docxRunPr.vanish;
         if (element is Vml.Group)
         {
             double[] size = VmlPair(docxInfo, VmlAttribute(element, "coordsize"), 1000), origin = VmlPair(docxInfo, VmlAttribute(element, "coordorigin"), 0);
