@@ -221,6 +221,31 @@ public unsafe class DocxLayoutTests
         Assert.Equal(new[] { "c4", "c5" }, drawn[1].Select(line => line.text));
     }
 
+    const string TwoColumns = "<w:cols w:num=\"2\" w:space=\"720\"/>";
+
+    /// <summary>The x of each text drawn on a page, in order.</summary>
+    static double[] Xs(List<string> calls) => calls.Select(c => Regex.Match(c, "^text \".*\" in \\(([\\d.]+),")).Where(m => m.Success).Select(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+
+    [Fact]
+    public void TwoColumnTextFillsTheFirstColumnThenTheSecondBeforeTheNextPage()
+    {
+        var (pages, drawn, calls) = Layout(Documents.Paragraph(Words), TwoColumns);
+        Assert.Equal(2, pages);
+        // Columns of 288 px with 48 px between them; 50 lines of 17 px fill each.
+        Assert.Equal(Enumerable.Repeat(96d, 50).Concat(Enumerable.Repeat(432d, 50)), Xs(calls[0]));
+        Assert.Equal((96d, 96d), (Xs(calls[1])[0], drawn[1][0].y));
+        Assert.Equal(96, drawn[0][50].y);
+        Assert.Equal(Words, string.Join(" ", drawn.SelectMany(page => page.Select(line => line.text))));
+    }
+
+    [Fact]
+    public void AColumnBreakGoesOnInTheNextColumnWithItsOwnNotes()
+    {
+        var (_, drawn, calls) = Layout("<w:p><w:r><w:t>Left</w:t><w:br w:type=\"column\"/><w:t>Right</w:t></w:r><w:r><w:footnoteReference w:id=\"1\"/></w:r></w:p>", TwoColumns);
+        Assert.Equal(new[] { 96d, 432d, 468.67, 432d }, Xs(calls[0]));
+        Assert.Equal(new[] { ("Left", 96d), ("Right", 96d), ("1", 96d), ("One line", 96d + 864 - 17) }, drawn[0]);
+    }
+
     [Fact]
     public void AFootnotesHeightIsItsParagraphsAndTheSeparatorForThePagesFirstNote()
     {

@@ -32,6 +32,63 @@ public unsafe class DocxTableTests
         return (height, properties, total, docxInfo);
     }
 
+    /// <summary>What the render pass draws on page 1, each call's pen colour and place.</summary>
+    static System.Collections.Generic.List<string> Drawn(string body)
+    {
+        using (var stream = Documents.Layout(body))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
+            Assert.Equal(1, DocxModule.RunRenderPass(docxInfo, 1));
+            return docxInfo.engineDispatch->Calls.Select(c => Regex.Replace(c, " (colour|font|width) .*| pen (#\\w+).*", " $2").Trim()).ToList();
+        }
+    }
+
+    [Fact]
+    public void AFloatingTableStandsAtItsPositionAndARightToLeftOneIsMirrored()
+    {
+        string table(string properties) => Table(Grid, Row("", Documents.Paragraph("A"), Documents.Paragraph("B"))).Replace("<w:tblPr>", "<w:tblPr>" + properties);
+        var calls = Drawn(table("<w:tblpPr w:vertAnchor=\"page\" w:horzAnchor=\"page\" w:tblpX=\"2880\" w:tblpY=\"4320\"/>") + table("<w:bidiVisual/>"));
+        // 2 and 3 inches from the page's edges, below the top border; the second table (below the
+        // first's room) stands at the right of the text area, its first cell on its right.
+        Assert.Equal("text \"A\" in (192,289.33) 7.33x17", calls[0]);
+        Assert.Contains("text \"A\" in (528,117) 7.33x17", calls);
+        Assert.Contains("text \"B\" in (240,117) 7.33x17", calls);
+    }
+
+    [Fact]
+    public void AVerticallyMergedCellSpansItsRowsAndIsDrawnOnce()
+    {
+        string merged = "<w:tcPr><w:vMerge w:val=\"restart\"/></w:tcPr><w:p><w:r>" + string.Join("<w:br/>", Enumerable.Range(1, 5).Select(i => $"<w:t>m{i}</w:t>")) + "</w:r></w:p>";
+        string below = "<w:tcPr><w:vMerge/></w:tcPr><w:p/>";
+        using (var stream = Documents.Layout(Table(Grid, Row("", merged, Documents.Paragraph("a")), Row("", below, Documents.Paragraph("b")), Row("", below, Documents.Paragraph("c")))))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            var (height, _, total, _) = Measure(document);
+            double border = 8 / 8.0 / 72 * 96;
+            // Five lines are more than the rows need for their own cells: the last row takes the rest.
+            Assert.Equal(System.Math.Round(5 * 17 + 2 * border, 2), System.Math.Round(total, 2));
+            Assert.Equal(System.Math.Round(17 + 2 * border, 2), System.Math.Round(height.rows[0].rowHeight, 2));
+        }
+        var calls = Drawn(Table(Grid, Row("", merged, Documents.Paragraph("a")), Row("", below, Documents.Paragraph("b")), Row("", below, Documents.Paragraph("c"))));
+        Assert.Single(calls, c => c == "line (96,96)-(96,183.67) #000000");
+        Assert.Equal(5, calls.Count(c => c.StartsWith("text \"m")));
+        Assert.Equal(4 + 3 * 4, calls.Count(c => c.StartsWith("line")));
+    }
+
+    [Fact]
+    public void ANestedTableIsDrawnInItsCellAndACellsOwnBorderWinsOverTheTables()
+    {
+        string inner = Table("<w:tblGrid><w:gridCol w:w=\"1440\"/></w:tblGrid>", Row("", Documents.Paragraph("In")));
+        string red = "<w:tcPr><w:tcBorders><w:left w:val=\"single\" w:sz=\"8\" w:color=\"FF0000\"/></w:tcBorders></w:tcPr>" + Documents.Paragraph("Red");
+        var calls = Drawn(Table(Grid, Row("", Documents.Paragraph("Outer") + inner + Documents.Paragraph(""), red)));
+        Assert.Contains("text \"In\" in (96,115.67) 14.67x17", calls);
+        Assert.Contains("line (96,114.33)-(192,114.33) #000000", calls);
+        // The red left border is drawn over the first cell's black right one.
+        Assert.True(calls.IndexOf("line (288,96)-(288,152.33) #FF0000") > calls.IndexOf("line (288,96)-(288,152.33) #000000"));
+    }
+
     [Fact]
     public void RowsTakeTheirHeightByRuleAndTheTableIsAsHighAsItsRows()
     {

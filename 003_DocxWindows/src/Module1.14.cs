@@ -726,7 +726,7 @@ internal partial class Module1
     /// <summary>
     /// Fills the table drawing properties as if the table opened at the current paragraph position,
     /// with both absolute-position flags cleared. Right-to-left follows the paragraph's text
-    /// direction.
+    /// direction or the table's own (bidiVisual).
     /// </summary>
     internal unsafe static void SimulateOpening(DocxWindows.DocxInfo docxInfo, TableProperties* pDrawTblPr, DocxWindows.DocxTblPr docxTblPr, DocxWindows.DocxTableHeight docxTableHeight)
     {
@@ -735,7 +735,7 @@ internal partial class Module1
         pDrawTblPr->bHorizontalAbsYPos = 0;
         docxInfo.controls.xPrgPos = docxTableHeight.xTableStartPos;
         pDrawTblPr->xPos = CalculateXPos(docxInfo, docxInfo.docxPrgPr, docxTableHeight.tableWidth,
-            docxTableHeight.tableWidth, 0, 0, 1, docxInfo.docxPrgPr.textDirection ? 1 : 0);
+            docxTableHeight.tableWidth, 0, 0, 1, docxInfo.docxPrgPr.textDirection || docxTblPr.bBidivisual != 0 ? 1 : 0);
         pDrawTblPr->yPos = docxInfo.controls.yStartPos;
         pDrawTblPr->yPosFrameType = 3;
         pDrawTblPr->xPosFrameType = 5;

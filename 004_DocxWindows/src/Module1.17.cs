@@ -611,7 +611,7 @@ internal partial class Module1
     /// <summary>
     /// Reads table properties from element and its following siblings into docxTblPr: the table
     /// style (its own properties first), width, indent, borders, default cell margins, look,
-    /// justification and layout. For a table's own properties (bStyleProps 0) the document's
+    /// justification, layout, a floating table's position and right-to-left order. For a table's own properties (bStyleProps 0) the document's
     /// default table style is applied first when no style is named. -100 when a style fails.
     /// </summary>
     internal static int ProcessTablePr(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxTblPr docxTblPr, int bStyleProps)
@@ -660,6 +660,27 @@ internal partial class Module1
             else if (element is DocumentFormat.OpenXml.Wordprocessing.TableLayout layout && layout.Type != null)
             {
                 docxTblPr.tableLayout = layout.Type.Value;
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.TablePositionProperties position)
+            {
+                // A floating table: tblpX from the page's left edge and tblpY in the body's
+                // coordinates, as agp places them, from their anchors (the page by default).
+                System.Func<int, double> pixels = twips => twips / 1440.0 * docxInfo.pageDPI;
+                docxTblPr.floatTable = 1;
+                docxTblPr.horizontalAnchor = position.HorizontalAnchor?.InnerText ?? "page";
+                docxTblPr.verticalAnchor = position.VerticalAnchor?.InnerText ?? "page";
+                docxTblPr.tblXAlighmnet = position.TablePositionXAlignment?.InnerText;
+                docxTblPr.tblYAlighmnet = position.TablePositionYAlignment?.InnerText;
+                docxTblPr.leftFromText = pixels(position.LeftFromText?.Value ?? 0);
+                docxTblPr.rightFromText = pixels(position.RightFromText?.Value ?? 0);
+                docxTblPr.topFromText = pixels(position.TopFromText?.Value ?? 0);
+                docxTblPr.bottomFromText = pixels(position.BottomFromText?.Value ?? 0);
+                docxTblPr.tblpX = pixels(position.TablePositionX?.Value ?? 0) + (docxTblPr.horizontalAnchor == "page" ? 0 : docxInfo.curSectPr.marginLeft + (docxTblPr.horizontalAnchor == "text" ? docxInfo.controls.xPrgPos : 0));
+                docxTblPr.tblpY = pixels(position.TablePositionY?.Value ?? 0) + (docxTblPr.verticalAnchor == "page" ? -docxInfo.controls.yStartPos : docxTblPr.verticalAnchor == "text" ? docxInfo.controls.yPos : 0);
+            }
+            else if (element is DocumentFormat.OpenXml.Wordprocessing.BiDiVisual bidi)
+            {
+                docxTblPr.bBidivisual = bidi.Val == null || bidi.Val.Value == DocumentFormat.OpenXml.Wordprocessing.OnOffOnlyValues.On ? 1 : 0;
             }
         }
         return 1;

@@ -78,6 +78,7 @@ internal unsafe partial class Module1
         DocxPageElements page = docxInfo.docxPageElements[0];
         page.first.parentElement = first;
         page.sectPr = docxInfo.curSectPr;
+        page.columnLastParent = ue(docxInfo.sectPrList);
         if (docxInfo.docxAbstractNumList != null)
         {
             page.docxAbstractNumList = new DocxAbstractNumbering[docxInfo.docxAbstractNumList.Length];
@@ -91,6 +92,7 @@ internal unsafe partial class Module1
         }
         ReadSectionControlsHeights(docxInfo, 1);
         docxInfo.controls.yPos = 0;
+        StartColumns(docxInfo);
         th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
         CopyDefaults(docxInfo);
         if (ack(docxInfo, first, null, new DocxPrgShapes(), true, true, 0, -1, docxInfo.controls.pageLogicalWidth) == -100)
@@ -159,6 +161,7 @@ internal unsafe partial class Module1
             return -100;
         }
         docxInfo.controls.yPos = 0;
+        StartColumns(docxInfo);
         th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
         CopyDefaults(docxInfo);
         docxInfo.footnote.footnoteHeight = 0;
@@ -253,6 +256,7 @@ internal unsafe partial class Module1
         defIncreaseFileArrayElement(docxInfo, DocxCurrentPosition.RUN_IN_PARAGRAPH_ELEMENT);
         docxInfo.controls.yPos = 0;
         ReadSectionControlsHeights(docxInfo, docxInfo.curPageNum);
+        StartColumns(docxInfo);
     }
 
     /// <summary>
@@ -396,6 +400,7 @@ internal unsafe partial class Module1
         {
             docxInfo.controls.yPos = 0;
             ReadSectionControlsHeights(docxInfo, docxInfo.curPageNum);
+            StartColumns(docxInfo);
         }
         var markPr = new DocxRunPr();
         ExportDocument.CopyRunPrs(markPr, runPr);
@@ -405,7 +410,9 @@ internal unsafe partial class Module1
         }
         if (docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
         {
-            docxInfo.controls.xPrgPos = 0;
+            // A paragraph of the body stands in its column.
+            docxInfo.controls.xPrgPos = ColumnX(docxInfo);
+            lines.prgWidth = docxInfo.curSectPr.columns.col[docxInfo.controls.columnControls.curCol - 1].width;
         }
         lines.currPrgStyle = prgPr.pStyle;
         lines.currPrgContextualSpacing = prgPr.contextualSpacing;
@@ -513,9 +520,14 @@ internal unsafe partial class Module1
         {
             CountLabel(docxInfo, number);
         }
+        if (isRender != 0 && !measuring && ColumnEnds(docxInfo, -1))
+        {
+            NextColumn(docxInfo, 0, 0, 0);
+        }
         if (properties?.SectionProperties != null && !measuring && docxInfo.curSectPr.next != null)
         {
             docxInfo.curSectPr = docxInfo.curSectPr.next;
+            StartColumns(docxInfo);
             OpenXmlElement next = paragraph.ElementsAfter().FirstOrDefault(e => e is Paragraph || e is Table || e is SdtBlock);
             if (docxInfo.flags.isInfo != 0 && next != null && docxInfo.curSectPr.sectionType != SectionMarkValues.Continuous && docxInfo.flags.isSdtBlock == 0)
             {
@@ -617,10 +629,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The info pass's placing of a measured paragraph: each piece of its lines (a page break
-    /// starts a new piece) takes what fits below yPos, above the page's notes and its own (tp is
-    /// the fit test, with widow control); the rest goes on new pages. An empty page takes at least
-    /// one line. Its notes are charged to the page where it ends.
+    /// The info pass's placing of a measured paragraph: each piece of its lines (a page or column
+    /// break starts a new piece) takes what fits below yPos, above the page's or column's notes and
+    /// its own (tp is the fit test, with widow control); the rest goes on in the next columns, then
+    /// on new pages; a page break goes to a new page. An empty page takes at least one line. Its
+    /// notes are charged to the page or column where it ends.
     /// </summary>
     static void PlaceParagraph(DocxInfo docxInfo, double before, double after)
     {
@@ -645,7 +658,7 @@ internal unsafe partial class Module1
             end.next = null;
             lines.first = start;
             lines.linesCount = pieceCount;
-            double notFitting = tp(docxInfo, docxInfo.controls.yPos + lines.totalFootnotesHeight, before, 0, 0);
+            double notFitting = tp(docxInfo, docxInfo.controls.yPos + lines.totalFootnotesHeight, before, 0, docxInfo.curSectPr.columns.count > 1 ? 1 : 0);
             lines.first = first;
             lines.linesCount = count;
             end.next = after0;
@@ -668,7 +681,7 @@ internal unsafe partial class Module1
             }
             if (fit == 0)
             {
-                StartNewPage(docxInfo, placed, placed);
+                NextColumnOrPage(docxInfo, placed, false);
                 before = GetSpacingBefore(docxInfo);
                 continue;
             }
@@ -677,7 +690,7 @@ internal unsafe partial class Module1
             placed += fit;
             if (placed < count)
             {
-                StartNewPage(docxInfo, placed, placed);
+                NextColumnOrPage(docxInfo, placed, fit == pieceCount && after0.colBreak == 1);
             }
         }
         docxInfo.controls.yPos += after;
@@ -798,10 +811,10 @@ internal unsafe partial class Module1
                     result = LayOutTab(docxInfo, docxPrgShapes, docxRunPr, tab);
                     break;
                 case Break lineBreak:
-                    NextLine(docxInfo, docxRunPr, lineBreak.Type != null && lineBreak.Type.Value == BreakValues.Page);
+                    NextLine(docxInfo, docxRunPr, lineBreak.Type?.Value == BreakValues.Page ? 1 : lineBreak.Type?.Value == BreakValues.Column ? 2 : 0);
                     break;
                 case CarriageReturn _:
-                    NextLine(docxInfo, docxRunPr, false);
+                    NextLine(docxInfo, docxRunPr, 0);
                     break;
                 case FootnoteReference reference when reference.Id != null:
                     result = NoteReference(docxInfo, (int)reference.Id.Value, true, docxRunPr);
@@ -1048,10 +1061,11 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Ends the current line: when measuring, the next one starts (tv) in the run's font, marked
-    /// as starting a new page after a page break; when rendering, the pen moves below the line
-    /// drawn to the next one.
+    /// (colBreak) as starting a new page after a page break (1) or a new column after a column
+    /// break (2); when rendering, the pen moves below the line drawn to the next one, at the top of
+    /// the next column when its column ends with it.
     /// </summary>
-    static void NextLine(DocxInfo docxInfo, DocxRunPr docxRunPr, bool pageBreak)
+    static void NextLine(DocxInfo docxInfo, DocxRunPr docxRunPr, int breakType)
     {
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
         if (docxInfo.flags.isRender != 0)
@@ -1059,6 +1073,10 @@ internal unsafe partial class Module1
             if (LineDrawn(docxInfo, lines.curr))
             {
                 docxInfo.controls.yPos += lines.curr.lineHeight;
+            }
+            if (ColumnEnds(docxInfo, lines.curr.lineNum))
+            {
+                NextColumn(docxInfo, 0, 0, 0);
             }
             EnterLine(docxInfo, lines.curr.next);
             return;
@@ -1069,7 +1087,7 @@ internal unsafe partial class Module1
         RunFont(docxInfo, docxRunPr, &font, &metrics);
         lines.nextIndex = lines.last.currCharIndex + 1;
         tv(docxInfo, false, metrics.height, &metrics, docxRunPr, 0);
-        lines.last.colBreak = pageBreak ? 1 : 0;
+        lines.last.colBreak = breakType;
         docxInfo.controls.isFirstLine = 0;
     }
 
@@ -1140,7 +1158,7 @@ internal unsafe partial class Module1
             if (HasContent(line) && line.curPos + wordWidth > line.lineWidth)
             {
                 DrawText(docxInfo, text.Substring(drawFrom, start - drawFrom), drawX, &font, &metrics, docxRunPr);
-                NextLine(docxInfo, docxRunPr, false);
+                NextLine(docxInfo, docxRunPr, 0);
                 drawFrom = start;
                 drawX = docxInfo.controls.xPos;
                 line = CurrentLine(docxInfo);
@@ -1220,7 +1238,7 @@ internal unsafe partial class Module1
         double stop = TabStop(docxInfo, start, line, positional, &leader);
         if (HasContent(line) && stop - start > line.lineWidth)
         {
-            NextLine(docxInfo, docxRunPr, false);
+            NextLine(docxInfo, docxRunPr, 0);
             line = CurrentLine(docxInfo);
             start = sv(docxInfo, docxInfo.docxPrgPr);
             stop = TabStop(docxInfo, start, line, positional, &leader);

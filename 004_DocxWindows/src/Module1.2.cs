@@ -168,14 +168,14 @@ internal partial class Module1
         {
             line = firstLine;
             double footnoteHeight = 0;
-            // A new column reserves the footnote height recorded for the previous column on this
+            // bNewColumn 1 reserves the footnote height recorded for the current column on this
             // page; bNewColumn 0 uses the current page's entry. Any other value reserves nothing.
             if (bNewColumn == 1)
             {
                 curCol = docxInfo.controls.columnControls.curCol;
-                if (curCol > 1)
+                if (curCol > 0)
                 {
-                    footnoteHeight = docxInfo.docxPageElements[docxInfo.curPageNum - 1].columnLastParent[docxInfo.curSectPr.secId][curCol - 2].footnoteHeight;
+                    footnoteHeight = docxInfo.docxPageElements[docxInfo.curPageNum - 1].columnLastParent[docxInfo.curSectPr.secId][curCol - 1].footnoteHeight;
                 }
             }
             else if (bNewColumn == 0)

@@ -37,6 +37,7 @@ internal unsafe partial class Module1
         cell.width = 0;
         cell.align = TableVerticalAlignmentValues.Top;
         cell.bVerMerge = cell.bHorMerge = false;
+        cell.verMergedCell = MergedCellValues.Continue;
         cell.haveShading = cell.haveShadingText = false;
         cell.noWrap = false;
         sn(cell.borders);
@@ -92,8 +93,11 @@ internal unsafe partial class Module1
         int isTable = flags.isTable;
         var defaults = new[] { new DocxPrgPr(), new DocxPrgPr() };
         var runDefaults = new[] { new DocxRunPr(), new DocxRunPr() };
+        // The vertical merges still open, by grid column: their first row and the cell that starts them.
+        var merges = new Dictionary<int, (int row, DocxCellHeight cell)>();
         for (int r = rowFirst; r <= rowLast; r++)
         {
+            var mergesEnding = new List<int>();
             TableRow rowElement = rows[r];
             DocxRowHeight row = docxTableHeight.rows[r] = new DocxRowHeight { rowElement = rowElement };
             DocxTableRow rowPr = docxTblPr.row;
@@ -130,6 +134,22 @@ internal unsafe partial class Module1
                 }
                 int span = System.Math.Max(1, docxTblPr.cell.gridSpanVal);
                 cell.cellGridSpan = span;
+                if (docxTblPr.cell.bVerMerge)
+                {
+                    // A vertically merged cell starts its merge (1) when the cell below goes on
+                    // with it (aft); it continues one (2), or ends it (3) when the one below does not.
+                    VerticalMerge below = aft(cells[c], gridIndex)?.TableCellProperties?.VerticalMerge;
+                    bool goesOn = below != null && (below.Val == null || below.Val.Value == MergedCellValues.Continue);
+                    cell.nVMergeType = docxTblPr.cell.verMergedCell == MergedCellValues.Restart ? (goesOn ? 1 : 0) : merges.ContainsKey(gridIndex) ? (goesOn ? 2 : 3) : 0;
+                    if (cell.nVMergeType == 1)
+                    {
+                        merges[gridIndex] = (r, cell);
+                    }
+                    else if (cell.nVMergeType == 3)
+                    {
+                        mergesEnding.Add(gridIndex);
+                    }
+                }
                 if (docxTableHeight.getTableGrid)
                 {
                     cell.cellWidth = measureWidth;
@@ -167,6 +187,8 @@ internal unsafe partial class Module1
                     return -100;
                 }
                 ApplyTableBordersToCell(docxTableHeight, docxTblPr, r, c);
+                // The cell's own borders win over the table's where it gives them.
+                sl(cell.borders, docxTblPr.cell.borders);
                 tableBorder.CopyTo(docxTblPr.tableBorder);
                 controls.yPos = 0;
                 aga(docxInfo, docxTblPr, docxTableHeight, r, c);
@@ -211,11 +233,29 @@ internal unsafe partial class Module1
                     docxTableHeight.columnsMaxPreferdWidth[gridIndex] = System.Math.Max(docxTableHeight.columnsMaxPreferdWidth[gridIndex], docxTblPr.cell.width);
                 }
                 gridIndex += span;
-                rowContent = System.Math.Max(rowContent, cell.cellContentHeight);
+                // A merged cell's content is shared by the rows it spans.
+                if (cell.nVMergeType == 0)
+                {
+                    rowContent = System.Math.Max(rowContent, cell.cellContentHeight);
+                }
+                cell.dVMergeContentHeight = cell.cellContentHeight;
             }
             docxTableHeight.maxCellCount = System.Math.Max(docxTableHeight.maxCellCount, gridIndex);
             HeightRuleValues rule = rowPr.height.rule;
             row.rowHeight = rule == HeightRuleValues.Exact ? rowPr.height.value : rule == HeightRuleValues.AtLeast ? System.Math.Max(rowPr.height.value, rowContent) : rowContent;
+            foreach (int column in mergesEnding)
+            {
+                // The last row of a merge grows to hold what the rows together do not.
+                (int first, DocxCellHeight start) = merges[column];
+                merges.Remove(column);
+                double spanned = Enumerable.Range(first, r - first + 1).Sum(i => docxTableHeight.rows[i].rowHeight);
+                if (rule != HeightRuleValues.Exact && start.dVMergeContentHeight > spanned)
+                {
+                    row.rowHeight += start.dVMergeContentHeight - spanned;
+                    spanned = start.dVMergeContentHeight;
+                }
+                start.dFullMergedCellHeight = spanned;
+            }
             if (docxTableHeight.hasTableHeader == 1 && docxTableHeight.tableHeaderLastIndex == r)
             {
                 docxTableHeight.tableHeaderHeight += row.rowHeight;
@@ -289,7 +329,7 @@ internal unsafe partial class Module1
         DocxControls controls = docxInfo.controls;
         if (docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
         {
-            controls.xPrgPos = 0;
+            controls.xPrgPos = ColumnX(docxInfo);
         }
         var docxTblPr = new DocxTblPr();
         so(docxTblPr);
@@ -309,7 +349,12 @@ internal unsafe partial class Module1
         }
         if (measuring)
         {
-            controls.yPos += tableHeight;
+            // A table in a cell or a text box being drawn is drawn whole where it stands.
+            if (docxInfo.flags.isRender != 0)
+            {
+                DrawTable(docxInfo, docxTblPr, docxTableHeight, 0, 0, docxTableHeight.rowsCount - 1, int.MaxValue, docxPrgShapes);
+            }
+            controls.yPos = start + tableHeight;
         }
         else if (docxInfo.flags.isRender != 0)
         {
@@ -356,12 +401,14 @@ internal unsafe partial class Module1
         DocxControls controls = docxInfo.controls;
         TableProperties drawTblPr;
         SimulateOpening(docxInfo, &drawTblPr, docxTblPr, docxTableHeight);
-        double y = controls.yPos;
+        // A floating table stands at its position (its cells from tblpX, its rows from tblpY).
+        bool floating = docxTblPr.floatTable == 1;
+        double start = controls.yPos, top = floating ? docxTblPr.tblpY : start, y = top, x = floating ? 0 : docxInfo.curSectPr.marginLeft + drawTblPr.xPos;
         if (docxTableHeight.hasTableHeader == 1 && rowFirst > docxTableHeight.tableHeaderLastIndex)
         {
             for (int r = 0; r <= docxTableHeight.tableHeaderLastIndex; r++)
             {
-                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, docxInfo.curSectPr.marginLeft + drawTblPr.xPos, y, docxPrgShapes);
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, x, y, docxPrgShapes);
             }
         }
         for (int r = rowFirst; r <= rowLast; r++)
@@ -369,10 +416,10 @@ internal unsafe partial class Module1
             DocxRowHeight row = docxTableHeight.rows[r];
             for (int part = r == rowFirst ? partFirst : 0; part <= row.splitCount && (r < rowLast || part <= partLast); part++)
             {
-                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, part, docxInfo.curSectPr.marginLeft + drawTblPr.xPos, y, docxPrgShapes);
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, part, x, y, docxPrgShapes);
             }
         }
-        controls.yPos = y;
+        controls.yPos = start + y - top;
     }
 
     /// <summary>
@@ -383,13 +430,21 @@ internal unsafe partial class Module1
     {
         DocxControls controls = docxInfo.controls;
         DocxRowHeight row = docxTableHeight.rows[r];
-        double height = RowPartHeight(row, part);
+        double partHeight = RowPartHeight(row, part);
         double top = controls.headerHeight + y;
         List<TableCell> cells = RowCells((TableRow)row.rowElement);
+        double rowStart = row.cells[0].xCellPos, rowEnd = row.cells[row.cellsCount - 1].xCellPos + row.cells[row.cellsCount - 1].cellWidth;
         for (int c = 0; c < row.cellsCount; c++)
         {
             DocxCellHeight cell = row.cells[c];
-            double left = x + cell.xCellPos;
+            if (cell.nVMergeType > 1)
+            {
+                // Drawn with the cell that starts its vertical merge.
+                continue;
+            }
+            double height = cell.nVMergeType == 1 && row.splitCount == 0 ? cell.dFullMergedCellHeight : partHeight;
+            // A right-to-left table has its cells in mirror order.
+            double left = x + (docxTblPr.bBidivisual != 0 ? rowStart + rowEnd - cell.xCellPos - cell.cellWidth : cell.xCellPos);
             ResetCellProperties(docxTblPr);
             if (cells[c].TableCellProperties != null)
             {
@@ -412,7 +467,7 @@ internal unsafe partial class Module1
             DrawCellBorder(docxInfo, borders.left, left, top, left, top + height, BorderSide.Left);
             DrawCellBorder(docxInfo, borders.right, left + cell.cellWidth, top, left + cell.cellWidth, top + height, BorderSide.Right);
         }
-        return height;
+        return partHeight;
     }
 
     /// <summary>The parts a cell's content falls into: its splits, or two when its row moved whole to the next page.</summary>

@@ -258,7 +258,7 @@ internal unsafe partial class Module1
         DocxPrgLinePr line = CurrentLine(docxInfo);
         if (HasContent(line) && line.curPos + width > line.lineWidth)
         {
-            NextLine(docxInfo, docxInfo.docxRunPr, false);
+            NextLine(docxInfo, docxInfo.docxRunPr, 0);
             line = CurrentLine(docxInfo);
         }
         var metrics = new ltdrw.FontMetrics { height = (int)Math.Round(height), ascent = (int)Math.Round(height) };

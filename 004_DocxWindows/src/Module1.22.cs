@@ -117,33 +117,38 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Draws a note whose reference is on the page being rendered, in the band that the info pass
-    /// reserved for the page's notes at the foot of its text area: the separator before the page's
-    /// first note, then the note's paragraphs (its mark among them) through the walker, below the
-    /// notes drawn before it. 1, or -100.
+    /// reserved for the notes of the page (of the column, in a section of several) at the foot of
+    /// its text area: the separator before the first note there, then the note's paragraphs (its
+    /// mark among them) through the walker, below the notes drawn before it. 1, or -100.
     /// </summary>
     static int DrawNote(DocxInfo docxInfo, int id, bool footnote)
     {
         DocxPageElements page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
+        DocxColumnLastParent[] columns = page.columnLastParent?[docxInfo.curSectPr.secId];
+        int column = docxInfo.controls.columnControls.curCol - 1;
+        double band = columns != null ? columns[column].footnoteHeight : page.footnoteHeight;
+        double separatorHeight = columns == null ? page.footnoteSepHeight : band > 0 ? docxInfo.footnote.footnoteSeperatorHeight : 0;
+        double x = ColumnX(docxInfo), width = columns != null ? docxInfo.curSectPr.columns.col[column].width : docxInfo.controls.pageLogicalWidth;
         DocxFootnote notes = docxInfo.footnote;
-        double top = docxInfo.controls.pageLogicalHeight - page.footnoteHeight + notes.footnoteHeight, height;
+        double top = docxInfo.controls.pageLogicalHeight - band + notes.footnoteHeight, height;
         int result = 1;
         IEnumerable<OpenXmlElement> all = footnote ? docxInfo.docPart.FootnotesPart?.Footnotes?.Elements<Footnote>() : docxInfo.docPart.EndnotesPart?.Endnotes?.Elements<Endnote>();
-        if (notes.footnoteSeparatorDrawen == 0 && page.footnoteSepHeight > 0)
+        if (notes.footnoteSeparatorDrawen == 0 && separatorHeight > 0)
         {
             Footnote separator = docxInfo.docPart.FootnotesPart?.Footnotes?.Elements<Footnote>().FirstOrDefault(note => note.Type?.Value == FootnoteEndnoteValues.Separator);
             if (separator != null)
             {
-                result = WalkContent(docxInfo, separator.FirstChild, docxInfo.controls.pageLogicalWidth, 0, top, 1, &height);
+                result = WalkContent(docxInfo, separator.FirstChild, width, x, top, 1, &height);
             }
             notes.footnoteSeparatorDrawen = 1;
-            notes.footnoteHeight += page.footnoteSepHeight;
-            top += page.footnoteSepHeight;
+            notes.footnoteHeight += separatorHeight;
+            top += separatorHeight;
         }
         OpenXmlElement element = all?.FirstOrDefault(note => ((FootnoteEndnoteType)note).Id?.Value == id);
         if (element != null && result != -100)
         {
             notes.currFootnoteRefId = id;
-            result = WalkContent(docxInfo, element.FirstChild, docxInfo.controls.pageLogicalWidth, 0, top, 1, &height);
+            result = WalkContent(docxInfo, element.FirstChild, width, x, top, 1, &height);
             notes.footnoteHeight += height;
         }
         return result;

@@ -1,0 +1,94 @@
+using DocxWindows;
+
+/// <summary>
+/// A section's columns: where the current one stands, and the move to the next one, recorded on
+/// the page in the info pass (columnLastParent) and followed from there when rendering.
+/// </summary>
+internal unsafe partial class Module1
+{
+    /// <summary>The current column's left, from the left margin: the columns before it and their spaces.</summary>
+    static double ColumnX(DocxInfo docxInfo)
+    {
+        DocxSectCols columns = docxInfo.curSectPr.columns;
+        double x = 0;
+        for (int column = 0; column < docxInfo.controls.columnControls.curCol - 1; column++)
+        {
+            x += columns.col[column].width + columns.col[column].space;
+        }
+        return x;
+    }
+
+    /// <summary>
+    /// The section's columns start where the pen is (the top of a page, or below the text before a
+    /// continuous section): in its first column, with no notes of its own yet.
+    /// </summary>
+    static void StartColumns(DocxInfo docxInfo)
+    {
+        DocxColumnControls columns = docxInfo.controls.columnControls;
+        columns.curCol = 1;
+        columns.colStartPos = docxInfo.controls.yPos;
+    }
+
+    /// <summary>
+    /// Goes on at the top of the next column of the section; in the info pass the column that ends
+    /// records where (its last body element, the child of a content control, and its last line, or
+    /// -1 for the whole element) and its notes, and the next one starts without notes. False when
+    /// the column was the section's last.
+    /// </summary>
+    static bool NextColumn(DocxInfo docxInfo, int parent, int child, int line)
+    {
+        DocxColumnControls columns = docxInfo.controls.columnControls;
+        if (columns.curCol >= docxInfo.curSectPr.columns.count)
+        {
+            return false;
+        }
+        if (docxInfo.flags.isInfo != 0)
+        {
+            DocxColumnLastParent last = docxInfo.docxPageElements[docxInfo.curPageNum - 1].columnLastParent[docxInfo.curSectPr.secId][columns.curCol - 1];
+            last.parent = parent;
+            last.child = child;
+            last.line = line;
+            ui(docxInfo);
+        }
+        docxInfo.footnote.hasFootnote = 0;
+        docxInfo.footnote.footnoteHeight = 0;
+        docxInfo.footnote.footnoteSeparatorDrawen = 0;
+        columns.curCol++;
+        docxInfo.controls.yPos = columns.colStartPos;
+        docxInfo.controls.xPrgPos = ColumnX(docxInfo);
+        return true;
+    }
+
+    /// <summary>
+    /// In the info pass, where the current paragraph no longer fits (lastLine of its lines placed,
+    /// 0: none): the next column, or a new page after the last column or at a page break.
+    /// </summary>
+    static void NextColumnOrPage(DocxInfo docxInfo, int lastLine, bool pageBreak)
+    {
+        int parent = docxInfo.parentElementsCount;
+        bool inSdt = docxInfo.flags.isSdtBlock != 0;
+        int child = inSdt ? docxInfo.sdtContentChild : 0;
+        bool next = !pageBreak && (lastLine != 0 ? NextColumn(docxInfo, parent, child, lastLine)
+            : inSdt && child > 0 ? NextColumn(docxInfo, parent, child - 1, -1) : NextColumn(docxInfo, parent - 1, 0, -1));
+        if (!next)
+        {
+            StartNewPage(docxInfo, lastLine, lastLine);
+        }
+    }
+
+    /// <summary>
+    /// When rendering, whether the current column ends with line (-1: the whole element) of the
+    /// current body element, as the info pass recorded it.
+    /// </summary>
+    static bool ColumnEnds(DocxInfo docxInfo, int line)
+    {
+        DocxColumnLastParent[] columns = docxInfo.docxPageElements[docxInfo.curPageNum - 1].columnLastParent?[docxInfo.curSectPr.secId];
+        int curCol = docxInfo.controls.columnControls.curCol;
+        if (columns == null || curCol >= docxInfo.curSectPr.columns.count || docxInfo.flags.isTable != 0 || docxInfo.flags.isTextBox != 0)
+        {
+            return false;
+        }
+        DocxColumnLastParent last = columns[curCol - 1];
+        return last.parent == docxInfo.parentElementsCount && last.line == line && (docxInfo.flags.isSdtBlock == 0 || last.child == docxInfo.sdtContentChild);
+    }
+}
