@@ -260,30 +260,6 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A page change inside the current element: lastLine of its lines end the closing page
-    /// (0: the element moves whole to the new page), firstLine of them are shown before the new
-    /// page.
-    /// </summary>
-    static void StartNewPage(DocxInfo docxInfo, int lastLine, int firstLine)
-    {
-        int parent = docxInfo.parentElementsCount;
-        bool inSdt = docxInfo.flags.isSdtBlock != 0;
-        int child = inSdt ? docxInfo.sdtContentChild : 0;
-        if (lastLine != 0)
-        {
-            StartNewPage(docxInfo, parent, false, child, lastLine, parent, docxInfo.parentElement, child, firstLine);
-        }
-        else if (inSdt && child > 0)
-        {
-            StartNewPage(docxInfo, parent, false, child - 1, -1, parent, docxInfo.parentElement, child, 0);
-        }
-        else
-        {
-            StartNewPage(docxInfo, parent - 1, true, 0, -1, parent, docxInfo.parentElement, child, 0);
-        }
-    }
-
-    /// <summary>
     /// The first commit's LoadBodyElements: walks the children childFirst..childLast (-1: all)
     /// of a body, cell, content control or text box, from its first child element, at
     /// logicalWidth, and runs each one's handlers for the pass that flags name: a paragraph's

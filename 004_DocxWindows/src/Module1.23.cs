@@ -60,19 +60,20 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// In the info pass, where the current paragraph no longer fits (lastLine of its lines placed,
-    /// 0: none): the next column, or a new page after the last column or at a page break.
+    /// In the info pass, where the current element no longer fits (lastLine of its lines placed;
+    /// 0: it moves whole, and the column or page ends with the element before it, or the content
+    /// control's child before it): the next column, or a new page, which shows lastLine of its
+    /// lines first, after the last column or at a page break.
     /// </summary>
     static void NextColumnOrPage(DocxInfo docxInfo, int lastLine, bool pageBreak)
     {
         int parent = docxInfo.parentElementsCount;
         bool inSdt = docxInfo.flags.isSdtBlock != 0;
         int child = inSdt ? docxInfo.sdtContentChild : 0;
-        bool next = !pageBreak && (lastLine != 0 ? NextColumn(docxInfo, parent, child, lastLine)
-            : inSdt && child > 0 ? NextColumn(docxInfo, parent, child - 1, -1) : NextColumn(docxInfo, parent - 1, 0, -1));
-        if (!next)
+        (int lastParent, bool whole, int lastChild, int line) = lastLine != 0 ? (parent, false, child, lastLine) : inSdt && child > 0 ? (parent, false, child - 1, -1) : (parent - 1, true, 0, -1);
+        if (pageBreak || !NextColumn(docxInfo, lastParent, lastChild, line))
         {
-            StartNewPage(docxInfo, lastLine, lastLine);
+            StartNewPage(docxInfo, lastParent, whole, lastChild, line, parent, docxInfo.parentElement, child, lastLine);
         }
     }
 
