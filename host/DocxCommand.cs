@@ -31,7 +31,8 @@ static unsafe class DocxCommand
         Console.WriteLine("module        DocxWindows started");
     }
 
-    public static void Run(string path, int page)
+    /// <summary>Runs the filter over the document and prints what it computed; 1 when the file is not a document.</summary>
+    public static int Run(string path, int page)
     {
         using (var stream = new Docx::LfdoxRedirect.RedirectFileStream(path, false))
         using (WordprocessingDocument document = Open(stream))
@@ -39,7 +40,7 @@ static unsafe class DocxCommand
             if (document?.MainDocumentPart == null)
             {
                 Console.WriteLine("not a document");
-                return;
+                return 1;
             }
             DocxInfo docxInfo = Load(document);
             Print(docxInfo);
@@ -54,6 +55,7 @@ static unsafe class DocxCommand
             DocxModule.tu(docxInfo);
             Console.WriteLine("closed");
         }
+        return 0;
     }
 
     /// <summary>The package in the stream, or null when the file is not one.</summary>
@@ -212,11 +214,16 @@ static unsafe class DocxCommand
         Console.WriteLine($"web divs      {docxInfo.divMap?.Count ?? 0}");
         for (DocxFont font = docxInfo.fontTable?.first; font != null; font = font.next)
             Console.WriteLine($"font          {font.name}{(font.altName != null ? " (alt " + font.altName + ")" : "")}, family {font.fontFamily}, pitch {font.pitch}{(font.useAltName ? ", drawn with its alternative" : "")}");
-        // A level's own paragraph properties are read into a paragraph record of the host's.
+        // A level's own paragraph properties are read into a paragraph record of the host's; each
+        // list's labels take its start overrides (GetLabelInfo), and the passes then count from the
+        // counters as they were.
         docxInfo.docxPrgPr = new DocxPrgPr();
+        DocxAbstractNumbering[] counters = DocxModule.SaveCounters(docxInfo);
         foreach (DocxNumbering numbering in docxInfo.docxNumList ?? new DocxNumbering[0])
         {
-            DocxLevel[] levels = numbering.abstractNum?.levels;
+            DocxModule.RestoreCounters(docxInfo, counters);
+            DocxLevel[] levels = null;
+            DocxModule.GetLabelInfo(docxInfo, numbering.numId, ref levels);
             for (int ilvl = 0; levels != null && ilvl < levels.Length; ilvl++)
             {
                 if (levels[ilvl].lvl == null)
@@ -226,6 +233,7 @@ static unsafe class DocxCommand
                 Console.WriteLine($"list {numbering.numId} level {ilvl} {docxLvl.numFrm}: \"{DocxModule.GetFormattedText(levels, ilvl, docxLvl, numbering.lvlOverride)}\"");
             }
         }
+        DocxModule.RestoreCounters(docxInfo, counters);
         Console.WriteLine($"sections      {docxInfo.sectPrList.sectCount}");
         int number = 1;
         for (DocxSectPr section = docxInfo.sectPrList.first; section != null; section = section.next, number++)

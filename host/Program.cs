@@ -39,9 +39,9 @@ static class Program
                 // The resolve hook goes in before any method that uses the document library is entered.
                 Docx::DocxWindows.ExportDocument.HookDomain(1);
                 DocxCommand.Start();
-                DocxCommand.Run(rest[0], page);
+                int status = DocxCommand.Run(rest[0], page);
                 Unload();
-                return 0;
+                return status;
             case "xlsx" when rest.Length >= 1:
                 // The resolve hook goes in before any method that uses the document library is entered.
                 Xlsx::Module1.HookDomain(1);
@@ -50,7 +50,9 @@ static class Program
                 Unload();
                 return 0;
             case "pptx" when rest.Length >= 1:
-                // The presentation's charts are drawn by the XLSX module's charts code.
+                // The presentation's charts are drawn by the XLSX module's charts code; its resolve
+                // hook goes in first, as for xlsx.
+                Xlsx::Module1.HookDomain(1);
                 XlsxCommand.Start();
                 PptxCommand.Run(rest[0], page);
                 Unload();

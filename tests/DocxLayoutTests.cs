@@ -192,6 +192,17 @@ public unsafe class DocxLayoutTests
     }
 
     [Fact]
+    public void NumberedParagraphsInTableCellsCountOnceAndThePageAfterTheTableGoesOn()
+    {
+        string cell(string text) => "<w:tc>" + Item(text, 1, 0) + "</w:tc>";
+        var (pages, drawn, _) = Layout("<w:tbl><w:tblGrid><w:gridCol w:w=\"3000\"/><w:gridCol w:w=\"3000\"/><w:gridCol w:w=\"3000\"/></w:tblGrid><w:tr>" + cell("One") + cell("Two") + cell("Three")
+            + "</w:tr></w:tbl><w:p><w:r><w:br w:type=\"page\"/></w:r></w:p>" + Item("Four", 1, 0), "", Numbering);
+        Assert.Equal(2, pages);
+        Assert.Equal(new[] { "1.", "One", "2.", "Two", "3.", "Three" }, drawn[0].Select(line => line.text));
+        Assert.Equal(new[] { "4.", "Four" }, drawn[1].Select(line => line.text));
+    }
+
+    [Fact]
     public void RightAndCentreStopsPlaceTheTextAfterThemAndALeaderIsInItsRunsFont()
     {
         var (_, _, calls) = Layout("<w:p><w:pPr><w:tabs><w:tab w:val=\"center\" w:pos=\"4680\"/><w:tab w:val=\"right\" w:pos=\"9360\"/></w:tabs></w:pPr><w:r><w:t>L</w:t><w:tab/><w:t>Mid</w:t><w:tab/><w:t>End</w:t></w:r></w:p>"
@@ -244,6 +255,37 @@ public unsafe class DocxLayoutTests
         var (_, drawn, calls) = Layout("<w:p><w:r><w:t>Left</w:t><w:br w:type=\"column\"/><w:t>Right</w:t></w:r><w:r><w:footnoteReference w:id=\"1\"/></w:r></w:p>", TwoColumns);
         Assert.Equal(new[] { 96d, 432d, 468.67, 432d }, Xs(calls[0]));
         Assert.Equal(new[] { ("Left", 96d), ("Right", 96d), ("1", 96d), ("One line", 96d + 864 - 17) }, drawn[0]);
+    }
+
+    [Fact]
+    public void LinesThatGoOnInAColumnOfAnotherWidthAreBrokenForIt()
+    {
+        var (_, _, calls) = Layout(Documents.Paragraph(Words), "<w:cols w:num=\"2\" w:equalWidth=\"0\"><w:col w:w=\"2880\" w:space=\"720\"/><w:col w:w=\"5760\"/></w:cols>");
+        // Columns of 192 and 384 px: lines wider than the first column only in the second.
+        string[] lines = calls[0].Where(c => c.StartsWith("text")).ToArray();
+        double[] widths = lines.Select(c => double.Parse(Regex.Match(c, "\\) ([\\d.]+)x").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        Assert.Equal(Enumerable.Repeat(96d, 50).Concat(Enumerable.Repeat(336d, 50)), Xs(calls[0]));
+        Assert.All(widths.Take(50), width => Assert.InRange(width, 0, 192));
+        Assert.All(widths.Skip(50).Take(49), width => Assert.InRange(width, 192, 384));
+    }
+
+    [Fact]
+    public void ANoteWithItsSeparatorTakesRoomOnThePageOfItsReferencesLine()
+    {
+        // Page 1 is full above its note; page 2's first paragraph refers to the two-line note.
+        var (_, drawn, calls) = Layout("<w:p><w:r><w:t>A</w:t></w:r><w:r><w:footnoteReference w:id=\"1\"/></w:r></w:p>" + string.Concat(Enumerable.Repeat(Documents.Paragraph("x"), 47))
+            + "<w:p><w:r><w:t>B</w:t></w:r><w:r><w:footnoteReference w:id=\"2\"/></w:r></w:p>");
+        Assert.Equal(("B", 96d), drawn[1][0]);
+        Assert.Equal(new[] { ("First", 926d), ("Second", 943d) }, drawn[1].Where(line => line.text == "First" || line.text == "Second"));
+        Assert.Contains("line (96,917.5)-(288,917.5) pen #000000 width 1 style 0", calls[1]);
+
+        // A paragraph that goes on to page 2, its reference in its first line.
+        string lines = string.Join("<w:br/>", Enumerable.Range(2, 9).Select(i => $"<w:t>l{i}</w:t>"));
+        (_, drawn, calls) = Layout(string.Concat(Enumerable.Repeat(Documents.Paragraph("x"), 40)) + $"<w:p><w:r><w:t>l1</w:t></w:r><w:r><w:footnoteReference w:id=\"1\"/></w:r><w:r><w:br/>{lines}</w:r></w:p>");
+        Assert.Equal(new[] { "l9", "l10" }, drawn[1].Select(line => line.text));
+        Assert.Contains(("One line", 96d + 864 - 17), drawn[0]);
+        Assert.Contains("line (96,934.5)-(288,934.5) pen #000000 width 1 style 0", calls[0]);
+        Assert.DoesNotContain(calls[1], c => c.StartsWith("line"));
     }
 
     [Fact]

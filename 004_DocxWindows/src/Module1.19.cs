@@ -79,11 +79,7 @@ internal unsafe partial class Module1
         page.first.parentElement = first;
         page.sectPr = docxInfo.curSectPr;
         page.columnLastParent = ue(docxInfo.sectPrList);
-        if (docxInfo.docxAbstractNumList != null)
-        {
-            page.docxAbstractNumList = new DocxAbstractNumbering[docxInfo.docxAbstractNumList.Length];
-            tz(docxInfo.docxAbstractNumList, page.docxAbstractNumList);
-        }
+        page.docxAbstractNumList = SaveCounters(docxInfo);
         defIncreaseFileArrayElement(docxInfo, DocxCurrentPosition.RUN_IN_PARAGRAPH_ELEMENT);
         docxInfo.secFirstPageNum = 1;
         if (LoadHeadersAndFooters(docxInfo) == -100)
@@ -125,22 +121,7 @@ internal unsafe partial class Module1
         docxInfo.curPageNum = pageNumber;
         docxInfo.bFlush = 0;
         DocxPageElements page = docxInfo.docxPageElements[pageNumber - 1];
-        if (page.docxAbstractNumList != null)
-        {
-            ua(page.docxAbstractNumList, docxInfo.docxAbstractNumList);
-            // The start overrides of the lists that had not begun where the page starts apply again.
-            for (int i = 0; i < page.docxAbstractNumList.Length; i++)
-            {
-                docxInfo.docxAbstractNumList[i].pOverrideNumIDUpdated = new List<int>(page.docxAbstractNumList[i].pOverrideNumIDUpdated);
-            }
-            foreach (DocxNumbering list in docxInfo.docxNumList.Where(list => list?.abstractNum != null && !list.abstractNum.pOverrideNumIDUpdated.Contains(list.numId)))
-            {
-                foreach (DocxLevelOverride levelOverride in list.lvlOverride)
-                {
-                    levelOverride.updated = 0;
-                }
-            }
-        }
+        RestoreCounters(docxInfo, page.docxAbstractNumList);
         td(docxInfo, page.first.parent, page.first.parentElement, page.sectPr);
         docxInfo.secFirstPageNum = System.Array.FindIndex(docxInfo.docxPageElements, other => other.sectPr == page.sectPr) + 1;
         ReadSectionControlsHeights(docxInfo, pageNumber);
@@ -214,7 +195,8 @@ internal unsafe partial class Module1
     /// closing page ends at lastParent (the whole element, or lastLine of its lines; lastStd is
     /// the last child of a block content control on it) and the new page starts at firstParent
     /// with firstLine of its lines and firstStd of its children already shown. The current
-    /// paragraph's own notes are charged where it ends, so uj does not carry them.
+    /// paragraph's notes are charged with the lines that hold their references (PlaceParagraph),
+    /// so uj does not carry them.
     /// </summary>
     static void StartNewPage(DocxInfo docxInfo, int lastParent, bool lastWhole, int lastStd, int lastLine, int firstParent, OpenXmlElement firstElement, int firstStd, int firstLine)
     {
@@ -239,11 +221,7 @@ internal unsafe partial class Module1
         }
         docxInfo.curSectPr.lineCount = 0;
         page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
-        if (docxInfo.docxAbstractNumList != null && docxInfo.docxAbstractNumList.Length > 0)
-        {
-            page.docxAbstractNumList = new DocxAbstractNumbering[docxInfo.docxAbstractNumList.Length];
-            tz(docxInfo.docxAbstractNumList, page.docxAbstractNumList);
-        }
+        page.docxAbstractNumList = SaveCounters(docxInfo);
         uj(docxInfo);
         docxInfo.docxPrgLinePr.totalFootnotesHeight = notes;
         page.first.parent = firstParent;
@@ -388,7 +366,6 @@ internal unsafe partial class Module1
         {
             // A paragraph of the body stands in its column.
             docxInfo.controls.xPrgPos = ColumnX(docxInfo);
-            lines.prgWidth = docxInfo.curSectPr.columns.col[docxInfo.controls.columnControls.curCol - 1].width;
         }
         lines.currPrgStyle = prgPr.pStyle;
         lines.currPrgContextualSpacing = prgPr.contextualSpacing;
@@ -409,29 +386,13 @@ internal unsafe partial class Module1
         after += bottomRoom + divs.Except(nextDivs).Sum(div => div.bottomMargin);
 
         docxInfo.lastPrgYpos = docxInfo.controls.yPos + before;
-        docxPrgShapes.shapesCount = 0;
-        docxPrgShapes.curIndex = 0;
-        docxPrgShapes.getPrgShapes = false;
         int isRender = docxInfo.flags.isRender;
         docxInfo.flags.isRender = 0;
         DocxNum number = docxInfo.docxCurNum = LoadNumbering(docxInfo, prgPr, properties);
-        _DOC_LOGFONT font;
-        FontMetrics metrics;
-        RunFont(docxInfo, markPr, &font, &metrics);
-        tv(docxInfo, true, metrics.height, &metrics, markPr, 0);
-        docxInfo.controls.isFirstLine = 1;
-        int result = LayOutLabel(docxInfo, number, markPr, docxPrgShapes);
-        result = result == -100 ? result : LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr);
-        SettleTab(docxInfo, lines.last);
         docxInfo.flags.isRender = isRender;
-        if (result == -100)
+        if (MeasureLines(docxInfo, paragraph, number, markPr, runPr, docxPrgShapes) == -100)
         {
             return -100;
-        }
-        for (DocxPrgLinePr line = lines.first; line != null; line = line.next)
-        {
-            line.lineHeight = tj(docxInfo, prgPr, line);
-            lines.prgHeight += line.lineHeight;
         }
 
         if (isRender != 0)
@@ -486,13 +447,21 @@ internal unsafe partial class Module1
         }
         else if (!measuring && docxInfo.flags.isInfo != 0)
         {
-            PlaceParagraph(docxInfo, before, after);
+            // The lines that go on in a column of another width are laid out again for it.
+            int placed = 0;
+            while (PlaceParagraph(docxInfo, ref placed, ref before, after))
+            {
+                if (MeasureLines(docxInfo, paragraph, number, markPr, runPr, docxPrgShapes) == -100)
+                {
+                    return -100;
+                }
+            }
         }
         else
         {
             docxInfo.controls.yPos += before + lines.prgHeight + after;
         }
-        if (number != null && !measuring)
+        if (number != null && (!measuring || (docxInfo.flags.isTable != 0 && docxInfo.flags.isTextBox == 0 && firstLine == 0)))
         {
             CountLabel(docxInfo, number);
         }
@@ -509,6 +478,47 @@ internal unsafe partial class Module1
             {
                 StartNewPage(docxInfo, docxInfo.parentElementsCount, true, 0, -1, docxInfo.parentElementsCount + 1, paragraph.NextSibling(), 0, 0);
             }
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// Lays out a paragraph's label and content into lines with rendering off, each line as wide as
+    /// the column it stands in (StandInColumn), and sums their heights; the notes and shapes its
+    /// runs hold are counted again. 1, or -100.
+    /// </summary>
+    static int MeasureLines(DocxInfo docxInfo, Paragraph paragraph, DocxNum number, DocxRunPr markPr, DocxRunPr runPr, DocxPrgShapes docxPrgShapes)
+    {
+        DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+        lines.linesCount = 0;
+        lines.prgHeight = 0;
+        lines.currParagraphChildIndex = 0;
+        lines.docxFootNotes = null;
+        lines.footNoteCount = 0;
+        lines.totalFootnotesHeight = 0;
+        docxPrgShapes.shapesCount = 0;
+        docxPrgShapes.curIndex = 0;
+        docxPrgShapes.getPrgShapes = false;
+        int isRender = docxInfo.flags.isRender;
+        docxInfo.flags.isRender = 0;
+        _DOC_LOGFONT font;
+        FontMetrics metrics;
+        RunFont(docxInfo, markPr, &font, &metrics);
+        StandInColumn(docxInfo, 1);
+        tv(docxInfo, true, metrics.height, &metrics, markPr, 0);
+        docxInfo.controls.isFirstLine = 1;
+        int result = LayOutLabel(docxInfo, number, markPr, docxPrgShapes);
+        result = result == -100 ? result : LoadParagraphContent(docxInfo, paragraph.FirstChild, docxPrgShapes, runPr);
+        SettleTab(docxInfo, lines.last);
+        docxInfo.flags.isRender = isRender;
+        if (result == -100)
+        {
+            return -100;
+        }
+        for (DocxPrgLinePr line = lines.first; line != null; line = line.next)
+        {
+            line.lineHeight = tj(docxInfo, docxInfo.docxPrgPr, line);
+            lines.prgHeight += line.lineHeight;
         }
         return 1;
     }
@@ -604,19 +614,57 @@ internal unsafe partial class Module1
         }
     }
 
+    /// <summary>The numbering counters as they stand (tz), or null without numbering.</summary>
+    internal static DocxAbstractNumbering[] SaveCounters(DocxInfo docxInfo)
+    {
+        if (docxInfo.docxAbstractNumList == null || docxInfo.docxAbstractNumList.Length == 0)
+        {
+            return null;
+        }
+        var counters = new DocxAbstractNumbering[docxInfo.docxAbstractNumList.Length];
+        tz(docxInfo.docxAbstractNumList, counters);
+        return counters;
+    }
+
     /// <summary>
-    /// The info pass's placing of a measured paragraph: each piece of its lines (a page or column
-    /// break starts a new piece) takes what fits below yPos, above the page's or column's notes and
-    /// its own (tp is the fit test, with widow control); the rest goes on in the next columns, then
-    /// on new pages; a page break goes to a new page. An empty page takes at least one line. Its
-    /// notes are charged to the page or column where it ends.
+    /// The numbering counters back as SaveCounters kept them (ua): each level's counter, and the
+    /// start overrides of the lists that had not begun then apply again.
     /// </summary>
-    static void PlaceParagraph(DocxInfo docxInfo, double before, double after)
+    internal static void RestoreCounters(DocxInfo docxInfo, DocxAbstractNumbering[] counters)
+    {
+        if (counters == null)
+        {
+            return;
+        }
+        ua(counters, docxInfo.docxAbstractNumList);
+        for (int i = 0; i < counters.Length; i++)
+        {
+            docxInfo.docxAbstractNumList[i].pOverrideNumIDUpdated = new List<int>(counters[i].pOverrideNumIDUpdated);
+        }
+        foreach (DocxNumbering list in docxInfo.docxNumList.Where(list => list?.abstractNum != null && !list.abstractNum.pOverrideNumIDUpdated.Contains(list.numId)))
+        {
+            foreach (DocxLevelOverride levelOverride in list.lvlOverride)
+            {
+                levelOverride.updated = 0;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The info pass's placing of a measured paragraph, from its line after those placed: each
+    /// piece of its lines (a page or column break starts a new piece) takes what fits below yPos,
+    /// above the page's or column's notes and those whose references its lines hold, with the
+    /// separator for the page's first (tp is the fit test, with widow control); those notes are
+    /// charged there. The rest goes on in the next columns, then on new pages; a page break goes
+    /// to a new page. An empty page takes at least one line. True when the rest goes on in a column
+    /// of another width, where its lines are laid out again before they are placed.
+    /// </summary>
+    static bool PlaceParagraph(DocxInfo docxInfo, ref int placed, ref double before, double after)
     {
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
         DocxPrgLinePr first = lines.first;
+        DocxFootnote footnote = docxInfo.footnote;
         int count = lines.linesCount;
-        int placed = 0;
         while (placed < count)
         {
             DocxPrgLinePr start = first;
@@ -634,49 +682,87 @@ internal unsafe partial class Module1
             end.next = null;
             lines.first = start;
             lines.linesCount = pieceCount;
-            double notFitting = tp(docxInfo, docxInfo.controls.yPos + lines.totalFootnotesHeight, before, 0, docxInfo.curSectPr.columns.count > 1 ? 1 : 0);
-            lines.first = first;
-            lines.linesCount = count;
-            end.next = after0;
-            double height = 0;
-            int fit = 0;
             double pieceHeight = 0;
-            for (DocxPrgLinePr line = start; line != after0; line = line.next)
+            for (DocxPrgLinePr line = start; line != null; line = line.next)
             {
                 pieceHeight += line.lineHeight;
             }
-            for (DocxPrgLinePr line = start; line != after0 && height + line.lineHeight <= pieceHeight - notFitting + 0.001; line = line.next)
+            double height = 0, notes = 0, notFitting = 0, reserve = -1;
+            double separator = footnote.hasFootnote == 0 ? footnote.footnoteSeperatorHeight : 0;
+            int fit = 0;
+            for (DocxPrgLinePr line = start; line != null; line = line.next)
             {
+                // The notes of the lines that fit take their room below them, with the separator
+                // for the page's first note.
+                double lineNotes = notes + LineNotes(lines, line.lineNum);
+                double room = lineNotes > 0 ? lineNotes + separator : 0;
+                if (room != reserve)
+                {
+                    reserve = room;
+                    notFitting = tp(docxInfo, docxInfo.controls.yPos + reserve, before, 0, docxInfo.curSectPr.columns.count > 1 ? 1 : 0);
+                }
+                if (height + line.lineHeight > pieceHeight - notFitting + 0.001)
+                {
+                    break;
+                }
                 height += line.lineHeight;
+                notes = lineNotes;
                 fit++;
             }
+            lines.first = first;
+            lines.linesCount = count;
+            end.next = after0;
             if (fit == 0 && docxInfo.controls.yPos == 0)
             {
                 fit = 1;
                 height = start.lineHeight;
+                notes = LineNotes(lines, start.lineNum);
             }
+            double width = lines.prgWidth;
             if (fit == 0)
             {
                 NextColumnOrPage(docxInfo, placed, false);
                 before = GetSpacingBefore(docxInfo);
+                if (ColumnWidth(docxInfo) != width)
+                {
+                    return true;
+                }
                 continue;
             }
             docxInfo.controls.yPos += before + height;
             before = 0;
             placed += fit;
+            if (notes > 0)
+            {
+                footnote.footnoteHeight = (footnote.hasFootnote == 1 ? footnote.footnoteHeight : 0) + notes + separator;
+                footnote.hasFootnote = 1;
+                ui(docxInfo);
+            }
             if (placed < count)
             {
                 NextColumnOrPage(docxInfo, placed, fit == pieceCount && after0.colBreak == 1);
+                if (ColumnWidth(docxInfo) != width)
+                {
+                    return true;
+                }
             }
         }
         docxInfo.controls.yPos += after;
-        if (lines.totalFootnotesHeight > 0)
+        return false;
+    }
+
+    /// <summary>The height of the notes whose references stand in line lineNum of the paragraph.</summary>
+    static double LineNotes(DocxPrgLinePrLinkList lines, int lineNum)
+    {
+        double height = 0;
+        foreach (DocxFootnotePr note in lines.docxFootNotes ?? new List<DocxFootnotePr>())
         {
-            docxInfo.footnote.footnoteHeight = (docxInfo.footnote.hasFootnote == 1 ? docxInfo.footnote.footnoteHeight : 0) + lines.totalFootnotesHeight;
-            docxInfo.footnote.hasFootnote = 1;
-            lines.totalFootnotesHeight = 0;
-            ui(docxInfo);
+            if (note.lineNum == lineNum)
+            {
+                height += note.height;
+            }
         }
+        return height;
     }
 
     /// <summary>
@@ -930,27 +1016,33 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A footnote or endnote reference: in the info pass the note's height (abe or abg, the
-    /// separator with the page's first) joins the paragraph's notes; the reference mark is laid
-    /// out, and when it is drawn the note is drawn in the page's notes band.
+    /// A footnote or endnote reference: the reference mark is laid out, and in the info pass the
+    /// note's height (abe or abg, without the separator) joins the paragraph's notes with the line
+    /// that holds the mark; when the mark is drawn the note is drawn in the page's notes band.
     /// </summary>
     static int NoteReference(DocxInfo docxInfo, int id, bool footnote, DocxRunPr docxRunPr)
     {
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
         bool body = docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0;
+        double height = 0;
         if (docxInfo.flags.isInfo != 0 && docxInfo.flags.isRender == 0 && body)
         {
-            double height = 0;
+            lines.footnoteSeperatorHeight = 0;
             if ((footnote ? abe(docxInfo, id, &height) : abg(docxInfo, id, &height)) == -100)
             {
                 return -100;
             }
-            lines.docxFootNotes = lines.docxFootNotes ?? new List<DocxFootnotePr>();
-            lines.docxFootNotes.Add(new DocxFootnotePr { Id = id, height = height });
+            // The separator is counted where the reference's line is placed, with its page's first note.
+            height -= lines.footnoteSeperatorHeight;
             lines.footNoteCount++;
             lines.totalFootnotesHeight += height;
         }
         int result = LayOutText(docxInfo, id.ToString(docxInfo.culture), docxRunPr);
+        if (height > 0)
+        {
+            lines.docxFootNotes = lines.docxFootNotes ?? new List<DocxFootnotePr>();
+            lines.docxFootNotes.Add(new DocxFootnotePr { Id = id, height = height, lineNum = lines.last.lineNum });
+        }
         if (result != -100 && docxInfo.flags.isRender != 0 && body && LineDrawn(docxInfo, CurrentLine(docxInfo)))
         {
             result = DrawNote(docxInfo, id, footnote);
@@ -1062,6 +1154,7 @@ internal unsafe partial class Module1
         FontMetrics metrics;
         RunFont(docxInfo, docxRunPr, &font, &metrics);
         lines.nextIndex = lines.last.currCharIndex + 1;
+        StandInColumn(docxInfo, lines.last.lineNum + 1);
         tv(docxInfo, false, metrics.height, &metrics, docxRunPr, 0);
         lines.last.colBreak = breakType;
         docxInfo.controls.isFirstLine = 0;

@@ -66,6 +66,10 @@ internal unsafe partial class Module1
         DocxFlags flags = docxInfo.flags;
         DocxControls controls = docxInfo.controls;
         OpenXmlElement table = element.Parent;
+        // The lists count on through the table where it is laid out for its page (in the info pass
+        // a table in a cell, with the cell); measuring leaves their counters as it found them.
+        DocxAbstractNumbering[] counters = SaveCounters(docxInfo);
+        bool keepCounters = flags.isTable != 0 && flags.isLoad == 0 && !docxTableHeight.getTableGrid;
         bool paginate = (flags.isInfo != 0 || flags.isLoad != 0) && flags.isTable == 0 && flags.isTextBox == 0 && docxTableHeight.getTableHeight && !docxTableHeight.getTableGrid;
         if (ProcessTablePr(docxInfo, table.GetFirstChild<DocumentFormat.OpenXml.Wordprocessing.TableProperties>()?.FirstChild, docxTblPr, 0) == -100)
         {
@@ -121,11 +125,16 @@ internal unsafe partial class Module1
             List<TableCell> cells = RowCells(rowElement);
             row.cellsCount = cells.Count;
             row.cells = new DocxCellHeight[cells.Count];
+            // A row moved whole to the next page moves all its cells (RowSplitCell), those not yet measured too.
+            for (int c = 0; c < cells.Count; c++)
+            {
+                row.cells[c] = new DocxCellHeight();
+            }
             int gridIndex = (int)row.gridBefore;
             double rowContent = 0;
             for (int c = 0; c < cells.Count; c++)
             {
-                DocxCellHeight cell = row.cells[c] = new DocxCellHeight();
+                DocxCellHeight cell = row.cells[c];
                 ResetCellProperties(docxTblPr);
                 int read = cells[c].TableCellProperties != null ? ParseTableProperties(docxInfo, cells[c].TableCellProperties.FirstChild, docxTblPr, 0) : 1;
                 if (read != 1)
@@ -272,6 +281,10 @@ internal unsafe partial class Module1
             }
         }
         controls.yPos = savedYPos;
+        if (!keepCounters)
+        {
+            RestoreCounters(docxInfo, counters);
+        }
         return 1;
     }
 
@@ -383,6 +396,7 @@ internal unsafe partial class Module1
                             controls.yPos += docxTableHeight.tableHeaderHeight;
                         }
                     }
+                    CountRowPart(docxInfo, docxTableHeight, r, part, docxPrgShapes);
                     controls.yPos += RowPartHeight(row, part);
                 }
             }
@@ -406,10 +420,13 @@ internal unsafe partial class Module1
         double start = controls.yPos, top = floating ? docxTblPr.tblpY : start, y = top, x = floating ? 0 : docxInfo.curSectPr.marginLeft + drawTblPr.xPos;
         if (docxTableHeight.hasTableHeader == 1 && rowFirst > docxTableHeight.tableHeaderLastIndex)
         {
+            // The header rows drawn again do not count their lists again.
+            DocxAbstractNumbering[] counters = SaveCounters(docxInfo);
             for (int r = 0; r <= docxTableHeight.tableHeaderLastIndex; r++)
             {
                 y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, x, y, docxPrgShapes);
             }
+            RestoreCounters(docxInfo, counters);
         }
         for (int r = rowFirst; r <= rowLast; r++)
         {
@@ -468,6 +485,31 @@ internal unsafe partial class Module1
             DrawCellBorder(docxInfo, borders.right, left + cell.cellWidth, top, left + cell.cellWidth, top + height, BorderSide.Right);
         }
         return partHeight;
+    }
+
+    /// <summary>
+    /// In the info pass, lays out the content that part p of row r holds, cell by cell as
+    /// DrawRowPart draws it, with nothing drawn or registered, so that its lists count on the page
+    /// that holds it.
+    /// </summary>
+    static void CountRowPart(DocxInfo docxInfo, DocxTableHeight docxTableHeight, int r, int part, DocxPrgShapes docxPrgShapes)
+    {
+        DocxControls controls = docxInfo.controls;
+        DocxRowHeight row = docxTableHeight.rows[r];
+        List<TableCell> cells = RowCells((TableRow)row.rowElement);
+        double yPos = controls.yPos, xPrgPos = controls.xPrgPos;
+        docxInfo.flags.isInfo = 0;
+        for (int c = 0; c < row.cellsCount; c++)
+        {
+            DocxCellHeight cell = row.cells[c];
+            if (cell.nVMergeType <= 1 && part <= CellParts(row, cell))
+            {
+                DrawCellPart(docxInfo, cells[c], cell, CellParts(row, cell), part, 0, 0, 0, TableVerticalAlignmentValues.Top, docxPrgShapes);
+            }
+        }
+        docxInfo.flags.isInfo = 1;
+        controls.yPos = yPos;
+        controls.xPrgPos = xPrgPos;
     }
 
     /// <summary>The parts a cell's content falls into: its splits, or two when its row moved whole to the next page.</summary>

@@ -18,6 +18,73 @@ internal unsafe partial class Module1
         return x;
     }
 
+    /// <summary>The current column's width.</summary>
+    static double ColumnWidth(DocxInfo docxInfo)
+    {
+        return docxInfo.curSectPr.columns.col[docxInfo.controls.columnControls.curCol - 1].width;
+    }
+
+    /// <summary>
+    /// Before line lineNum of a body paragraph is laid out, the paragraph's width becomes that of
+    /// the column the line stands in, as the column and page ends recorded for the paragraph place
+    /// it: in the info pass those recorded so far, the current column holding the lines after them;
+    /// when rendering, all of them.
+    /// </summary>
+    static void StandInColumn(DocxInfo docxInfo, int lineNum)
+    {
+        if (docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0)
+        {
+            docxInfo.docxPrgLinePr.prgWidth = docxInfo.curSectPr.columns.col[ColumnOfLine(docxInfo, lineNum)].width;
+        }
+    }
+
+    /// <summary>The column (from 0) that line lineNum of the current body paragraph stands in.</summary>
+    static int ColumnOfLine(DocxInfo docxInfo, int lineNum)
+    {
+        int count = docxInfo.curSectPr.columns.count, current = docxInfo.controls.columnControls.curCol - 1;
+        for (int page = 0; count > 1 && page < docxInfo.docxPageElements.Length; page++)
+        {
+            DocxPageElements pageElements = docxInfo.docxPageElements[page];
+            DocxColumnLastParent[] ends = pageElements.columnLastParent?[docxInfo.curSectPr.secId];
+            for (int column = 0; column < count; column++)
+            {
+                if (docxInfo.flags.isInfo != 0 && page == docxInfo.curPageNum - 1 && column == current)
+                {
+                    return current;
+                }
+                // A column that did not record its end ends the page.
+                bool ended = column < count - 1 && ends != null && ends[column].line != 0;
+                DocxPageElementsFL last = pageElements.last;
+                if (ended ? EndsAtOrAfter(docxInfo, ends[column].parent, ends[column].child, ends[column].line, lineNum) : EndsAtOrAfter(docxInfo, last.parent, last.stdNum, last.prgLineNum, lineNum))
+                {
+                    return column;
+                }
+                if (!ended)
+                {
+                    break;
+                }
+            }
+        }
+        return current;
+    }
+
+    /// <summary>
+    /// Whether a column or page that ends with line (-1: the whole element) of the body element
+    /// parent (of its content control's child) holds line lineNum of the current paragraph.
+    /// </summary>
+    static bool EndsAtOrAfter(DocxInfo docxInfo, int parent, int child, int line, int lineNum)
+    {
+        if (parent != docxInfo.parentElementsCount)
+        {
+            return parent > docxInfo.parentElementsCount;
+        }
+        if (docxInfo.flags.isSdtBlock != 0 && child != docxInfo.sdtContentChild)
+        {
+            return child > docxInfo.sdtContentChild;
+        }
+        return line == -1 || line >= lineNum;
+    }
+
     /// <summary>
     /// The section's columns start where the pen is (the top of a page, or below the text before a
     /// continuous section): in its first column, with no notes of its own yet.

@@ -14,7 +14,7 @@ namespace DocxWindows
         /// </summary>
         public double height;
         /// <summary>
-        /// Line number of the last paragraph of the footnote.
+        /// Line number, in the paragraph that holds its reference, of the reference's line.
         /// </summary>
         public int lineNum;
     }
