@@ -16,6 +16,8 @@ using MyBorder = Xlsx::MyBorder;
 
 static unsafe class XlsxCommand
 {
+    const double EmuPerPixel = 9525;
+
     /// <summary>
     /// The module's start, as its loader runs it: a language support, the module's Initialize, and
     /// an exit callback that says when the module's unload ran.
@@ -36,7 +38,6 @@ static unsafe class XlsxCommand
     /// </summary>
     public static _MYSHAPE MyShape(DocumentFormat.OpenXml.Drawing.Transform2D transform)
     {
-        const double EmuPerPixel = 9525;
         return new _MYSHAPE
         {
             XDb = transform.Offset.X / EmuPerPixel, YDb = transform.Offset.Y / EmuPerPixel,
@@ -150,7 +151,6 @@ static unsafe class XlsxCommand
         }
         foreach (var shape in drawings?.WorksheetDrawing.Descendants<DocumentFormat.OpenXml.Drawing.Spreadsheet.Shape>() ?? new DocumentFormat.OpenXml.Drawing.Spreadsheet.Shape[0])
         {
-            const double EmuPerPixel = 9525;
             _MYSHAPE myShape = MyShape(shape.ShapeProperties.Transform2D);
             double* rotation = stackalloc double[9];
             double* flip = stackalloc double[9];

@@ -65,8 +65,9 @@ static class Documents
     /// <summary>
     /// A letter-size document with one-inch margins around the body XML given (and the section
     /// properties and parts given): Normal is Calibri 11 pt with single lines and no spacing,
-    /// Heading1 starts a new page, and two footnotes (one of two paragraphs) follow the separator. Drawings in the body find a one-pixel picture under
-    /// rIdImage, a column chart under rIdChart and the theme's colours.
+    /// Heading1 starts a new page, and two footnotes (one of two paragraphs) follow the separator.
+    /// Drawings in the body find a one-pixel picture under rIdImage, a column chart under rIdChart
+    /// and the theme's colours.
     /// </summary>
     public static MemoryStream Layout(string body, string section = "", System.Action<MainDocumentPart> parts = null)
     {

@@ -133,7 +133,7 @@ public unsafe class DocxDrawingTests
     }
 
     /// <summary>What the render pass draws on page 1 of a document of that body.</summary>
-    static List<string> Rendered(string body)
+    internal static List<string> Rendered(string body)
     {
         using (var stream = Documents.Layout(body))
         using (var document = WordprocessingDocument.Open(stream, false))

@@ -35,14 +35,7 @@ public unsafe class DocxTableTests
     /// <summary>What the render pass draws on page 1, each call's pen colour and place.</summary>
     static System.Collections.Generic.List<string> Drawn(string body)
     {
-        using (var stream = Documents.Layout(body))
-        using (var document = WordprocessingDocument.Open(stream, false))
-        {
-            DocxInfo docxInfo = DocxCommand.Load(document);
-            Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
-            Assert.Equal(1, DocxModule.RunRenderPass(docxInfo, 1));
-            return docxInfo.engineDispatch->Calls.Select(c => Regex.Replace(c, " (colour|font|width) .*| pen (#\\w+).*", " $2").Trim()).ToList();
-        }
+        return DocxDrawingTests.Rendered(body).Select(c => Regex.Replace(c, " (colour|font|width) .*| pen (#\\w+).*", " $2").Trim()).ToList();
     }
 
     [Fact]

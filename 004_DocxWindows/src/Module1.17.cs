@@ -212,20 +212,23 @@ internal partial class Module1
                 case DocumentFormat.OpenXml.Wordprocessing.FrameProperties frame:
                     // A frame without a width is as wide as its text (bAutoWidth).
                     DocxWindows.DocxPrFrameProp frameProp = docxPrgPr.frameProp;
-                    System.Func<object, double> pixels = twips => System.Convert.ToDouble(twips, System.Globalization.CultureInfo.InvariantCulture) / 1440.0 * docxInfo.pageDPI;
+                    System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+                    double dpi = docxInfo.pageDPI;
                     frameProp.isFrame = 1;
                     frameProp.bAutoWidth = frame.Width == null ? 1 : 0;
-                    frameProp.width = frame.Width != null ? pixels(frame.Width.Value) : 0;
-                    frameProp.height = frame.Height != null ? pixels(frame.Height.Value) : 0;
-                    frameProp.x = frame.X != null ? pixels(frame.X.Value) : 0;
-                    frameProp.y = frameProp.originalYPos = frame.Y != null ? pixels(frame.Y.Value) : 0;
+                    frameProp.width = frame.Width != null ? TwipsToPixels(dpi, int.Parse(frame.Width.Value, invariant)) : 0;
+                    frameProp.height = frame.Height != null ? TwipsToPixels(dpi, (int)frame.Height.Value) : 0;
+                    frameProp.x = frame.X != null ? TwipsToPixels(dpi, int.Parse(frame.X.Value, invariant)) : 0;
+                    frameProp.y = frame.Y != null ? TwipsToPixels(dpi, int.Parse(frame.Y.Value, invariant)) : 0;
+                    frameProp.originalYPos = frameProp.y;
                     frameProp.heightType = frame.HeightType?.Value ?? DocumentFormat.OpenXml.Wordprocessing.HeightRuleValues.Auto;
                     frameProp.xAlign = frame.XAlign?.Value ?? default;
                     frameProp.yAlign = frame.YAlign?.Value ?? default;
                     frameProp.horPosType = frame.HorizontalPosition?.Value ?? DocumentFormat.OpenXml.Wordprocessing.HorizontalAnchorValues.Text;
                     frameProp.verPosType = frame.VerticalPosition?.Value ?? DocumentFormat.OpenXml.Wordprocessing.VerticalAnchorValues.Margin;
                     frameProp.wrapType = frame.Wrap?.Value ?? DocumentFormat.OpenXml.Wordprocessing.TextWrappingValues.Auto;
-                    frameProp.bDropCap = frame.DropCap != null && frame.DropCap.Value != DocumentFormat.OpenXml.Wordprocessing.DropCapLocationValues.None ? 1 : 0;
+                    DocumentFormat.OpenXml.Wordprocessing.DropCapLocationValues dropCap = frame.DropCap?.Value ?? DocumentFormat.OpenXml.Wordprocessing.DropCapLocationValues.None;
+                    frameProp.bDropCap = dropCap != DocumentFormat.OpenXml.Wordprocessing.DropCapLocationValues.None ? 1 : 0;
                     break;
                 case DocumentFormat.OpenXml.Wordprocessing.ConditionalFormatStyle _:
                     if (docxPrgPr.cnfStyle == null)
@@ -611,8 +614,9 @@ internal partial class Module1
     /// <summary>
     /// Reads table properties from element and its following siblings into docxTblPr: the table
     /// style (its own properties first), width, indent, borders, default cell margins, look,
-    /// justification, layout, a floating table's position and right-to-left order. For a table's own properties (bStyleProps 0) the document's
-    /// default table style is applied first when no style is named. -100 when a style fails.
+    /// justification, layout, a floating table's position and right-to-left order. For a table's
+    /// own properties (bStyleProps 0) the document's default table style is applied first when no
+    /// style is named. -100 when a style fails.
     /// </summary>
     internal static int ProcessTablePr(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.OpenXmlElement element, DocxWindows.DocxTblPr docxTblPr, int bStyleProps)
     {
@@ -665,18 +669,29 @@ internal partial class Module1
             {
                 // A floating table: tblpX from the page's left edge and tblpY in the body's
                 // coordinates, as agp places them, from their anchors (the page by default).
-                System.Func<int, double> pixels = twips => twips / 1440.0 * docxInfo.pageDPI;
                 docxTblPr.floatTable = 1;
                 docxTblPr.horizontalAnchor = position.HorizontalAnchor?.InnerText ?? "page";
                 docxTblPr.verticalAnchor = position.VerticalAnchor?.InnerText ?? "page";
                 docxTblPr.tblXAlighmnet = position.TablePositionXAlignment?.InnerText;
                 docxTblPr.tblYAlighmnet = position.TablePositionYAlignment?.InnerText;
-                docxTblPr.leftFromText = pixels(position.LeftFromText?.Value ?? 0);
-                docxTblPr.rightFromText = pixels(position.RightFromText?.Value ?? 0);
-                docxTblPr.topFromText = pixels(position.TopFromText?.Value ?? 0);
-                docxTblPr.bottomFromText = pixels(position.BottomFromText?.Value ?? 0);
-                docxTblPr.tblpX = pixels(position.TablePositionX?.Value ?? 0) + (docxTblPr.horizontalAnchor == "page" ? 0 : docxInfo.curSectPr.marginLeft + (docxTblPr.horizontalAnchor == "text" ? docxInfo.controls.xPrgPos : 0));
-                docxTblPr.tblpY = pixels(position.TablePositionY?.Value ?? 0) + (docxTblPr.verticalAnchor == "page" ? -docxInfo.controls.yStartPos : docxTblPr.verticalAnchor == "text" ? docxInfo.controls.yPos : 0);
+                docxTblPr.leftFromText = TwipsToPixels(docxInfo.pageDPI, position.LeftFromText?.Value ?? 0);
+                docxTblPr.rightFromText = TwipsToPixels(docxInfo.pageDPI, position.RightFromText?.Value ?? 0);
+                docxTblPr.topFromText = TwipsToPixels(docxInfo.pageDPI, position.TopFromText?.Value ?? 0);
+                docxTblPr.bottomFromText = TwipsToPixels(docxInfo.pageDPI, position.BottomFromText?.Value ?? 0);
+                docxTblPr.tblpX = TwipsToPixels(docxInfo.pageDPI, position.TablePositionX?.Value ?? 0);
+                docxTblPr.tblpY = TwipsToPixels(docxInfo.pageDPI, position.TablePositionY?.Value ?? 0);
+                if (docxTblPr.horizontalAnchor != "page")
+                {
+                    docxTblPr.tblpX += docxInfo.curSectPr.marginLeft + (docxTblPr.horizontalAnchor == "text" ? docxInfo.controls.xPrgPos : 0);
+                }
+                if (docxTblPr.verticalAnchor == "page")
+                {
+                    docxTblPr.tblpY -= docxInfo.controls.yStartPos;
+                }
+                else if (docxTblPr.verticalAnchor == "text")
+                {
+                    docxTblPr.tblpY += docxInfo.controls.yPos;
+                }
             }
             else if (element is DocumentFormat.OpenXml.Wordprocessing.BiDiVisual bidi)
             {

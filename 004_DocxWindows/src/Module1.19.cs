@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using DocumentFormat.OpenXml;
@@ -52,12 +51,24 @@ internal unsafe partial class Module1
         docSettings.defaultTabStop = (settings?.GetFirstChild<DefaultTabStop>()?.Val?.Value ?? 720) / 1440.0 * docxInfo.pageDPI;
         docSettings.isEvenAndOddHeaders = settings?.GetFirstChild<EvenAndOddHeaders>() != null;
         Compatibility compat = settings?.GetFirstChild<Compatibility>();
-        Func<CompatSettingNameValues, string> setting = name => compat?.Elements<CompatibilitySetting>().FirstOrDefault(s => s.Name?.Value == name)?.Val?.Value;
-        docSettings.compatibilityMode = int.TryParse(setting(CompatSettingNameValues.CompatibilityMode), out int mode) ? mode : 0;
+        docSettings.compatibilityMode = int.TryParse(CompatibilitySettingValue(compat, CompatSettingNameValues.CompatibilityMode), out int mode) ? mode : 0;
         docSettings.noTabHangIndent = compat?.GetFirstChild<NoTabHangIndent>() is NoTabHangIndent noTab && IsOn(noTab.Val) ? 1 : 0;
         docSettings.bDoNotUseHTMLParagraphAutoSpacing = compat?.GetFirstChild<DoNotUseHTMLParagraphAutoSpacing>() is DoNotUseHTMLParagraphAutoSpacing full && IsOn(full.Val) ? 1 : 0;
-        docSettings.overrideTableStyleFontSizeAndJustification = setting(CompatSettingNameValues.OverrideTableStyleFontSizeAndJustification) == "1" ? 1 : 0;
+        docSettings.overrideTableStyleFontSizeAndJustification = CompatibilitySettingValue(compat, CompatSettingNameValues.OverrideTableStyleFontSizeAndJustification) == "1" ? 1 : 0;
         return 1;
+    }
+
+    /// <summary>The value of the compatibility setting of that name (w:compatSetting), or null.</summary>
+    static string CompatibilitySettingValue(Compatibility compat, CompatSettingNameValues name)
+    {
+        foreach (CompatibilitySetting setting in compat?.Elements<CompatibilitySetting>() ?? Enumerable.Empty<CompatibilitySetting>())
+        {
+            if (setting.Name?.Value == name)
+            {
+                return setting.Val?.Value;
+            }
+        }
+        return null;
     }
 
     /// <summary>
@@ -1350,12 +1361,37 @@ internal unsafe partial class Module1
         flags.isCenterTab = align == AbsolutePositionTabAlignmentValues.Center ? 1 : 0;
         flags.isDecimalTab = 0;
         flags.lastCharIsDecimal = 0;
-        *leader = (TabStopLeaderCharValues)System.Enum.Parse(typeof(TabStopLeaderCharValues), (positional.Leader?.Value ?? AbsolutePositionTabLeaderCharValues.None).ToString(), true);
+        AbsolutePositionTabLeaderCharValues positionalLeader = positional.Leader?.Value ?? AbsolutePositionTabLeaderCharValues.None;
+        *leader = TabStopLeaderCharValues.None;
+        if (positionalLeader == AbsolutePositionTabLeaderCharValues.Dot)
+        {
+            *leader = TabStopLeaderCharValues.Dot;
+        }
+        else if (positionalLeader == AbsolutePositionTabLeaderCharValues.Hyphen)
+        {
+            *leader = TabStopLeaderCharValues.Hyphen;
+        }
+        else if (positionalLeader == AbsolutePositionTabLeaderCharValues.Underscore)
+        {
+            *leader = TabStopLeaderCharValues.Underscore;
+        }
+        else if (positionalLeader == AbsolutePositionTabLeaderCharValues.MiddleDot)
+        {
+            *leader = TabStopLeaderCharValues.MiddleDot;
+        }
         if (docxInfo.flags.isRender == 0)
         {
             DocxPositionalTabs tabs = line.positionalTabs;
-            var tab = new DocxPositionalTab { enable = true, align = align, leader = positional.Leader?.Value ?? AbsolutePositionTabLeaderCharValues.None, relativeTo = positional.RelativeTo?.Value ?? AbsolutePositionTabPositioningBaseValues.Margin, posStart = line.curPos };
-            tabs.last = tabs.first == null ? tabs.first = tab : tabs.last.next = tab;
+            var tab = new DocxPositionalTab { enable = true, align = align, leader = positionalLeader, relativeTo = positional.RelativeTo?.Value ?? AbsolutePositionTabPositioningBaseValues.Margin, posStart = line.curPos };
+            if (tabs.first == null)
+            {
+                tabs.first = tab;
+            }
+            else
+            {
+                tabs.last.next = tab;
+            }
+            tabs.last = tab;
         }
         return (indent ? start : 0) + (align == AbsolutePositionTabAlignmentValues.Center ? span / 2 : align == AbsolutePositionTabAlignmentValues.Right ? span : 0);
     }
@@ -1368,7 +1404,7 @@ internal unsafe partial class Module1
     static void SettleTab(DocxInfo docxInfo, DocxPrgLinePr line)
     {
         DocxFlags flags = docxInfo.flags;
-        if (flags.isRender != 0 || line == null || line.tabCount == 0 || (flags.isRightTab == 0 && flags.isCenterTab == 0))
+        if (flags.isRender != 0 || line.tabCount == 0 || (flags.isRightTab == 0 && flags.isCenterTab == 0))
         {
             return;
         }

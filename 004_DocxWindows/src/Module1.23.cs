@@ -137,7 +137,20 @@ internal unsafe partial class Module1
         int parent = docxInfo.parentElementsCount;
         bool inSdt = docxInfo.flags.isSdtBlock != 0;
         int child = inSdt ? docxInfo.sdtContentChild : 0;
-        (int lastParent, bool whole, int lastChild, int line) = lastLine != 0 ? (parent, false, child, lastLine) : inSdt && child > 0 ? (parent, false, child - 1, -1) : (parent - 1, true, 0, -1);
+        int lastParent = parent, lastChild = child, line = lastLine;
+        bool whole = false;
+        if (lastLine == 0 && inSdt && child > 0)
+        {
+            lastChild = child - 1;
+            line = -1;
+        }
+        else if (lastLine == 0)
+        {
+            lastParent = parent - 1;
+            whole = true;
+            lastChild = 0;
+            line = -1;
+        }
         if (pageBreak || !NextColumn(docxInfo, lastParent, lastChild, line))
         {
             StartNewPage(docxInfo, lastParent, whole, lastChild, line, parent, docxInfo.parentElement, child, lastLine);
