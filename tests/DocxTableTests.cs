@@ -74,12 +74,63 @@ public unsafe class DocxTableTests
     public void ANestedTableIsDrawnInItsCellAndACellsOwnBorderWinsOverTheTables()
     {
         string inner = Table("<w:tblGrid><w:gridCol w:w=\"1440\"/></w:tblGrid>", Row("", Documents.Paragraph("In")));
-        string red = "<w:tcPr><w:tcBorders><w:left w:val=\"single\" w:sz=\"8\" w:color=\"FF0000\"/></w:tcBorders></w:tcPr>" + Documents.Paragraph("Red");
-        var calls = Drawn(Table(Grid, Row("", Documents.Paragraph("Outer") + inner + Documents.Paragraph(""), red)));
+        string red = "<w:tcPr><w:tcBorders><w:left w:val=\"single\" w:sz=\"8\" w:color=\"FF0000\"/><w:bottom w:val=\"single\" w:sz=\"8\" w:color=\"FF0000\"/></w:tcBorders></w:tcPr>" + Documents.Paragraph("Red");
+        var calls = Drawn(Table(Grid, Row("", Documents.Paragraph("Outer") + inner + Documents.Paragraph("After inner"), red), Row("", Documents.Paragraph("a"), Documents.Paragraph("b"))));
         Assert.Contains("text \"In\" in (96,115.67) 14.67x17", calls);
         Assert.Contains("line (96,114.33)-(192,114.33) #000000", calls);
-        // The red left border is drawn over the first cell's black right one.
-        Assert.True(calls.IndexOf("line (288,96)-(288,152.33) #FF0000") > calls.IndexOf("line (288,96)-(288,152.33) #000000"));
+        // The text after the inner table starts where its cell's text does.
+        Assert.Contains(calls, c => c.StartsWith("text \"After inner\" in (96,"));
+        // The red left and bottom borders win on the edges the cell shares with its neighbours: the
+        // first cell's right and the lower cell's top are red too, not the table's black.
+        Assert.Contains("line (288,96)-(288,152.33) #FF0000", calls);
+        Assert.DoesNotContain("line (288,96)-(288,152.33) #000000", calls);
+        Assert.Equal(2, calls.Count(c => c == "line (288,152.33)-(576,152.33) #FF0000"));
+        Assert.DoesNotContain("line (288,152.33)-(576,152.33) #000000", calls);
+    }
+
+    [Fact]
+    public void AVerticalMergeThatThePageEndCutsIsSplitThereAndEndsOnTheTablesBottomBorder()
+    {
+        string merged = "<w:tcPr><w:vMerge w:val=\"restart\"/></w:tcPr>" + Documents.Paragraph("M"), below = "<w:tcPr><w:vMerge/></w:tcPr><w:p/>";
+        string[] rows = Enumerable.Range(1, 50).Select(i => Row("", i == 43 ? merged : i > 43 && i <= 47 ? below : Documents.Paragraph("A" + i), Documents.Paragraph("B" + i))).ToArray();
+        using (var stream = Documents.Layout(Table(Grid, rows)))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
+            var texts = new System.Collections.Generic.List<string>[2];
+            for (int page = 1; page <= 2; page++)
+            {
+                docxInfo.engineDispatch->Calls.Clear();
+                Assert.Equal(1, DocxModule.RunRenderPass(docxInfo, page));
+                texts[page - 1] = docxInfo.engineDispatch->Calls.Select(c => Regex.Match(c, "^text \"(B.*)\" in").Groups[1].Value).Where(t => t.Length > 0).ToList();
+                // Nothing is drawn below the text area: the merged cell ends at the page end.
+                Assert.All(docxInfo.engineDispatch->Calls.Where(c => c.StartsWith("line")), c => Assert.All(Regex.Matches(c, ",([\\d.]+)\\)").Cast<Match>(), m => Assert.InRange(double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 96, 960)));
+            }
+            Assert.Equal(Enumerable.Range(1, 50).Select(i => "B" + i), texts[0].Concat(texts[1]));
+            Assert.Contains(texts[1][0], new[] { "B44", "B45", "B46", "B47", "B48" });
+        }
+        // A merge that reaches the last row takes the table's bottom border, not its inside one.
+        string table = Table(Grid, Row("", Documents.Paragraph("a"), Documents.Paragraph("b")), Row("", merged, Documents.Paragraph("c")), Row("", below, Documents.Paragraph("d")))
+            .Replace("<w:bottom w:val=\"single\" w:sz=\"8\"/>", "<w:bottom w:val=\"single\" w:sz=\"8\" w:color=\"0000FF\"/>");
+        Assert.Equal(2, Drawn(table).Count(c => c.StartsWith("line (") && c.EndsWith("#0000FF") && Regex.IsMatch(c, "^line \\(\\d+,([\\d.]+)\\)-\\(\\d+,\\1\\)")));
+    }
+
+    [Fact]
+    public void APercentWidthIsAShareOfTheTextWidth()
+    {
+        foreach (var (width, expected) in new[] { (5000, 624d), (2500, 312d) })
+        {
+            using (var stream = Documents.Layout(Table("", Row("", Documents.Paragraph("a b"), Documents.Paragraph("c"))).Replace("<w:tblW w:w=\"0\" w:type=\"auto\"/>", $"<w:tblW w:w=\"{width}\" w:type=\"pct\"/>")))
+            using (var document = WordprocessingDocument.Open(stream, false))
+            {
+                var (_, properties, _, _) = Measure(document);
+                Assert.Equal(expected, properties.tableWidth, 6);
+            }
+        }
+        // A right-to-left one stands within the text area.
+        var calls = Drawn(Table("", Row("", Documents.Paragraph("a b"), Documents.Paragraph("c"))).Replace("<w:tblW w:w=\"0\" w:type=\"auto\"/>", "<w:bidiVisual/><w:tblW w:w=\"5000\" w:type=\"pct\"/>"));
+        Assert.All(calls.Where(c => c.StartsWith("line")), c => Assert.Matches("^line \\((9[6-9]|[1-6]\\d\\d|7[01]\\d|720)[,.]", c));
     }
 
     [Fact]

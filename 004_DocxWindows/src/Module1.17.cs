@@ -640,6 +640,7 @@ internal partial class Module1
                 DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues type = tableWidth.Type?.Value ?? DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues.Dxa;
                 docxTblPr.tableWidth = DocxWindows.ExportDocument.FunctionCellWidthTypeToNormal(docxInfo, type, tableWidth.Width.Value);
                 docxTblPr.bPrefTableWidth = docxTblPr.tableWidth > 0 ? 1 : 0;
+                docxTblPr.percentTableWidth = type == DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues.Pct ? 1 : 0;
             }
             else if (element is DocumentFormat.OpenXml.Wordprocessing.TableIndentation)
             {

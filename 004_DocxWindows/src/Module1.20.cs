@@ -92,18 +92,27 @@ internal unsafe partial class Module1
             rowLast = count - 1;
         }
         double measureWidth = docxTableHeight.innerTable == 1 && docxTableHeight.outerTableCellWidth > 0 ? docxTableHeight.outerTableCellWidth : controls.pageLogicalWidth;
+        // A width in percent is in fiftieths of a percent of the width the table fills.
+        if (docxTblPr.percentTableWidth == 1)
+        {
+            docxTblPr.tableWidth = docxTblPr.tableWidth / 5000 * measureWidth;
+        }
         double rowTop = controls.yPos;
         double savedYPos = controls.yPos;
         int isTable = flags.isTable;
         var defaults = new[] { new DocxPrgPr(), new DocxPrgPr() };
         var runDefaults = new[] { new DocxRunPr(), new DocxRunPr() };
+        // Each measured cell's own borders (w:tcBorders).
+        var ownBorders = new Dictionary<DocxCellHeight, DocxTableBorder>();
         // The vertical merges still open, by grid column: their first row and the cell that starts them.
         var merges = new Dictionary<int, (int row, DocxCellHeight cell)>();
         for (int r = rowFirst; r <= rowLast; r++)
         {
-            var mergesEnding = new List<int>();
+            var mergesEnding = new Dictionary<int, DocxCellHeight>();
             TableRow rowElement = rows[r];
-            DocxRowHeight row = docxTableHeight.rows[r] = new DocxRowHeight { rowElement = rowElement };
+            // A row laid out again after agk sent the layout back keeps that it was (bRecalculatedSplittedRow).
+            int recalculated = docxTableHeight.rows[r]?.bRecalculatedSplittedRow ?? 0;
+            DocxRowHeight row = docxTableHeight.rows[r] = new DocxRowHeight { rowElement = rowElement, dRowStartYPos = rowTop, bRecalculatedSplittedRow = recalculated };
             DocxTableRow rowPr = docxTblPr.row;
             rowPr.height.value = 0;
             rowPr.height.rule = HeightRuleValues.Auto;
@@ -156,7 +165,7 @@ internal unsafe partial class Module1
                     }
                     else if (cell.nVMergeType == 3)
                     {
-                        mergesEnding.Add(gridIndex);
+                        mergesEnding[gridIndex] = cell;
                     }
                 }
                 if (docxTableHeight.getTableGrid)
@@ -196,9 +205,22 @@ internal unsafe partial class Module1
                     return -100;
                 }
                 ApplyTableBordersToCell(docxTableHeight, docxTblPr, r, c);
-                // The cell's own borders win over the table's where it gives them.
+                // The cell's own borders win over the table's where it gives them, on the edges it
+                // shares with the cell before it and the one above it too.
                 sl(cell.borders, docxTblPr.cell.borders);
                 tableBorder.CopyTo(docxTblPr.tableBorder);
+                var own = new DocxTableBorder();
+                docxTblPr.cell.borders.CopyTo(own);
+                ownBorders[cell] = own;
+                DocxCellHeight upper = r > 0 ? CellAtColumn(docxTableHeight.rows[r - 1], gridIndex) : null;
+                if (upper != null)
+                {
+                    ShareEdge(cell.borders.top, own.top, upper.borders.bottom, ownBorders[upper].bottom);
+                }
+                if (c > 0)
+                {
+                    ShareEdge(cell.borders.left, own.left, row.cells[c - 1].borders.right, ownBorders[row.cells[c - 1]].right);
+                }
                 controls.yPos = 0;
                 aga(docxInfo, docxTblPr, docxTableHeight, r, c);
                 double inner = cell.cellWidth - cell.cellMargin.left - cell.cellMargin.right;
@@ -252,11 +274,13 @@ internal unsafe partial class Module1
             docxTableHeight.maxCellCount = System.Math.Max(docxTableHeight.maxCellCount, gridIndex);
             HeightRuleValues rule = rowPr.height.rule;
             row.rowHeight = rule == HeightRuleValues.Exact ? rowPr.height.value : rule == HeightRuleValues.AtLeast ? System.Math.Max(rowPr.height.value, rowContent) : rowContent;
-            foreach (int column in mergesEnding)
+            foreach (KeyValuePair<int, DocxCellHeight> ending in mergesEnding)
             {
-                // The last row of a merge grows to hold what the rows together do not.
-                (int first, DocxCellHeight start) = merges[column];
-                merges.Remove(column);
+                // The last row of a merge grows to hold what the rows together do not; the merged
+                // cell takes the bottom border of its last row's cell.
+                (int first, DocxCellHeight start) = merges[ending.Key];
+                merges.Remove(ending.Key);
+                sk(start.borders.bottom, ending.Value.borders.bottom);
                 double spanned = Enumerable.Range(first, r - first + 1).Sum(i => docxTableHeight.rows[i].rowHeight);
                 if (rule != HeightRuleValues.Exact && start.dVMergeContentHeight > spanned)
                 {
@@ -273,6 +297,20 @@ internal unsafe partial class Module1
             {
                 double header = docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex ? docxTableHeight.tableHeaderHeight : 0;
                 rowTop = row.splitCount > 0 ? RowPartHeight(row, row.splitCount) + header : rowTop + row.rowHeight;
+                // Where a vertical merge does not fit above the page end, agk sends the layout back to
+                // the row it names, from where it starts again: the merge is split there, or moves
+                // whole to the next page.
+                int next = r;
+                if (agk(docxTableHeight, &next) == 1)
+                {
+                    int again = next;
+                    foreach (int column in merges.Keys.Where(column => merges[column].row >= again).ToList())
+                    {
+                        merges.Remove(column);
+                    }
+                    rowTop = docxTableHeight.currPosition;
+                    r = next - 1;
+                }
             }
             int result = qv(docxInfo.pDispatchExtra);
             if (result != 1)
@@ -286,6 +324,37 @@ internal unsafe partial class Module1
             RestoreCounters(docxInfo, counters);
         }
         return 1;
+    }
+
+    /// <summary>The cell of a measured row that starts at grid column gridIndex, or null.</summary>
+    static DocxCellHeight CellAtColumn(DocxRowHeight row, int gridIndex)
+    {
+        int column = (int)row.gridBefore;
+        for (int c = 0; c < row.cellsCount && column <= gridIndex; c++)
+        {
+            if (column == gridIndex)
+            {
+                return row.cells[c];
+            }
+            column += row.cells[c].cellGridSpan;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// An edge that two cells share: where one of them gives its own border there, both take it,
+    /// over the other's table border.
+    /// </summary>
+    static void ShareEdge(DocxTableBorderValues side, DocxTableBorderValues ownSide, DocxTableBorderValues otherSide, DocxTableBorderValues otherOwnSide)
+    {
+        if (ownSide.haveBorder && ownSide.value != BorderValues.None)
+        {
+            sk(otherSide, ownSide);
+        }
+        else if (otherOwnSide.haveBorder && otherOwnSide.value != BorderValues.None)
+        {
+            sk(side, otherOwnSide);
+        }
     }
 
     /// <summary>
@@ -362,12 +431,14 @@ internal unsafe partial class Module1
         }
         if (measuring)
         {
-            // A table in a cell or a text box being drawn is drawn whole where it stands.
+            // A table in a cell or a text box being drawn is drawn whole where it stands; what
+            // follows it starts where the text of its cell or box does.
             if (docxInfo.flags.isRender != 0)
             {
                 DrawTable(docxInfo, docxTblPr, docxTableHeight, 0, 0, docxTableHeight.rowsCount - 1, int.MaxValue, docxPrgShapes);
             }
             controls.yPos = start + tableHeight;
+            controls.xPrgPos = docxTableHeight.xTableStartPos;
         }
         else if (docxInfo.flags.isRender != 0)
         {
@@ -424,7 +495,7 @@ internal unsafe partial class Module1
             DocxAbstractNumbering[] counters = SaveCounters(docxInfo);
             for (int r = 0; r <= docxTableHeight.tableHeaderLastIndex; r++)
             {
-                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, x, y, docxPrgShapes);
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, x, y, docxTableHeight.tableHeaderLastIndex, 0, false, docxPrgShapes);
             }
             RestoreCounters(docxInfo, counters);
         }
@@ -433,7 +504,7 @@ internal unsafe partial class Module1
             DocxRowHeight row = docxTableHeight.rows[r];
             for (int part = r == rowFirst ? partFirst : 0; part <= row.splitCount && (r < rowLast || part <= partLast); part++)
             {
-                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, part, x, y, docxPrgShapes);
+                y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, part, x, y, rowLast, partLast, r == rowFirst && part == partFirst, docxPrgShapes);
             }
         }
         controls.yPos = start + y - top;
@@ -441,9 +512,11 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Draws part p of row r at y: each cell's shading, the content its part holds and its four
-    /// borders. Returns the part's height.
+    /// borders. A vertically merged cell is drawn where it starts, and where the page starts inside
+    /// it (first), down to its last row part that the page holds (rows to rowLast, to part
+    /// partLast). Returns the part's height.
     /// </summary>
-    static double DrawRowPart(DocxInfo docxInfo, DocxTblPr docxTblPr, DocxTableHeight docxTableHeight, int r, int part, double x, double y, DocxPrgShapes docxPrgShapes)
+    static double DrawRowPart(DocxInfo docxInfo, DocxTblPr docxTblPr, DocxTableHeight docxTableHeight, int r, int part, double x, double y, int rowLast, int partLast, bool first, DocxPrgShapes docxPrgShapes)
     {
         DocxControls controls = docxInfo.controls;
         DocxRowHeight row = docxTableHeight.rows[r];
@@ -454,12 +527,12 @@ internal unsafe partial class Module1
         for (int c = 0; c < row.cellsCount; c++)
         {
             DocxCellHeight cell = row.cells[c];
-            if (cell.nVMergeType > 1)
+            if (cell.nVMergeType > 1 && !first)
             {
                 // Drawn with the cell that starts its vertical merge.
                 continue;
             }
-            double height = cell.nVMergeType == 1 && row.splitCount == 0 ? cell.dFullMergedCellHeight : partHeight;
+            double height = cell.nVMergeType > 0 ? MergedHeight(docxTableHeight, r, part, c, rowLast, partLast) : partHeight;
             // A right-to-left table has its cells in mirror order.
             double left = x + (docxTblPr.bBidivisual != 0 ? rowStart + rowEnd - cell.xCellPos - cell.cellWidth : cell.xCellPos);
             ResetCellProperties(docxTblPr);
@@ -510,6 +583,32 @@ internal unsafe partial class Module1
         docxInfo.flags.isInfo = 1;
         controls.yPos = yPos;
         controls.xPrgPos = xPrgPos;
+    }
+
+    /// <summary>
+    /// The height of the vertical merge that cell c holds, from part p of row r down to its last
+    /// row, within the rows to rowLast (to part partLast) that the page holds.
+    /// </summary>
+    static double MergedHeight(DocxTableHeight docxTableHeight, int r, int part, int c, int rowLast, int partLast)
+    {
+        double height = 0;
+        for (int merged = r; merged <= rowLast; merged++)
+        {
+            DocxRowHeight row = docxTableHeight.rows[merged];
+            if (merged > r && (c >= row.cellsCount || row.cells[c].nVMergeType < 2))
+            {
+                break;
+            }
+            for (int p = merged == r ? part : 0; p <= row.splitCount && (merged < rowLast || p <= partLast); p++)
+            {
+                height += RowPartHeight(row, p);
+            }
+            if (row.cells[c].nVMergeType == 3)
+            {
+                break;
+            }
+        }
+        return height;
     }
 
     /// <summary>The parts a cell's content falls into: its splits, or two when its row moved whole to the next page.</summary>
