@@ -212,7 +212,7 @@ internal unsafe partial class Module1
                 var own = new DocxTableBorder();
                 docxTblPr.cell.borders.CopyTo(own);
                 ownBorders[cell] = own;
-                DocxCellHeight upper = r > 0 ? CellAtColumn(docxTableHeight.rows[r - 1], gridIndex) : null;
+                DocxCellHeight upper = r > rowFirst ? CellAtColumn(docxTableHeight.rows[r - 1], gridIndex) : null;
                 if (upper != null)
                 {
                     ShareEdge(cell.borders.top, own.top, upper.borders.bottom, ownBorders[upper].bottom);
