@@ -67,7 +67,9 @@ public unsafe class DocxTableTests
         var calls = Drawn(Table(Grid, Row("", merged, Documents.Paragraph("a")), Row("", below, Documents.Paragraph("b")), Row("", below, Documents.Paragraph("c"))));
         Assert.Single(calls, c => c == "line (96,96)-(96,183.67) #000000");
         Assert.Equal(5, calls.Count(c => c.StartsWith("text \"m")));
-        Assert.Equal(4 + 3 * 4, calls.Count(c => c.StartsWith("line")));
+        // Each edge is drawn once: the merged cell's four, then the other cells' sides that no cell
+        // before or above them draws.
+        Assert.Equal(4 + 3 + 2 + 2, calls.Count(c => c.StartsWith("line")));
     }
 
     [Fact]
@@ -84,8 +86,43 @@ public unsafe class DocxTableTests
         // first cell's right and the lower cell's top are red too, not the table's black.
         Assert.Contains("line (288,96)-(288,152.33) #FF0000", calls);
         Assert.DoesNotContain("line (288,96)-(288,152.33) #000000", calls);
-        Assert.Equal(2, calls.Count(c => c == "line (288,152.33)-(576,152.33) #FF0000"));
+        Assert.Single(calls, c => c == "line (288,152.33)-(576,152.33) #FF0000");
         Assert.DoesNotContain("line (288,152.33)-(576,152.33) #000000", calls);
+    }
+
+    /// <summary>The horizontal lines drawn at the y of the first line drawn in colour, and that colour's lines.</summary>
+    static (System.Collections.Generic.List<string> atY, System.Collections.Generic.List<string> coloured) Edge(System.Collections.Generic.List<string> calls, string colour)
+    {
+        var coloured = calls.Where(c => c.EndsWith(colour)).ToList();
+        string y = Regex.Match(coloured[0], ",([\\d.]+)\\)").Groups[1].Value;
+        return (calls.Where(c => Regex.IsMatch(c, $"^line \\(\\d+,{Regex.Escape(y)}\\)-\\(\\d+,{Regex.Escape(y)}\\)")).ToList(), coloured);
+    }
+
+    [Fact]
+    public void AnEdgeTwoCellsShareIsDrawnOnceWithTheBorderThatOneOfThemGivesIt()
+    {
+        string grid = "<w:tblGrid><w:gridCol w:w=\"1920\"/><w:gridCol w:w=\"1920\"/><w:gridCol w:w=\"1920\"/></w:tblGrid>";
+        string own(string sides, string text) => "<w:tcPr>" + sides.Replace("/>", " w:sz=\"12\"/>") + "</w:tcPr>" + Documents.Paragraph(text);
+        string red(string side) => $"<w:tcBorders><w:{side} w:val=\"single\" w:color=\"FF0000\"/></w:tcBorders>";
+        string plain(string text) => Documents.Paragraph(text);
+        // A double border on an edge that B2 shares below and on its right: two lines each.
+        string doubled = own("<w:tcBorders><w:bottom w:val=\"double\" w:color=\"00FF00\"/><w:right w:val=\"double\" w:color=\"00FF00\"/></w:tcBorders>", "B2");
+        string[] rows = { Row("", plain("A1"), plain("B1"), plain("C1")), Row("", plain("A2"), doubled, plain("C2")), Row("", plain("A3"), plain("B3"), plain("C3")) };
+        Assert.Equal(4, Drawn(Table(grid, rows)).Count(c => c.EndsWith("#00FF00")));
+        // Right to left, B2's own left is the edge it shares with A2 on its right; the table's edge keeps its border.
+        rows[1] = Row("", plain("A2"), own("<w:tcBorders><w:left w:val=\"single\" w:color=\"0000FF\"/></w:tcBorders>", "B2"), plain("C2"));
+        var blue = Drawn(Table(grid, rows).Replace("<w:tblPr>", "<w:tblPr><w:bidiVisual/>")).Where(c => c.EndsWith("#0000FF")).ToList();
+        Assert.Single(blue);
+        Assert.StartsWith("line (592,", blue[0]);
+        // Cells that span: a spanning cell's own bottom over the two cells below it, a cell's own
+        // bottom over the spanning cell below it, a merged cell's own right beside a later row's cell.
+        var (atY, coloured) = Edge(Drawn(Table(grid, Row("", own("<w:gridSpan w:val=\"2\"/>" + red("bottom"), "A1"), plain("C1")), Row("", plain("A2"), plain("B2"), plain("C2")))), "#FF0000");
+        Assert.Equal(new[] { "line (96,{0})-(352,{0}) #FF0000", "line (352,{0})-(480,{0}) #000000" }.Select(l => l.Replace("{0}", Regex.Match(coloured[0], ",([\\d.]+)\\)").Groups[1].Value)), atY);
+        (atY, coloured) = Edge(Drawn(Table(grid, Row("", plain("A1"), own(red("bottom"), "B1"), plain("C1")), Row("", own("<w:gridSpan w:val=\"2\"/>", "A2"), plain("C2")))), "#FF0000");
+        Assert.Equal(new[] { "#000000", "#FF0000", "#000000" }, atY.Select(c => c.Substring(c.Length - 7)));
+        var merged = Drawn(Table(grid, Row("", own("<w:vMerge w:val=\"restart\"/>" + red("right"), "A1"), plain("B1"), plain("C1")), Row("", own("<w:vMerge/>", ""), plain("B2"), plain("C2"))));
+        Assert.Single(merged, c => c.StartsWith("line (224,") && c.EndsWith("#FF0000"));
+        Assert.DoesNotContain(merged, c => Regex.IsMatch(c, "^line \\(224,[\\d.]+\\)-\\(224,.*#000000"));
     }
 
     [Fact]
@@ -117,6 +154,38 @@ public unsafe class DocxTableTests
     }
 
     [Fact]
+    public void AMergedCellThatThePageEndCutsGoesOnInItsBoxOnTheNextPage()
+    {
+        string merged = "<w:tcPr><w:vMerge w:val=\"restart\"/></w:tcPr><w:p><w:r>" + string.Join("<w:br/>", Enumerable.Range(1, 12).Select(i => $"<w:t>m{i}</w:t>")) + "</w:r></w:p>";
+        string[] rows = Enumerable.Range(1, 50).Select(i => Row("", i == 40 ? merged : i > 40 ? "<w:tcPr><w:vMerge/></w:tcPr><w:p/>" : Documents.Paragraph("A" + i), Documents.Paragraph("B" + i))).ToArray();
+        string table = Table(Grid, rows).Replace("<w:bottom w:val=\"single\" w:sz=\"8\"/>", "<w:bottom w:val=\"single\" w:sz=\"8\" w:color=\"0000FF\"/>");
+        using (var stream = Documents.Layout(table))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            DocxInfo docxInfo = DocxCommand.Load(document);
+            Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
+            var lines = new System.Collections.Generic.List<string>[2];
+            var blue = new int[2];
+            for (int page = 1; page <= 2; page++)
+            {
+                docxInfo.engineDispatch->Calls.Clear();
+                Assert.Equal(1, DocxModule.RunRenderPass(docxInfo, page));
+                var calls = docxInfo.engineDispatch->Calls;
+                lines[page - 1] = calls.Select(c => Regex.Match(c, "^text \"(m\\d+)\" in \\(\\d+,([\\d.]+)")).Where(m => m.Success).Select(m => m.Groups[1].Value).ToList();
+                // Nothing of the merged cell is drawn below the text area.
+                Assert.All(calls.Where(c => c.StartsWith("text \"m")), c => Assert.InRange(double.Parse(Regex.Match(c, ",([\\d.]+)\\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 96, 960 - 17));
+                blue[page - 1] = calls.Count(c => c.StartsWith("line (96,") && c.Contains("#0000FF"));
+            }
+            // Each line once, those that page 1 cannot hold at the top of the box on page 2.
+            Assert.Equal(Enumerable.Range(1, 12).Select(i => "m" + i), lines[0].Concat(lines[1]));
+            Assert.NotEmpty(lines[0]);
+            Assert.NotEmpty(lines[1]);
+            // The table's bottom border closes the merge where it really ends, on page 2 only.
+            Assert.Equal(new[] { 0, 1 }, blue);
+        }
+    }
+
+    [Fact]
     public void APercentWidthIsAShareOfTheTextWidth()
     {
         foreach (var (width, expected) in new[] { (5000, 624d), (2500, 312d) })
@@ -131,6 +200,19 @@ public unsafe class DocxTableTests
         // A right-to-left one stands within the text area.
         var calls = Drawn(Table("", Row("", Documents.Paragraph("a b"), Documents.Paragraph("c"))).Replace("<w:tblW w:w=\"0\" w:type=\"auto\"/>", "<w:bidiVisual/><w:tblW w:w=\"5000\" w:type=\"pct\"/>"));
         Assert.All(calls.Where(c => c.StartsWith("line")), c => Assert.Matches("^line \\((9[6-9]|[1-6]\\d\\d|7[01]\\d|720)[,.]", c));
+    }
+
+    [Fact]
+    public void ANestedPercentWidthIsAShareOfItsCell()
+    {
+        foreach (var (width, middle) in new[] { (5000, 296), (2500, 196) })
+        {
+            string cell = "<w:tcPr><w:tcW w:w=\"1440\" w:type=\"dxa\"/></w:tcPr>" + Documents.Paragraph("in");
+            string inner = $"<w:tbl><w:tblPr><w:tblW w:w=\"{width}\" w:type=\"pct\"/><w:tblLayout w:type=\"fixed\"/>" + Borders + "</w:tblPr>" + Row("", cell, cell) + "</w:tbl>";
+            var calls = Drawn(Table("<w:tblGrid><w:gridCol w:w=\"6000\"/><w:gridCol w:w=\"3360\"/></w:tblGrid>", Row("", inner + "<w:p/>", Documents.Paragraph("right"))));
+            // The inner table's two columns share the 400 px that its cell gives its content.
+            Assert.Contains($"text \"in\" in ({middle},", string.Join("\n", calls));
+        }
     }
 
     [Fact]

@@ -294,6 +294,9 @@ internal static partial class Module1
 		docxTableHeight2 = new DocxWindows.DocxTableHeight();
 		docxTableHeight2.getTableHeight = true;
 		docxTableHeight2.getTableGrid = true;
+		// A nested table's widths are shares of the width its cell gives its content.
+		docxTableHeight2.innerTable = docxTableHeight.innerTable;
+		docxTableHeight2.outerTableCellWidth = docxTableHeight.outerTableCellWidth;
 		
 		// Measuring goes into new scratch objects, so docxTableHeight is not refilled by this
 		// pass. A result of -100 is passed straight back.

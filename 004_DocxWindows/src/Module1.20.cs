@@ -212,14 +212,24 @@ internal unsafe partial class Module1
                 var own = new DocxTableBorder();
                 docxTblPr.cell.borders.CopyTo(own);
                 ownBorders[cell] = own;
-                DocxCellHeight upper = r > rowFirst ? CellAtColumn(docxTableHeight.rows[r - 1], gridIndex) : null;
-                if (upper != null)
+                DocxCellHeight previous = null;
+                for (int g = gridIndex; r > rowFirst && g < gridIndex + span; g++)
                 {
-                    ShareEdge(cell.borders.top, own.top, upper.borders.bottom, ownBorders[upper].bottom);
+                    // Each cell above that shares part of the top edge.
+                    DocxCellHeight upper = CellAtColumn(docxTableHeight.rows[r - 1], g);
+                    if (upper != null && upper != previous)
+                    {
+                        ShareEdge(cell.borders.top, own.top, upper.borders.bottom, ownBorders[upper].bottom);
+                    }
+                    previous = upper;
                 }
                 if (c > 0)
                 {
-                    ShareEdge(cell.borders.left, own.left, row.cells[c - 1].borders.right, ownBorders[row.cells[c - 1]].right);
+                    // The cell before is the one that starts its vertical merge; in a right-to-left
+                    // table, its sides are swapped already (aga) and this cell's are not yet.
+                    DocxCellHeight before = MergeStart(docxTableHeight, r, gridIndex - row.cells[c - 1].cellGridSpan, rowFirst);
+                    DocxTableBorderValues beforeSide = docxTblPr.bBidivisual != 0 ? before.borders.left : before.borders.right;
+                    ShareEdge(cell.borders.left, own.left, beforeSide, ownBorders[before].right);
                 }
                 controls.yPos = 0;
                 aga(docxInfo, docxTblPr, docxTableHeight, r, c);
@@ -326,13 +336,13 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>The cell of a measured row that starts at grid column gridIndex, or null.</summary>
+    /// <summary>The cell of a measured row that spans grid column gridIndex, or null.</summary>
     static DocxCellHeight CellAtColumn(DocxRowHeight row, int gridIndex)
     {
         int column = (int)row.gridBefore;
         for (int c = 0; c < row.cellsCount && column <= gridIndex; c++)
         {
-            if (column == gridIndex)
+            if (gridIndex < column + row.cells[c].cellGridSpan)
             {
                 return row.cells[c];
             }
@@ -342,16 +352,59 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
+    /// The cell at grid column gridIndex of row r, or, where it goes on with a vertical merge, the
+    /// cell that starts the merge (looked for down to row rowFirst).
+    /// </summary>
+    static DocxCellHeight MergeStart(DocxTableHeight docxTableHeight, int r, int gridIndex, int rowFirst)
+    {
+        DocxCellHeight cell = CellAtColumn(docxTableHeight.rows[r], gridIndex);
+        for (int k = r - 1; k >= rowFirst && cell.nVMergeType > 1; k--)
+        {
+            cell = CellAtColumn(docxTableHeight.rows[k], gridIndex) ?? cell;
+        }
+        return cell;
+    }
+
+    /// <summary>Whether a border draws a line.</summary>
+    static bool HasLine(DocxTableBorderValues border)
+    {
+        return border.haveBorder && border.value != BorderValues.None;
+    }
+
+    /// <summary>Whether two borders draw the same line.</summary>
+    static bool SameBorder(DocxTableBorderValues border, DocxTableBorderValues other)
+    {
+        return border.haveBorder == other.haveBorder && border.value == other.value && border.size == other.size && border.color == other.color && border.space == other.space;
+    }
+
+    /// <summary>
+    /// Whether the bottoms of the cells of a row draw a line all along the grid columns from
+    /// gridIndex (span of them), so that the row below draws no top there.
+    /// </summary>
+    static bool Covered(DocxRowHeight row, int gridIndex, int span)
+    {
+        for (int g = gridIndex; g < gridIndex + span; g++)
+        {
+            DocxCellHeight cell = CellAtColumn(row, g);
+            if (cell == null || !HasLine(cell.borders.bottom))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
     /// An edge that two cells share: where one of them gives its own border there, both take it,
     /// over the other's table border.
     /// </summary>
     static void ShareEdge(DocxTableBorderValues side, DocxTableBorderValues ownSide, DocxTableBorderValues otherSide, DocxTableBorderValues otherOwnSide)
     {
-        if (ownSide.haveBorder && ownSide.value != BorderValues.None)
+        if (HasLine(ownSide))
         {
             sk(otherSide, ownSide);
         }
-        else if (otherOwnSide.haveBorder && otherOwnSide.value != BorderValues.None)
+        else if (HasLine(otherOwnSide))
         {
             sk(side, otherOwnSide);
         }
@@ -446,6 +499,7 @@ internal unsafe partial class Module1
         }
         else if (docxInfo.flags.isInfo != 0)
         {
+            DocxAbstractNumbering[] headerCounters = SaveCounters(docxInfo);
             for (int r = 0; r < docxTableHeight.rowsCount; r++)
             {
                 DocxRowHeight row = docxTableHeight.rows[r];
@@ -462,6 +516,7 @@ internal unsafe partial class Module1
                         next.first.nCurSplitIndex = part;
                         next.first.dTableStartPosition = tableStart;
                         next.first.hasTableHeader = docxTableHeight.hasTableHeader;
+                        next.tableHeaderNumList = headerCounters;
                         if (docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex)
                         {
                             controls.yPos += docxTableHeight.tableHeaderHeight;
@@ -491,8 +546,10 @@ internal unsafe partial class Module1
         double start = controls.yPos, top = floating ? docxTblPr.tblpY : start, y = top, x = floating ? 0 : docxInfo.curSectPr.marginLeft + drawTblPr.xPos;
         if (docxTableHeight.hasTableHeader == 1 && rowFirst > docxTableHeight.tableHeaderLastIndex)
         {
-            // The header rows drawn again do not count their lists again.
+            // The header rows drawn again show the labels they were first drawn with, and do not
+            // count their lists again.
             DocxAbstractNumbering[] counters = SaveCounters(docxInfo);
+            RestoreCounters(docxInfo, docxInfo.docxPageElements[docxInfo.curPageNum - 1].tableHeaderNumList ?? counters);
             for (int r = 0; r <= docxTableHeight.tableHeaderLastIndex; r++)
             {
                 y += DrawRowPart(docxInfo, docxTblPr, docxTableHeight, r, 0, x, y, docxTableHeight.tableHeaderLastIndex, 0, false, docxPrgShapes);
@@ -524,15 +581,31 @@ internal unsafe partial class Module1
         double top = controls.headerHeight + y;
         List<TableCell> cells = RowCells((TableRow)row.rowElement);
         double rowStart = row.cells[0].xCellPos, rowEnd = row.cells[row.cellsCount - 1].xCellPos + row.cells[row.cellsCount - 1].cellWidth;
+        // The row part drawn just above this one, whose cells' bottoms are this part's top: the
+        // row before, or the repeated header's last row above the page's first part.
+        int above = part > 0 ? -1 : r - 1;
+        if (first)
+        {
+            above = docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex ? docxTableHeight.tableHeaderLastIndex : -1;
+        }
+        int column = (int)row.gridBefore;
         for (int c = 0; c < row.cellsCount; c++)
         {
             DocxCellHeight cell = row.cells[c];
+            int gridIndex = column;
+            column += cell.cellGridSpan;
             if (cell.nVMergeType > 1 && !first)
             {
                 // Drawn with the cell that starts its vertical merge.
                 continue;
             }
-            double height = cell.nVMergeType > 0 ? MergedHeight(docxTableHeight, r, part, c, rowLast, partLast) : partHeight;
+            double height = partHeight;
+            // A vertical merge ends on the bottom of its last row's cell that the page holds.
+            DocxCellHeight end = cell;
+            if (cell.nVMergeType > 0)
+            {
+                height = MergedHeight(docxTableHeight, r, part, c, rowLast, partLast, out end);
+            }
             // A right-to-left table has its cells in mirror order.
             double left = x + (docxTblPr.bBidivisual != 0 ? rowStart + rowEnd - cell.xCellPos - cell.cellWidth : cell.xCellPos);
             ResetCellProperties(docxTblPr);
@@ -547,17 +620,148 @@ internal unsafe partial class Module1
                 AddDrawRectangle(docxInfo.engineDispatch, null, brush, left, top, cell.cellWidth, height);
                 FreeDrawBrush(docxInfo.engineDispatch, brush, &brush);
             }
-            if (part <= CellParts(row, cell))
+            bool cut = cell.nVMergeType > 0 && DrawMergedCell(docxInfo, docxTableHeight, r, part, gridIndex, left, y, docxPrgShapes);
+            if (!cut && part <= CellParts(row, cell))
             {
                 DrawCellPart(docxInfo, cells[c], cell, CellParts(row, cell), part, left, y, height, docxTblPr.cell.align, docxPrgShapes);
             }
+            // An edge two cells share is drawn once: the top where the cells above draw their
+            // bottoms all along it, the side the cell shares with the one before it (or the cell that
+            // starts that one's merge) where that one draws the same line.
             DocxTableBorder borders = cell.borders;
-            DrawCellBorder(docxInfo, borders.top, left, top, left + cell.cellWidth, top, BorderSide.Top);
-            DrawCellBorder(docxInfo, borders.bottom, left, top + height, left + cell.cellWidth, top + height, BorderSide.Bottom);
-            DrawCellBorder(docxInfo, borders.left, left, top, left, top + height, BorderSide.Left);
-            DrawCellBorder(docxInfo, borders.right, left + cell.cellWidth, top, left + cell.cellWidth, top + height, BorderSide.Right);
+            DocxTableBorderValues shared = null;
+            if (c > 0)
+            {
+                DocxCellHeight before = first ? row.cells[c - 1] : MergeStart(docxTableHeight, r, gridIndex - row.cells[c - 1].cellGridSpan, 0);
+                if (docxTblPr.bBidivisual != 0 && SameBorder(borders.right, before.borders.left))
+                {
+                    shared = borders.right;
+                }
+                else if (docxTblPr.bBidivisual == 0 && SameBorder(borders.left, before.borders.right))
+                {
+                    shared = borders.left;
+                }
+            }
+            if (above < 0 || !Covered(docxTableHeight.rows[above], gridIndex, cell.cellGridSpan))
+            {
+                DrawCellBorder(docxInfo, borders.top, left, top, left + cell.cellWidth, top, BorderSide.Top);
+            }
+            DrawCellBorder(docxInfo, end.borders.bottom, left, top + height, left + cell.cellWidth, top + height, BorderSide.Bottom);
+            if (borders.left != shared)
+            {
+                DrawCellBorder(docxInfo, borders.left, left, top, left, top + height, BorderSide.Left);
+            }
+            if (borders.right != shared)
+            {
+                DrawCellBorder(docxInfo, borders.right, left + cell.cellWidth, top, left + cell.cellWidth, top + height, BorderSide.Right);
+            }
         }
         return partHeight;
+    }
+
+    /// <summary>
+    /// Draws the content of a vertical merge that a page end cuts, from the cell that starts it (at
+    /// grid column gridIndex, in row r or above): each page's box of the merge, from part p of row r,
+    /// shows the lines it can hold after those that the boxes on the pages before showed, as the
+    /// parts of a split cell do. False when no page end cuts the merge.
+    /// </summary>
+    static bool DrawMergedCell(DocxInfo docxInfo, DocxTableHeight docxTableHeight, int r, int part, int gridIndex, double left, double y, DocxPrgShapes docxPrgShapes)
+    {
+        DocxRowHeight[] rows = docxTableHeight.rows;
+        int first = r;
+        while (first > 0 && CellAtColumn(rows[first], gridIndex).nVMergeType > 1)
+        {
+            first--;
+        }
+        DocxCellHeight start = CellAtColumn(rows[first], gridIndex);
+        // The merge's boxes, one a page: a new page starts at each later part of a row.
+        var boxes = new List<double> { 0 };
+        int box = 0;
+        for (int m = first; m < docxTableHeight.rowsCount; m++)
+        {
+            DocxCellHeight cell = CellAtColumn(rows[m], gridIndex);
+            if (m > first && (cell == null || cell.nVMergeType < 2))
+            {
+                break;
+            }
+            for (int p = 0; p <= rows[m].splitCount; p++)
+            {
+                if (p > 0)
+                {
+                    boxes.Add(0);
+                }
+                if (m == r && p == part)
+                {
+                    box = boxes.Count - 1;
+                }
+                boxes[boxes.Count - 1] += RowPartHeight(rows[m], p);
+            }
+            if (cell.nVMergeType == 3)
+            {
+                break;
+            }
+        }
+        if (boxes.Count == 1)
+        {
+            return false;
+        }
+        // The content is measured, and each box ends before the first line that it cannot hold
+        // below those it holds: the next box starts there.
+        TableCell element = RowCells((TableRow)rows[first].rowElement)[System.Array.IndexOf(rows[first].cells, start)];
+        List<OpenXmlElement> content = CellContent(element);
+        double inset = start.cellMargin.top + BorderPixels(docxInfo, start.borders.top) + start.cellMargin.bottom;
+        double inner = start.cellWidth - start.cellMargin.left - start.cellMargin.right;
+        DocxAbstractNumbering[] counters = SaveCounters(docxInfo);
+        int isRender = docxInfo.flags.isRender, isTable = docxInfo.flags.isTable;
+        docxInfo.flags.isRender = 0;
+        docxInfo.flags.isTable = 1;
+        int b = 0;
+        double boxTop = 0, offset = 0;
+        start.cellSplit[0].childFirst = 1;
+        for (int k = 1; k <= content.Count && b <= box; k++)
+        {
+            docxInfo.controls.yPos = 0;
+            var lineHeights = new List<double>();
+            double lineTop = offset;
+            if (content[k - 1] is Paragraph paragraph)
+            {
+                LoadParagraph(docxInfo, paragraph, new DocxPrgShapes(), inner, true, 0, int.MaxValue);
+                DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
+                lineTop += lines.currPrgSpacingBefore;
+                for (DocxPrgLinePr line = lines.first; line != null && lineHeights.Count < lines.linesCount; line = line.next)
+                {
+                    lineHeights.Add(line.lineHeight);
+                }
+            }
+            else
+            {
+                ack(docxInfo, content[k - 1], null, new DocxPrgShapes(), false, false, 0, 1, inner);
+                lineHeights.Add(docxInfo.controls.yPos);
+            }
+            for (int n = 1; n <= lineHeights.Count && b <= box; n++)
+            {
+                if (b < boxes.Count - 1 && lineTop + lineHeights[n - 1] - boxTop > boxes[b] - inset)
+                {
+                    // Box b holds the children before this one, or the lines of this one before this line.
+                    start.cellSplit[b].childLast = n == 1 ? k - 1 : k;
+                    start.cellSplit[b].lastLineNumber = n == 1 ? -1 : n - 1;
+                    b++;
+                    start.cellSplit[b].childFirst = k;
+                    start.cellSplit[b].firstLineNumber = n;
+                    boxTop = n == 1 ? offset : lineTop;
+                }
+                lineTop += lineHeights[n - 1];
+            }
+            offset += docxInfo.controls.yPos;
+        }
+        docxInfo.flags.isRender = isRender;
+        docxInfo.flags.isTable = isTable;
+        RestoreCounters(docxInfo, counters);
+        if (b >= box)
+        {
+            DrawCellPart(docxInfo, element, start, b, box, left, y, 0, TableVerticalAlignmentValues.Top, docxPrgShapes);
+        }
+        return true;
     }
 
     /// <summary>
@@ -587,11 +791,13 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// The height of the vertical merge that cell c holds, from part p of row r down to its last
-    /// row, within the rows to rowLast (to part partLast) that the page holds.
+    /// row, within the rows to rowLast (to part partLast) that the page holds; end is the cell of
+    /// the last of those rows.
     /// </summary>
-    static double MergedHeight(DocxTableHeight docxTableHeight, int r, int part, int c, int rowLast, int partLast)
+    static double MergedHeight(DocxTableHeight docxTableHeight, int r, int part, int c, int rowLast, int partLast, out DocxCellHeight end)
     {
         double height = 0;
+        end = docxTableHeight.rows[r].cells[c];
         for (int merged = r; merged <= rowLast; merged++)
         {
             DocxRowHeight row = docxTableHeight.rows[merged];
@@ -603,6 +809,7 @@ internal unsafe partial class Module1
             {
                 height += RowPartHeight(row, p);
             }
+            end = row.cells[c];
             if (row.cells[c].nVMergeType == 3)
             {
                 break;

@@ -81,6 +81,12 @@ namespace DocxWindows
 
 		public DocxAbstractNumbering[] docxAbstractNumList;
 
+		/// <summary>
+		/// The counters the header rows of the table that the page starts inside were first drawn
+		/// with, for their labels where they are drawn again.
+		/// </summary>
+		public DocxAbstractNumbering[] tableHeaderNumList;
+
 		public readonly DocxPageElementsFL first = new DocxPageElementsFL();
 
 		public readonly DocxPageElementsFL last = new DocxPageElementsFL();
