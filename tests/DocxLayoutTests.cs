@@ -270,6 +270,31 @@ public unsafe class DocxLayoutTests
     }
 
     [Fact]
+    public void ADrawingBehindTheTextIsRegisteredOnceWhenItsParagraphIsLaidOutAgainForAColumn()
+    {
+        string rectangle = "<w:r><w:drawing><wp:anchor behindDoc=\"1\" simplePos=\"0\" relativeHeight=\"1\" locked=\"0\" layoutInCell=\"1\" allowOverlap=\"1\"><wp:simplePos x=\"0\" y=\"0\"/>"
+            + "<wp:positionH relativeFrom=\"column\"><wp:posOffset>0</wp:posOffset></wp:positionH><wp:positionV relativeFrom=\"paragraph\"><wp:posOffset>0</wp:posOffset></wp:positionV><wp:extent cx=\"914400\" cy=\"457200\"/><wp:wrapNone/><wp:docPr id=\"1\" name=\"R\"/>"
+            + "<a:graphic><a:graphicData uri=\"http://schemas.microsoft.com/office/word/2010/wordprocessingShape\"><wps:wsp><wps:spPr><a:prstGeom prst=\"rect\"/></wps:spPr><wps:bodyPr/></wps:wsp></a:graphicData></a:graphic></wp:anchor></w:drawing></w:r>";
+        var (_, _, calls) = Layout($"<w:p>{rectangle}<w:r><w:t>{Words}</w:t></w:r></w:p>", "<w:cols w:num=\"2\" w:equalWidth=\"0\"><w:col w:w=\"2880\" w:space=\"720\"/><w:col w:w=\"5760\"/></w:cols>");
+        Assert.Equal(new[] { "rectangle (96,96)" }, calls.SelectMany(page => page).Where(c => c.StartsWith("rectangle")).Select(c => c.Substring(0, 17)));
+    }
+
+    [Fact]
+    public void ANoteReferencedInATableCellIsDrawnAndKeepsItsRoomOnThePageOfItsRow()
+    {
+        string table(IEnumerable<string> cells) => "<w:tbl><w:tblGrid><w:gridCol w:w=\"9000\"/></w:tblGrid>" + string.Concat(cells.Select(c => "<w:tr><w:tc>" + c + "</w:tc></w:tr>")) + "</w:tbl>";
+        string note(string text, int id) => $"<w:p><w:r><w:t>{text}</w:t></w:r><w:r><w:footnoteReference w:id=\"{id}\"/></w:r></w:p>";
+        var (_, drawn, _) = Layout(table(new[] { note("Cell text", 1) }) + note("Body", 2));
+        Assert.Equal(new[] { "One line", "First", "Second" }, drawn[0].Where(line => line.y > 900).Select(line => line.text));
+        // A row near the page end that holds a reference: the rows of that page stay above the note.
+        (_, drawn, _) = Layout(string.Concat(Enumerable.Repeat(Documents.Paragraph("x"), 30)) + table(Enumerable.Range(1, 30).Select(i => i == 12 ? note("Row 12", 1) : Documents.Paragraph("Row " + i))));
+        Assert.Contains(("One line", 96d + 864 - 17), drawn[0]);
+        // Above the note (17 px) and its separator (9 px).
+        Assert.All(drawn[0].Where(line => line.text.StartsWith("Row")), line => Assert.InRange(line.y, 96, 96 + 864 - 17 - 9 - 17));
+        Assert.Equal(Enumerable.Range(1, 30).Select(i => "Row " + i), drawn.SelectMany(page => page).Where(line => line.text.StartsWith("Row")).Select(line => line.text));
+    }
+
+    [Fact]
     public void ANoteWithItsSeparatorTakesRoomOnThePageOfItsReferencesLine()
     {
         // Page 1 is full above its note; page 2's first paragraph refers to the two-line note.

@@ -37,27 +37,27 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ReadPageProperties(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.SectionProperties sectionProperties, DocxWindows.DocxSectPr docxSectPr, _PAGEINFO* pageInfo)
     {
-        System.Func<double, double> pixels = twips => twips / 1440.0 * docxInfo.pageDPI;
+        double dpi = docxInfo.pageDPI;
         DocumentFormat.OpenXml.OpenXmlElement columns = null;
         foreach (DocumentFormat.OpenXml.OpenXmlElement element in sectionProperties.ChildElements)
         {
             if (element is DocumentFormat.OpenXml.Wordprocessing.PageSize size)
             {
-                docxSectPr.pageWidth = pixels(size.Width?.Value ?? 12240);
-                docxSectPr.pageHeight = pixels(size.Height?.Value ?? 15840);
+                docxSectPr.pageWidth = TwipsToPixels(dpi, (int)(size.Width?.Value ?? 12240));
+                docxSectPr.pageHeight = TwipsToPixels(dpi, (int)(size.Height?.Value ?? 15840));
                 docxSectPr.pageOrient = size.Orient?.Value ?? DocumentFormat.OpenXml.Wordprocessing.PageOrientationValues.Portrait;
             }
             else if (element is DocumentFormat.OpenXml.Wordprocessing.PageMargin margin)
             {
-                docxSectPr.marginTop = pixels(margin.Top?.Value ?? 1440);
+                docxSectPr.marginTop = TwipsToPixels(dpi, (int)(margin.Top?.Value ?? 1440));
                 docxSectPr.bNegativeTopMargin = (margin.Top?.Value ?? 0) < 0 ? 1 : 0;
                 docxSectPr.marginTop = System.Math.Abs(docxSectPr.marginTop);
-                docxSectPr.marginBottom = System.Math.Abs(pixels(margin.Bottom?.Value ?? 1440));
-                docxSectPr.marginLeft = pixels(margin.Left?.Value ?? 1440);
-                docxSectPr.marginRight = pixels(margin.Right?.Value ?? 1440);
-                docxSectPr.marginHeader = pixels(margin.Header?.Value ?? 720);
-                docxSectPr.marginFooter = pixels(margin.Footer?.Value ?? 720);
-                docxSectPr.marginGutter = pixels(margin.Gutter?.Value ?? 0);
+                docxSectPr.marginBottom = System.Math.Abs(TwipsToPixels(dpi, (int)(margin.Bottom?.Value ?? 1440)));
+                docxSectPr.marginLeft = TwipsToPixels(dpi, (int)(margin.Left?.Value ?? 1440));
+                docxSectPr.marginRight = TwipsToPixels(dpi, (int)(margin.Right?.Value ?? 1440));
+                docxSectPr.marginHeader = TwipsToPixels(dpi, (int)(margin.Header?.Value ?? 720));
+                docxSectPr.marginFooter = TwipsToPixels(dpi, (int)(margin.Footer?.Value ?? 720));
+                docxSectPr.marginGutter = TwipsToPixels(dpi, (int)(margin.Gutter?.Value ?? 0));
             }
             else if (element is DocumentFormat.OpenXml.Wordprocessing.PageNumberType numbering)
             {
@@ -401,35 +401,40 @@ internal partial class Module1
         {
             docxFont.fontFamily = (byte)font.FontFamily.Val.Value;
         }
-        System.Func<DocumentFormat.OpenXml.Wordprocessing.FontRelationshipType, System.IntPtr> embed = reference =>
-        {
-            if (reference?.Id?.Value == null)
-            {
-                return System.IntPtr.Zero;
-            }
-            var part = (DocumentFormat.OpenXml.Packaging.FontPart)docxInfo.docPart.FontTablePart.GetPartById(reference.Id.Value);
-            byte[] data;
-            using (var stream = part.GetStream())
-            using (var copy = new System.IO.MemoryStream())
-            {
-                stream.CopyTo(copy);
-                data = copy.ToArray();
-            }
-            if (reference.FontKey?.Value != null && data.Length >= 32)
-            {
-                yh(data, reference.FontKey.Value);
-            }
-            uint count;
-            fixed (byte* bytes = data)
-            {
-                return (System.IntPtr)AddFontMemResourceEx(bytes, (uint)data.Length, null, &count);
-            }
-        };
-        docxFont.hEmbedRegularFont = (void*)embed(font.EmbedRegularFont);
-        docxFont.hEmbedBoldFont = (void*)embed(font.EmbedBoldFont);
-        docxFont.hEmbedItalicFont = (void*)embed(font.EmbedItalicFont);
-        docxFont.hEmbedBoldItalicFont = (void*)embed(font.EmbedBoldItalicFont);
+        docxFont.hEmbedRegularFont = EmbedFont(docxInfo, font.EmbedRegularFont);
+        docxFont.hEmbedBoldFont = EmbedFont(docxInfo, font.EmbedBoldFont);
+        docxFont.hEmbedItalicFont = EmbedFont(docxInfo, font.EmbedItalicFont);
+        docxFont.hEmbedBoldItalicFont = EmbedFont(docxInfo, font.EmbedBoldItalicFont);
         return 1;
+    }
+
+    /// <summary>
+    /// An embedded face of a font table entry, unscrambled with its key (yh) and added as a font
+    /// memory resource; null when the entry gives none.
+    /// </summary>
+    static unsafe void* EmbedFont(DocxWindows.DocxInfo docxInfo, DocumentFormat.OpenXml.Wordprocessing.FontRelationshipType reference)
+    {
+        if (reference?.Id?.Value == null)
+        {
+            return null;
+        }
+        var part = (DocumentFormat.OpenXml.Packaging.FontPart)docxInfo.docPart.FontTablePart.GetPartById(reference.Id.Value);
+        byte[] data;
+        using (var stream = part.GetStream())
+        using (var copy = new System.IO.MemoryStream())
+        {
+            stream.CopyTo(copy);
+            data = copy.ToArray();
+        }
+        if (reference.FontKey?.Value != null && data.Length >= 32)
+        {
+            yh(data, reference.FontKey.Value);
+        }
+        uint count;
+        fixed (byte* bytes = data)
+        {
+            return AddFontMemResourceEx(bytes, (uint)data.Length, null, &count);
+        }
     }
 
     /// <summary>

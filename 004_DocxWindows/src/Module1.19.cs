@@ -458,14 +458,18 @@ internal unsafe partial class Module1
         }
         else if (!measuring && docxInfo.flags.isInfo != 0)
         {
-            // The lines that go on in a column of another width are laid out again for it.
+            // The lines that go on in a column of another width are laid out again for it; the
+            // drawings behind the text stay as the paragraph's first layout registered them.
             int placed = 0;
             while (PlaceParagraph(docxInfo, ref placed, ref before, after))
             {
+                int behind = docxInfo.nImageBehindDoc;
                 if (MeasureLines(docxInfo, paragraph, number, markPr, runPr, docxPrgShapes) == -100)
                 {
                     return -100;
                 }
+                docxInfo.imageBehindDoc.RemoveRange(behind, docxInfo.nImageBehindDoc - behind);
+                docxInfo.nImageBehindDoc = behind;
             }
         }
         else
@@ -745,9 +749,7 @@ internal unsafe partial class Module1
             placed += fit;
             if (notes > 0)
             {
-                footnote.footnoteHeight = (footnote.hasFootnote == 1 ? footnote.footnoteHeight : 0) + notes + separator;
-                footnote.hasFootnote = 1;
-                ui(docxInfo);
+                ChargeNotes(docxInfo, notes);
             }
             if (placed < count)
             {
@@ -760,6 +762,19 @@ internal unsafe partial class Module1
         }
         docxInfo.controls.yPos += after;
         return false;
+    }
+
+    /// <summary>
+    /// Notes of that height (without the separator) join the notes of the page or column, with the
+    /// separator for its first.
+    /// </summary>
+    static void ChargeNotes(DocxInfo docxInfo, double notes)
+    {
+        DocxFootnote footnote = docxInfo.footnote;
+        double separator = footnote.hasFootnote == 0 ? footnote.footnoteSeperatorHeight : 0;
+        footnote.footnoteHeight = (footnote.hasFootnote == 1 ? footnote.footnoteHeight : 0) + notes + separator;
+        footnote.hasFootnote = 1;
+        ui(docxInfo);
     }
 
     /// <summary>The height of the notes whose references stand in line lineNum of the paragraph.</summary>
@@ -1027,14 +1042,15 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A footnote or endnote reference: the reference mark is laid out, and in the info pass the
-    /// note's height (abe or abg, without the separator) joins the paragraph's notes with the line
-    /// that holds the mark; when the mark is drawn the note is drawn in the page's notes band.
+    /// A footnote or endnote reference of the body or a table cell: the reference mark is laid
+    /// out, and in the info pass the note's height (abe or abg, without the separator) joins the
+    /// paragraph's notes with the line that holds the mark; when the mark is drawn the note is drawn
+    /// in the page's notes band.
     /// </summary>
     static int NoteReference(DocxInfo docxInfo, int id, bool footnote, DocxRunPr docxRunPr)
     {
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
-        bool body = docxInfo.flags.isTable == 0 && docxInfo.flags.isTextBox == 0;
+        bool body = docxInfo.flags.isTextBox == 0;
         double height = 0;
         if (docxInfo.flags.isInfo != 0 && docxInfo.flags.isRender == 0 && body)
         {

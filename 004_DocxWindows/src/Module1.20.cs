@@ -106,6 +106,10 @@ internal unsafe partial class Module1
         var ownBorders = new Dictionary<DocxCellHeight, DocxTableBorder>();
         // The vertical merges still open, by grid column: their first row and the cell that starts them.
         var merges = new Dictionary<int, (int row, DocxCellHeight cell)>();
+        // Where the table is placed on pages, the notes that its cells reference keep their room at
+        // the foot of the page that holds their row, with the page's notes so far (their band).
+        DocxFootnote footnote = docxInfo.footnote;
+        double pageNotes = footnote.hasFootnote == 1 ? footnote.footnoteHeight : 0;
         for (int r = rowFirst; r <= rowLast; r++)
         {
             var mergesEnding = new Dictionary<int, DocxCellHeight>();
@@ -140,7 +144,7 @@ internal unsafe partial class Module1
                 row.cells[c] = new DocxCellHeight();
             }
             int gridIndex = (int)row.gridBefore;
-            double rowContent = 0;
+            double rowContent = 0, rowNotes = 0;
             for (int c = 0; c < cells.Count; c++)
             {
                 DocxCellHeight cell = row.cells[c];
@@ -248,6 +252,18 @@ internal unsafe partial class Module1
                     {
                         maxWord = System.Math.Max(maxWord, docxInfo.docxPrgLinePr.maxWordWidth);
                         longestLine = System.Math.Max(longestLine, docxInfo.docxPrgLinePr.totalTextWidth);
+                        double pageEnd = controls.pageLogicalHeight;
+                        if (paginate)
+                        {
+                            foreach (DocxFootnotePr note in docxInfo.docxPrgLinePr.docxFootNotes ?? new List<DocxFootnotePr>())
+                            {
+                                rowNotes += note.height;
+                            }
+                            if (pageNotes + rowNotes > 0)
+                            {
+                                controls.pageLogicalHeight -= pageNotes + rowNotes + (pageNotes == 0 ? footnote.footnoteSeperatorHeight : 0);
+                            }
+                        }
                         // A paragraph that runs over more than one page end splits again at each.
                         for (int splits = -1; paginate && cell.splitCount > splits && cell.splitCount < 49;)
                         {
@@ -258,6 +274,7 @@ internal unsafe partial class Module1
                                 cellTop += docxTableHeight.tableHeaderHeight;
                             }
                         }
+                        controls.pageLogicalHeight = pageEnd;
                     }
                 }
                 cell.cellContentHeight = controls.yPos + cell.cellMargin.bottom + BorderPixels(docxInfo, cell.borders.bottom);
@@ -307,6 +324,16 @@ internal unsafe partial class Module1
             {
                 double header = docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex ? docxTableHeight.tableHeaderHeight : 0;
                 rowTop = row.splitCount > 0 ? RowPartHeight(row, row.splitCount) + header : rowTop + row.rowHeight;
+                // A row's notes go with its content: onto a new page when the whole row moves there.
+                row.notesHeight = rowNotes;
+                if (row.splitCount > 0)
+                {
+                    pageNotes = row.bRowBreakToNextPage == 1 && rowNotes > 0 ? rowNotes + footnote.footnoteSeperatorHeight : 0;
+                }
+                else if (rowNotes > 0)
+                {
+                    pageNotes += rowNotes + (pageNotes == 0 ? footnote.footnoteSeperatorHeight : 0);
+                }
                 // Where a vertical merge does not fit above the page end, agk sends the layout back to
                 // the row it names, from where it starts again: the merge is split there, or moves
                 // whole to the next page.
@@ -521,6 +548,10 @@ internal unsafe partial class Module1
                         {
                             controls.yPos += docxTableHeight.tableHeaderHeight;
                         }
+                    }
+                    if (part == row.bRowBreakToNextPage && row.notesHeight > 0)
+                    {
+                        ChargeNotes(docxInfo, row.notesHeight);
                     }
                     CountRowPart(docxInfo, docxTableHeight, r, part, docxPrgShapes);
                     controls.yPos += RowPartHeight(row, part);

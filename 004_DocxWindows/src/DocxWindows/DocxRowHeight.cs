@@ -132,6 +132,11 @@ namespace DocxWindows
         public int bApplyKeepNextBreak;
 
         /// <summary>
+        /// In the info pass, the height of the notes its cells reference, without the separator.
+        /// </summary>
+        public double notesHeight;
+
+        /// <summary>
         /// Counter used while the row's cells are processed.
         /// </summary>
         public int nCurrentCounter;
