@@ -289,8 +289,8 @@ public unsafe class DocxLayoutTests
         // A row near the page end that holds a reference: the rows of that page stay above the note.
         (_, drawn, _) = Layout(string.Concat(Enumerable.Repeat(Documents.Paragraph("x"), 30)) + table(Enumerable.Range(1, 30).Select(i => i == 12 ? note("Row 12", 1) : Documents.Paragraph("Row " + i))));
         Assert.Contains(("One line", 96d + 864 - 17), drawn[0]);
-        // Above the note (17 px) and its separator (9 px).
-        Assert.All(drawn[0].Where(line => line.text.StartsWith("Row")), line => Assert.InRange(line.y, 96, 96 + 864 - 17 - 9 - 17));
+        // Above the note and its separator (17 px each), in both passes.
+        Assert.All(drawn[0].Where(line => line.text.StartsWith("Row")), line => Assert.InRange(line.y, 96, 96 + 864 - 17 - 17 - 17));
         Assert.Equal(Enumerable.Range(1, 30).Select(i => "Row " + i), drawn.SelectMany(page => page).Where(line => line.text.StartsWith("Row")).Select(line => line.text));
     }
 

@@ -1052,7 +1052,8 @@ internal unsafe partial class Module1
         DocxPrgLinePrLinkList lines = docxInfo.docxPrgLinePr;
         bool body = docxInfo.flags.isTextBox == 0;
         double height = 0;
-        if (docxInfo.flags.isInfo != 0 && docxInfo.flags.isRender == 0 && body)
+        // Measured in the info pass, and for a table's cells where the render pass places the table again.
+        if ((docxInfo.flags.isInfo != 0 || docxInfo.flags.isTable != 0) && docxInfo.flags.isRender == 0 && body)
         {
             lines.footnoteSeperatorHeight = 0;
             if ((footnote ? abe(docxInfo, id, &height) : abg(docxInfo, id, &height)) == -100)

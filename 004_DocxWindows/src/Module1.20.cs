@@ -109,7 +109,7 @@ internal unsafe partial class Module1
         // Where the table is placed on pages, the notes that its cells reference keep their room at
         // the foot of the page that holds their row, with the page's notes so far (their band).
         DocxFootnote footnote = docxInfo.footnote;
-        double pageNotes = footnote.hasFootnote == 1 ? footnote.footnoteHeight : 0;
+        double pageNotes = docxTableHeight.notesHeight;
         for (int r = rowFirst; r <= rowLast; r++)
         {
             var mergesEnding = new Dictionary<int, DocxCellHeight>();
@@ -499,6 +499,14 @@ internal unsafe partial class Module1
         DocxPageElements page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
         bool first = !measuring && docxInfo.parentElementsCount == page.first.parent;
         bool last = !measuring && docxInfo.parentElementsCount == page.last.parent && page.last.child != -1;
+        // The notes band at the table's start: the notes charged on the page so far, or drawn there
+        // when rendering, or, on a page that starts inside the table, those of its first page.
+        DocxFootnote footnote = docxInfo.footnote;
+        docxTableHeight.notesHeight = footnote.hasFootnote == 1 || docxInfo.flags.isRender != 0 ? footnote.footnoteHeight : 0;
+        if (first && docxInfo.flags.isRender != 0)
+        {
+            docxTableHeight.notesHeight = page.tableNotesHeight;
+        }
         double start = controls.yPos;
         int error = 0;
         controls.yPos = first && docxInfo.flags.isRender != 0 ? page.first.dTableStartPosition : start;
@@ -544,6 +552,7 @@ internal unsafe partial class Module1
                         next.first.dTableStartPosition = tableStart;
                         next.first.hasTableHeader = docxTableHeight.hasTableHeader;
                         next.tableHeaderNumList = headerCounters;
+                        next.tableNotesHeight = docxTableHeight.notesHeight;
                         if (docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex)
                         {
                             controls.yPos += docxTableHeight.tableHeaderHeight;

@@ -87,6 +87,12 @@ namespace DocxWindows
 		/// </summary>
 		public DocxAbstractNumbering[] tableHeaderNumList;
 
+		/// <summary>
+		/// The notes band of the page that the table which this page starts inside started on, at
+		/// the table's start.
+		/// </summary>
+		public double tableNotesHeight;
+
 		public readonly DocxPageElementsFL first = new DocxPageElementsFL();
 
 		public readonly DocxPageElementsFL last = new DocxPageElementsFL();

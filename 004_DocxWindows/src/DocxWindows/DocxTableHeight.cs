@@ -90,6 +90,12 @@ namespace DocxWindows
         public double outerTableCellWidth;
 
         /// <summary>
+        /// Where the table is placed on pages, the notes band (notes and separator) of its first
+        /// page when it starts.
+        /// </summary>
+        public double notesHeight;
+
+        /// <summary>
         /// Header rows run from tableHeaderFirstIndex to tableHeaderLastIndex and are repeated on
         /// each page, which adds tableHeaderHeight.
         /// </summary>
