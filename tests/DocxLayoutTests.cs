@@ -13,7 +13,7 @@ public unsafe class DocxLayoutTests
     /// The document's page count from the info pass, and what the render pass draws on each page,
     /// as (text, y), and every call it makes on the engine.
     /// </summary>
-    static (int pages, List<(string text, double y)>[] drawn, List<string>[] calls) Layout(string body, string section = "", System.Action<MainDocumentPart> parts = null)
+    internal static (int pages, List<(string text, double y)>[] drawn, List<string>[] calls) Layout(string body, string section = "", System.Action<MainDocumentPart> parts = null)
     {
         using (var stream = Documents.Layout(body, section, parts))
         using (var document = WordprocessingDocument.Open(stream, false))

@@ -186,6 +186,43 @@ public unsafe class DocxTableTests
     }
 
     [Fact]
+    public void AMergeThatThePageEndCutsGrowsOnTheNextPageToHoldItsLines()
+    {
+        string merged = "<w:tcPr><w:vMerge w:val=\"restart\"/></w:tcPr>" + string.Concat(Enumerable.Range(1, 10).Select(i => Documents.Paragraph("L" + i)));
+        string[] rows = Enumerable.Range(1, 50).Select(i => Row("", i == 40 ? merged : i > 40 && i <= 47 ? "<w:tcPr><w:vMerge/></w:tcPr><w:p/>" : Documents.Paragraph("A" + i), Documents.Paragraph("B" + i))).ToArray();
+        var (_, drawn, _) = DocxLayoutTests.Layout(Table(Grid, rows));
+        double border = 8 / 8.0 / 72 * 96, last = drawn[1].Single(line => line.text == "L10").y;
+        // The box holds its last line above its bottom border; the next row starts below that.
+        Assert.Equal(System.Math.Round(last + 17 + 2 * border, 2), drawn[1].Single(line => line.text == "A48").y);
+    }
+
+    [Fact]
+    public void AMergeKeepsItsOwnSidesDownItsBoxAndARowsOwnTopWinsUnderARepeatedHeader()
+    {
+        string grid = "<w:tblGrid><w:gridCol w:w=\"1920\"/><w:gridCol w:w=\"1920\"/><w:gridCol w:w=\"1920\"/></w:tblGrid>";
+        string sides = "<w:tcBorders><w:left w:val=\"single\" w:sz=\"12\" w:color=\"FF0000\"/><w:right w:val=\"single\" w:sz=\"12\" w:color=\"00FF00\"/></w:tcBorders>";
+        string cell(int i, int first, int last, string text) => i == first ? "<w:tcPr><w:vMerge w:val=\"restart\"/>" + sides + "</w:tcPr>" + Documents.Paragraph(text) : i > first && i <= last ? "<w:tcPr><w:vMerge/></w:tcPr><w:p/>" : Documents.Paragraph(text);
+        // The merge's left, where the cells before it meet it, is red all down its box, each part once.
+        var calls = Drawn(Table(grid, Enumerable.Range(1, 3).Select(i => Row("", Documents.Paragraph("A" + i), cell(i, 1, 3, "B" + i), Documents.Paragraph("C" + i))).ToArray()));
+        var left = calls.Where(c => c.StartsWith("line (224,") && !c.Contains("-(352,")).ToList();
+        Assert.Equal(3, left.Count);
+        Assert.All(left, c => Assert.EndsWith("#FF0000", c));
+        Assert.Single(calls, c => c.StartsWith("line (352,") && !c.Contains("-(480,"));
+        // A merge that the page end cuts keeps its sides in its box on page 2; there the first row's
+        // own top (B) wins over the repeated header's bottom.
+        string top = "<w:tcPr><w:tcBorders><w:top w:val=\"single\" w:sz=\"12\" w:color=\"0000FF\"/></w:tcBorders></w:tcPr>";
+        var (_, _, pages) = DocxLayoutTests.Layout(Table(grid, Enumerable.Range(1, 60).Select(i => Row(i == 1 ? "<w:tblHeader/>" : "", cell(i, 40, 47, "A" + i), (i == 44 ? top : "") + Documents.Paragraph("B" + i), Documents.Paragraph("C" + i))).ToArray()));
+        var page2 = pages[1].Select(c => Regex.Replace(c, " (colour|font|width) .*| pen (#\\w+).*", " $2").Trim()).ToList();
+        Assert.Equal(new[] { "#000000", "#0000FF", "#000000" }, Edge(page2, "#0000FF").atY.Select(c => c.Substring(c.Length - 7)));
+        var green = page2.Where(c => c.EndsWith("#00FF00")).ToList();
+        Assert.NotEmpty(green);
+        Assert.All(green, c => Assert.StartsWith("line (224,", c));
+        // No black line at its side within the box.
+        double y(string c, int n) => double.Parse(Regex.Matches(c, ",([\\d.]+)\\)")[n].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        Assert.All(page2.Where(c => Regex.IsMatch(c, "^line \\(224,[\\d.]+\\)-\\(224,.*#000000")), c => Assert.True(y(c, 0) >= green.Max(g => y(g, 1)) || y(c, 1) <= green.Min(g => y(g, 0))));
+    }
+
+    [Fact]
     public void APercentWidthIsAShareOfTheTextWidth()
     {
         foreach (var (width, expected) in new[] { (5000, 624d), (2500, 312d) })

@@ -216,6 +216,21 @@ internal unsafe partial class Module1
                 var own = new DocxTableBorder();
                 docxTblPr.cell.borders.CopyTo(own);
                 ownBorders[cell] = own;
+                if (cell.nVMergeType > 1 && merges.ContainsKey(gridIndex))
+                {
+                    // A merge keeps the sides that the cell which starts it gives, all down its box.
+                    DocxTableBorder startOwn = ownBorders[merges[gridIndex].cell];
+                    if (HasLine(startOwn.left))
+                    {
+                        sk(own.left, startOwn.left);
+                        sk(cell.borders.left, startOwn.left);
+                    }
+                    if (HasLine(startOwn.right))
+                    {
+                        sk(own.right, startOwn.right);
+                        sk(cell.borders.right, startOwn.right);
+                    }
+                }
                 DocxCellHeight previous = null;
                 for (int g = gridIndex; r > rowFirst && g < gridIndex + span; g++)
                 {
@@ -313,6 +328,20 @@ internal unsafe partial class Module1
                 {
                     row.rowHeight += start.dVMergeContentHeight - spanned;
                     spanned = start.dVMergeContentHeight;
+                }
+                // Where a page end cuts the merge, its last box grows to hold the lines that the
+                // boxes before it cannot.
+                int last;
+                List<double> boxes = MergeBoxes(docxTableHeight, first, ending.Key, r, row.splitCount, out last);
+                double held;
+                if (paginate && rule != HeightRuleValues.Exact && last > 0 && FillMergeBoxes(docxInfo, docxTableHeight, first, start, boxes, last, out held) == last)
+                {
+                    double need = held + start.cellMargin.top + BorderPixels(docxInfo, start.borders.top) + start.cellMargin.bottom + BorderPixels(docxInfo, start.borders.bottom);
+                    if (need > boxes[last])
+                    {
+                        row.rowHeight += need - boxes[last];
+                        spanned += need - boxes[last];
+                    }
                 }
                 start.dFullMergedCellHeight = spanned;
             }
@@ -586,6 +615,25 @@ internal unsafe partial class Module1
         double start = controls.yPos, top = floating ? docxTblPr.tblpY : start, y = top, x = floating ? 0 : docxInfo.curSectPr.marginLeft + drawTblPr.xPos;
         if (docxTableHeight.hasTableHeader == 1 && rowFirst > docxTableHeight.tableHeaderLastIndex)
         {
+            // Where a cell of the page's first row gives its own top, the header's last row ends on
+            // that border there.
+            DocxRowHeight header = docxTableHeight.rows[docxTableHeight.tableHeaderLastIndex], body = docxTableHeight.rows[rowFirst];
+            List<TableCell> cells = RowCells((TableRow)body.rowElement);
+            int column = (int)body.gridBefore;
+            for (int c = 0; c < body.cellsCount; c++)
+            {
+                ResetCellProperties(docxTblPr);
+                if (cells[c].TableCellProperties != null)
+                {
+                    ParseTableProperties(docxInfo, cells[c].TableCellProperties.FirstChild, docxTblPr, 0);
+                }
+                DocxCellHeight above = CellAtColumn(header, column);
+                if (above != null && HasLine(docxTblPr.cell.borders.top))
+                {
+                    sk(above.borders.bottom, body.cells[c].borders.top);
+                }
+                column += body.cells[c].cellGridSpan;
+            }
             // The header rows drawn again show the labels they were first drawn with, and do not
             // count their lists again.
             DocxAbstractNumbering[] counters = SaveCounters(docxInfo);
@@ -714,9 +762,31 @@ internal unsafe partial class Module1
             first--;
         }
         DocxCellHeight start = CellAtColumn(rows[first], gridIndex);
-        // The merge's boxes, one a page: a new page starts at each later part of a row.
+        int box;
+        List<double> boxes = MergeBoxes(docxTableHeight, first, gridIndex, r, part, out box);
+        if (boxes.Count == 1)
+        {
+            return false;
+        }
+        double held;
+        int b = FillMergeBoxes(docxInfo, docxTableHeight, first, start, boxes, box, out held);
+        if (b >= box)
+        {
+            DrawCellPart(docxInfo, RowCells((TableRow)rows[first].rowElement)[System.Array.IndexOf(rows[first].cells, start)], start, b, box, left, y, 0, TableVerticalAlignmentValues.Top, docxPrgShapes);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The heights of the boxes of the vertical merge that starts in row first at grid column
+    /// gridIndex, one a page: a new page starts at each later part of a row. box is the one that
+    /// holds part p of row r.
+    /// </summary>
+    static List<double> MergeBoxes(DocxTableHeight docxTableHeight, int first, int gridIndex, int r, int part, out int box)
+    {
+        DocxRowHeight[] rows = docxTableHeight.rows;
         var boxes = new List<double> { 0 };
-        int box = 0;
+        box = 0;
         for (int m = first; m < docxTableHeight.rowsCount; m++)
         {
             DocxCellHeight cell = CellAtColumn(rows[m], gridIndex);
@@ -741,12 +811,18 @@ internal unsafe partial class Module1
                 break;
             }
         }
-        if (boxes.Count == 1)
-        {
-            return false;
-        }
-        // The content is measured, and each box ends before the first line that it cannot hold
-        // below those it holds: the next box starts there.
+        return boxes;
+    }
+
+    /// <summary>
+    /// Measures the content of the merge that cell start (in row first) starts into its boxes, up
+    /// to box box: each box ends before the first line that it cannot hold below those it holds,
+    /// and the next box starts there (start's cellSplit). Returns the last box reached; held is
+    /// the height of the content from that box's top.
+    /// </summary>
+    static int FillMergeBoxes(DocxInfo docxInfo, DocxTableHeight docxTableHeight, int first, DocxCellHeight start, List<double> boxes, int box, out double held)
+    {
+        DocxRowHeight[] rows = docxTableHeight.rows;
         TableCell element = RowCells((TableRow)rows[first].rowElement)[System.Array.IndexOf(rows[first].cells, start)];
         List<OpenXmlElement> content = CellContent(element);
         double inset = start.cellMargin.top + BorderPixels(docxInfo, start.borders.top) + start.cellMargin.bottom;
@@ -797,11 +873,8 @@ internal unsafe partial class Module1
         docxInfo.flags.isRender = isRender;
         docxInfo.flags.isTable = isTable;
         RestoreCounters(docxInfo, counters);
-        if (b >= box)
-        {
-            DrawCellPart(docxInfo, element, start, b, box, left, y, 0, TableVerticalAlignmentValues.Top, docxPrgShapes);
-        }
-        return true;
+        held = offset - boxTop;
+        return b;
     }
 
     /// <summary>
