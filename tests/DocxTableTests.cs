@@ -223,6 +223,32 @@ public unsafe class DocxTableTests
     }
 
     [Fact]
+    public void ANoteInARowThatThePageEndSplitsGoesWithThePartThatHoldsItsLine()
+    {
+        string note(string text, int id) => $"<w:p><w:r><w:t>{text}</w:t></w:r><w:r><w:footnoteReference w:id=\"{id}\"/></w:r></w:p>";
+        string grid = "<w:tblGrid><w:gridCol w:w=\"4320\"/></w:tblGrid>";
+        string table(int noted) => Documents.Paragraph("P1") + Table(grid, Enumerable.Range(1, 80).Select(i => Row("", i == noted ? note("Row " + i, 1) : Documents.Paragraph("Row " + i))).ToArray());
+        // The reference is in the row whose line starts page 2 (the page before keeps its top border):
+        // the note and its separator are on page 2 only, below its rows.
+        int first = int.Parse(DocxLayoutTests.Layout(table(0)).drawn[1][0].text.Substring(4));
+        var (_, drawn, calls) = DocxLayoutTests.Layout(table(first));
+        Assert.DoesNotContain(calls[0], c => c.Contains("-(288,"));
+        Assert.Equal("Row " + first, drawn[1][0].text);
+        Assert.Contains("line (96,934.5)-(288,934.5) pen #000000 width 1 style 0", calls[1]);
+        Assert.Contains(("One line", 943d), drawn[1]);
+        Assert.All(drawn[1].Where(line => line.text.StartsWith("Row")), line => Assert.InRange(line.y, 96, 943 - 17 - 17));
+        // Rows of two lines, without borders: row 24's second line, which holds the second note, goes on to page 2 with it.
+        string rows = Table(grid, Enumerable.Range(1, 30).Select(i => Row("", (i == 5 ? note($"Row {i} a", 1) : Documents.Paragraph($"Row {i} a")) + (i == 24 ? note($"Row {i} b", 2) : Documents.Paragraph($"Row {i} b")))).ToArray());
+        (_, drawn, calls) = DocxLayoutTests.Layout(Documents.Paragraph("P1") + rows.Replace(Borders, ""));
+        Assert.Equal(("Row 24 a", 895d), drawn[0].Last(line => line.text.StartsWith("Row")));
+        Assert.Contains(("One line", 943d), drawn[0]);
+        Assert.Contains("line (96,934.5)-(288,934.5) pen #000000 width 1 style 0", calls[0]);
+        Assert.Equal(("Row 24 b", 96d), drawn[1][0]);
+        Assert.Equal(new[] { ("First", 926d), ("Second", 943d) }, drawn[1].Where(line => line.text == "First" || line.text == "Second"));
+        Assert.Contains("line (96,917.5)-(288,917.5) pen #000000 width 1 style 0", calls[1]);
+    }
+
+    [Fact]
     public void APercentWidthIsAShareOfTheTextWidth()
     {
         foreach (var (width, expected) in new[] { (5000, 624d), (2500, 312d) })

@@ -144,7 +144,7 @@ internal unsafe partial class Module1
                 row.cells[c] = new DocxCellHeight();
             }
             int gridIndex = (int)row.gridBefore;
-            double rowContent = 0, rowNotes = 0;
+            double rowContent = 0;
             for (int c = 0; c < cells.Count; c++)
             {
                 DocxCellHeight cell = row.cells[c];
@@ -268,15 +268,20 @@ internal unsafe partial class Module1
                         maxWord = System.Math.Max(maxWord, docxInfo.docxPrgLinePr.maxWordWidth);
                         longestLine = System.Math.Max(longestLine, docxInfo.docxPrgLinePr.totalTextWidth);
                         double pageEnd = controls.pageLogicalHeight;
+                        List<DocxFootnotePr> notes = docxInfo.docxPrgLinePr.docxFootNotes ?? new List<DocxFootnotePr>();
                         if (paginate)
                         {
-                            foreach (DocxFootnotePr note in docxInfo.docxPrgLinePr.docxFootNotes ?? new List<DocxFootnotePr>())
+                            // The paragraph's notes keep their room with those of the row's part
+                            // that it starts in, and on the row's first page, the page's notes.
+                            int current = System.Math.Max(cell.splitCount, row.bRowBreakToNextPage);
+                            double pageBefore = current == 0 ? pageNotes : 0, room = row.rowsSplit[current].notesHeight;
+                            foreach (DocxFootnotePr note in notes)
                             {
-                                rowNotes += note.height;
+                                room += note.height;
                             }
-                            if (pageNotes + rowNotes > 0)
+                            if (pageBefore + room > 0)
                             {
-                                controls.pageLogicalHeight -= pageNotes + rowNotes + (pageNotes == 0 ? footnote.footnoteSeperatorHeight : 0);
+                                controls.pageLogicalHeight -= pageBefore + room + (pageBefore == 0 ? footnote.footnoteSeperatorHeight : 0);
                             }
                         }
                         // A paragraph that runs over more than one page end splits again at each.
@@ -290,6 +295,19 @@ internal unsafe partial class Module1
                             }
                         }
                         controls.pageLogicalHeight = pageEnd;
+                        for (int n = 0; paginate && n < notes.Count; n++)
+                        {
+                            // A note goes with the part that holds its reference's line.
+                            int part = row.bRowBreakToNextPage;
+                            for (int p = 1; p <= cell.splitCount; p++)
+                            {
+                                if (cell.cellSplit[p].childFirst < k || (cell.cellSplit[p].childFirst == k && cell.cellSplit[p].firstLineNumber <= notes[n].lineNum))
+                                {
+                                    part = System.Math.Max(part, p);
+                                }
+                            }
+                            row.rowsSplit[part].notesHeight += notes[n].height;
+                        }
                     }
                 }
                 cell.cellContentHeight = controls.yPos + cell.cellMargin.bottom + BorderPixels(docxInfo, cell.borders.bottom);
@@ -353,15 +371,15 @@ internal unsafe partial class Module1
             {
                 double header = docxTableHeight.hasTableHeader == 1 && r > docxTableHeight.tableHeaderLastIndex ? docxTableHeight.tableHeaderHeight : 0;
                 rowTop = row.splitCount > 0 ? RowPartHeight(row, row.splitCount) + header : rowTop + row.rowHeight;
-                // A row's notes go with its content: onto a new page when the whole row moves there.
-                row.notesHeight = rowNotes;
+                // The page after the row is that of its last part, with that part's notes.
+                double partNotes = row.rowsSplit[row.splitCount].notesHeight;
                 if (row.splitCount > 0)
                 {
-                    pageNotes = row.bRowBreakToNextPage == 1 && rowNotes > 0 ? rowNotes + footnote.footnoteSeperatorHeight : 0;
+                    pageNotes = partNotes > 0 ? partNotes + footnote.footnoteSeperatorHeight : 0;
                 }
-                else if (rowNotes > 0)
+                else if (partNotes > 0)
                 {
-                    pageNotes += rowNotes + (pageNotes == 0 ? footnote.footnoteSeperatorHeight : 0);
+                    pageNotes += partNotes + (pageNotes == 0 ? footnote.footnoteSeperatorHeight : 0);
                 }
                 // Where a vertical merge does not fit above the page end, agk sends the layout back to
                 // the row it names, from where it starts again: the merge is split there, or moves
@@ -587,9 +605,9 @@ internal unsafe partial class Module1
                             controls.yPos += docxTableHeight.tableHeaderHeight;
                         }
                     }
-                    if (part == row.bRowBreakToNextPage && row.notesHeight > 0)
+                    if (row.rowsSplit[part].notesHeight > 0)
                     {
-                        ChargeNotes(docxInfo, row.notesHeight);
+                        ChargeNotes(docxInfo, row.rowsSplit[part].notesHeight);
                     }
                     CountRowPart(docxInfo, docxTableHeight, r, part, docxPrgShapes);
                     controls.yPos += RowPartHeight(row, part);

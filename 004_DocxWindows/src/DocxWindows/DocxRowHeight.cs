@@ -18,6 +18,10 @@ namespace DocxWindows
         public double splittedRowStartPostion;
         public int widowEmptyCell;
         public int widowControlLine;
+        /// <summary>
+        /// In the info pass, the height of the notes that the part's lines reference, without the separator.
+        /// </summary>
+        public double notesHeight;
     }
 
     /// <summary>
@@ -130,11 +134,6 @@ namespace DocxWindows
         public int nRecalulatedRowIndex;
         public double dRecalculteExtraHeight;
         public int bApplyKeepNextBreak;
-
-        /// <summary>
-        /// In the info pass, the height of the notes its cells reference, without the separator.
-        /// </summary>
-        public double notesHeight;
 
         /// <summary>
         /// Counter used while the row's cells are processed.
