@@ -349,16 +349,16 @@ internal unsafe partial class Module1
                 }
                 // Where a page end cuts the merge, its last box grows to hold the lines that the
                 // boxes before it cannot.
-                int last;
-                List<double> boxes = MergeBoxes(docxTableHeight, first, ending.Key, r, row.splitCount, out last);
-                double held;
-                if (paginate && rule != HeightRuleValues.Exact && last > 0 && FillMergeBoxes(docxInfo, docxTableHeight, first, start, boxes, last, out held) == last)
+                if (paginate && rule != HeightRuleValues.Exact)
                 {
-                    double need = held + start.cellMargin.top + BorderPixels(docxInfo, start.borders.top) + start.cellMargin.bottom + BorderPixels(docxInfo, start.borders.bottom);
-                    if (need > boxes[last])
+                    int last;
+                    List<double> boxes = MergeBoxes(docxTableHeight, first, ending.Key, r, row.splitCount, out last);
+                    double held;
+                    double grow = last > 0 && FillMergeBoxes(docxInfo, docxTableHeight, first, start, boxes, last, out held) == last ? held + BorderPixels(docxInfo, start.borders.bottom) - boxes[last] : 0;
+                    if (grow > 0)
                     {
-                        row.rowHeight += need - boxes[last];
-                        spanned += need - boxes[last];
+                        row.rowHeight += grow;
+                        spanned += grow;
                     }
                 }
                 start.dFullMergedCellHeight = spanned;
@@ -836,7 +836,7 @@ internal unsafe partial class Module1
     /// Measures the content of the merge that cell start (in row first) starts into its boxes, up
     /// to box box: each box ends before the first line that it cannot hold below those it holds,
     /// and the next box starts there (start's cellSplit). Returns the last box reached; held is
-    /// the height of the content from that box's top.
+    /// the height that box takes for its content, with the cell's top border and margins.
     /// </summary>
     static int FillMergeBoxes(DocxInfo docxInfo, DocxTableHeight docxTableHeight, int first, DocxCellHeight start, List<double> boxes, int box, out double held)
     {
@@ -891,7 +891,7 @@ internal unsafe partial class Module1
         docxInfo.flags.isRender = isRender;
         docxInfo.flags.isTable = isTable;
         RestoreCounters(docxInfo, counters);
-        held = offset - boxTop;
+        held = offset - boxTop + inset;
         return b;
     }
 
