@@ -303,7 +303,7 @@ internal unsafe partial class Module1
                             {
                                 if (cell.cellSplit[p].childFirst < k || (cell.cellSplit[p].childFirst == k && cell.cellSplit[p].firstLineNumber <= notes[n].lineNum))
                                 {
-                                    part = System.Math.Max(part, p);
+                                    part = p;
                                 }
                             }
                             row.rowsSplit[part].notesHeight += notes[n].height;
