@@ -237,7 +237,7 @@ internal partial class Module1
 			}
 			else if (indentation2.indentType == 2 && num < num11)
 			{
-				result = num11;
+				result = num11 + startPos;
 			}
 		}
 		return result;

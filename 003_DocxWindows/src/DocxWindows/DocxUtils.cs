@@ -99,7 +99,7 @@ namespace DocxWindows
                     // GetFirstChild returns null for a run with no children, so GetRunPrLineSpace
                     // can receive null.
                     OpenXmlElement childElement = run.GetFirstChild<OpenXmlElement>();
-                    maxLineSpace = DocxUtils.GetRunPrLineSpace(docxInfo, childElement, docxPrgShapes, docxInfo.docxRunPr, 0);
+                    maxLineSpace = Math.Max(maxLineSpace, DocxUtils.GetRunPrLineSpace(docxInfo, childElement, docxPrgShapes, docxInfo.docxRunPr, 0));
                 }
                 element = element.NextSibling();
             }
@@ -248,7 +248,7 @@ namespace DocxWindows
                 }
                 else if ((indentation.indentType == 2) && (pos < hanging))
                 {
-                    nextPos = hanging;
+                    nextPos = hanging + startPos;
                 }
             }
             return nextPos;
