@@ -118,7 +118,7 @@ internal partial class Module1
                     {
                         if (docxTblPr.gridColumnCount == 0 && docxTblPr.tableWidth > 0 && ((TableCellWidth)element).Type == TableWidthUnitValues.Pct)
                         {
-                            double percentCellWidth = Convert.ToDouble(((TableCellWidth)element).Width.Value) / 10000;
+                            double percentCellWidth = Convert.ToDouble(((TableCellWidth)element).Width.Value) / 5000;
                             docxTblPr.cell.width = docxTblPr.tableWidth * percentCellWidth;
                         }
                         else
