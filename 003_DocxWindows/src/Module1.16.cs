@@ -348,11 +348,11 @@ internal partial class Module1
                                             }
                                         }
                                         docxCellHeight = docxTableHeight.rows[rowIndex].cells[cellIndex];
-                                        // On the first part, the current child is excluded and
+                                        // The current child is excluded from this part and
                                         // lastLineNumber is -1 because none of its lines stay.
-                                        if (docxCellHeight.splitCount == 0 && cellChildCount > 0)
+                                        if (cellChildCount > 0)
                                         {
-                                            docxCellHeight.cellSplit[0].childLast = cellChildCount - 1;
+                                            docxCellHeight.cellSplit[docxCellHeight.splitCount].childLast = cellChildCount - 1;
                                             docxCellHeight = docxTableHeight.rows[rowIndex].cells[cellIndex];
                                             docxCellHeight.cellSplit[docxCellHeight.splitCount].lastLineNumber = -1;
                                         }

@@ -253,12 +253,12 @@ internal partial class Module1
                                     return 1;
                                 }
 
-                                // In the first part, the previous child is the last one on this
-                                // page. A lastLineNumber of -1 means the part keeps none of this
+                                // The previous child is the last one in this part. A
+                                // lastLineNumber of -1 means the part keeps none of this
                                 // paragraph's lines.
-                                if (cell.splitCount == 0 && cellChildCount > 0)
+                                if (cellChildCount > 0)
                                 {
-                                    cell.cellSplit[0].childLast = cellChildCount - 1;
+                                    cell.cellSplit[cell.splitCount].childLast = cellChildCount - 1;
                                     cell.cellSplit[cell.splitCount].lastLineNumber = -1;
                                 }
 
