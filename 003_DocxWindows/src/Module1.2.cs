@@ -730,7 +730,7 @@ internal partial class Module1
 
             double A = 1;//percentage of alpha
 
-            return HslToRgbColor(H, S, L, A);
+            return HslToRgbColor(H / 21600000.0, S / 100000.0, L / 100000.0, A);
         } // Value of different preset color
         else if (Clr2Type.PresetColor != null)
         {
@@ -817,7 +817,7 @@ internal partial class Module1
 
                 double A = 1;       //percentage of alpha
 
-                pMyBrush->lbColor = (int)HslToRgbColor(H, S, L, A);
+                pMyBrush->lbColor = (int)HslToRgbColor(H / 21600000.0, S / 100000.0, L / 100000.0, A);
             } // Value of different preset color
             else if (SolidFilling.PresetColor != null)
             {
@@ -873,7 +873,7 @@ internal partial class Module1
                 {
                     if (SolidFilling.SystemColor.LastColor != null)
                         if (SolidFilling.SystemColor.LastColor.HasValue == true)
-                            SystemColorValue = Convert.ToInt32(SolidFilling.SystemColor.LastColor.Value, chartStruct.culture);
+                            SystemColorValue = int.Parse(SolidFilling.SystemColor.LastColor.Value, System.Globalization.NumberStyles.AllowHexSpecifier, chartStruct.culture);
 
                 }
                 catch (Exception)
@@ -881,9 +881,9 @@ internal partial class Module1
 
                 }
 
-                // Keeps the three low bytes of the parsed value in place and sets the top byte, so
-                // 0x00123456 becomes 0xFF123456.
-                pMyBrush->lbColor = (((byte)(SystemColorValue >> 16) | -256) << 8 | (byte)((ushort)SystemColorValue >> 8)) << 8 | (byte)(SystemColorValue);
+                // Reorders the parsed value as the hex branch does and sets the top byte, so
+                // "123456" becomes 0xFF563412.
+                pMyBrush->lbColor = (((byte)(SystemColorValue) | -256) << 8 | (byte)((ushort)SystemColorValue >> 8)) << 8 | (byte)(SystemColorValue >> 16);
             }
         }
     }
@@ -905,9 +905,9 @@ internal partial class Module1
                 // HSL (Hue-Saturation-Luminance) color format
                 if (GradStop.HslColor != null)
                 {
-                    pMyBrush->lbColor = (int)HslToRgbColor(Int32Value.ToInt32(GradStop.HslColor.HueValue),
-                    Int32Value.ToInt32(GradStop.HslColor.SatValue),
-                    Int32Value.ToInt32(GradStop.HslColor.LumValue), 1);
+                    pMyBrush->lbColor = (int)HslToRgbColor(Int32Value.ToInt32(GradStop.HslColor.HueValue) / 21600000.0,
+                    Int32Value.ToInt32(GradStop.HslColor.SatValue) / 100000.0,
+                    Int32Value.ToInt32(GradStop.HslColor.LumValue) / 100000.0, 1);
                 } // Value from preset color-set in COLORREF format
                 else if (GradStop.PresetColor != null)
                 {
@@ -916,7 +916,8 @@ internal partial class Module1
                 else if ((GradStop.RgbColorModelHex != null) && (GradStop.RgbColorModelHex.Val != null) && GradStop.RgbColorModelHex.Val.HasValue && (GradStop.RgbColorModelHex.Val.InnerText != null))
                 {
                     // Parse hexadecimal RGB value
-                    pMyBrush->lbColor = (int)(int.Parse(GradStop.RgbColorModelHex.Val.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier));
+                    uint gradHex = (uint)int.Parse(GradStop.RgbColorModelHex.Val.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier);
+                    pMyBrush->lbColor = (int)((((byte)(gradHex) | 0xffffff00) << 8 | (byte)((ushort)(gradHex) >> 8)) << 8 | (byte)(gradHex >> 16));
                 }
                 else if (GradStop.RgbColorModelPercentage != null)
                 {
