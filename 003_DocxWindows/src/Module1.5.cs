@@ -415,7 +415,7 @@ internal static partial class Module1
                 // A table reaching past the column content width sets the right edge at the
                 // table's own right edge. Otherwise the edge is the column content width measured
                 // from X1.
-                if (dTableWidth > sectColWidth)
+                if (dTableWidth > sectColWidth + X1)
                 {
                     X2 = dTableWidth;
                 }

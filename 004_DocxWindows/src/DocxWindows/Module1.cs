@@ -412,7 +412,7 @@ using DocxWindows;
                     // The right edge is the table's own right edge when that lies past the
                     // column's inner width. Otherwise it is the inner width offset from the left
                     // edge.
-                    if (num3 > num4)
+                    if (num3 > num4 + num2)
                     {
                         rightMargin = num3;
                     }
