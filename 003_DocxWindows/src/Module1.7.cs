@@ -812,7 +812,7 @@ unsafe partial class Module1
         if (drawBehindText == 1)
             docxPictureStyle.zIndex = 1;
 
-        if ((docxPictureStyle.zIndex >= 0 && docxPrgShapes.drawShapes)
+        if ((docxPictureStyle.zIndex >= 0 && docxPrgShapes != null && docxPrgShapes.drawShapes)
             || (docxPictureStyle.position == MsoPosition.msPositionStatic && docxInfo.flags.isRender != 0))
         {
             if (docxPrgShapes != null && !docxInfo.docxRunPr.vanish)
