@@ -268,7 +268,7 @@ internal unsafe partial class Module1
          else
             if (ang > 180 && ang < 270.0)
          {
-            newAng = 270.0 - ang;
+            newAng = ang - 180.0;
             order = 3;
          }
          else
