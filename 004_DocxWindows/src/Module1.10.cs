@@ -255,13 +255,13 @@ internal partial class Module1
         {
             // Val holds the look as hexadecimal text, so it is parsed in base 16, and text that is
             // not hex throws FormatException. For example, "04A0" gives 0x04A0 = 0x400 + 0x80 +
-            // 0x20, which sets firstRow and firstColumn and clears noHBand.
+            // 0x20, which sets firstRow, firstColumn and noVBand and clears noHBand.
             var intValue = Convert.ToInt32(tableLook.Val.Value.ToString(), 16);
             // A zero mask falls through to the separate attributes below. Any non-zero mask
             // returns early, and those attributes are then ignored.
             if (intValue != 0)
             {
-                // Each bit only moves a flag one way. A cleared bit leaves whatever value
+                // These four bits only move a flag one way. A cleared bit leaves whatever value
                 // docxTblLook already held.
                 if ((intValue & 0x0020) == 0x0020)
                     docxTblLook.firstRow = true;
@@ -271,11 +271,9 @@ internal partial class Module1
                     docxTblLook.firstColumn = true;
                 if ((intValue & 0x0100) == 0x0100)
                     docxTblLook.lastColumn = true;
-                // A set bit clears the no-banding flag rather than setting it.
-                if ((intValue & 0x0200) == 0x0200)
-                    docxTblLook.noVBand = false;
-                if ((intValue & 0x0400) == 0x0400)
-                    docxTblLook.noHBand = false;
+                // The no-banding flags follow their bits, so a cleared bit turns banding on.
+                docxTblLook.noHBand = (intValue & 0x0200) == 0x0200;
+                docxTblLook.noVBand = (intValue & 0x0400) == 0x0400;
                 return 1;
             }
         }
