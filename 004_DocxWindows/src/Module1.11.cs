@@ -101,11 +101,11 @@ internal unsafe partial class Module1
                     if (((TableCellWidth)element).Type != null && ((TableCellWidth)element).Width != null)
                     {
                         // A percentage width is scaled against the table width only when there are
-                        // no grid columns and the table width is known. Example: width 5000 and
+                        // no grid columns and the table width is known. Example: width 2500 and
                         // tableWidth 8000 give 8000 * 0.5 = 4000.
                         if (docxTblPr.gridColumnCount == 0 && docxTblPr.tableWidth > 0 && ((TableCellWidth)element).Type.Value == TableWidthUnitValues.Pct)
                         {
-                            var temp = Convert.ToDouble(((TableCellWidth)element).Width.Value) / 10000;
+                            var temp = Convert.ToDouble(((TableCellWidth)element).Width.Value) / 5000;
                             docxTblPr.cell.width = docxTblPr.tableWidth * temp;
                         }
                         else
