@@ -246,7 +246,7 @@ return tc(docxTblPr.cell.align, dRowHeight, dContentHeight, dMarginTop, dMarginB
 
 
 /// <summary>
-/// Counts the cell itself plus the run of following cells whose hMerge is "restart". Counting stops
+/// Counts the cell itself plus the run of following cells whose hMerge is "continue". Counting stops
 /// at the first cell without it. Unlike aft, GridSpan is ignored and each content-control cell
 /// counts as one. Returns 1 when there is no row or the row is empty.
 /// </summary>
@@ -313,7 +313,7 @@ count++;
 // child order.
 if ((tmpTc != null) && (count > cellIndex))
 {
-if ((tmpTc.TableCellProperties != null) && (tmpTc.TableCellProperties.HorizontalMerge != null) && (tmpTc.TableCellProperties.HorizontalMerge.Val != null) && (tmpTc.TableCellProperties.HorizontalMerge.Val.Value == MergedCellValues.Restart))
+if ((tmpTc.TableCellProperties != null) && (tmpTc.TableCellProperties.HorizontalMerge != null) && (tmpTc.TableCellProperties.HorizontalMerge.Val != null) && (tmpTc.TableCellProperties.HorizontalMerge.Val.Value == MergedCellValues.Continue))
 {
 retVal++;
 }
