@@ -592,7 +592,7 @@ internal static partial class Module1
 							num5 = array3[index];
 							// Preferred widths are scaled so they add up to the table width.
 							// Example: 100 and 300 with a table width of 500 become 125 and 375.
-							array3[index] = num5 / foundGridWidth * num23 + num5;
+							array3[index] = foundGridWidth != 0d ? num5 / foundGridWidth * num23 + num5 : num23 / docxTableHeight2.maxCellCount;
 							index = index + 1;
 							if (index >= docxTableHeight2.maxCellCount)
 							{
