@@ -456,7 +456,7 @@ internal unsafe partial class Module1 {
         }
         // && binds tighter than ||. The arc is drawn when the z-index is non-negative in a drawing
         // pass, or when it is static during rendering.
-        if (pictStyle.zIndex >= 0L && docxPrgShapes.drawShapes || pictStyle.position == MsoPosition.Static && docxInfo.flags.isRender != 0) {
+        if (pictStyle.zIndex >= 0L && docxPrgShapes != null && docxPrgShapes.drawShapes || pictStyle.position == MsoPosition.Static && docxInfo.flags.isRender != 0) {
             // Arcs in hidden (vanish) runs are not drawn.
             if (docxPrgShapes != null && !docxInfo.docxRunPr.vanish) {
                 result = uu(docxInfo, pictStyle.left, pictStyle.top, pictStyle.width, pictStyle.height, startAngle, endAngle, element);
