@@ -334,7 +334,7 @@ internal partial class Module1
             int hue = (Clr2Type.HslColor.HueValue != null) ? Int32Value.ToInt32(Clr2Type.HslColor.HueValue) : 0;
             int saturation = (Clr2Type.HslColor.SatValue != null) ? Int32Value.ToInt32(Clr2Type.HslColor.SatValue) : 0;
             int luminance = (Clr2Type.HslColor.LumValue != null) ? Int32Value.ToInt32(Clr2Type.HslColor.LumValue) : 0;
-            return HslToRgbInvariant(hue, saturation, luminance, 1.0);
+            return HslToRgbInvariant(hue / 21600000.0, saturation / 100000.0, luminance / 100000.0, 1.0);
         }
 
         if (Clr2Type.PresetColor != null)
@@ -638,7 +638,7 @@ internal partial class Module1
 
         if (str.Equals("dotted"))
         {
-            return DocumentFormat.OpenXml.Wordprocessing.BorderValues.Dashed;
+            return DocumentFormat.OpenXml.Wordprocessing.BorderValues.Dotted;
         }
 
         if (str.Equals("dashDotStroked"))
