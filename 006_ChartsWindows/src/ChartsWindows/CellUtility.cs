@@ -150,10 +150,9 @@ namespace ChartsWindows
 		}
 
 		/// <summary>
-		/// Reads from the first digit onward, so "$AB$12" gives 12. No digit gives 0, and values
-		/// above 65535 are clamped to 65535.
+		/// Reads from the first digit onward, so "$AB$12" gives 12. No digit gives 0.
 		/// </summary>
-		private System.UInt16 GetRowIndex(string CellReference)
+		private UInt32 GetRowIndex(string CellReference)
 		{
 			CultureInfo culture = new CultureInfo("en-US");
 			UInt32 wNum = 0u;
@@ -181,9 +180,7 @@ namespace ChartsWindows
 
 			if (index < CellReference.Length)
 				wNum = Convert.ToUInt32(CellReference.Substring(index), culture);
-			UInt32 lTemp = wNum;
-			ushort result = Convert.ToUInt16((lTemp <= 65535 ? lTemp : 65535), culture);
-			return result;
+			return wNum;
 		}
 
 		private System.UInt16 GetColIndex(string CellReference)
