@@ -578,7 +578,7 @@ internal partial class Module1
          if(Clr2Type.HslColor.LumValue != null)
             lum = Int32Value.ToInt32(Clr2Type.HslColor.LumValue);
 
-         return HSLtoRGBStr(hue, sat, lum, 1.0);
+         return HSLtoRGBStr(hue / 21600000.0, sat / 100000.0, lum / 100000.0, 1.0);
       }
       else if(Clr2Type.PresetColor != null)
       {
@@ -651,7 +651,7 @@ internal partial class Module1
             if(SolidFilling.HslColor.LumValue != null)
                lum = Int32Value.ToInt32(SolidFilling.HslColor.LumValue);
 
-            pMyBrush->lbColor = (int)HSLtoRGBStr(hue, sat, lum, 1);
+            pMyBrush->lbColor = (int)HSLtoRGBStr(hue / 21600000.0, sat / 100000.0, lum / 100000.0, 1);
          }
          else if(SolidFilling.PresetColor != null)
          {
@@ -693,7 +693,7 @@ internal partial class Module1
             {
                if(SolidFilling.SystemColor.LastColor != null && SolidFilling.SystemColor.LastColor.HasValue == isTrue)
                {
-                  val = Convert.ToInt32(SolidFilling.SystemColor.LastColor.Value, chartStruct.culture);
+                  val = int.Parse(SolidFilling.SystemColor.LastColor.Value, System.Globalization.NumberStyles.AllowHexSpecifier);
                }
             }
             catch(Exception)
@@ -708,8 +708,7 @@ internal partial class Module1
             byte byteG1 = (byte)((val & 0x00ff00) >> 8);
             byte byteB1 = (byte)((val & 0xff0000) >> 16);
             uint lRGB = ((uint)byteB1) | ((uint)byteG1 << 8) | ((uint)byteR1 << 16); 
-            // Keeps val's byte order under an 0xFF top byte.
-            pMyBrush->lbColor  = (int)(((((uint)byteB1 & 0xff) | 0xffffff00) << 8 | (byte)((lRGB & 0xff00) >> 8)) << 8 | (byte)(lRGB >> 16)); // alpha, B, G & R
+            pMyBrush->lbColor  = (int)(lRGB | 0xff000000); // alpha, B, G & R
          }
       }
    }
@@ -729,14 +728,15 @@ internal partial class Module1
                int hue = Int32Value.ToInt32(GradStop.HslColor.HueValue);
                int sat = Int32Value.ToInt32(GradStop.HslColor.SatValue);
                int lum = Int32Value.ToInt32(GradStop.HslColor.LumValue);
-               pMyBrush->lbColor = (int)HSLtoRGBStr(hue, sat, lum, 1);
+               pMyBrush->lbColor = (int)HSLtoRGBStr(hue / 21600000.0, sat / 100000.0, lum / 100000.0, 1);
             }
             else if(GradStop.PresetColor != null)
                pMyBrush->lbColor = (int)GetPresetColor(GradStop.PresetColor);
             else if(GradStop.RgbColorModelHex != null && GradStop.RgbColorModelHex.Val != null && 
                     GradStop.RgbColorModelHex.Val.HasValue == true && GradStop.RgbColorModelHex.Val.InnerText != null)
             {
-               pMyBrush->lbColor = (int.Parse(GradStop.RgbColorModelHex.Val.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier));
+               uint rgbHex = (uint)int.Parse(GradStop.RgbColorModelHex.Val.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier);
+               pMyBrush->lbColor = (int)(0xff000000 | (rgbHex & 0xff) << 16 | (rgbHex & 0xff00) | (rgbHex >> 16 & 0xff)); // alpha, B, G, R
             }
             else if(GradStop.RgbColorModelPercentage != null)
             {
