@@ -166,7 +166,7 @@ internal partial class Module1
         pMyXlsxBrush->ColorTidIn = 0;
         if (SolidFilling.HslColor is not null)
         {
-            pMyXlsxBrush->Color2uint = wj((double)Int32Value.ToInt32(SolidFilling.HslColor.HueValue), (double)Int32Value.ToInt32(SolidFilling.HslColor.SatValue), (double)Int32Value.ToInt32(SolidFilling.HslColor.LumValue), 1d);
+            pMyXlsxBrush->Color2uint = wj((double)Int32Value.ToInt32(SolidFilling.HslColor.HueValue) / 21600000d, (double)Int32Value.ToInt32(SolidFilling.HslColor.SatValue) / 100000d, (double)Int32Value.ToInt32(SolidFilling.HslColor.LumValue) / 100000d, 1d);
         }
         else if (SolidFilling.PresetColor is not null)
         {
@@ -215,7 +215,7 @@ internal partial class Module1
         pMyXlsxBrush->ColorTidIn = 0;
         if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).HslColor is not null)
         {
-            pMyXlsxBrush->Color2uint = wj((double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).HslColor.HueValue), (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).HslColor.SatValue), (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).HslColor.LumValue), 1d);
+            pMyXlsxBrush->Color2uint = wj((double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).HslColor.HueValue) / 21600000d, (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).HslColor.SatValue) / 100000d, (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).HslColor.LumValue) / 100000d, 1d);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)FillRef).PresetColor is not null)
         {
@@ -247,7 +247,7 @@ internal partial class Module1
     {
         if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).HslColor is not null)
         {
-            return wj((double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).HslColor.HueValue), (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).HslColor.SatValue), (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).HslColor.LumValue), 1d);
+            return wj((double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).HslColor.HueValue) / 21600000d, (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).HslColor.SatValue) / 100000d, (double)Int32Value.ToInt32(((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).HslColor.LumValue) / 100000d, 1d);
         }
         else if (((DocumentFormat.OpenXml.Drawing.StyleMatrixReferenceType)LineRef).PresetColor is not null)
         {
@@ -286,7 +286,7 @@ internal partial class Module1
             pMyXlsxBrush->ColorTidIn = 0;
             if (FirstStop.HslColor is not null)
             {
-                pMyXlsxBrush->Color2uint = wj((double)Int32Value.ToInt32(FirstStop.HslColor.HueValue), (double)Int32Value.ToInt32(FirstStop.HslColor.SatValue), (double)Int32Value.ToInt32(FirstStop.HslColor.LumValue), 1d);
+                pMyXlsxBrush->Color2uint = wj((double)Int32Value.ToInt32(FirstStop.HslColor.HueValue) / 21600000d, (double)Int32Value.ToInt32(FirstStop.HslColor.SatValue) / 100000d, (double)Int32Value.ToInt32(FirstStop.HslColor.LumValue) / 100000d, 1d);
             }
             else if (FirstStop.PresetColor is not null)
             {
@@ -533,7 +533,7 @@ internal partial class Module1
     {
         if (Clr2Type.HslColor is not null)
         {
-            return wj((double)Int32Value.ToInt32(Clr2Type.HslColor.HueValue), (double)Int32Value.ToInt32(Clr2Type.HslColor.SatValue), (double)Int32Value.ToInt32(Clr2Type.HslColor.LumValue), 1d);
+            return wj((double)Int32Value.ToInt32(Clr2Type.HslColor.HueValue) / 21600000d, (double)Int32Value.ToInt32(Clr2Type.HslColor.SatValue) / 100000d, (double)Int32Value.ToInt32(Clr2Type.HslColor.LumValue) / 100000d, 1d);
         }
         else if (Clr2Type.PresetColor is not null)
         {
@@ -555,9 +555,9 @@ internal partial class Module1
             uint r;
             // A system colour uses its LastColor hex value with the same red and blue byte swap
             // and forced 0xFF alpha as the hex path. LastColor must be present.
-            dwClr = ((byte)(int.Parse(Clr2Type.SystemColor.LastColor!.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) >> 16) | 0xFFFFFF00u) << 8;
+            dwClr = ((byte)int.Parse(Clr2Type.SystemColor.LastColor!.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) | 0xFFFFFF00u) << 8;
             r = ((byte)((ushort)int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) >> 8) | dwClr) << 8;
-            return (byte)int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) | r;
+            return (byte)(int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) >> 16) | r;
         }
         else
         {
