@@ -161,7 +161,7 @@ namespace XlsxWindows
 				}
 			lfWidth = 0;
 
-			if (TempFont.Bold is not null && TempFont.Bold.Val is not null && TempFont.Bold.Val.HasValue == true  && TempFont.Bold.Val == valueTrue )
+			if (TempFont.Bold is not null && (TempFont.Bold.Val is null || (TempFont.Bold.Val.HasValue == true  && TempFont.Bold.Val == valueTrue)))
 				{
 					checkBold = 700;
 				}
@@ -180,7 +180,7 @@ namespace XlsxWindows
 					lfCharSet = 1;
 				}
 
-			if (TempFont.Italic is not null && TempFont.Italic.Val is not null && TempFont.Italic.Val.HasValue == true && TempFont.Italic.Val == valueTrue)
+			if (TempFont.Italic is not null && (TempFont.Italic.Val is null || (TempFont.Italic.Val.HasValue == true && TempFont.Italic.Val == valueTrue)))
 			{
 				checkItalic = 1;
 			}
@@ -191,7 +191,7 @@ namespace XlsxWindows
 			lfItalic = (byte)checkItalic;
 
 		
-			if (TempFont.Strike is not null && TempFont.Strike.Val is not null && TempFont.Strike.Val.HasValue == true && TempFont.Strike.Val == valueTrue)
+			if (TempFont.Strike is not null && (TempFont.Strike.Val is null || (TempFont.Strike.Val.HasValue == true && TempFont.Strike.Val == valueTrue)))
 			{
 				checkStrike = 1;
 			}
@@ -203,7 +203,7 @@ namespace XlsxWindows
 
 			
 			// Any underline style other than None, single or double, is stored the same as 1.
-			if (TempFont.Underline is not null && TempFont.Underline.Val is not null && TempFont.Underline.Val.HasValue == true && TempFont.Underline.Val != UnderlineValues.None)
+			if (TempFont.Underline is not null && (TempFont.Underline.Val is null || (TempFont.Underline.Val.HasValue == true && TempFont.Underline.Val != UnderlineValues.None)))
 			{
 				lfUnderline = 1;
 			}
