@@ -398,7 +398,7 @@ internal partial class Module1
     {
         if (ClrType.HslColor != null)
         {
-            return wv(ClrType.HslColor.HueValue.Value, ClrType.HslColor.SatValue.Value, ClrType.HslColor.LumValue.Value, 1d);
+            return wv(ClrType.HslColor.HueValue.Value / 21600000d, ClrType.HslColor.SatValue.Value / 100000d, ClrType.HslColor.LumValue.Value / 100000d, 1d);
         }
 
         if (ClrType.PresetColor != null)

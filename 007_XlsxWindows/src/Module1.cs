@@ -1248,7 +1248,7 @@ internal partial class Module1
             {
                 lum = 0;
             }
-            return oh(hue, sat, lum, 1);
+            return oh(hue / 21600000.0, sat / 100000.0, lum / 100000.0, 1);
         }
         else if (Clr2Type.PresetColor != null)
         {
@@ -2867,7 +2867,7 @@ internal partial class Module1
         uint rgb;
         if (ClrType.HslColor != null)
         {
-            return wv(DocumentFormat.OpenXml.Int32Value.ToInt32(ClrType.HslColor.HueValue), DocumentFormat.OpenXml.Int32Value.ToInt32(ClrType.HslColor.SatValue), DocumentFormat.OpenXml.Int32Value.ToInt32(ClrType.HslColor.LumValue), 1);
+            return wv(DocumentFormat.OpenXml.Int32Value.ToInt32(ClrType.HslColor.HueValue) / 21600000.0, DocumentFormat.OpenXml.Int32Value.ToInt32(ClrType.HslColor.SatValue) / 100000.0, DocumentFormat.OpenXml.Int32Value.ToInt32(ClrType.HslColor.LumValue) / 100000.0, 1);
         }
         else if (ClrType.PresetColor != null)
         {
@@ -3232,7 +3232,7 @@ internal partial class Module1
     {
         if (LineRef.HslColor != null)
         {
-            return wv(DocumentFormat.OpenXml.Int32Value.ToInt32(LineRef.HslColor.HueValue), DocumentFormat.OpenXml.Int32Value.ToInt32(LineRef.HslColor.SatValue), DocumentFormat.OpenXml.Int32Value.ToInt32(LineRef.HslColor.LumValue), 1);
+            return wv(DocumentFormat.OpenXml.Int32Value.ToInt32(LineRef.HslColor.HueValue) / 21600000.0, DocumentFormat.OpenXml.Int32Value.ToInt32(LineRef.HslColor.SatValue) / 100000.0, DocumentFormat.OpenXml.Int32Value.ToInt32(LineRef.HslColor.LumValue) / 100000.0, 1);
         }
         else if (LineRef.PresetColor != null)
         {
@@ -3427,7 +3427,7 @@ internal partial class Module1
         uint rgb;
         if (Clr2Type.HslColor != null)
         {
-            return wv(DocumentFormat.OpenXml.Int32Value.ToInt32(Clr2Type.HslColor.HueValue), DocumentFormat.OpenXml.Int32Value.ToInt32(Clr2Type.HslColor.SatValue), DocumentFormat.OpenXml.Int32Value.ToInt32(Clr2Type.HslColor.LumValue), 1);
+            return wv(DocumentFormat.OpenXml.Int32Value.ToInt32(Clr2Type.HslColor.HueValue) / 21600000.0, DocumentFormat.OpenXml.Int32Value.ToInt32(Clr2Type.HslColor.SatValue) / 100000.0, DocumentFormat.OpenXml.Int32Value.ToInt32(Clr2Type.HslColor.LumValue) / 100000.0, 1);
         }
         else if (Clr2Type.PresetColor != null)
         {
