@@ -3448,8 +3448,8 @@ internal partial class Module1
             // The stored last value is parsed three times, once per channel, and repacked as
             // 0xFFBBGGRR.
             int greenPart = (byte)((ushort)int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) >> 8) << 8;
-            uint upperPart = (((uint)(byte)(int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) >> 16) | 0xFFFFFF00u) << 16) | (uint)greenPart;
-            return (byte)int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) | upperPart;
+            uint upperPart = (((uint)(byte)int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) | 0xFFFFFF00u) << 16) | (uint)greenPart;
+            return (byte)(int.Parse(Clr2Type.SystemColor.LastColor.InnerText, System.Globalization.NumberStyles.AllowHexSpecifier) >> 16) | upperPart;
         }
         return 4278190080u;
     }
