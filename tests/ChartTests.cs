@@ -59,6 +59,10 @@ public unsafe class ChartTests
         Assert.Equal(4, heights[1] / heights[0], 3);
         Assert.Contains(calls, c => c.StartsWith("text \"8\""));
         Assert.Equal(2, calls.Count(c => c.StartsWith("line")));
+        // A series filled in HSL takes that colour: hue 0 at full saturation and half luminance is red.
+        List<string> red = Draw("<c:barChart><c:barDir val=\"col\"/><c:grouping val=\"clustered\"/>" + Charts.Series(0, new[] { 2.0 }, "<c:spPr><a:solidFill><a:hslClr hue=\"0\" sat=\"100000\" lum=\"50000\"/></a:solidFill></c:spPr>")
+            + "<c:axId val=\"1\"/><c:axId val=\"2\"/></c:barChart><c:catAx><c:axId val=\"1\"/></c:catAx><c:valAx><c:axId val=\"2\"/></c:valAx>");
+        Assert.Contains(red, c => c.StartsWith("rectangle") && c.Contains("fill #FF0000"));
     }
 
     [Fact]

@@ -74,6 +74,10 @@ public unsafe class DocxDrawingTests
             DocxModule.so(plain);
             Assert.Equal(1, DocxModule.ProcessTablePr(docxInfo, tables[1].GetFirstChild<TableProperties>().FirstChild, plain, 0));
             Assert.Equal(("noStyle", 24d, 0d), (plain.tblSyleID, plain.tableIndent, plain.tableWidth));
+            // A look without the no-banding bits bands both rows and columns.
+            var look = new DocxTableLook();
+            Assert.Equal(1, DocxModule.ProcessTableLook(docxInfo, new TableLook { Val = "0020" }, look));
+            Assert.Equal((false, false), (look.noHBand, look.noVBand));
         }
     }
 

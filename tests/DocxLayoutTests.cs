@@ -200,6 +200,11 @@ public unsafe class DocxLayoutTests
         Assert.Equal(2, pages);
         Assert.Equal(new[] { "1.", "One", "2.", "Two", "3.", "Three" }, drawn[0].Select(line => line.text));
         Assert.Equal(new[] { "4.", "Four" }, drawn[1].Select(line => line.text));
+        // A paragraph that a page end moves whole out of a cell split before is counted once.
+        string items = string.Concat(Enumerable.Range(1, 120).Select(i => Item("C" + i, 1, 0)));
+        var (splitPages, split, _) = Layout("<w:tbl><w:tblGrid><w:gridCol w:w=\"3000\"/></w:tblGrid><w:tr><w:tc>" + items + "</w:tc></w:tr></w:tbl>", "", Numbering);
+        Assert.Equal(3, splitPages);
+        Assert.Equal(split[2][1].text.Substring(1) + ".", split[2][0].text);
     }
 
     [Fact]
@@ -212,6 +217,9 @@ public unsafe class DocxLayoutTests
         Assert.Contains(calls[0], c => c.StartsWith("text \"End\" in (698,96)"));
         Assert.Contains(calls[0], c => Regex.IsMatch(c, "^text \"\\.+\" in \\(125\\.33,[\\d.]+\\) [\\d.]+x[\\d.]+ colour #000000 font Calibri 21\\.33px"));
         Assert.Contains(calls[0], c => c.StartsWith("text \"x\" in (192,"));
+        // With no stop before it, a tab on a hanging indent's first line goes to the indent.
+        var (_, _, hanging) = Layout("<w:p><w:pPr><w:ind w:left=\"2160\" w:hanging=\"1800\"/></w:pPr><w:r><w:t>a</w:t><w:tab/><w:t>b</w:t></w:r></w:p>");
+        Assert.Contains(hanging[0], c => c.StartsWith("text \"b\" in (240,96)"));
     }
 
     [Fact]

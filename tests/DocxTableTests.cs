@@ -306,6 +306,14 @@ public unsafe class DocxTableTests
             Assert.True(properties.gridColumn[1] > 3 * properties.gridColumn[0]);
             Assert.InRange(properties.gridColumn[0] + properties.gridColumn[1], 500, 624);
         }
+        // A fixed table whose cells give no widths shares its own width evenly.
+        string fixedTable = "<w:tbl><w:tblPr><w:tblW w:w=\"6000\" w:type=\"dxa\"/><w:tblLayout w:type=\"fixed\"/></w:tblPr>" + Row("", Documents.Paragraph("a"), Documents.Paragraph("b")) + "</w:tbl>";
+        using (var stream = Documents.Layout(fixedTable))
+        using (var document = WordprocessingDocument.Open(stream, false))
+        {
+            var (_, properties, _, _) = Measure(document);
+            Assert.Equal(new[] { 200d, 200d }, properties.gridColumn.Take(2));
+        }
     }
 
     [Fact]
