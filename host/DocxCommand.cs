@@ -133,7 +133,7 @@ static unsafe class DocxCommand
         {
             // The module's measuring of the table, as the walker runs it: its properties, rows and grid.
             var docxTblPr = new DocxTblPr();
-            DocxModule.so(docxTblPr);
+            DocxModule.initDocxTblPr(docxTblPr);
             var docxTableHeight = new DocxTableHeight();
             int error = 0;
             double height = DocxModule.agp(docxInfo, docxTableHeight, docxTblPr, table.FirstChild, 0, false, 0, table.ChildElements.Count, 0, -1, &error);

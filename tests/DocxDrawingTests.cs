@@ -31,7 +31,7 @@ public unsafe class DocxDrawingTests
         using (var document = WordprocessingDocument.Open(stream, false))
         {
             DocxInfo docxInfo = DocxCommand.Load(document);
-            DocxModule.td(docxInfo, 0, null, null);
+            DocxModule.getStartingElement(docxInfo, 0, null, null);
             Assert.Equal(1, DocxModule.ya(docxInfo));
             Assert.Equal(new[]
             {
@@ -48,7 +48,7 @@ public unsafe class DocxDrawingTests
             div.rightBdr.haveBorder = 1;
             div.rightBdr.type = BorderValues.Double;
             div.rightBdr.width = 6;
-            Assert.Equal(1, DocxModule.ta(docxInfo, div, 100, 300, 50, 150, 0));
+            Assert.Equal(1, DocxModule.handleDivBorders(docxInfo, div, 100, 300, 50, 150, 0));
             Assert.Equal(new[] { "line (100,50)-(100,150) pen #000000 width 1.33 style 2", "line (300,50)-(300,150) pen #000000 width 1 style 0", "line (298,50)-(298,150) pen #000000 width 1 style 0" }, Calls(docxInfo));
         }
     }
@@ -62,7 +62,7 @@ public unsafe class DocxDrawingTests
             DocxInfo docxInfo = DocxCommand.Load(document);
             Table[] tables = document.MainDocumentPart.Document.Body.Elements<Table>().ToArray();
             var styled = new DocxTblPr();
-            DocxModule.so(styled);
+            DocxModule.initDocxTblPr(styled);
             Assert.Equal(1, DocxModule.ProcessTablePr(docxInfo, tables[0].GetFirstChild<TableProperties>().FirstChild, styled, 0));
             Assert.Equal(("Boxed", 480d, 48d, BorderValues.Double, BorderValues.Dotted, true, TableLayoutValues.Autofit), (styled.tblSyleID, styled.tableWidth, styled.tableIndent, styled.tableBorder.top.value, styled.tableBorder.insideHor.value, styled.tableLook.firstRow, styled.tableLayout));
             Assert.Equal(1, DocxModule.afj(docxInfo, tables[0].GetFirstChild<TableRow>().TableRowProperties.FirstChild, styled));
@@ -71,7 +71,7 @@ public unsafe class DocxDrawingTests
             Assert.Equal(new[] { 192d, 288d }, styled.gridColumn.Take(styled.gridColumnCount));
 
             var plain = new DocxTblPr();
-            DocxModule.so(plain);
+            DocxModule.initDocxTblPr(plain);
             Assert.Equal(1, DocxModule.ProcessTablePr(docxInfo, tables[1].GetFirstChild<TableProperties>().FirstChild, plain, 0));
             Assert.Equal(("noStyle", 24d, 0d), (plain.tblSyleID, plain.tableIndent, plain.tableWidth));
             // A look without the no-banding bits bands both rows and columns.
@@ -124,14 +124,14 @@ public unsafe class DocxDrawingTests
         ltdrw.Pen* pen = null;
         ltdrw.Brush* brush = null;
         var stroked = new DocxShapeProp { strokColor = 0xFF4D50C0, weight = 4, strokStyle = 1, fillColor = 0xFF59BB9B };
-        DocxModule.ul(engine, stroked, &pen);
-        DocxModule.um(engine, stroked, &brush);
+        DocxModule.setShapePen(engine, stroked, &pen);
+        DocxModule.setShapeBrush(engine, stroked, &brush);
         Assert.Equal((0xFF4D50C0u, 4d, 1u, 0xFF59BB9Bu, 0u), (pen->Color, pen->Width, pen->Style, brush->Color, brush->Style));
         DocxModule.FreeDrawPen(engine, pen, &pen);
         DocxModule.FreeDrawBrush(engine, brush, &brush);
         var bare = new DocxShapeProp { stroked = false, filled = false, strokColor = 0xFF4D50C0, weight = 4 };
-        DocxModule.ul(engine, bare, &pen);
-        DocxModule.um(engine, bare, &brush);
+        DocxModule.setShapePen(engine, bare, &pen);
+        DocxModule.setShapeBrush(engine, bare, &brush);
         Assert.Equal((0d, 5u, 1u), (pen->Width, pen->Style, brush->Style));
         DocxModule.L_Drw_Destroy(engine);
     }

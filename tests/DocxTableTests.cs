@@ -24,7 +24,7 @@ public unsafe class DocxTableTests
         Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
         Table table = document.MainDocumentPart.Document.Body.Descendants<Table>().First();
         var properties = new DocxTblPr();
-        DocxModule.so(properties);
+        DocxModule.initDocxTblPr(properties);
         var height = new DocxTableHeight();
         int error = 0;
         double total = DocxModule.agp(docxInfo, height, properties, table.FirstChild, 0, false, 0, table.ChildElements.Count, 0, -1, &error);

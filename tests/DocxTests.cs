@@ -80,7 +80,7 @@ public unsafe class DocxTests
 
             Assert.Equal(1, DocxModule.RunInfoPass(docxInfo));
             Assert.Equal((2, 4), (docxInfo.totalPages, docxInfo.docxPageElements[1].first.parent));
-            Assert.Equal("Landscape part", DocxModule.td(docxInfo, 4, null, null).InnerText);
+            Assert.Equal("Landscape part", DocxModule.getStartingElement(docxInfo, 4, null, null).InnerText);
             Assert.Same(second, docxInfo.curSectPr);
             Assert.Equal(1, DocxModule.ReadSectionControlsHeights(docxInfo, 2));
             Assert.Equal((48d, 24d, second.pageHeight - 96), (docxInfo.controls.headerHeight, docxInfo.controls.headerStartingPos, docxInfo.controls.pageLogicalHeight));

@@ -85,7 +85,7 @@ internal unsafe partial class Module1
         docxInfo.imageBehindDoc = docxInfo.imageBehindDoc ?? new List<DocxDrawing>();
         docxInfo.tableOverLapped = docxInfo.tableOverLapped ?? new OverLappedTable();
         docxInfo.curPageNum = 1;
-        OpenXmlElement first = td(docxInfo, 0, null, null);
+        OpenXmlElement first = getStartingElement(docxInfo, 0, null, null);
         DocxPageElements page = docxInfo.docxPageElements[0];
         page.first.parentElement = first;
         page.sectPr = docxInfo.curSectPr;
@@ -100,7 +100,7 @@ internal unsafe partial class Module1
         ReadSectionControlsHeights(docxInfo, 1);
         docxInfo.controls.yPos = 0;
         StartColumns(docxInfo);
-        th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
+        initDocxPrgLinePr(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
         CopyDefaults(docxInfo);
         if (ack(docxInfo, first, null, new DocxPrgShapes(), true, true, 0, -1, docxInfo.controls.pageLogicalWidth) == -100)
         {
@@ -110,7 +110,7 @@ internal unsafe partial class Module1
         page.last.parent = docxInfo.doc.Body.ChildElements.Count - 1;
         page.last.child = -1;
         page.last.prgLineNum = -1;
-        ui(docxInfo);
+        setPageFootnoteHeight(docxInfo);
         uc(docxInfo, -1, -1);
         docxInfo.totalPages = docxInfo.curPageNum;
         flags.isInfo = 0;
@@ -133,7 +133,7 @@ internal unsafe partial class Module1
         docxInfo.bFlush = 0;
         DocxPageElements page = docxInfo.docxPageElements[pageNumber - 1];
         RestoreCounters(docxInfo, page.docxAbstractNumList);
-        td(docxInfo, page.first.parent, page.first.parentElement, page.sectPr);
+        getStartingElement(docxInfo, page.first.parent, page.first.parentElement, page.sectPr);
         docxInfo.secFirstPageNum = System.Array.FindIndex(docxInfo.docxPageElements, other => other.sectPr == page.sectPr) + 1;
         ReadSectionControlsHeights(docxInfo, pageNumber);
         if (docxInfo.curSectPr.havePageBorders != 0 && ya(docxInfo) == -100)
@@ -154,7 +154,7 @@ internal unsafe partial class Module1
         }
         docxInfo.controls.yPos = 0;
         StartColumns(docxInfo);
-        th(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
+        initDocxPrgLinePr(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
         CopyDefaults(docxInfo);
         docxInfo.footnote.footnoteHeight = 0;
         docxInfo.footnote.footnoteSeparatorDrawen = 0;
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
     /// the last child of a block content control on it) and the new page starts at firstParent
     /// with firstLine of its lines and firstStd of its children already shown. The current
     /// paragraph's notes are charged with the lines that hold their references (PlaceParagraph),
-    /// so uj does not carry them.
+    /// so updateFootnoteHeight does not carry them.
     /// </summary>
     static void StartNewPage(DocxInfo docxInfo, int lastParent, bool lastWhole, int lastStd, int lastLine, int firstParent, OpenXmlElement firstElement, int firstStd, int firstLine)
     {
@@ -218,14 +218,14 @@ internal unsafe partial class Module1
         page.last.prgLineNum = lastWhole ? -1 : lastLine;
         double notes = docxInfo.docxPrgLinePr.totalFootnotesHeight;
         docxInfo.docxPrgLinePr.totalFootnotesHeight = 0;
-        ui(docxInfo);
+        setPageFootnoteHeight(docxInfo);
         uc(docxInfo, lastParent, page.last.child);
         docxInfo.curPageNum += 1;
         if (docxInfo.curSectPr != page.sectPr)
         {
             docxInfo.secFirstPageNum = docxInfo.curPageNum;
         }
-        uf(docxInfo);
+        moveWrapSquaresToPrevPage(docxInfo);
         for (int i = 0; i < docxInfo.curSectPr.lineCount; i++)
         {
             docxInfo.curSectPr.lineHeight[i] = 0;
@@ -233,7 +233,7 @@ internal unsafe partial class Module1
         docxInfo.curSectPr.lineCount = 0;
         page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
         page.docxAbstractNumList = SaveCounters(docxInfo);
-        uj(docxInfo);
+        updateFootnoteHeight(docxInfo);
         docxInfo.docxPrgLinePr.totalFootnotesHeight = notes;
         page.first.parent = firstParent;
         page.first.parentElement = firstElement;
@@ -261,7 +261,7 @@ internal unsafe partial class Module1
         DocxFlags flags = docxInfo.flags;
         bool measuring = sdtContent != null || flags.isTable != 0 || flags.isTextBox != 0;
         flags.firstElement = isParentFirst ? 1 : 0;
-        element = te(docxInfo, element, childFirst);
+        element = skipUnwantedElements(docxInfo, element, childFirst);
         var borders = new DocxParagraphBorderList();
         int count = element == null ? 0 : 1 + element.ElementsAfter().Count();
         tm(docxInfo, element, childFirst, childFirst + (childLast == -1 ? count : System.Math.Min(count, childLast - childFirst)), borders);
@@ -353,7 +353,7 @@ internal unsafe partial class Module1
         ExportDocument.CopyRunPrs(runPr, docxInfo.docxRunPrDefault);
         docxInfo.docxPrgPr = prgPr;
         docxInfo.docxRunPr = runPr;
-        th(lines, lines, logicalWidth);
+        initDocxPrgLinePr(lines, lines, logicalWidth);
         int page = docxInfo.curPageNum;
         ParagraphProperties properties = paragraph.ParagraphProperties;
         string styleId = properties?.ParagraphStyleId?.Val?.Value;
@@ -532,7 +532,7 @@ internal unsafe partial class Module1
         }
         for (DocxPrgLinePr line = lines.first; line != null; line = line.next)
         {
-            line.lineHeight = tj(docxInfo, docxInfo.docxPrgPr, line);
+            line.lineHeight = getParagraphHeight(docxInfo, docxInfo.docxPrgPr, line);
             lines.prgHeight += line.lineHeight;
         }
         return 1;
@@ -774,7 +774,7 @@ internal unsafe partial class Module1
         double separator = footnote.hasFootnote == 0 ? footnote.footnoteSeperatorHeight : 0;
         footnote.footnoteHeight = (footnote.hasFootnote == 1 ? footnote.footnoteHeight : 0) + notes + separator;
         footnote.hasFootnote = 1;
-        ui(docxInfo);
+        setPageFootnoteHeight(docxInfo);
     }
 
     /// <summary>The height of the notes whose references stand in line lineNum of the paragraph.</summary>
@@ -1149,7 +1149,7 @@ internal unsafe partial class Module1
         double free = line.lineWidth - (line.curPos - line.lastSpacesWidth);
         JustificationValues justification = docxInfo.docxPrgPr.justification;
         double offset = justification == JustificationValues.Center ? free / 2 : justification == JustificationValues.Right || justification == JustificationValues.End ? free : 0;
-        docxInfo.controls.xPos = docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos + sv(docxInfo, docxInfo.docxPrgPr) + System.Math.Max(0, offset);
+        docxInfo.controls.xPos = docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos + getXPosWithIndents(docxInfo, docxInfo.docxPrgPr) + System.Math.Max(0, offset);
         line.curPos = 0;
         line.loadTabCount = 0;
         line.currCharIndex = line.firstCharIndex - 1;
@@ -1191,7 +1191,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Puts width pixels of the run (chars characters) on the current line; when measuring, the
     /// line takes the run's metrics if it was empty, else grows to them, and remembers its
-    /// trailing spaces. The pen moves on (ss).
+    /// trailing spaces. The pen moves on (updatePaintInfoX).
     /// </summary>
     static void PlaceOnLine(DocxInfo docxInfo, double width, double trailing, int chars, DocxRunPr docxRunPr, FontMetrics* metrics)
     {
@@ -1214,7 +1214,7 @@ internal unsafe partial class Module1
         line.curPos += width;
         line.currCharIndex += chars;
         line.lastCharIndex = line.currCharIndex;
-        ss(docxInfo, width);
+        updatePaintInfoX(docxInfo, width);
     }
 
     /// <summary>
@@ -1331,13 +1331,13 @@ internal unsafe partial class Module1
         DocxPrgLinePr line = CurrentLine(docxInfo);
         SettleTab(docxInfo, line);
         TabStopLeaderCharValues leader = TabStopLeaderCharValues.None;
-        double start = sv(docxInfo, docxInfo.docxPrgPr);
+        double start = getXPosWithIndents(docxInfo, docxInfo.docxPrgPr);
         double stop = TabStop(docxInfo, start, line, positional, &leader);
         if (HasContent(line) && stop - start > line.lineWidth)
         {
             NextLine(docxInfo, docxRunPr, 0);
             line = CurrentLine(docxInfo);
-            start = sv(docxInfo, docxInfo.docxPrgPr);
+            start = getXPosWithIndents(docxInfo, docxInfo.docxPrgPr);
             stop = TabStop(docxInfo, start, line, positional, &leader);
         }
         double width;
@@ -1508,7 +1508,7 @@ internal unsafe partial class Module1
     static int WalkContent(DocxInfo docxInfo, OpenXmlElement element, double width, double xPrgPos, double yPos, int isRender, double* height)
     {
         var lines = new DocxPrgLinePrLinkList();
-        ug(lines, docxInfo.docxPrgLinePr);
+        copyPrgLinePr(lines, docxInfo.docxPrgLinePr);
         DocxPrgPr prgPr = docxInfo.docxPrgPr;
         DocxRunPr runPr = docxInfo.docxRunPr;
         DocxControls controls = docxInfo.controls;
@@ -1529,7 +1529,7 @@ internal unsafe partial class Module1
         docxInfo.lastPrgYpos = lastPrgYpos;
         docxInfo.docxPrgPr = prgPr;
         docxInfo.docxRunPr = runPr;
-        ug(docxInfo.docxPrgLinePr, lines);
+        copyPrgLinePr(docxInfo.docxPrgLinePr, lines);
         return result;
     }
 }

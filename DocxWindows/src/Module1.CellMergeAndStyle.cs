@@ -193,7 +193,7 @@ docxTblPr.cell.bVerMerge = false;
 }
 
 /// <summary>
-/// Returns the Y position of the cell content: the offset from tc for the cell alignment, added to
+/// Returns the Y position of the cell content: the offset from getRowVerticalAlignment for the cell alignment, added to
 /// dCurrentYPos.
 /// </summary>
 internal static double afy(DocxWindows.DocxTableHeight docxTableHeight, DocxWindows.DocxTblPr docxTblPr, int rowIndex, int cellIndex, double dCurrentYPos)
@@ -241,7 +241,7 @@ dMarginTop = tmpCellMargin.left;
 dMarginBottom = tmpCellMargin.right;
 }
 
-return tc(docxTblPr.cell.align, dRowHeight, dContentHeight, dMarginTop, dMarginBottom) + dCurrentYPos;
+return getRowVerticalAlignment(docxTblPr.cell.align, dRowHeight, dContentHeight, dMarginTop, dMarginBottom) + dCurrentYPos;
 }
 
 

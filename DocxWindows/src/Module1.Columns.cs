@@ -115,7 +115,7 @@ internal unsafe partial class Module1
             last.parent = parent;
             last.child = child;
             last.line = line;
-            ui(docxInfo);
+            setPageFootnoteHeight(docxInfo);
         }
         docxInfo.footnote.hasFootnote = 0;
         docxInfo.footnote.footnoteHeight = 0;

@@ -45,8 +45,8 @@ internal unsafe partial class Module1
         // remapped. On a circle the two are the same.
         if (xRadius != yRadius)
         {
-            startAngle = us(xRadius, yRadius, startAngle);
-            endAngle = us(xRadius, yRadius, endAngle);
+            startAngle = getEllipseAngle(xRadius, yRadius, startAngle);
+            endAngle = getEllipseAngle(xRadius, yRadius, endAngle);
         }
 
         radians = startAngle * 0.0174532925;
@@ -138,7 +138,7 @@ internal unsafe partial class Module1
         ltdrw.Pen* pen = null;
         using (DocxShapeProp shapeProp = VmlShapeProperties(docxInfo, arc))
         {
-            ul(docxInfo.engineDispatch, shapeProp, &pen);
+            setShapePen(docxInfo.engineDispatch, shapeProp, &pen);
             int result = AddDrawPolyBezier(docxInfo.engineDispatch, pen, (L_POINTD*)points, count);
             FreeDrawPen(docxInfo.engineDispatch, pen, &pen);
             return result;
@@ -194,7 +194,7 @@ internal unsafe partial class Module1
         {
             return baseColor;
         }
-        return ColorTransforms(HexToColor(ux(docxInfo, Xlsx::Module1.SchemeColorName(schemeColor)).Trim(), baseColor), schemeColor);
+        return ColorTransforms(HexToColor(getThemeColor(docxInfo, Xlsx::Module1.SchemeColorName(schemeColor)).Trim(), baseColor), schemeColor);
     }
 
     /// <summary>
@@ -283,9 +283,9 @@ internal unsafe partial class Module1
         {
             if (child is DW.Extent)
             {
-                uv(docxInfo, child, drawing);
+                readExtent(docxInfo, child, drawing);
             }
-            else if (child is A.Graphic && vl(docxInfo, child, drawing) == -100)
+            else if (child is A.Graphic && readGraphic(docxInfo, child, drawing) == -100)
             {
                 return -100;
             }
@@ -333,7 +333,7 @@ internal unsafe partial class Module1
                     drawing.y = vertical.PositionOffset != null ? EmuToPixels(docxInfo.pageDPI, long.Parse(vertical.PositionOffset.Text)) : 0;
                     break;
                 case DW.Extent _:
-                    uv(docxInfo, child, drawing);
+                    readExtent(docxInfo, child, drawing);
                     break;
                 case DW.WrapSquare _:
                 case DW.WrapTight _:
@@ -343,7 +343,7 @@ internal unsafe partial class Module1
                     drawing.bWrapStyle = 1;
                     break;
                 case A.Graphic _:
-                    if (vl(docxInfo, child, drawing) == -100)
+                    if (readGraphic(docxInfo, child, drawing) == -100)
                     {
                         return -100;
                     }
@@ -489,7 +489,7 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Draws a DrawingML shape (wps) in the box: an ellipse or otherwise a rectangle, filled and
-    /// outlined as its properties say (ve); a group's shapes each in its part of the group's box.
+    /// outlined as its properties say (getSolidFillColor); a group's shapes each in its part of the group's box.
     /// </summary>
     static int DrawShapeElement(DocxInfo docxInfo, OpenXmlElement shape, double x, double y, double width, double height)
     {
@@ -515,13 +515,13 @@ internal unsafe partial class Module1
             shapeProp.filled = fill != null;
             if (fill != null)
             {
-                shapeProp.fillColor = ve(docxInfo, fill, shapeProp.fillColor);
+                shapeProp.fillColor = getSolidFillColor(docxInfo, fill, shapeProp.fillColor);
             }
             A.Outline outline = properties?.GetFirstChild<A.Outline>();
             shapeProp.stroked = outline != null && outline.GetFirstChild<A.NoFill>() == null;
             if (outline?.GetFirstChild<A.SolidFill>() != null)
             {
-                shapeProp.strokColor = ve(docxInfo, outline.GetFirstChild<A.SolidFill>(), shapeProp.strokColor);
+                shapeProp.strokColor = getSolidFillColor(docxInfo, outline.GetFirstChild<A.SolidFill>(), shapeProp.strokColor);
             }
             if (outline?.Width != null)
             {
@@ -705,7 +705,7 @@ internal unsafe partial class Module1
             else if (element is Vml.Arc)
             {
                 var arc = new DocxDrawing();
-                sq(arc);
+                initDocxDrawing(arc);
                 result = wl(docxInfo, element, docxPrgShapes, arc, 0);
             }
             else if (element is Vml.Group || element is Vml.Rectangle || element is Vml.RoundRectangle || element is Vml.Oval || element is Vml.Line || element is Vml.Shape)
@@ -792,9 +792,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// A VML shape or group. Its place: in a group, mapped from the group's coordinates (wg);
     /// static, in the line like an inline drawing; otherwise at its offsets from the frame it is
-    /// relative to, or aligned in it (uo, un). Its size follows its text when it fits the text
-    /// (wn). It is drawn when rendering: a static one with its line, a positioned one in the pass
-    /// that draws the paragraph's shapes, and a group's shapes with their group.
+    /// relative to, or aligned in it (getPictureXPos, getPictureYPos). Its size follows its text
+    /// when it fits the text (wn). It is drawn when rendering: a static one with its line, a
+    /// positioned one in the pass that draws the paragraph's shapes, and a group's shapes with their
+    /// group.
     /// </summary>
     static int VmlShape(DocxInfo docxInfo, OpenXmlElement element, DocxPrgShapes docxPrgShapes, VmlGroupPrp group)
     {
@@ -819,8 +820,8 @@ internal unsafe partial class Module1
         }
         else
         {
-            x = style.positionHor != MsoPositionHorizontal.Absolute ? uo(docxInfo, style) : (style.positionHorRel == MsoPositionRelative.Page ? 0 : style.positionHorRel == MsoPositionRelative.Margin ? docxInfo.curSectPr.marginLeft : style.positionHorRel == MsoPositionRelative.Char ? docxInfo.controls.xPos : docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos) + style.marginLeft + style.left;
-            y = style.positionVerRel != MsoPositionVertical.Absolute ? un(docxInfo, style) : (style.positionVer == MsoPositionRelative.Page ? 0 : style.positionVer == MsoPositionRelative.Margin ? docxInfo.controls.headerHeight : style.positionVer == MsoPositionRelative.Char ? docxInfo.controls.headerHeight + docxInfo.controls.yPos : docxInfo.controls.headerHeight + docxInfo.lastPrgYpos) + style.marginTop + style.top;
+            x = style.positionHor != MsoPositionHorizontal.Absolute ? getPictureXPos(docxInfo, style) : (style.positionHorRel == MsoPositionRelative.Page ? 0 : style.positionHorRel == MsoPositionRelative.Margin ? docxInfo.curSectPr.marginLeft : style.positionHorRel == MsoPositionRelative.Char ? docxInfo.controls.xPos : docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos) + style.marginLeft + style.left;
+            y = style.positionVerRel != MsoPositionVertical.Absolute ? getPictureYPos(docxInfo, style) : (style.positionVer == MsoPositionRelative.Page ? 0 : style.positionVer == MsoPositionRelative.Margin ? docxInfo.controls.headerHeight : style.positionVer == MsoPositionRelative.Char ? docxInfo.controls.headerHeight + docxInfo.controls.yPos : docxInfo.controls.headerHeight + docxInfo.lastPrgYpos) + style.marginTop + style.top;
             draw = docxInfo.flags.isRender != 0 && docxPrgShapes.drawShapes;
         }
         // A shape in a hidden run is not drawn.
@@ -867,17 +868,17 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Draws a shape of a VML kind in its box with the pen and brush its properties make (ul,
-    /// um): an oval, a rounded rectangle (its arc size), a line (from and to), a shape by its path
-    /// or its shape type's, or a rectangle.
+    /// Draws a shape of a VML kind in its box with the pen and brush its properties make
+    /// (setShapePen, setShapeBrush): an oval, a rounded rectangle (its arc size), a line (from and
+    /// to), a shape by its path or its shape type's, or a rectangle.
     /// </summary>
     static int DrawVmlKind(DocxInfo docxInfo, DocxShapeProp shapeProp, string kind, OpenXmlElement element, double x, double y, double width, double height)
     {
         ltdrw.Engine* engine = docxInfo.engineDispatch;
         ltdrw.Pen* pen = null;
         ltdrw.Brush* brush = null;
-        ul(engine, shapeProp, &pen);
-        um(engine, shapeProp, &brush);
+        setShapePen(engine, shapeProp, &pen);
+        setShapeBrush(engine, shapeProp, &brush);
         int result;
         if (kind == "oval")
         {

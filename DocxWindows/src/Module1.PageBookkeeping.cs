@@ -50,10 +50,10 @@ internal partial class Module1
                                             {
                                                 paragraphBorderList.prgBdrs[index].havePrgBorders = 1;
                                                 LoadParagraphBorders(docxInfo, propertyChild, paragraphBorderList.prgBdrs[index].bdr);
-                                                // The first entry has no predecessor to pass to tl.
+                                                // The first entry has no predecessor to pass to calculateParagraphBorderType.
                                                 if (index > 0)
                                                 {
-                                                    Module1.tl(paragraphBorderList.prgBdrs, index);
+                                                    Module1.calculateParagraphBorderType(paragraphBorderList.prgBdrs, index);
                                                 }
                                                 found = true;
                                             }
@@ -82,7 +82,7 @@ internal partial class Module1
                                                             docxPrgBdr = paragraphBorderList.prgBdrs[index];
                                                             if (docxPrgBdr.havePrgBorders == 1)
                                                             {
-                                                                Module1.tl(paragraphBorderList.prgBdrs, index);
+                                                                Module1.calculateParagraphBorderType(paragraphBorderList.prgBdrs, index);
                                                             }
                                                         }
                                                     }
@@ -839,7 +839,7 @@ internal partial class Module1
     /// Finalises the previous page (entry curPageNum - 2), so curPageNum must be at least 2. Column
     /// bookkeeping for the current page is rebuilt first.
     /// </summary>
-    internal static void uf(DocxInfo docxInfo)
+    internal static void moveWrapSquaresToPrevPage(DocxInfo docxInfo)
     {
         docxInfo.docxPageElements[docxInfo.curPageNum - 1].columnLastParent = Module1.ue(docxInfo.sectPrList);
         int index;

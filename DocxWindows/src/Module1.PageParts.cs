@@ -198,7 +198,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Draws the borders of the current divs' ending innermost ones below the pen (tb): all of
+    /// Draws the borders of the current divs' ending innermost ones below the pen (drawDivBorders): all of
     /// them at once when none goes on, else one by one.
     /// </summary>
     internal static int EndDivs(DocxInfo docxInfo, int ending, double lastSpacing)
@@ -208,7 +208,7 @@ internal unsafe partial class Module1
         for (; ending > 0; ending--)
         {
             current.nextDivType = ending == current.divProps.Count ? 0 : 3;
-            if (tb(docxInfo, docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos, docxInfo.controls.headerHeight + docxInfo.controls.yPos, lastSpacing, null) == -100)
+            if (drawDivBorders(docxInfo, docxInfo.curSectPr.marginLeft + docxInfo.controls.xPrgPos, docxInfo.controls.headerHeight + docxInfo.controls.yPos, lastSpacing, null) == -100)
             {
                 return -100;
             }

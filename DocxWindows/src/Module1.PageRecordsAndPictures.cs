@@ -16,7 +16,7 @@ internal partial class Module1
     /// stay with that page. Areas in that last parent whose child index lies past its last line's
     /// child index move on to the new page. All other areas are dropped.
     /// </summary>
-    internal static unsafe void uf(DocxInfo docxInfo, int nextParent, int* bFirstElementContainWrapShape)
+    internal static unsafe void moveWrapSquaresToPrevPage(DocxInfo docxInfo, int nextParent, int* bFirstElementContainWrapShape)
     {
         docxInfo.docxPageElements[docxInfo.curPageNum - 1].columnLastParent = ue(docxInfo.sectPrList);
         List<DocxWindows.WrapSquareArea> list = new List<DocxWindows.WrapSquareArea>();
@@ -93,7 +93,7 @@ internal partial class Module1
     /// Copies field by field. Of flags, only havePageBreak and inTable are copied, so dest keeps
     /// its own flags object and its other members.
     /// </summary>
-    internal static void ug(DocxPrgLinePrLinkList dest, DocxPrgLinePrLinkList src)
+    internal static void copyPrgLinePr(DocxPrgLinePrLinkList dest, DocxPrgLinePrLinkList src)
     {
         dest.bKeepLines = src.bKeepLines;
         dest.bKeepLinesTemp = src.bKeepLinesTemp;
@@ -151,7 +151,7 @@ internal partial class Module1
     /// docxInfo.elementCount with the elementCount stored here to detect anchors after the page
     /// start.
     /// </summary>
-    internal static void uh(DocxInfo docxInfo, int bIsParagraph, int nLineNum, int nCharIndex, OpenXmlElement element, int elementCount)
+    internal static void setPageBeginningInfo(DocxInfo docxInfo, int bIsParagraph, int nLineNum, int nCharIndex, OpenXmlElement element, int elementCount)
     {
         docxInfo.pageBeginningInfo.elementCount = elementCount;
         docxInfo.pageBeginningInfo.pageFirstElement = element;
@@ -166,7 +166,7 @@ internal partial class Module1
     /// current column is within range, and provided columnLastParent is set, the height moves to
     /// that column's entry and the page-level values are reset.
     /// </summary>
-    internal static void ui(DocxInfo docxInfo)
+    internal static void setPageFootnoteHeight(DocxInfo docxInfo)
     {
         DocxFootnote footnote = docxInfo.footnote;
         // checked has no effect on double arithmetic. Here it only guards the integer index
@@ -199,7 +199,7 @@ internal partial class Module1
     /// footnote.footnoteHeight. For example, a total of 120 against a current 80 leaves 40 for this
     /// page, which also becomes the new footnoteHeight.
     /// </summary>
-    internal static void uj(DocxInfo docxInfo)
+    internal static void updateFootnoteHeight(DocxInfo docxInfo)
     {
         DocxFootnote footnote = docxInfo.footnote;
         int hasFootnote = footnote.hasFootnote;
@@ -240,7 +240,7 @@ internal partial class Module1
     /// An unstroked shape still gets a pen, with zero weight and a fixed default colour and style.
     /// A stroked shape takes colour, style and weight from shapeProp.
     /// </summary>
-    internal static unsafe Pen* ul(Engine* engineDispatch, DocxShapeProp shapeProp, Pen** pDrawPen)
+    internal static unsafe Pen* setShapePen(Engine* engineDispatch, DocxShapeProp shapeProp, Pen** pDrawPen)
     {
         double weight = 0.0;
         uint strokStyle = 5u;
@@ -258,7 +258,7 @@ internal partial class Module1
     /// An unfilled shape still gets a brush, with fill style 1 and colour uint.MaxValue. A filled
     /// shape uses style 0 and its own fill colour.
     /// </summary>
-    internal static unsafe Brush* um(Engine* engineDispatch, DocxShapeProp shapeProp, Brush** pDrawBrush)
+    internal static unsafe Brush* setShapeBrush(Engine* engineDispatch, DocxShapeProp shapeProp, Brush** pDrawBrush)
     {
         uint fillStyle = 1u;
         uint fillColor = uint.MaxValue;
@@ -274,7 +274,7 @@ internal partial class Module1
     /// Computes the vertical offset of a floating picture for aligned positions. Any other
     /// positionVerRel yields 0.
     /// </summary>
-    internal static double un(DocxInfo docxInfo, DocxPictureStyle pictStyle)
+    internal static double getPictureYPos(DocxInfo docxInfo, DocxPictureStyle pictStyle)
     {
         double num = 0.0;
         MsoPositionVertical positionVerRel = pictStyle.positionVerRel;
@@ -361,7 +361,7 @@ internal partial class Module1
     /// Computes the horizontal offset of a floating picture, and any other positionHor yields 0.
     /// Relative to the line, offsets count from marginLeft plus xPrgPos.
     /// </summary>
-    internal static double uo(DocxInfo docxInfo, DocxPictureStyle pictStyle)
+    internal static double getPictureXPos(DocxInfo docxInfo, DocxPictureStyle pictStyle)
     {
         double num = 0.0;
         MsoPositionHorizontal positionHor = pictStyle.positionHor;
@@ -444,7 +444,7 @@ internal partial class Module1
     /// and its whole turns. For example, 45 with xRadius 2 and yRadius 1 gives atan(tan 45 * 2) ≈
     /// 63.43, and 405 gives 423.43.
     /// </summary>
-    internal static double us(double xRadius, double yRadius, double dAngle)
+    internal static double getEllipseAngle(double xRadius, double yRadius, double dAngle)
     {
         double num = dAngle;
         double num2 = 0.0;
@@ -521,7 +521,7 @@ internal partial class Module1
     /// The cast throws InvalidCastException unless element is a wp:extent. Each dimension is set
     /// only when its attribute is present, and a missing one keeps the earlier value.
     /// </summary>
-    internal static void uv(DocxInfo docxInfo, OpenXmlElement element, DocxDrawing docxDrawing)
+    internal static void readExtent(DocxInfo docxInfo, OpenXmlElement element, DocxDrawing docxDrawing)
     {
         DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent extent = (DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent)element;
         checked
@@ -541,7 +541,7 @@ internal partial class Module1
     /// Theme entries are searched first, so a theme's bg1 or tx1 wins over the fixed values below.
     /// themeColor must hold at least 12 entries. An unmatched name returns a single space.
     /// </summary>
-    internal static string ux(DocxInfo docxInfo, string sColor)
+    internal static string getThemeColor(DocxInfo docxInfo, string sColor)
     {
         string result = " ";
         for (int num = 0; num < 12; num++)
@@ -571,7 +571,7 @@ internal partial class Module1
     /// colour only sets the run colour as a side effect, and the method then returns baseColor.
     /// baseColor must box a uint, since unboxing to any other type throws InvalidCastException.
     /// </summary>
-    internal static uint ve(DocxInfo docxInfo, SolidFill solidFill, ValueType baseColor)
+    internal static uint getSolidFillColor(DocxInfo docxInfo, SolidFill solidFill, ValueType baseColor)
     {
         if (solidFill.RgbColorModelHex != null)
         {
@@ -594,7 +594,7 @@ internal partial class Module1
         return (uint)baseColor;
     }
 
-    internal static void vf(OpenXmlElement element, DocxDrawing shapeDraw)
+    internal static void readShapeGuides(OpenXmlElement element, DocxDrawing shapeDraw)
     {
         OpenXmlElement openXmlElement = element;
         if (openXmlElement != null)
@@ -632,7 +632,7 @@ internal partial class Module1
     /// Copies the bold and italic toggles, including the complex-script ones, at character,
     /// paragraph and table level.
     /// </summary>
-    internal static void vh(DocxToggle des, DocxToggle src)
+    internal static void copyToggle(DocxToggle des, DocxToggle src)
     {
         des.bold.character = src.bold.character;
         des.boldCs.character = src.boldCs.character;
@@ -652,7 +652,7 @@ internal partial class Module1
     /// Returns 1 only when the chart's plot area contains a radar chart. Otherwise it returns 0,
     /// including when Chart or PlotArea is missing.
     /// </summary>
-    internal static int vj(ChartPart chartpart)
+    internal static int isRadarChart(ChartPart chartpart)
     {
         DocumentFormat.OpenXml.Drawing.Charts.Chart firstChild = chartpart.ChartSpace.GetFirstChild<DocumentFormat.OpenXml.Drawing.Charts.Chart>();
         if (firstChild != null)
@@ -670,7 +670,7 @@ internal partial class Module1
     /// Only the first child of GraphicData is examined. The result is 1 when GraphicData is absent,
     /// and any other value from vk is passed on.
     /// </summary>
-    internal static int vl(DocxInfo docxInfo, OpenXmlElement element, DocxDrawing docxDrawing)
+    internal static int readGraphic(DocxInfo docxInfo, OpenXmlElement element, DocxDrawing docxDrawing)
     {
         DocumentFormat.OpenXml.Drawing.Graphic graphic = (DocumentFormat.OpenXml.Drawing.Graphic)element;
         if (graphic.GraphicData != null)

@@ -362,14 +362,14 @@ internal partial class Module1
 
                             docxInfo.docxPageElements[docxInfo.curPageNum - 1].last.child = -1;
                             docxInfo.docxPageElements[docxInfo.curPageNum - 1].last.prgLineNum = -1;
-                            ui(docxInfo);
+                            setPageFootnoteHeight(docxInfo);
                             uc(docxInfo, docxInfo.docxPageElements[docxInfo.curPageNum - 1].last.parent, -1);
                             // curPageNum is 1-based and every page lookup uses curPageNum - 1, so
                             // after this increment those lookups address the new page. inf_st
                             // above must run first, while the lookups still address the old page.
                             docxInfo.curPageNum += 1;
                             int i;
-                            uf(docxInfo);
+                            moveWrapSquaresToPrevPage(docxInfo);
                             // Line heights collected for the old page must not carry over to the
                             // new one.
                             for (i = 0; i < docxInfo.curSectPr.lineCount; i += 1)
@@ -393,7 +393,7 @@ internal partial class Module1
                                     tz(docxInfo.docxAbstractNumList, docxInfo.docxPageElements[docxInfo.curPageNum - 1].docxAbstractNumList);
                                 }
                             }
-                            uj(docxInfo);
+                            updateFootnoteHeight(docxInfo);
                             // Record this paragraph as the first element of the new page. This is
                             // the value the check above compares against on a later info pass.
                             docxInfo.docxPageElements[docxInfo.curPageNum - 1].first.parent = docxInfo.parentElementsCount;

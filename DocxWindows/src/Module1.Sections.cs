@@ -42,7 +42,7 @@ internal partial class Module1
             return 1;
         }
         RectDimensions rectDimensions = new RectDimensions();
-        int num = Module1.sz(docxInfo, docxPrgPr, xPos, yPos, paragraphBorderList, rectDimensions, 1);
+        int num = Module1.getRectDimension(docxInfo, docxPrgPr, xPos, yPos, paragraphBorderList, rectDimensions, 1);
         if (1 != num)
         {
             return num;
@@ -125,10 +125,10 @@ internal partial class Module1
                                 {
                                     DocxPrBorders prePrBorders = new DocxPrBorders();
                                     LoadParagraphBorders(docxInfo, paraElement, prePrBorders);
-                                    if ((tk(prePrBorders.bottom, docxInfo.lastBdr.bottom) == 0 ||
-                                            tk(prePrBorders.right, docxInfo.lastBdr.right) == 0 ||
-                                            tk(prePrBorders.left, docxInfo.lastBdr.left) == 0 ||
-                                            tk(prePrBorders.top, docxInfo.lastBdr.top) == 0)
+                                    if ((isBorderEqual(prePrBorders.bottom, docxInfo.lastBdr.bottom) == 0 ||
+                                            isBorderEqual(prePrBorders.right, docxInfo.lastBdr.right) == 0 ||
+                                            isBorderEqual(prePrBorders.left, docxInfo.lastBdr.left) == 0 ||
+                                            isBorderEqual(prePrBorders.top, docxInfo.lastBdr.top) == 0)
                                         )
                                     {
                                         //AmBorderModified

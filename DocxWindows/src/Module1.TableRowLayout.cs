@@ -350,7 +350,7 @@ internal partial class Module1
             DocxWindows.ExportDocument.CopyPrgPrs(docxInfo.docxPrgPr, docxInfo.docxPrgPrDefault);
             if (docxInfo.flags.isLoad == 0)
             {
-                Module1.sp(docxTblPr);
+                Module1.resetDocxTblPr(docxTblPr);
             }
         }
         if (docxTableHeight.rows != null)
@@ -360,7 +360,7 @@ internal partial class Module1
                 for (int cellIndex = 0; cellIndex < docxTableHeight.rows[rowIndex].cellsCount; cellIndex++)
                 {
                     DocxCellHeight cell = docxTableHeight.rows[rowIndex].cells[cellIndex];
-                    Module1.agm(cell, docxTblPr.tableBorder, cell.borders);
+                    Module1.UpdateBordersWithCell(cell, docxTblPr.tableBorder, cell.borders);
                 }
             }
         }

@@ -12,7 +12,7 @@ internal static partial class Module1
 	/// rowElement. It returns null when there are too few earlier rows or cells. A zero or negative
 	/// difference uses rowElement itself.
 	/// </summary>
-	internal static OpenXmlElement agg(OpenXmlElement rowElement, int rowIndex, int currRowIndex, int cellIndex)
+	internal static OpenXmlElement MoveToRow(OpenXmlElement rowElement, int rowIndex, int currRowIndex, int cellIndex)
 	{
 		int currCellIndex = 0;
 		OpenXmlElement element = default;
@@ -98,7 +98,7 @@ internal static partial class Module1
 	/// - childFirst of them. It returns 0 when childFirst &gt;= childLast. Example: childFirst 2
 	/// and childLast 5 look at up to 3 siblings.
 	/// </summary>
-	internal static int agj(OpenXmlElement element, int childFirst, int childLast)
+	internal static int CountRows(OpenXmlElement element, int childFirst, int childLast)
 	{
 		OpenXmlElement element_2 = null;
 		int functionReturnValue = 0;
@@ -196,7 +196,7 @@ internal static partial class Module1
 	/// <summary>
 	/// Resolves one cell's four borders and writes the result back into cellBorder.
 	/// </summary>
-	internal static void agm(DocxWindows.DocxCellHeight cell, DocxWindows.DocxTableBorder tableBorder, DocxWindows.DocxTableBorder cellBorder)
+	internal static void UpdateBordersWithCell(DocxWindows.DocxCellHeight cell, DocxWindows.DocxTableBorder tableBorder, DocxWindows.DocxTableBorder cellBorder)
 	{
 		DocxWindows.DocxTableBorder docxTableBorder = new DocxWindows.DocxTableBorder();
 		DocxWindows.DocxTableBorderValues docxTableBorderValues = default;
@@ -289,7 +289,7 @@ internal static partial class Module1
 		
 		docxTblPr2 = new DocxWindows.DocxTblPr();
 
-		so(docxTblPr2);
+		initDocxTblPr(docxTblPr2);
 
 		docxTableHeight2 = new DocxWindows.DocxTableHeight();
 		docxTableHeight2.getTableHeight = true;

@@ -40,7 +40,7 @@ internal unsafe partial class Module1
         cell.verMergedCell = MergedCellValues.Continue;
         cell.haveShading = cell.haveShadingText = false;
         cell.noWrap = false;
-        sn(cell.borders);
+        initDocxTableBorder(cell.borders);
     }
 
     /// <summary>Border sizes are eighths of a point: the size in pixels.</summary>
@@ -81,7 +81,7 @@ internal unsafe partial class Module1
             afb(docxInfo, grid, docxTblPr, docxTableHeight);
         }
         List<TableRow> rows = TableRows(table);
-        int count = agj(element, childFirst, childLast);
+        int count = CountRows(element, childFirst, childLast);
         docxTableHeight.rowsCount = count;
         if (docxTableHeight.rows == null || docxTableHeight.rows.Length != count)
         {
@@ -509,7 +509,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static double CalculateXPos(DocxInfo docxInfo, DocxPrgPr docxPrgPr, double width, double maxWidth, int a, int b, int c, int rtl)
     {
-        double offset = sv(docxInfo, docxPrgPr);
+        double offset = getXPosWithIndents(docxInfo, docxPrgPr);
         JustificationValues justification = docxPrgPr.justification;
         if (justification == JustificationValues.Center)
         {
@@ -541,7 +541,7 @@ internal unsafe partial class Module1
             controls.xPrgPos = ColumnX(docxInfo);
         }
         var docxTblPr = new DocxTblPr();
-        so(docxTblPr);
+        initDocxTblPr(docxTblPr);
         var docxTableHeight = new DocxTableHeight { innerTable = docxInfo.flags.isTable != 0 ? 1 : 0, outerTableCellWidth = logicalWidth, xTableStartPos = controls.xPrgPos };
         DocxPageElements page = docxInfo.docxPageElements[docxInfo.curPageNum - 1];
         bool first = !measuring && docxInfo.parentElementsCount == page.first.parent;
@@ -977,7 +977,7 @@ internal unsafe partial class Module1
         int childLast = part < parts ? split.childLast : content.Count;
         double contentHeight = cell.cellContentHeight - cell.cellMargin.top - cell.cellMargin.bottom;
         controls.xPrgPos = left - docxInfo.curSectPr.marginLeft + cell.cellMargin.left;
-        controls.yPos = y + cell.cellMargin.top + BorderPixels(docxInfo, cell.borders.top) + (parts == 0 ? System.Math.Max(0, tc(align, height, contentHeight, cell.cellMargin.top, cell.cellMargin.bottom)) : 0);
+        controls.yPos = y + cell.cellMargin.top + BorderPixels(docxInfo, cell.borders.top) + (parts == 0 ? System.Math.Max(0, getRowVerticalAlignment(align, height, contentHeight, cell.cellMargin.top, cell.cellMargin.bottom)) : 0);
         int isTable = docxInfo.flags.isTable;
         docxInfo.flags.isTable = 1;
         double inner = cell.cellWidth - cell.cellMargin.left - cell.cellMargin.right;

@@ -17,7 +17,7 @@ internal unsafe partial class Module1 {
         if (childFirst < childLast) {
             while (element != null) {
                 DocxDrawing drawing = new DocxDrawing();
-                sq(drawing);
+                initDocxDrawing(drawing);
                 if (element is DW.Inline) {
                     result = vo(docxInfo, element, drawing, docxPrgShapes);
                 } else if (element is DW.Anchor) {
@@ -465,7 +465,7 @@ internal unsafe partial class Module1 {
                     return result;
                 }
                 if (pictStyle.position == MsoPosition.Static && docxInfo.flags.isRender != 0) {
-                    ss(docxInfo, docxDrawing.width);
+                    updatePaintInfoX(docxInfo, docxDrawing.width);
                 }
             }
         }

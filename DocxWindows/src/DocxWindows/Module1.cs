@@ -62,7 +62,7 @@ using DocxWindows;
             // Nil marks the side as having no border at all.
             docxTblBrdVal.value = w.BorderValues.Nil;
         }
-        internal static void sn(DocxTableBorder docxTblBrd)
+        internal static void initDocxTableBorder(DocxTableBorder docxTblBrd)
         {
             docxTblBrd.haveBorders = false;
             sm(docxTblBrd.top);
@@ -72,7 +72,7 @@ using DocxWindows;
             sm(docxTblBrd.insideHor);
             sm(docxTblBrd.insideVer);
         }
-        internal static void so(DocxTblPr docxTblPr)
+        internal static void initDocxTblPr(DocxTblPr docxTblPr)
         {
             docxTblPr.tblSyleID = "noStyle";
             docxTblPr.tableLayout = w.TableLayoutValues.Autofit;
@@ -81,20 +81,20 @@ using DocxWindows;
             docxTblPr.cell.cnfStyle = new DocxConditionalFormatStyle();
             docxTblPr.row.cnfStyle = new DocxConditionalFormatStyle();
         }
-        internal static void sp(DocxTblPr docxTblPr)
+        internal static void resetDocxTblPr(DocxTblPr docxTblPr)
         {
             // Resets the per-table counts and cell settings but leaves gridColumn and the style id
             // set by so.
             docxTblPr.gridColumnCount = 0;
             docxTblPr.cellCount = 0;
-            sn(docxTblPr.cell.borders);
+            initDocxTableBorder(docxTblPr.cell.borders);
             docxTblPr.row.align = w.TableRowAlignmentValues.Left;
             docxTblPr.cell.align = w.TableVerticalAlignmentValues.Top;
             docxTblPr.cell.width = 0.0;
             docxTblPr.cell.gridSpan = 0;
             docxTblPr.cell.gridSpanIndex = 0;
         }
-        internal static void sq(DocxDrawing docxDrawing)
+        internal static void initDocxDrawing(DocxDrawing docxDrawing)
         {
             // Resets every placement, size and crop value so a reused drawing carries nothing
             // over.
@@ -125,7 +125,7 @@ using DocxWindows;
             docxcellMarginDes.right = docxcellMarginSrc.right;
             docxcellMarginDes.bottom = docxcellMarginSrc.bottom;
         }
-        internal static void ss(DocxInfo docxInfo, double width)
+        internal static void updatePaintInfoX(DocxInfo docxInfo, double width)
         {
             DocxControls controls;
             DocxNum docxCurNum = docxInfo.docxCurNum;
@@ -150,7 +150,7 @@ using DocxWindows;
                 controls.xPos += width;
             }
         }
-        internal static double sv(DocxInfo docxInfo, DocxPrgPr docxPrgPr)
+        internal static double getXPosWithIndents(DocxInfo docxInfo, DocxPrgPr docxPrgPr)
         {
             double num;
             DocxPrIndentation indentation = docxPrgPr.indentation;
@@ -172,7 +172,7 @@ using DocxWindows;
             }
             return num;
         }
-        internal static int sy(DocxParagraphBorderList paragraphBorderList, int currEle)
+        internal static int getPrevParagraphBorderIndex(DocxParagraphBorderList paragraphBorderList, int currEle)
         {
             int index = currEle;
             if (currEle > 0)
@@ -194,7 +194,7 @@ using DocxWindows;
         /// Fills rectDim with the box for a paragraph border and returns 1. It returns 0 and leaves
         /// rectDim as it was when the current entry only records where its border starts.
         /// </summary>
-        internal static int sz(DocxInfo docxInfo, DocxPrgPr docxPrgPr, double xPos, double yPos, DocxParagraphBorderList paragraphBorderList, RectDimensions rectDim, int bDrawBorders)
+        internal static int getRectDimension(DocxInfo docxInfo, DocxPrgPr docxPrgPr, double xPos, double yPos, DocxParagraphBorderList paragraphBorderList, RectDimensions rectDim, int bDrawBorders)
         {
             bool flag = true;
             DocxPrIndentation indentation = docxPrgPr.indentation;
@@ -237,7 +237,7 @@ using DocxWindows;
                 rectxPos = docxInfo.controls.xPrgPos;
             }
             double num8 = docxPrgLinePr.prgHeight;
-            // For any rule other than Auto, the height is one line's height from tj: the current
+            // For any rule other than Auto, the height is one line's height from getParagraphHeight: the current
             // line if set, otherwise the first line. With neither, prgHeight stays.
             if (!object.Equals(docxPrgPr.spacing.lineRule, w.LineSpacingRuleValues.Auto))
             {
@@ -245,14 +245,14 @@ using DocxWindows;
                 DocxPrgLinePr curr = docxPrgLinePr.curr;
                 if (curr != null)
                 {
-                    num8 = tj(docxInfo, docxPrgPr, curr);
+                    num8 = getParagraphHeight(docxInfo, docxPrgPr, curr);
                 }
                 else
                 {
                     DocxPrgLinePr first = docxPrgLinePr.first;
                     if (first != null)
                     {
-                        num8 = tj(docxInfo, docxPrgPr, first);
+                        num8 = getParagraphHeight(docxInfo, docxPrgPr, first);
                     }
                 }
             }
@@ -263,7 +263,7 @@ using DocxWindows;
                 if (((prgBdrs[currElement].type != DocxParagraphBorderType.NONE) && (bDrawBorders == 1)))
                 {
                     // The position is stored before any return, because a later BOTTOM entry reads
-                    // it back from its TOP entry through sy.
+                    // it back from its TOP entry through getPrevParagraphBorderIndex.
                     int index = currElement;
                     prgBdrs[index].xPos = rectxPos;
                     paragraphBorderList.prgBdrs[index].yPos = yPos;
@@ -273,7 +273,7 @@ using DocxWindows;
                     // 100.
                     if (paragraphBorderList.prgBdrs[index].type == DocxParagraphBorderType.BOTTOM)
                     {
-                        int num11 = sy(paragraphBorderList, index);
+                        int num11 = getPrevParagraphBorderIndex(paragraphBorderList, index);
                         prgBdrs = paragraphBorderList.prgBdrs;
                         DocxPrgBdr bdr = prgBdrs[num11];
                         rectxPos = bdr.xPos;
@@ -312,7 +312,7 @@ using DocxWindows;
         /// <summary>
         /// Draws one div's four borders. It returns -100 as soon as DrawBorderLine does, otherwise 1.
         /// </summary>
-        internal static int ta(DocxInfo docxInfo, DivProps divProp, double x1, double x2, double y1, double y2, double dLastSpacing)
+        internal static int handleDivBorders(DocxInfo docxInfo, DivProps divProp, double x1, double x2, double y1, double y2, double dLastSpacing)
         {
             double bdrSpace;
             double space;
@@ -383,7 +383,7 @@ using DocxWindows;
             }
             return 1;
         }
-        internal static int tb(DocxInfo docxInfo, double dXPos, double dYPos, double dLastSpacing, DocxTableHeight docxTableHeight)
+        internal static int drawDivBorders(DocxInfo docxInfo, double dXPos, double dYPos, double dLastSpacing, DocxTableHeight docxTableHeight)
         {
             int i;
             double rightMargin;
@@ -447,7 +447,7 @@ using DocxWindows;
                 // border space.
                 for (i = curDivProps.divProps.Count - 1; i >= 0; i--)
                 {
-                    if (ta(docxInfo, docxInfo.curDivProps.divProps[i], num2, rightMargin, dYPos, num7, dLastSpacing) == -100)
+                    if (handleDivBorders(docxInfo, docxInfo.curDivProps.divProps[i], num2, rightMargin, dYPos, num7, dLastSpacing) == -100)
                     {
                         return -100;
                     }
@@ -458,7 +458,7 @@ using DocxWindows;
                         rightMargin += docxInfo.curDivProps.divProps[i].rightMargin;
                     }
                     num7 =  docxInfo.curDivProps.divProps[i].bottomBdr.space + num7;
-                    // Marking the div as used makes later calls to ta skip its top and bottom
+                    // Marking the div as used makes later calls to handleDivBorders skip its top and bottom
                     // borders and start its side lines at the div top without the added top
                     // margin.
                     docxInfo.curDivProps.divProps[i].bUsedBefore = 1;
@@ -468,7 +468,7 @@ using DocxWindows;
             // other than 0 and 3 draw nothing.
             if (nextDivType == 3)
             {
-                if (ta(docxInfo, docxInfo.curDivProps.divProps[curDivProps.divProps.Count - 1], num2, rightMargin, dYPos, dYPos, dLastSpacing) == -100)
+                if (handleDivBorders(docxInfo, docxInfo.curDivProps.divProps[curDivProps.divProps.Count - 1], num2, rightMargin, dYPos, dYPos, dLastSpacing) == -100)
                     return -100;
 
                 docxInfo.curDivProps.divProps[docxInfo.curDivProps.divProps.Count - 1].bUsedBefore = 1;
@@ -480,7 +480,7 @@ using DocxWindows;
         /// margins 5 and 5 give 50 for Bottom, 25 for Center, and 0 for Top or any other value. The
         /// result is negative when the content is taller than the row.
         /// </summary>
-        internal static double tc(w.TableVerticalAlignmentValues align, double rowHeight, double cellContentHeight, double dTopMargin, double dBottomMargin)
+        internal static double getRowVerticalAlignment(w.TableVerticalAlignmentValues align, double rowHeight, double cellContentHeight, double dTopMargin, double dBottomMargin)
         {
             double num;
             switch (align)
@@ -499,7 +499,7 @@ using DocxWindows;
             }
             return num;
         }
-        internal static OpenXmlElement td(DocxInfo docxInfo, int firstElement, OpenXmlElement firstElementToStart, DocxSectPr curSection)
+        internal static OpenXmlElement getStartingElement(DocxInfo docxInfo, int firstElement, OpenXmlElement firstElementToStart, DocxSectPr curSection)
         {
             // The code resumes directly only when both a start element and its section are given.
             // Otherwise the scan restarts from the first body child and the first section.
@@ -606,7 +606,7 @@ using DocxWindows;
             }
             return element;
         }
-        internal static OpenXmlElement te(DocxInfo docxInfo, OpenXmlElement element, int firstElement)
+        internal static OpenXmlElement skipUnwantedElements(DocxInfo docxInfo, OpenXmlElement element, int firstElement)
         {
             for (int i = 0; i < firstElement; i++)
             {
@@ -632,7 +632,7 @@ using DocxWindows;
             }
             return element;
         }
-        internal static void th(DocxPrgLinePrLinkList docxPrgLinePrDes, DocxPrgLinePrLinkList docxPrgLinePrSrc, double logicalWidth)
+        internal static void initDocxPrgLinePr(DocxPrgLinePrLinkList docxPrgLinePrDes, DocxPrgLinePrLinkList docxPrgLinePrSrc, double logicalWidth)
         {
             if (docxPrgLinePrSrc != null)
             {
@@ -687,10 +687,10 @@ using DocxWindows;
             docxPrgLinePrDes.lastPrgLineChildIndex = 0;
         }
         /// <summary>
-        /// Same rules as tj without the raised and lowered text adjustment. It returns only the
+        /// Same rules as getParagraphHeight without the raised and lowered text adjustment. It returns only the
         /// added height and changes nothing on the line.
         /// </summary>
-        internal static double ti(DocxInfo docxInfo, DocxPrgPr docxPrgPr, DocxPrgLinePr docxPrgLinePr)
+        internal static double getParagraphLineSpacing(DocxInfo docxInfo, DocxPrgPr docxPrgPr, DocxPrgLinePr docxPrgLinePr)
         {
             double lineHeight = docxPrgLinePr.lineHeight;
             double num;
@@ -730,7 +730,7 @@ using DocxWindows;
             }
             return (lineHeight - docxPrgLinePr.lineHeight);
         }
-        internal static double tj(DocxInfo docxInfo, DocxPrgPr docxPrgPr, DocxPrgLinePr docxPrgLinePr)
+        internal static double getParagraphHeight(DocxInfo docxInfo, DocxPrgPr docxPrgPr, DocxPrgLinePr docxPrgLinePr)
         {
             double lineHeight = docxPrgLinePr.lineHeight;
             double num;
@@ -807,7 +807,7 @@ using DocxWindows;
         /// <summary>
         /// Returns 1 when both borders match in color, width and type, and 0 otherwise.
         /// </summary>
-        internal static int tk(DocxPrBorder boder1, DocxPrBorder boder2)
+        internal static int isBorderEqual(DocxPrBorder boder1, DocxPrBorder boder2)
         {
             if (boder1.color == boder2.color && boder1.width == boder2.width && boder1.type == boder2.type)
                 return 1;
@@ -817,12 +817,12 @@ using DocxWindows;
         /// <summary>
         /// count must be at least 1, since the entry before it is read. The result is always 1.
         /// </summary>
-        internal static int tl(DocxPrgBdr[] prgBdrs, int count)
+        internal static int calculateParagraphBorderType(DocxPrgBdr[] prgBdrs, int count)
         {
             int index = (count - 1);
             // Two neighbouring entries join one box only when all four sides match in color, width
             // and type. Border space is not compared.
-            if ((((tk(prgBdrs[index].bdr.bottom, prgBdrs[count].bdr.bottom) != 0) && (tk(prgBdrs[index].bdr.right, prgBdrs[count].bdr.right) != 0)) && (tk(prgBdrs[index].bdr.left, prgBdrs[count].bdr.left) != 0)) && (tk(prgBdrs[index].bdr.top, prgBdrs[count].bdr.top) != 0))
+            if ((((isBorderEqual(prgBdrs[index].bdr.bottom, prgBdrs[count].bdr.bottom) != 0) && (isBorderEqual(prgBdrs[index].bdr.right, prgBdrs[count].bdr.right) != 0)) && (isBorderEqual(prgBdrs[index].bdr.left, prgBdrs[count].bdr.left) != 0)) && (isBorderEqual(prgBdrs[index].bdr.top, prgBdrs[count].bdr.top) != 0))
             {
                 DocxPrgBdr bdr = prgBdrs[index];
                 // An entry with no border starts a run as TOP. Any other type, such as the BOTTOM
