@@ -102,7 +102,7 @@ internal unsafe partial class Module1
         StartColumns(docxInfo);
         initDocxPrgLinePr(docxInfo.docxPrgLinePr, null, docxInfo.controls.pageLogicalWidth);
         CopyDefaults(docxInfo);
-        if (ack(docxInfo, first, null, new DocxPrgShapes(), true, true, 0, -1, docxInfo.controls.pageLogicalWidth) == -100)
+        if (LoadBodyElements(docxInfo, first, null, new DocxPrgShapes(), true, true, 0, -1, docxInfo.controls.pageLogicalWidth) == -100)
         {
             return -100;
         }
@@ -160,7 +160,7 @@ internal unsafe partial class Module1
         docxInfo.footnote.footnoteSeparatorDrawen = 0;
         docxInfo.curDivProps.divProps.Clear();
         flags.firstElement = 1;
-        int result = ack(docxInfo, docxInfo.doc.Body.FirstChild, null, new DocxPrgShapes(), true, true, page.first.parent, page.last.parent + 1, docxInfo.controls.pageLogicalWidth);
+        int result = LoadBodyElements(docxInfo, docxInfo.doc.Body.FirstChild, null, new DocxPrgShapes(), true, true, page.first.parent, page.last.parent + 1, docxInfo.controls.pageLogicalWidth);
         docxInfo.curDivProps.bLastElement = 1;
         if (result != -100)
         {
@@ -249,14 +249,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The first commit's LoadBodyElements: walks the children childFirst..childLast (-1: all)
-    /// of a body, cell, content control or text box, from its first child element, at
-    /// logicalWidth, and runs each one's handlers for the pass that flags name: a paragraph's
-    /// lines, a table (through agp), a block content control. With a content block it only
-    /// measures, into contents[i]. The paragraphs' border groups are gathered first (tm). Returns
-    /// 1, or -100 when a handler does.
+    /// Walks the children childFirst..childLast (-1: all) of a body, cell, content control or text
+    /// box, from its first child element, at logicalWidth, and runs each one's handlers for the
+    /// pass that flags name: a paragraph's lines, a table (through agp), a block content control.
+    /// With a content block it only measures, into contents[i]. The paragraphs' border groups are
+    /// gathered first (tm). Returns 1, or -100 when a handler does.
     /// </summary>
-    internal static int ack(DocxInfo docxInfo, OpenXmlElement element, DocxSdtContentBlock sdtContent, DocxPrgShapes docxPrgShapes, bool isParent, bool isParentFirst, int childFirst, int childLast, double logicalWidth)
+    internal static int LoadBodyElements(DocxInfo docxInfo, OpenXmlElement element, DocxSdtContentBlock sdtContent, DocxPrgShapes docxPrgShapes, bool isParent, bool isParentFirst, int childFirst, int childLast, double logicalWidth)
     {
         DocxFlags flags = docxInfo.flags;
         bool measuring = sdtContent != null || flags.isTable != 0 || flags.isTextBox != 0;
@@ -1518,7 +1517,7 @@ internal unsafe partial class Module1
         docxInfo.flags.isTextBox = 1;
         controls.xPrgPos = xPrgPos;
         controls.yPos = yPos;
-        int result = ack(docxInfo, element, null, new DocxPrgShapes(), false, false, 0, -1, width);
+        int result = LoadBodyElements(docxInfo, element, null, new DocxPrgShapes(), false, false, 0, -1, width);
         *height = controls.yPos - yPos;
         docxInfo.flags.isRender = savedIsRender;
         docxInfo.flags.isTextBox = isTextBox;

@@ -290,7 +290,7 @@ internal partial class Module1
                             }
                             sdtBlockHeight.sdtConts[sdtBlockHeight.countStdCont] = new DocxSdtContentBlock();
                             sdtBlockHeight.sdtConts[sdtBlockHeight.countStdCont].contents = new DocxSdtContHeight[((SdtContentBlock)element).ChildElements.Count];
-                            result = Module1.ack(docxInfo, firstContent, sdtBlockHeight.sdtConts[sdtBlockHeight.countStdCont], docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
+                            result = Module1.LoadBodyElements(docxInfo, firstContent, sdtBlockHeight.sdtConts[sdtBlockHeight.countStdCont], docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
                             if (result == -100)
                             {
                                 return -100;

@@ -858,7 +858,7 @@ internal partial class Module1
                     {
                         childLast = ((DocumentFormat.OpenXml.OpenXmlElement)element).ChildElements.Count;
                     }
-                    result = ack(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
+                    result = LoadBodyElements(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
 
                     // In the load pass, after block content the vertical position advances by
                     // sdtLastSpaceAfter. Run content gets no such step.
@@ -875,7 +875,7 @@ internal partial class Module1
                     {
                         childLast = ((DocumentFormat.OpenXml.OpenXmlElement)element).ChildElements.Count;
                     }
-                    result = ack(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
+                    result = LoadBodyElements(docxInfo, first, null, docxPrgShapes, isParent, isParentfirst, childFirst, childLast, logicalWidth);
                 }
 
                 element = element.NextSibling();

@@ -12,9 +12,10 @@ internal partial class Module1
     /// Lays out rows rowFirst..rowlast and returns their total height in pixels. Cells are
     /// positioned first. Rows are then moved below an earlier floating table they run into. For
     /// floating tables the rows are realigned, and the table is registered as both the new overlap
-    /// region and the text-wrap area. Rendering is switched off while agn and agl measure the
-    /// table. Any failure returns 0 with the code in nReturnError. When nReturnError is null,
-    /// errors from agn and agl are ignored and layout continues.
+    /// region and the text-wrap area. Rendering is switched off while agn and
+    /// CalculateTableGridHeight measure the table. Any failure returns 0 with the code in
+    /// nReturnError. When nReturnError is null, errors from agn and CalculateTableGridHeight are
+    /// ignored and layout continues.
     /// </summary>
     internal static unsafe double agp(DocxInfo docxInfo, DocxTableHeight docxTableHeight, DocxTblPr docxTblPr, OpenXmlElement element, double prevPosY, [MarshalAs(UnmanagedType.U1)] bool isParent, int childFirst, int childLast, int rowFirst, int rowlast, int* nReturnError)
     {
@@ -38,7 +39,7 @@ internal partial class Module1
                 }
             }
         }
-        result = Module1.agl(docxInfo, docxTableHeight, docxTblPr, element, isParent, childFirst, childLast, rowFirst, rowlast);
+        result = Module1.CalculateTableGridHeight(docxInfo, docxTableHeight, docxTblPr, element, isParent, childFirst, childLast, rowFirst, rowlast);
         if (result == -100 && nReturnError != null)
         {
             *nReturnError = -100;

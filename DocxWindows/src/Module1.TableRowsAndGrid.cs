@@ -300,7 +300,7 @@ internal static partial class Module1
 		
 		// Measuring goes into new scratch objects, so docxTableHeight is not refilled by this
 		// pass. A result of -100 is passed straight back.
-		value = agl(docxInfo, docxTableHeight2, docxTblPr2, element, isParent, childFirst, childLast, rowFirst, rowlast);
+		value = CalculateTableGridHeight(docxInfo, docxTableHeight2, docxTblPr2, element, isParent, childFirst, childLast, rowFirst, rowlast);
 		if (value == -100)
 		{
 			return -100;

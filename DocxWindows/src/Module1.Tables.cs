@@ -5,7 +5,7 @@ using DocumentFormat.OpenXml.Wordprocessing;
 using DocxWindows;
 
 /// <summary>
-/// Tables in the body walker: the measuring pass (agl, which 003 calls CalculateTableGridHeight),
+/// Tables in the body walker: the measuring pass (CalculateTableGridHeight),
 /// the table's x (CalculateXPos), and a table placed on its pages in the info pass or drawn, with
 /// its rows or their parts, in the render pass.
 /// </summary>
@@ -50,18 +50,17 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The first commit's CalculateTableGridHeight: for rows rowFirst..rowLast (-1: the last) of
-    /// the table whose first child is element, reads the table's properties and grid, each row's
-    /// properties (afj) and each cell's (ParseTableProperties), borders (agd,
-    /// ApplyTableBordersToCell) and margins (aga), and measures the cell's content through the
-    /// body walker at the cell's width with rendering off. Fills DocxTableHeight: rowsCount,
-    /// rows[r] with their height by rule (exact, at least, or the tallest cell), cells, widths,
-    /// margins and borders, the header rows; with getTableGrid, each column's longest word,
-    /// longest line and preferred width, and maxCellCount. Where the table is placed on pages, a
-    /// cell whose content runs past the page end splits through SplitCellAtPageBreak. -100 stops
-    /// it.
+    /// For rows rowFirst..rowLast (-1: the last) of the table whose first child is element, reads
+    /// the table's properties and grid, each row's properties (afj) and each cell's
+    /// (ParseTableProperties), borders (agd, ApplyTableBordersToCell) and margins (aga), and
+    /// measures the cell's content through the body walker at the cell's width with rendering off.
+    /// Fills DocxTableHeight: rowsCount, rows[r] with their height by rule (exact, at least, or the
+    /// tallest cell), cells, widths, margins and borders, the header rows; with getTableGrid, each
+    /// column's longest word, longest line and preferred width, and maxCellCount. Where the table
+    /// is placed on pages, a cell whose content runs past the page end splits through
+    /// SplitCellAtPageBreak. -100 stops it.
     /// </summary>
-    internal static int agl(DocxInfo docxInfo, DocxTableHeight docxTableHeight, DocxTblPr docxTblPr, OpenXmlElement element, bool isParent, int childFirst, int childLast, int rowFirst, int rowLast)
+    internal static int CalculateTableGridHeight(DocxInfo docxInfo, DocxTableHeight docxTableHeight, DocxTblPr docxTblPr, OpenXmlElement element, bool isParent, int childFirst, int childLast, int rowFirst, int rowLast)
     {
         DocxFlags flags = docxInfo.flags;
         DocxControls controls = docxInfo.controls;
@@ -259,7 +258,7 @@ internal unsafe partial class Module1
                 for (int k = 1; k <= content.Count; k++)
                 {
                     double before = controls.yPos;
-                    if (ack(docxInfo, content[k - 1], null, new DocxPrgShapes(), false, false, 0, 1, inner) == -100)
+                    if (LoadBodyElements(docxInfo, content[k - 1], null, new DocxPrgShapes(), false, false, 0, 1, inner) == -100)
                     {
                         return -100;
                     }
@@ -527,11 +526,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A table in the walker, measured through agp. Where its content is only measured, its
-    /// height goes into yPos. In the info pass its rows are placed on the page, and where agl
-    /// split a row, or moved it to the next page, the page changes between its parts. When
-    /// rendering, the page's rows (or parts of rows) are drawn, the header rows repeated above a
-    /// page that starts inside the table.
+    /// A table in the walker, measured through agp. Where its content is only measured, its height
+    /// goes into yPos. In the info pass its rows are placed on the page, and where
+    /// CalculateTableGridHeight split a row, or moved it to the next page, the page changes between
+    /// its parts. When rendering, the page's rows (or parts of rows) are drawn, the header rows
+    /// repeated above a page that starts inside the table.
     /// </summary>
     static int LoadTable(DocxInfo docxInfo, Table table, DocxPrgShapes docxPrgShapes, double logicalWidth, bool measuring)
     {
@@ -869,7 +868,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                ack(docxInfo, content[k - 1], null, new DocxPrgShapes(), false, false, 0, 1, inner);
+                LoadBodyElements(docxInfo, content[k - 1], null, new DocxPrgShapes(), false, false, 0, 1, inner);
                 lineHeights.Add(docxInfo.controls.yPos);
             }
             for (int n = 1; n <= lineHeights.Count && b <= box; n++)
@@ -991,7 +990,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                ack(docxInfo, content[k - 1], null, docxPrgShapes, false, false, 0, 1, inner);
+                LoadBodyElements(docxInfo, content[k - 1], null, docxPrgShapes, false, false, 0, 1, inner);
             }
         }
         docxInfo.flags.isTable = isTable;
