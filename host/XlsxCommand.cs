@@ -91,7 +91,7 @@ static unsafe class XlsxCommand
             var xlsx = LoadWorkbook(document, source, page, out _XLSXOPTIONS options, out MYDATA data, out List<GCHandle> handles);
             int result = EntryLayer.CXlsxConvert_Rasterize(xlsx, &options, &data);
             Console.WriteLine($"attach        {result}, page {options.uPageNumber} (asked {page})");
-            Console.WriteLine($"sheets        {XlsxModule.sf(xlsx)}");
+            Console.WriteLine($"sheets        {XlsxModule.GetWorkbookSheetsCount(xlsx)}");
             Console.WriteLine($"pages         {xlsx.totalPageCount}");
             Console.WriteLine($"options       {xlsx.Options.dPageWidth} x {xlsx.Options.dPageHeight} px at {xlsx.Options.uXResolution} x {xlsx.Options.uYResolution} dpi, margins {xlsx.Options.dLeftMargin}/{xlsx.Options.dTopMargin}/{xlsx.Options.dRightMargin}/{xlsx.Options.dBottomMargin}");
             if (xlsx.nCurrWorksheet < 0)
@@ -100,21 +100,21 @@ static unsafe class XlsxCommand
                 return;
             }
             MyWorksheet sheet = xlsx.mySheets[xlsx.nCurrWorksheet];
-            int sheetNumber = XlsxModule.rx(xlsx, (int)options.uPageNumber);
-            Console.WriteLine($"page {options.uPageNumber}        sheet {sheetNumber} \"{sheet.sheetName}\" (index {xlsx.nCurrWorksheet}), {XlsxModule.sa(xlsx, sheetNumber)} pages before it, worksheet by index is {(XlsxModule.se(xlsx, sheetNumber) == sheet.worksheet ? "the same" : "another")}");
+            int sheetNumber = XlsxModule.GetRealPage(xlsx, (int)options.uPageNumber);
+            Console.WriteLine($"page {options.uPageNumber}        sheet {sheetNumber} \"{sheet.sheetName}\" (index {xlsx.nCurrWorksheet}), {XlsxModule.GetSheetPage(xlsx, sheetNumber)} pages before it, worksheet by index is {(XlsxModule.GetWorksheetByIndex(xlsx, sheetNumber) == sheet.worksheet ? "the same" : "another")}");
 
             PrepareSheet(xlsx, sheet);
             int width, height;
             EntryLayer.FitSheetAreaOnPageRect(xlsx, sheet, &width, &height);
             Console.WriteLine($"page size     {width} x {height} px");
 
-            Console.WriteLine($"tables        {XlsxModule.rt(xlsx)}");
+            Console.WriteLine($"tables        {XlsxModule.GetWorkbookTables(xlsx)}");
             foreach (TableInfo table in xlsx.tablesInfo ?? new TableInfo[0])
                 Console.WriteLine($"  {table.sheetName}!{table.cellRange} {table.tableName}: {string.Join(", ", table.columnNames ?? new string[0])}");
 
             foreach (MyWorksheet each in xlsx.mySheets)
             {
-                XlsxModule.sp(xlsx, each);
+                XlsxModule.PopulateMergedCells(xlsx, each);
                 foreach (MyMergedCell merged in each.mergedCells)
                     Console.WriteLine($"merged        {each.sheetName}: rows {merged.MergeCellsRef.RowFirst}-{merged.MergeCellsRef.RowLast}, columns {merged.MergeCellsRef.ColFirst}-{merged.MergeCellsRef.ColLast}");
             }
@@ -212,9 +212,9 @@ static unsafe class XlsxCommand
         Stylesheet styles = xlsx.XlsxDoc.WorkbookPart.WorkbookStylesPart?.Stylesheet;
         foreach (Cell cell in sheet.worksheet.Descendants<Cell>())
         {
-            if (XlsxModule.sq(cell) != 0 && cell.StyleIndex == null)
+            if (XlsxModule.CellIsEmpty(cell) != 0 && cell.StyleIndex == null)
                 continue;
-            int row = XlsxModule.sk(cell.CellReference), column = XlsxModule.sl(cell.CellReference);
+            int row = XlsxModule.GetIntegerFromCellRef(cell.CellReference), column = XlsxModule.GetColFromCellRef(cell.CellReference);
             int rowColumnStyle = cell.StyleIndex == null ? XlsxModule.GetRowColumnStyleIndex(sheet, row, column) : -1;
             CellFormat format = styles == null ? null : rowColumnStyle >= 0 ? XlsxModule.sy(xlsx, sheet, rowColumnStyle) : XlsxModule.sy(xlsx, sheet, cell);
             Console.WriteLine($"cell          {cell.CellReference}: \"{cell.CellValue?.Text ?? cell.InlineString?.InnerText}\"{(format == null ? "" : " format " + styles.CellFormats.ToList().IndexOf(format) + (rowColumnStyle >= 0 ? " (row or column style)" : ""))}");
@@ -235,14 +235,14 @@ static unsafe class XlsxCommand
                 MyBorder border = default;
                 EntryLayer.InitializeBorderStyles(&border);
                 if (format.BorderId != null && XlsxModule.tc(&border, xlsx, (Border)styles.Borders.ChildElements[(int)format.BorderId.Value]) == 1)
-                    Console.WriteLine($"  borders     left {border.leftStyle} {(uint)border.leftColor:X8}, right {border.rightStyle} {(uint)border.rightColor:X8}, top {border.topStyle} {(uint)border.topColor:X8}, bottom {border.bottomStyle} {(uint)border.bottomColor:X8}, nothing drawn {XlsxModule.ss(xlsx, sheet, cell)}");
+                    Console.WriteLine($"  borders     left {border.leftStyle} {(uint)border.leftColor:X8}, right {border.rightStyle} {(uint)border.rightColor:X8}, top {border.topStyle} {(uint)border.topColor:X8}, bottom {border.bottomStyle} {(uint)border.bottomColor:X8}, nothing drawn {XlsxModule.HasShading(xlsx, sheet, cell)}");
             }
             DifferentialFormat dxf = null;
             if (XlsxModule.tc(xlsx, sheet, cell) == 1 && XlsxModule.GetCellTableStyleDxf(xlsx, sheet, cell, ref dxf) == 1)
                 Console.WriteLine($"  table       striped{(dxf != null ? ", first column dxf" + (dxf.Fill != null ? " with a fill" : "") + (dxf.Font != null ? " with a font" : "") : "")}");
             foreach (ConditionalFormatting formatting in sheet.worksheet.Elements<ConditionalFormatting>())
             {
-                if (!formatting.SequenceOfReferences.Items.Select(r => XlsxModule.sm(r.Value)).Any(b => row >= b.RowFirst && row <= b.RowLast && column >= b.ColFirst && column <= b.ColLast))
+                if (!formatting.SequenceOfReferences.Items.Select(r => XlsxModule.GetBoundsFromReferenceRange(r.Value)).Any(b => row >= b.RowFirst && row <= b.RowLast && column >= b.ColFirst && column <= b.ColLast))
                     continue;
                 foreach (ConditionalFormattingRule element in formatting.Elements<ConditionalFormattingRule>())
                 {
@@ -271,7 +271,7 @@ static unsafe class XlsxCommand
         sheet.grid.GetSheetDimensions(ref sheetHeight, ref sheetWidth);
         sheet.rcSheetSize = new MyRectD { width = sheetWidth, height = sheetHeight };
         foreach (TableDefinitionPart part in sheet.worksheet.WorksheetPart.TableDefinitionParts)
-            sheet.sortedTables.Add(new MyXlsxObject { Element = part.Table, CellBounds = XlsxModule.sm(part.Table.Reference) });
+            sheet.sortedTables.Add(new MyXlsxObject { Element = part.Table, CellBounds = XlsxModule.GetBoundsFromReferenceRange(part.Table.Reference) });
     }
 
     /// <summary>

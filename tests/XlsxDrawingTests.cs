@@ -79,11 +79,11 @@ public unsafe class XlsxDrawingTests
             Assert.Equal((8, 1), (alignment.horizontal, alignment.wrapText));
 
             Cell styled = sheetCell(xlsx, "B2");
-            Assert.Equal((byte)0, XlsxModule.sr(xlsx, 1));
-            Assert.Equal((byte)1, XlsxModule.sr(xlsx, 0));
-            Assert.Equal((byte)0, XlsxModule.sq(styled));
-            Assert.Equal((byte)1, XlsxModule.sq(new Cell()));
-            Assert.Equal((byte)0, XlsxModule.ss(xlsx, xlsx.mySheets[0], styled));
+            Assert.Equal((byte)0, XlsxModule.HasBorders(xlsx, 1));
+            Assert.Equal((byte)1, XlsxModule.HasBorders(xlsx, 0));
+            Assert.Equal((byte)0, XlsxModule.CellIsEmpty(styled));
+            Assert.Equal((byte)1, XlsxModule.CellIsEmpty(new Cell()));
+            Assert.Equal((byte)0, XlsxModule.HasShading(xlsx, xlsx.mySheets[0], styled));
         }
     }
 

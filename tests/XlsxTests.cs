@@ -103,18 +103,18 @@ public unsafe class XlsxTests
         using (var document = SpreadsheetDocument.Open(stream, false))
         {
             var xlsx = Attach(document, stream, 1, out _, out _);
-            Assert.Equal(2, XlsxModule.sf(xlsx));
+            Assert.Equal(2, XlsxModule.GetWorkbookSheetsCount(xlsx));
             Assert.Equal("Notes", document.WorkbookPart.Workbook.Descendants<DocumentFormat.OpenXml.Spreadsheet.Sheet>()
-                .Single(s => ((WorksheetPart)document.WorkbookPart.GetPartById(s.Id)).Worksheet == XlsxModule.se(xlsx, 2)).Name.Value);
-            Assert.Equal(2, XlsxModule.rx(xlsx, 2));
+                .Single(s => ((WorksheetPart)document.WorkbookPart.GetPartById(s.Id)).Worksheet == XlsxModule.GetWorksheetByIndex(xlsx, 2)).Name.Value);
+            Assert.Equal(2, XlsxModule.GetRealPage(xlsx, 2));
 
             xlsx.mySheets[0].nPageCount = 3;
             xlsx.Options.uFlags = 2;
-            Assert.Equal(new[] { 1, 1, 1, 2, 3 }, new[] { 1, 2, 3, 4, 5 }.Select(page => XlsxModule.rx(xlsx, page)));
-            Assert.Equal(3, XlsxModule.sa(xlsx, 2));
+            Assert.Equal(new[] { 1, 1, 1, 2, 3 }, new[] { 1, 2, 3, 4, 5 }.Select(page => XlsxModule.GetRealPage(xlsx, page)));
+            Assert.Equal(3, XlsxModule.GetSheetPage(xlsx, 2));
 
             xlsx.showHiddenSheets = 1;
-            Assert.Equal(3, XlsxModule.sf(xlsx));
+            Assert.Equal(3, XlsxModule.GetWorkbookSheetsCount(xlsx));
         }
     }
 
@@ -125,12 +125,12 @@ public unsafe class XlsxTests
         using (var document = SpreadsheetDocument.Open(stream, false))
         {
             var xlsx = Attach(document, stream, 1, out _, out _);
-            Assert.Equal(1, XlsxModule.rt(xlsx));
+            Assert.Equal(1, XlsxModule.GetWorkbookTables(xlsx));
             TableInfo table = Assert.Single(xlsx.tablesInfo);
             Assert.Equal(("Sales", "SalesTable", "A1:C4"), (table.sheetName, table.tableName, table.cellRange));
             Assert.Equal(new[] { "Region", "Q1", "Q2" }, table.columnNames);
 
-            XlsxModule.sp(xlsx, xlsx.mySheets[1]);
+            XlsxModule.PopulateMergedCells(xlsx, xlsx.mySheets[1]);
             MyCellBounds merged = Assert.Single(xlsx.mySheets[1].mergedCells).MergeCellsRef;
             Assert.Equal((1u, 1u, 1u, 3u), (merged.RowFirst, merged.RowLast, merged.ColFirst, merged.ColLast));
         }

@@ -114,11 +114,11 @@ internal partial class Module1
 		    CellFormat cf = sm (xlsx, mySheet, nextCell);
 		    // The run stops at the first sibling for which se returns 0, or that has no
 		    // CenterContinuous horizontal alignment.
-		    if (sq (nextCell) == 0 || cf.Alignment == null || cf.Alignment.Horizontal == null || cf.Alignment.Horizontal.Value != HorizontalAlignmentValues.CenterContinuous) 
+		    if (CellIsEmpty (nextCell) == 0 || cf.Alignment == null || cf.Alignment.Horizontal == null || cf.Alignment.Horizontal.Value != HorizontalAlignmentValues.CenterContinuous) 
 		    {
 			    break;
 		    }
-		    double nNextWidth = (float) mySheet.grid.GetColWidth (sl ((string)nextCell.CellReference));
+		    double nNextWidth = (float) mySheet.grid.GetColWidth (GetColFromCellRef ((string)nextCell.CellReference));
 		    // Widths add up. For example, 64 plus two following 48-wide cells gives 160.
 		    cellObject.fWidth = (float) (cellObject.fWidth + nNextWidth);
 		    nextCell = nextCell.NextSibling<Cell> ( );
@@ -219,8 +219,8 @@ internal partial class Module1
 					    MyWorksheet MySheet, 
 					    Cell currentCell)
     {
-	    var row = sk ((string)currentCell.CellReference);
-	    var col = sl ((string)currentCell.CellReference);
+	    var row = GetIntegerFromCellRef ((string)currentCell.CellReference);
+	    var col = GetColFromCellRef ((string)currentCell.CellReference);
 	    for (var i = 0; i < MySheet.sortedTables.Count; i++)
 	    {
 		    var tempTable = MySheet.sortedTables[i];

@@ -551,8 +551,8 @@ internal partial class Module1
     /// </summary>
     internal static int GetCellTableStyleDxf(Xlsx Xlsx, MyWorksheet MySheet, Cell currentCell, ref DifferentialFormat pDxf)
     {
-        uint row = sk(currentCell.CellReference);
-        uint column = sl(currentCell.CellReference);
+        uint row = GetIntegerFromCellRef(currentCell.CellReference);
+        uint column = GetColFromCellRef(currentCell.CellReference);
 
         for (int i = 0; i < MySheet.sortedTables.Count; i++)
         {

@@ -24,7 +24,7 @@ internal partial class Module1
     /// </summary>
     internal static uint SheetIndexById(XlsxWindows.Xlsx xlsx, uint uPageNumber)
     {
-        DocumentFormat.OpenXml.Spreadsheet.Worksheet worksheet = se(xlsx, rx(xlsx, (int)uPageNumber));
+        DocumentFormat.OpenXml.Spreadsheet.Worksheet worksheet = GetWorksheetByIndex(xlsx, GetRealPage(xlsx, (int)uPageNumber));
         for (int i = 0; i < xlsx.mySheets.Length; i++)
         {
             if (worksheet != null && xlsx.mySheets[i].worksheet == worksheet)

@@ -1659,7 +1659,7 @@ internal partial class Module1
     /// Collects a name, range and column names for every table in the workbook. The first pass only
     /// counts tables, so the array is sized before it is filled. Any exception returns -284.
     /// </summary>
-    internal static int rt(XlsxWindows.Xlsx xlsx)
+    internal static int GetWorkbookTables(XlsxWindows.Xlsx xlsx)
     {
         if (xlsx == null)
         {
@@ -1757,7 +1757,7 @@ internal partial class Module1
     /// total. With page counts 3 and 2, page 4 gives sheet 2. A page past the total gives the sheet
     /// count + 1. In every other mode the page number is returned unchanged.
     /// </summary>
-    internal static int rx(XlsxWindows.Xlsx xlsx, int nPageNumber)
+    internal static int GetRealPage(XlsxWindows.Xlsx xlsx, int nPageNumber)
     {
         int i, numberOfPages, end;
         XlsxWindows.MyWorksheet[] mySheets;
@@ -1794,7 +1794,7 @@ internal partial class Module1
     /// Returns the number of pages before the given 1-based sheet. nSheetNo 3 adds the page counts
     /// of sheets 0 and 1. Sheet 1 or lower gives 0.
     /// </summary>
-    internal static int sa(XlsxWindows.Xlsx xlsx, int nSheetNo)
+    internal static int GetSheetPage(XlsxWindows.Xlsx xlsx, int nSheetNo)
     {
         XlsxWindows.MyWorksheet[] mySheets;
         int numPages, i;
@@ -1819,7 +1819,7 @@ internal partial class Module1
         return numPages;
     }
 
-    internal static void sb(int rw, int col, string cellRef, System.Collections.Generic.List<XlsxWindows.MyXlsxObject> SortedCells)
+    internal static void MyAddCellToList(int rw, int col, string cellRef, System.Collections.Generic.List<XlsxWindows.MyXlsxObject> SortedCells)
     {
         DocumentFormat.OpenXml.Spreadsheet.Cell eleNew;
         XlsxWindows.MyXlsxObject myXlsxObject;
@@ -1859,7 +1859,7 @@ internal partial class Module1
     /// advance the counter when showHiddenSheets is exactly 1, yet any nonzero value lets a hidden
     /// sheet match. Returns null when no sheet matches.
     /// </summary>
-    internal static DocumentFormat.OpenXml.Spreadsheet.Worksheet se(XlsxWindows.Xlsx xlsx, int sheetIndex)
+    internal static DocumentFormat.OpenXml.Spreadsheet.Worksheet GetWorksheetByIndex(XlsxWindows.Xlsx xlsx, int sheetIndex)
     {
         DocumentFormat.OpenXml.Spreadsheet.Sheets sheets;
         DocumentFormat.OpenXml.Spreadsheet.Sheet sheet;
@@ -1888,7 +1888,7 @@ internal partial class Module1
     /// Counts the sheets that will be shown. With showHiddenSheets set, every child of Sheets is
     /// counted, whatever its state.
     /// </summary>
-    internal static int sf(XlsxWindows.Xlsx xlsx)
+    internal static int GetWorkbookSheetsCount(XlsxWindows.Xlsx xlsx)
     {
         int sheetCount;
         DocumentFormat.OpenXml.Spreadsheet.Sheets sheets;
@@ -1920,7 +1920,7 @@ internal partial class Module1
     /// <summary>
     /// Returns 1 when the cell lies in any merged range.
     /// </summary>
-    internal static int sg(XlsxWindows.MyWorksheet MySheet, XlsxWindows.MyXlsxObject CellObject)
+    internal static int InMergedCells(XlsxWindows.MyWorksheet MySheet, XlsxWindows.MyXlsxObject CellObject)
     {
         int i;
         XlsxWindows.MyCellBounds cellBounds;
@@ -1951,7 +1951,7 @@ internal partial class Module1
     /// the file and stored 1-based. Every position defaults to 1 when the marker or the choice
     /// element is missing.
     /// </summary>
-    internal static void sh(DocumentFormat.OpenXml.AlternateContent altContent, XlsxWindows._AltContentType type, XlsxWindows.EmbeddedObject embObj)
+    internal static void _AddBasicEmbObjInfo(DocumentFormat.OpenXml.AlternateContent altContent, XlsxWindows._AltContentType type, XlsxWindows.EmbeddedObject embObj)
     {
         System.Globalization.CultureInfo cultureInfo;
         DocumentFormat.OpenXml.Spreadsheet.ObjectAnchor anchor;
@@ -2046,7 +2046,7 @@ internal partial class Module1
     /// Returns the row number part of a reference such as "B12", which gives 12. Leading non-digit
     /// characters are skipped, and the row is capped at 65535.
     /// </summary>
-    internal static ushort sk(string CellReference)
+    internal static ushort GetIntegerFromCellRef(string CellReference)
     {
         int count, digit;
         char ch;
@@ -2077,7 +2077,7 @@ internal partial class Module1
     /// right to left in base 26. "AB3" gives 2 + 1 * 26 = 28, and "$C$5" gives 3. The sum wraps at
     /// 16 bits.
     /// </summary>
-    internal static ushort sl(string CellReference)
+    internal static ushort GetColFromCellRef(string CellReference)
     {
         int count, i;
         sbyte v;
@@ -2128,9 +2128,9 @@ internal partial class Module1
     /// <summary>
     /// Parses "A1" or "A1:C3" into bounds. A missing end, or one that does not lie beyond the
     /// start, collapses that axis to the start. A reference with no colon gives a single cell,
-    /// because sk and sl return 0 for null.
+    /// because GetIntegerFromCellRef and GetColFromCellRef return 0 for null.
     /// </summary>
-    internal static XlsxWindows.MyCellBounds sm(string ReferenceRange)
+    internal static XlsxWindows.MyCellBounds GetBoundsFromReferenceRange(string ReferenceRange)
     {
         XlsxWindows.MyCellBounds cellBounds;
         string range, last;
@@ -2147,23 +2147,23 @@ internal partial class Module1
         {
             range = ReferenceRange;
         }
-        rowFirst = sk(range);
+        rowFirst = GetIntegerFromCellRef(range);
         cellBounds.RowFirst = rowFirst;
-        colFirst = sl(range);
+        colFirst = GetColFromCellRef(range);
         cellBounds.ColFirst = colFirst;
-        rowLast = sk(last);
+        rowLast = GetIntegerFromCellRef(last);
         if (rowLast > cellBounds.RowFirst)
         {
-            cellBounds.RowLast = sk(last);
+            cellBounds.RowLast = GetIntegerFromCellRef(last);
         }
         else
         {
             cellBounds.RowLast = cellBounds.RowFirst;
         }
-        colLast = sl(last);
+        colLast = GetColFromCellRef(last);
         if (colLast > cellBounds.ColFirst)
         {
-            cellBounds.ColLast = sl(last);
+            cellBounds.ColLast = GetColFromCellRef(last);
         }
         else
         {
@@ -2175,7 +2175,7 @@ internal partial class Module1
     /// <summary>
     /// Comparer that orders cells by row, then by column. It returns 0 only when both are equal.
     /// </summary>
-    internal static int sn(XlsxWindows.MyXlsxObject Obj1, XlsxWindows.MyXlsxObject Obj2)
+    internal static int MyCellCompare(XlsxWindows.MyXlsxObject Obj1, XlsxWindows.MyXlsxObject Obj2)
     {
         uint rw2;
         rw2 = Obj2.uRow;
@@ -2202,7 +2202,7 @@ internal partial class Module1
     /// Adds one bounds entry to the sheet's merged-cell list for each mergeCell in document order.
     /// The list must already exist.
     /// </summary>
-    internal static void sp(XlsxWindows.Xlsx Xlsx, XlsxWindows.MyWorksheet MySheet)
+    internal static void PopulateMergedCells(XlsxWindows.Xlsx Xlsx, XlsxWindows.MyWorksheet MySheet)
     {
         DocumentFormat.OpenXml.Spreadsheet.MergeCells mergeCellsTemp;
         DocumentFormat.OpenXml.Spreadsheet.MergeCell mergeCell;
@@ -2214,7 +2214,7 @@ internal partial class Module1
             while (mergeCell != null)
             {
                 myMergedCell = new XlsxWindows.MyMergedCell();
-                myMergedCell.MergeCellsRef = sm((string)mergeCell.Reference);
+                myMergedCell.MergeCellsRef = GetBoundsFromReferenceRange((string)mergeCell.Reference);
                 MySheet.mergedCells.Add(myMergedCell);
                 mergeCell = (DocumentFormat.OpenXml.Spreadsheet.MergeCell)(mergeCell.NextSibling());
             }
@@ -2224,7 +2224,7 @@ internal partial class Module1
     /// <summary>
     /// Returns 0 when the cell has a value or inline text, and 1 when it is empty.
     /// </summary>
-    internal static byte sq(DocumentFormat.OpenXml.Spreadsheet.Cell cell)
+    internal static byte CellIsEmpty(DocumentFormat.OpenXml.Spreadsheet.Cell cell)
     {
         byte result;
         if ((cell.CellValue != null && !string.IsNullOrEmpty(cell.CellValue.InnerText)) || (cell.InlineString != null && !string.IsNullOrEmpty(cell.InlineString.InnerText)))
@@ -2243,7 +2243,7 @@ internal partial class Module1
     /// gradient, a pattern or a fill colour), and 1 otherwise. A negative index counts as nothing
     /// drawn.
     /// </summary>
-    internal static byte sr(XlsxWindows.Xlsx Xlsx, int nStyle)
+    internal static byte HasBorders(XlsxWindows.Xlsx Xlsx, int nStyle)
     {
         DocumentFormat.OpenXml.Spreadsheet.CellFormat nCellXF;
         DocumentFormat.OpenXml.Spreadsheet.Border border;
@@ -2307,14 +2307,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same test as sr, but a cell with content always counts as drawn, and the style is taken from
-    /// the cell or the sheet default.
+    /// Same test as HasBorders, but a cell with content always counts as drawn, and the style is
+    /// taken from the cell or the sheet default.
     /// </summary>
-    internal static byte ss(XlsxWindows.Xlsx xlsx, XlsxWindows.MyWorksheet worksheet, DocumentFormat.OpenXml.Spreadsheet.Cell cell)
+    internal static byte HasShading(XlsxWindows.Xlsx xlsx, XlsxWindows.MyWorksheet worksheet, DocumentFormat.OpenXml.Spreadsheet.Cell cell)
     {
         DocumentFormat.OpenXml.Spreadsheet.CellFormat nCellXF;
         DocumentFormat.OpenXml.Spreadsheet.Border border;
-        if (sq(cell) == 0)
+        if (CellIsEmpty(cell) == 0)
         {
             return (byte)0;
         }
@@ -2467,11 +2467,11 @@ internal partial class Module1
         while (nextCell != null)
         {
             nextXf = sy(xlsx, mySheet, nextCell);
-            if ((sq(nextCell) == 0) || (nextXf.Alignment == null) || (nextXf.Alignment.Horizontal == null) || ((DocumentFormat.OpenXml.Spreadsheet.HorizontalAlignmentValues)nextXf.Alignment.Horizontal != DocumentFormat.OpenXml.Spreadsheet.HorizontalAlignmentValues.CenterContinuous))
+            if ((CellIsEmpty(nextCell) == 0) || (nextXf.Alignment == null) || (nextXf.Alignment.Horizontal == null) || ((DocumentFormat.OpenXml.Spreadsheet.HorizontalAlignmentValues)nextXf.Alignment.Horizontal != DocumentFormat.OpenXml.Spreadsheet.HorizontalAlignmentValues.CenterContinuous))
             {
                 break;
             }
-            colWidth = (float)mySheet.grid.GetColWidth(sl((string)nextCell.CellReference));
+            colWidth = (float)mySheet.grid.GetColWidth(GetColFromCellRef((string)nextCell.CellReference));
             cellObject.fWidth = (float)(cellObject.fWidth + colWidth);
             nextCell = nextCell.NextSibling<DocumentFormat.OpenXml.Spreadsheet.Cell>();
         }
@@ -2558,8 +2558,8 @@ internal partial class Module1
         uint colInt, rowInt;
         XlsxWindows.MyXlsxObject myXlsxObject;
         DocumentFormat.OpenXml.Spreadsheet.Table tableSheet;
-        rowInt = sk((string)currentCell.CellReference);
-        colInt = sl((string)currentCell.CellReference);
+        rowInt = GetIntegerFromCellRef((string)currentCell.CellReference);
+        colInt = GetColFromCellRef((string)currentCell.CellReference);
         if (MySheet.sortedTables.Count > 0)
         {
             i = 0;
@@ -3032,8 +3032,8 @@ internal partial class Module1
         XlsxWindows.MyXlsxObject myXlsxObject;
         XlsxWindows.MyCellBounds cellBounds;
         uint colInt, rowInt;
-        rowInt = sk((string)currentCell.CellReference);
-        colInt = sl((string)currentCell.CellReference);
+        rowInt = GetIntegerFromCellRef((string)currentCell.CellReference);
+        colInt = GetColFromCellRef((string)currentCell.CellReference);
         if (MySheet.sortedTables.Count > 0)
         {
             i = 0;

@@ -388,7 +388,7 @@ namespace XlsxWindows
 			{
 				info.sheetBounds.RowLast = Math.Max(info.sheetBounds.RowLast, row.RowIndex.Value);
 				foreach (Cell cell in row.Elements<Cell>())
-					info.sheetBounds.ColLast = Math.Max(info.sheetBounds.ColLast, Module1.sl(cell.CellReference));
+					info.sheetBounds.ColLast = Math.Max(info.sheetBounds.ColLast, Module1.GetColFromCellRef(cell.CellReference));
 			}
 
 			m_cols = new List<GridData>();
