@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// The module's own functions that no folder holds, the two of 003's Module1.4 that 004 lacks, and
-/// 003's field parameter reader from Module1.11.
+/// The module's own functions that no folder holds, the two of the 32-bit build's conversions that
+/// this build lacks, and the 32-bit build's field parameter reader.
 /// </summary>
 internal partial class Module1
 {
