@@ -65,7 +65,8 @@ static class Documents
     /// <summary>
     /// A letter-size document with one-inch margins around the body XML given (and the section
     /// properties and parts given): Normal is Calibri 11 pt with single lines and no spacing,
-    /// Heading1 starts a new page, and two footnotes (one of two paragraphs) follow the separator.
+    /// Heading1 starts a new page, the numbering style Outline is list 1, and two footnotes (one
+    /// of two paragraphs) follow the separator.
     /// Drawings in the body find a one-pixel picture under rIdImage, a column chart under rIdChart
     /// and the theme's colours.
     /// </summary>
@@ -82,7 +83,8 @@ static class Documents
             Feed(main, $"<w:document {W} {DrawingNamespaces}><w:body>{body}<w:sectPr>{section}<w:pgSz w:w=\"12240\" w:h=\"15840\"/><w:pgMar w:top=\"1440\" w:right=\"1440\" w:bottom=\"1440\" w:left=\"1440\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/></w:sectPr></w:body></w:document>");
             Feed(main.AddNewPart<StyleDefinitionsPart>(), $"<w:styles {W}><w:docDefaults><w:rPrDefault><w:rPr><w:rFonts w:ascii=\"Calibri\"/><w:sz w:val=\"22\"/></w:rPr></w:rPrDefault></w:docDefaults>"
                 + "<w:style w:type=\"paragraph\" w:default=\"1\" w:styleId=\"Normal\"/>"
-                + "<w:style w:type=\"paragraph\" w:styleId=\"Heading1\"><w:basedOn w:val=\"Normal\"/><w:pPr><w:pageBreakBefore/></w:pPr><w:rPr><w:b/></w:rPr></w:style></w:styles>");
+                + "<w:style w:type=\"paragraph\" w:styleId=\"Heading1\"><w:basedOn w:val=\"Normal\"/><w:pPr><w:pageBreakBefore/></w:pPr><w:rPr><w:b/></w:rPr></w:style>"
+                + "<w:style w:type=\"numbering\" w:styleId=\"Outline\"><w:pPr><w:numPr><w:numId w:val=\"1\"/></w:numPr></w:pPr></w:style></w:styles>");
             Feed(main.AddNewPart<FootnotesPart>(), $"<w:footnotes {W}><w:footnote w:type=\"separator\" w:id=\"-1\"><w:p><w:r><w:separator/></w:r></w:p></w:footnote>"
                 + "<w:footnote w:id=\"1\"><w:p><w:r><w:t>One line</w:t></w:r></w:p></w:footnote><w:footnote w:id=\"2\">" + Paragraph("First") + Paragraph("Second") + "</w:footnote></w:footnotes>");
             parts?.Invoke(main);

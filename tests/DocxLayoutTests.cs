@@ -192,6 +192,15 @@ public unsafe class DocxLayoutTests
     }
 
     [Fact]
+    public void AListThatLinksToANumberingStyleTakesTheLevelsOfTheStylesList()
+    {
+        var (_, drawn, _) = Layout(Item("A", 1, 0) + Item("B", 2, 0), "", main => Documents.Feed(main.AddNewPart<NumberingDefinitionsPart>(), "numbering",
+            $"<w:abstractNum w:abstractNumId=\"7\">{Levels}</w:abstractNum><w:abstractNum w:abstractNumId=\"9\"><w:numStyleLink w:val=\"Outline\"/></w:abstractNum>"
+            + "<w:num w:numId=\"1\"><w:abstractNumId w:val=\"7\"/></w:num><w:num w:numId=\"2\"><w:abstractNumId w:val=\"9\"/></w:num>"));
+        Assert.Equal(new[] { "1.", "A", "2.", "B" }, drawn[0].Select(line => line.text));
+    }
+
+    [Fact]
     public void NumberedParagraphsInTableCellsCountOnceAndThePageAfterTheTableGoesOn()
     {
         string cell(string text) => "<w:tc>" + Item(text, 1, 0) + "</w:tc>";

@@ -131,11 +131,9 @@ internal partial class Module1
                                             if (null != levels)
                                             {
                                                 docxInfo.docxAbstractNumList[index3].levels = levels;
-                                                // The borrowing entry's id is replaced with its own
-                                                // array position. Instances that name this entry by
-                                                // its declared id will match only if that id equals
-                                                // the position.
-                                                docxInfo.docxAbstractNumList[index3].abstractNumId = index3;
+                                                // The borrowing entry takes its declared id, which
+                                                // the instances that name it give.
+                                                docxInfo.docxAbstractNumList[index3].abstractNumId = abstractNumList[index3].AbstractNumberId.Value;
                                             }
                                         }
                                     }
