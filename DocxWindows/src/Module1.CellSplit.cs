@@ -469,22 +469,22 @@ internal partial class Module1
                         if (innerSplitHeight > tableRowSplit.ContentHeight)
                         {
                             tableRowSplit.ContentHeight = innerSplitHeight;
-                            if (innerTableHeight.rows[innerRowIndex].splitCount > 1)
+                        }
+                        if (innerTableHeight.rows[innerRowIndex].splitCount > 1)
+                        {
+                            for (int innerSplitIndex = 1; innerSplitIndex < innerTableHeight.rows[innerRowIndex].splitCount; innerSplitIndex++)
                             {
-                                for (int innerSplitIndex = 1; innerSplitIndex < innerTableHeight.rows[innerRowIndex].splitCount; innerSplitIndex++)
+                                cell.splitCount++;
+                                cell.cellSplit[cell.splitCount].childFirst = cellChildCount;
+                                cell.cellSplit[cell.splitCount].childLast = cellChildCount;
+                                cell.cellSplit[cell.splitCount].firstRowIndex = innerRowIndex;
+                                cell.cellSplit[cell.splitCount].spaceBeforeInnerTable = innerRowsHeight;
+                                cell.cellSplit[cell.splitCount].lastRowIndex = innerRowIndex;
+                                cell.cellSplit[cell.splitCount].ContentHeight = innerTableHeight.rows[innerRowIndex].rowsSplit[innerSplitIndex].ContentHeight;
+                                if (cell.splitCount > row.splitCount)
                                 {
-                                    cell.splitCount++;
-                                    cell.cellSplit[cell.splitCount].childFirst = cellChildCount;
-                                    cell.cellSplit[cell.splitCount].childLast = cellChildCount;
-                                    cell.cellSplit[cell.splitCount].firstRowIndex = innerRowIndex;
-                                    cell.cellSplit[cell.splitCount].spaceBeforeInnerTable = innerRowsHeight;
-                                    cell.cellSplit[cell.splitCount].lastRowIndex = innerRowIndex;
-                                    cell.cellSplit[cell.splitCount].ContentHeight = innerTableHeight.rows[innerRowIndex].rowsSplit[innerSplitIndex].ContentHeight;
-                                    if (cell.splitCount > row.splitCount)
-                                    {
-                                        row.splitCount = cell.splitCount;
-                                        row.rowsSplit[row.splitCount].ContentHeight = cell.cellSplit[cell.splitCount].ContentHeight;
-                                    }
+                                    row.splitCount = cell.splitCount;
+                                    row.rowsSplit[row.splitCount].ContentHeight = cell.cellSplit[cell.splitCount].ContentHeight;
                                 }
                             }
                         }
