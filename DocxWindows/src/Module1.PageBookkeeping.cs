@@ -413,13 +413,13 @@ internal partial class Module1
             DocxPrgLinePr prevLine = lineList.last;
             lineNum = prevLine.lineNum;
             prevLine.lastLineChildIndex = lineList.currParagraphChildIndex;
+            Module1.tn(docxInfo.docxPrgLinePr);
             docxInfo.docxPrgLinePr.last.next = new DocxPrgLinePr();
             docxInfo.docxPrgLinePr.last = docxInfo.docxPrgLinePr.last.next;
             DocxPrgLinePrLinkList nextLineList = docxInfo.docxPrgLinePr;
             int nextIndex = nextLineList.nextIndex;
             // nextIndex + charIndex is the first character of the new line.
             nextLineList.last.firstCharIndex = nextIndex + charIndex;
-            Module1.tn(docxInfo.docxPrgLinePr);
         }
         else
         {
